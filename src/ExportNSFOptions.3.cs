@@ -1,0 +1,711 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Aspose.Email;
+using Domino;
+using Paravit;
+
+namespace ObriDex
+{
+    public partial class ExportNSFOptions : Form
+    {
+        /// <summary>
+        /// Exports the entries of the named view as MapiTask items, either into the open PST
+        /// through WJBMmWH2GF or as one MSG file per entry under W12MgXiU00, depending on whether
+        /// G21MTSIygH is "pst" or "msg". Any other value of G21MTSIygH reads every entry but writes
+        /// nothing.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void writeMails(string viewName)
+        {
+            NotesView notesView = null;
+            NotesViewEntryCollection notesViewEntryCollection = null;
+
+            int documentVal = 0;
+
+            string dueDateText = "";
+            string startDateText = "";
+            string subject = "";
+            string locationText = "";
+            string bodyText = "";
+
+
+            try
+            {
+                if (database != null)
+                {
+                    notesView = database.GetView(viewName);
+                    notesView.EntryCount.ToString();
+                    notesViewEntryCollection = notesView.AllEntries;
+                    notesViewEntryCollection.Count.ToString();
+
+                    startDateText = "";
+                    dueDateText = "";
+                    subject = "";
+                    locationText = "";
+                    bodyText = "";
+
+
+
+                    // Unless SoftwareAs is exactly "UK_P", at most the first 30 entries are
+                    // exported. A view with 25 entries runs the loop 25 times; one with 100 runs
+                    // it 30 times.
+                    if (SoftwareAs != "UK_P")
+                    {
+                        if (notesViewEntryCollection.Count > 30)
+                        {
+                            documentVal = 30;
+                        }
+                        else
+                        {
+                            documentVal = notesViewEntryCollection.Count;
+                        }
+                    }
+                    else
+                    {
+                        documentVal = notesViewEntryCollection.Count;
+                    }
+
+
+                    // Controls may only be touched on the thread that created them. Off that
+                    // thread the work is handed to cCxGVTvMd through Invoke instead of running the
+                    // list calls below directly.
+                    if (FmmMt6Vf49.InvokeRequired)
+                    {
+                        MethodInvoker v = cCxGVTvMd;
+
+                        FmmMt6Vf49.Invoke(v);
+                    }
+                    else
+                    {
+                        if (jj9MiPRjqW != null)
+                        {
+                            UtgMUQagTe.AddObject(jj9MiPRjqW);
+                            UtgMUQagTe.RefreshObject(jj9MiPRjqW);
+                            // GetItemCount() - 1 is the index of the row just added, so the list
+                            // scrolls to the newest entry.
+                            UtgMUQagTe.EnsureVisible(UtgMUQagTe.GetItemCount() - 1);
+                        }
+                    }
+
+
+
+                    // GetNthEntry counts from 1, so the loop runs from 1 to documentVal inclusive.
+                    // rowCount also serves as the progress value and as the suffix that keeps file
+                    // and folder names apart.
+                    for (int rowCount = 1; rowCount <= documentVal; rowCount++)
+                    {
+                        // Only bodyText is cleared per entry. subject and the two date strings
+                        // keep the previous entry's text when a document lacks those items,
+                        // because the loop below assigns them only when the item is found.
+                        bodyText = "";
+                        NotesViewEntry notesViewEntry = notesViewEntryCollection.GetNthEntry(rowCount);
+                        NotesDocument notesDocument = notesViewEntry.Document;
+                        object items = notesDocument.Items;
+                        Array array7 = (Array)items;
+                        // Every item is scanned. When a name occurs more than once, the last
+                        // occurrence wins.
+                        for (int k = 0; k < array7.Length; k++)
+                        {
+                            NotesItem notesItem2 = (NotesItem)array7.GetValue(k);
+                            if (notesItem2.Name == "ChairPerson")
+                            {
+                                _ = notesItem2.Text;
+                            }
+
+                            if (notesItem2.Name == "Comments")
+                            {
+                                _ = notesItem2.Text;
+                            }
+
+                            if (notesItem2.Name == "Subject")
+                            {
+                                subject = notesItem2.Text;
+                            }
+
+                            if (notesItem2.Name == "StartDate")
+                            {
+                                locationText = notesItem2.Text;
+                                startDateText = locationText;
+                            }
+
+                            if (notesItem2.Name == "DueDateText")
+                            {
+                                dueDateText = notesItem2.Text;
+                            }
+
+                            if (notesItem2.Name == "Body")
+                            {
+                                _ = notesItem2.Text;
+                            }
+
+                            if (notesItem2.Name == "AppendText")
+                            {
+                                _ = notesItem2.Text;
+                            }
+
+                            if (notesItem2.Name == "AppendField")
+                            {
+                                _ = notesItem2.Text;
+                            }
+                        }
+
+                        if (G21MTSIygH == "pst")
+                        {
+                            Aspose.Email.Mapi.MapiTask calendar = new Aspose.Email.Mapi.MapiTask();
+
+                            if (calendar != null)
+                            {
+                                try
+                                {
+                                    calendar.Subject = subject;
+                                    try
+                                    {
+                                        // An empty string skips parsing and leaves the task's date
+                                        // unset. DateTime.Parse follows the current culture, and
+                                        // text it cannot read is swallowed, so the task is still
+                                        // written without that date.
+                                        if (startDateText != "")
+                                        {
+                                            calendar.StartDate = DateTime.Parse(startDateText);
+                                        }
+                                    }
+                                    catch
+                                    {
+
+                                    }
+
+                                    try
+                                    {
+                                        if (dueDateText != "")
+                                        {
+                                            calendar.DueDate = DateTime.Parse(dueDateText);
+                                        }
+                                    }
+                                    catch
+                                    {
+
+                                    }
+
+
+                                    if (notesDocument.HasEmbedded)
+                                    {
+                                        object[] items2 = (object[])notesDocument.Items;
+                                        object[] array = items2;
+                                        foreach (object obj in array)
+                                        {
+                                            NotesItem notesitem = (NotesItem)obj;
+                                            // Attachments appear as items named "%%File".
+                                            // values[0] holds the stored file name.
+                                            if (notesitem.Name.Equals("%%File"))
+                                            {
+                                                object[] values = (object[])notesitem.Values;
+                                                bodyText = bodyText + values[0].ToString() + ", ";
+                                                values[0].ToString();
+                                                // Each entry extracts into its own folder, tempPath
+                                                // plus rowCount, so equally named attachments of
+                                                // different entries do not overwrite each other.
+                                                // Entry 7 uses tempPath + "7".
+                                                string userPath = tempPath + rowCount.ToString();
+                                                System.IO.Directory.CreateDirectory(userPath);
+                                                // Path.GetFileName drops any directory part of the
+                                                // stored name, so the file lands directly in that
+                                                // entry's folder.
+                                                string filename = userPath + "\\" + Path.GetFileName(values[0].ToString());
+                                                ((NotesEmbeddedObject)notesDocument.GetAttachment(values[0].ToString())).ExtractFile(filename);
+                                                // If one attachment cannot be read or added, it is
+                                                // skipped and the remaining attachments and the task
+                                                // itself are still written.
+                                                try
+                                                {
+                                                    calendar.Attachments.Add(filename, File.ReadAllBytes(filename));
+
+                                                }
+                                                catch
+                                                {
+
+                                                }
+
+                                            }
+
+                                        }
+                                    }
+
+
+                                    // Any failure before or during this call drops only the
+                                    // current entry. The loop then moves on and the progress value
+                                    // still advances.
+                                    WJBMmWH2GF.AddMapiMessageItem(calendar);
+                                }
+                                catch
+                                {
+
+                                }
+                            }
+
+                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            {
+                                new savingLogProgress
+                                {
+                                    rcount = rowCount,
+                                    nSubject = subject
+                                };
+                                if (UtgMUQagTe != null)
+                                {
+                                }
+                            });
+                        }
+                        else if (G21MTSIygH == "msg")
+                        {
+                            string text = subject;
+                            if (text == "")
+                            {
+                                text = subject;
+                            }
+
+                            text = RemoveSpecialCharacters(text);
+                            // The _rowCount suffix keeps files apart when several entries share a
+                            // subject, e.g. "Review_3.msg" and "Review_4.msg".
+                            string msgPath = W12MgXiU00 + "\\" + text + "_" + rowCount.ToString() + ".msg";
+                            // Past 250 characters the subject part is cut to its first 50
+                            // characters. The folder and the suffix are kept as they are.
+                            if (msgPath.Length > 250)
+                            {
+                                msgPath = W12MgXiU00 + "\\" + text.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                            }
+
+
+                            Aspose.Email.Mapi.MapiTask task = new Aspose.Email.Mapi.MapiTask();
+                            if (task != null)
+                            {
+                                try
+                                {
+                                    task.Subject = subject;
+                                    try
+                                    {
+                                        if (startDateText != "")
+                                        {
+                                            task.StartDate = DateTime.Parse(startDateText);
+                                        }
+                                    }
+                                    catch
+                                    {
+
+                                    }
+
+                                    try
+                                    {
+                                        if (dueDateText != "")
+                                        {
+                                            task.DueDate = DateTime.Parse(dueDateText);
+                                        }
+                                    }
+                                    catch
+                                    {
+
+                                    }
+
+                                    if (notesDocument.HasEmbedded)
+                                    {
+                                        object[] items2 = (object[])notesDocument.Items;
+                                        object[] array = items2;
+                                        foreach (object obj in array)
+                                        {
+                                            NotesItem notesitem = (NotesItem)obj;
+                                            if (notesitem.Name.Equals("%%File"))
+                                            {
+                                                object[] values = (object[])notesitem.Values;
+                                                bodyText = bodyText + values[0].ToString() + ", ";
+                                                values[0].ToString();
+                                                string userPath = tempPath + rowCount.ToString();
+                                                System.IO.Directory.CreateDirectory(userPath);
+                                                string filename = userPath + "\\" + Path.GetFileName(values[0].ToString());
+                                                ((NotesEmbeddedObject)notesDocument.GetAttachment(values[0].ToString())).ExtractFile(filename);
+                                                try
+                                                {
+                                                    task.Attachments.Add(filename, File.ReadAllBytes(filename));
+
+                                                }
+                                                catch
+                                                {
+
+                                                }
+
+                                            }
+
+                                        }
+                                    }
+                                    // A failed save is swallowed like a failed PST add. That entry
+                                    // produces no file and the export continues.
+                                    task.Save(msgPath, Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                                }
+                                catch
+                                {
+
+                                }
+                            }
+
+
+                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            {
+                                new savingLogProgress
+                                {
+                                    rcount = rowCount,
+                                    nSubject = subject
+                                };
+                                if (UtgMUQagTe != null)
+                                {
+                                }
+                            });
+                        }
+
+                        // Only the branch that runs without Invoke also refreshes the row for
+                        // jj9MiPRjqW. The invoked branch sets the progress value alone.
+                        if (FmmMt6Vf49.InvokeRequired)
+                        {
+                            MethodInvoker v = delegate
+                            {
+                                FmmMt6Vf49.Value = rowCount;
+                            };
+
+                            FmmMt6Vf49.Invoke(v);
+                        }
+                        else
+                        {
+                            FmmMt6Vf49.Value = rowCount;
+                            if (jj9MiPRjqW != null)
+                            {
+                                UtgMUQagTe.RefreshObject(jj9MiPRjqW);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // An exception outside the per-entry catches ends the whole export. Entries not
+                // yet processed are not written, and only the message is shown.
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+
+
+        /// <summary>
+        /// Same flow as writeMails, but writes MapiCalendar appointments. The fields are read
+        /// directly by item name through OpiTPhTU7 instead of by scanning all items.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void writeMails23(string viewName)
+        {
+            NotesView notesView = null;
+            NotesViewEntryCollection notesViewEntryCollection = null;
+            int documentVal = 0;
+            string dueDateText = "";
+            string startDateText = "";
+            string subject = "";
+            string locationText = "";
+            string bodyText = "";
+
+            try
+            {
+                if (database != null)
+                {
+                    notesView = database.GetView(viewName);
+                    notesView.EntryCount.ToString();
+                    notesViewEntryCollection = notesView.AllEntries;
+                    notesViewEntryCollection.Count.ToString();
+
+                    startDateText = "";
+                    dueDateText = "";
+                    subject = "";
+                    locationText = "";
+                    bodyText = "";
+
+
+                    // Same 30-entry cap as in writeMails: unless SoftwareAs is "UK_P", no more
+                    // than 30 entries are read.
+                    if (SoftwareAs != "UK_P")
+                    {
+                        if (notesViewEntryCollection.Count > 30)
+                        {
+                            documentVal = 30;
+                        }
+                        else
+                        {
+                            documentVal = notesViewEntryCollection.Count;
+                        }
+                    }
+                    else
+                    {
+                        documentVal = notesViewEntryCollection.Count;
+                    }
+
+                    // Off the control's thread the list update goes through ILBxhDrdJ via Invoke.
+                    // On that thread the row is added and scrolled to directly.
+                    if (FmmMt6Vf49.InvokeRequired)
+                    {
+                        MethodInvoker v = ILBxhDrdJ;
+
+                        FmmMt6Vf49.Invoke(v);
+                    }
+                    else
+                    {
+                        if (jj9MiPRjqW != null)
+                        {
+                            UtgMUQagTe.AddObject(jj9MiPRjqW);
+                            UtgMUQagTe.RefreshObject(jj9MiPRjqW);
+                            UtgMUQagTe.EnsureVisible(UtgMUQagTe.GetItemCount() - 1);
+                        }
+                    }
+
+                    for (int rowCount = 1; rowCount <= documentVal; rowCount++)
+                    {
+                        bodyText = "";
+                        // GetNthEntry counts from 1, matching the loop bounds 1..documentVal.
+                        NotesViewEntry notesViewEntry = notesViewEntryCollection.GetNthEntry(rowCount);
+                        NotesDocument notesDocument = notesViewEntry.Document;
+                        // Each field is reassigned from its item on every entry, so no value
+                        // carries over from the previous document.
+                        string text5 = OpiTPhTU7(notesDocument.GetItemValue("AppendField"));
+                        OpiTPhTU7(notesDocument.GetItemValue("ChairPerson"));
+                        locationText = OpiTPhTU7(notesDocument.GetItemValue("Comments"));
+                        subject = OpiTPhTU7(notesDocument.GetItemValue("Subject"));
+                        startDateText = OpiTPhTU7(notesDocument.GetItemValue("StartDate"));
+                        // The end date for the appointment is taken from the "StartDateTime" item.
+                        dueDateText = OpiTPhTU7(notesDocument.GetItemValue("StartDateTime"));
+                        OpiTPhTU7(notesDocument.GetItemValue("Body"));
+                        OpiTPhTU7(notesDocument.GetItemValue("AppendText"));
+
+
+                        if (G21MTSIygH == "pst")
+                        {
+                            Aspose.Email.Mapi.MapiCalendar calendar = new Aspose.Email.Mapi.MapiCalendar();
+
+                            try
+                            {
+                                calendar.Subject = subject;
+                                calendar.Location = locationText;
+                                // The PST appointment gets text5 as its body. The MSG branch below
+                                // sets no body.
+                                calendar.Body = text5;
+
+                                try
+                                {
+                                    // Empty text leaves the date unset, and text DateTime.Parse
+                                    // cannot read is ignored. The appointment is still written
+                                    // with whatever dates did parse.
+                                    if (startDateText != "")
+                                    {
+                                        calendar.StartDate = DateTime.Parse(startDateText);
+                                    }
+                                }
+                                catch
+                                {
+
+                                }
+
+                                try
+                                {
+                                    if (dueDateText != "")
+                                    {
+                                        calendar.EndDate = DateTime.Parse(dueDateText);
+                                    }
+                                }
+                                catch
+                                {
+
+                                }
+
+                                if (notesDocument.HasEmbedded)
+                                {
+                                    object[] items = (object[])notesDocument.Items;
+                                    object[] array = items;
+                                    foreach (object obj in array)
+                                    {
+                                        NotesItem notesitem = (NotesItem)obj;
+                                        if (notesitem.Name.Equals("%%File"))
+                                        {
+                                            object[] values = (object[])notesitem.Values;
+                                            bodyText = bodyText + values[0].ToString() + ", ";
+                                            values[0].ToString();
+                                            // As in writeMails, each entry extracts into tempPath
+                                            // plus rowCount, so attachments of different entries
+                                            // stay apart.
+                                            string userPath = tempPath + rowCount.ToString();
+                                            System.IO.Directory.CreateDirectory(userPath);
+                                            string filename = userPath + "\\" + Path.GetFileName(values[0].ToString());
+                                            ((NotesEmbeddedObject)notesDocument.GetAttachment(values[0].ToString())).ExtractFile(filename);
+                                            // A single unreadable attachment is skipped without
+                                            // stopping the appointment.
+                                            try
+                                            {
+                                                calendar.Attachments.Add(filename, File.ReadAllBytes(filename));
+
+                                            }
+                                            catch
+                                            {
+
+                                            }
+
+                                        }
+
+                                    }
+                                }
+
+                                // Failures while building or adding the appointment are swallowed.
+                                // Only this entry is lost, and the loop continues.
+                                WJBMmWH2GF.AddMapiMessageItem(calendar);
+
+
+                            }
+                            catch
+                            {
+
+                            }
+
+                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            {
+                                new savingLogProgress
+                                {
+                                    rcount = rowCount,
+                                    nSubject = subject
+                                };
+                                if (UtgMUQagTe != null)
+                                {
+                                }
+                            });
+                        }
+                        else if (G21MTSIygH == "msg")
+                        {
+                            string text7 = subject;
+                            if (text7 == "")
+                            {
+                                text7 = subject;
+                            }
+
+                            text7 = RemoveSpecialCharacters(text7);
+                            // The rowCount suffix separates entries with equal subjects. Paths
+                            // over 250 characters keep only the first 50 characters of the
+                            // subject.
+                            string msgPath = W12MgXiU00 + "\\" + text7 + "_" + rowCount.ToString() + ".msg";
+                            if (msgPath.Length > 250)
+                            {
+                                msgPath = W12MgXiU00 + "\\" + text7.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                            }
+
+                            Aspose.Email.Mapi.MapiCalendar calendar2 = new Aspose.Email.Mapi.MapiCalendar();
+
+                            try
+                            {
+                                calendar2.Subject = subject;
+                                calendar2.Location = locationText;
+
+                                try
+                                {
+                                    if (startDateText != "")
+                                    {
+                                        calendar2.StartDate = DateTime.Parse(startDateText);
+                                    }
+                                }
+                                catch
+                                {
+
+                                }
+
+                                try
+                                {
+                                    if (dueDateText != "")
+                                    {
+                                        calendar2.EndDate = DateTime.Parse(dueDateText);
+                                    }
+                                }
+                                catch
+                                {
+
+                                }
+
+                                if (notesDocument.HasEmbedded)
+                                {
+                                    object[] items = (object[])notesDocument.Items;
+                                    object[] array = items;
+                                    foreach (object obj in array)
+                                    {
+                                        NotesItem notesitem = (NotesItem)obj;
+                                        if (notesitem.Name.Equals("%%File"))
+                                        {
+                                            object[] values = (object[])notesitem.Values;
+                                            bodyText = bodyText + values[0].ToString() + ", ";
+                                            values[0].ToString();
+                                            string userPath = tempPath + rowCount.ToString();
+                                            System.IO.Directory.CreateDirectory(userPath);
+                                            string filename = userPath + "\\" + Path.GetFileName(values[0].ToString());
+                                            ((NotesEmbeddedObject)notesDocument.GetAttachment(values[0].ToString())).ExtractFile(filename);
+                                            try
+                                            {
+                                                calendar2.Attachments.Add(filename, File.ReadAllBytes(filename));
+
+                                            }
+                                            catch
+                                            {
+
+                                            }
+
+                                        }
+
+                                    }
+                                }
+
+                                // Appointments are saved with AppointmentSaveFormat.Msg, unlike
+                                // the tasks in writeMails, which use TaskSaveFormat.Msg.
+                                calendar2.Save(msgPath, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+
+                            }
+                            catch
+                            {
+
+                            }
+
+                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            {
+                                new savingLogProgress
+                                {
+                                    rcount = rowCount,
+                                    nSubject = subject
+                                };
+                                if (UtgMUQagTe != null)
+                                {
+                                }
+                            });
+                        }
+
+                        // The progress value equals the 1-based rowCount, so after the last entry
+                        // it reads documentVal.
+                        if (FmmMt6Vf49.InvokeRequired)
+                        {
+                            MethodInvoker v = delegate
+                            {
+                                FmmMt6Vf49.Value = rowCount;
+                            };
+                            FmmMt6Vf49.Invoke(v);
+                        }
+                        else
+                        {
+                            FmmMt6Vf49.Value = rowCount;
+                            if (jj9MiPRjqW != null)
+                            {
+                                UtgMUQagTe.RefreshObject(jj9MiPRjqW);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Reached only for errors outside the per-entry catches. Remaining entries are
+                // then not exported.
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+    }
+}

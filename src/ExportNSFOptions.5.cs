@@ -1,0 +1,684 @@
+using Aspose.Email.Mime;
+using Aspose.Email.Mapi;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.Exchange.WebServices.Data;
+using Aspose.Email;
+using System.Management;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace ObriDex
+{
+    public partial class ExportNSFOptions : Form
+    {
+        /// <summary>
+        /// Builds one e-mail file at EMLDST from flat strings. Every stage has its own empty catch,
+        /// so a bad recipient list, date, header, attachment or body leaves that part out and the
+        /// rest is still written.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string CreateMimeFromLotus111(string EMLDST, string MessageID, string CONTENTS, string CONTENTTYPE, string AttachFile, string FROM, string To, string CC, string BCC, string Date, string Subject, object HEADER)
+        {
+            string strFileName = "";
+
+            try
+            {
+                //---- 새로운 메일 MIME 객체 생성
+                Mime mm = new Mime();
+                MimeEntity me = mm.MainEntity;
+
+                //------------------해더설정
+
+                // 받는 사람 등록
+                me.To = new AddressList();
+
+                To.Trim();
+                if (To != "")
+                {
+                    try
+                    {
+                        String[] token;
+                        token = To.Split(';');
+                        foreach (String items in token)
+                        {
+                            if (items != "")  // 만약 비워 있지 않으면 
+                            {
+                                String[] temp;
+                                temp = Regex.Split(items, "<");
+                                int nCount;
+                                nCount = 0;
+                                String temp1;
+                                String temp2;
+
+                                temp1 = "";
+                                temp2 = "";
+
+                                nCount = temp.Length;
+                                if (nCount == 1)
+                                {
+                                    MailboxAddress MbxTo1;
+                                    // With no "<", the whole token goes to the single-argument
+                                    // constructor. If that yields no display name, the address is
+                                    // shown as the name so the recipient never appears blank.
+                                    MbxTo1 = new MailboxAddress(items);
+                                    if (MbxTo1.DisplayName == "")
+                                    {
+                                        MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                    }
+                                    me.To.Add(MbxTo1);
+                                }
+                                else
+                                {
+                                    if (nCount > 1)
+                                    {
+                                        // The name part has quotes and a bare UTF-8 Q-encoding
+                                        // marker removed, and "=22" is turned into a space. For
+                                        // example, "\"Kim\" " becomes "Kim".
+                                        temp1 = temp[0];
+                                        temp1 = temp1.Replace("\"", "");
+                                        temp1 = temp1.Replace("'", "");
+                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
+                                        temp1 = temp1.Replace("=22", " ");
+                                        temp1 = temp1.Trim();
+
+                                        temp2 = temp[1];
+                                        String tempAddress2;
+                                        tempAddress2 = temp2.Replace(">", " ");
+                                        temp2 = tempAddress2;
+                                    }
+                                    // 이름이 없는 경우는 이메일 만 입력한다.
+                                    if (temp1 == temp2)
+                                    {
+                                        MailboxAddress MbxTo1;
+                                        MbxTo1 = new MailboxAddress(temp1);
+                                        if (MbxTo1.DisplayName == "")
+                                        {
+                                            MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                        }
+                                        me.To.Add(MbxTo1);
+                                    }
+                                    else
+                                    {
+                                        me.To.Add(new MailboxAddress(temp1, temp2));
+                                    }
+                                }
+
+                            }
+                        }
+                    }
+                    catch { ;}
+                }
+
+
+                //CC
+                me.Cc = new AddressList();
+                CC.Trim();
+                if (CC != "")
+                {
+                    try
+                    {
+                        String[] token;
+                        // CC follows exactly the same token rules as To. Any change to the parsing
+                        // above has to be repeated here and for BCC to keep the three lists
+                        // consistent.
+                        token = CC.Split(';');
+                        foreach (String itemc in token)
+                        {
+                            if (itemc != "")  // 만약 비워 있지 않으면 
+                            {
+                                String[] temp;
+                                temp = Regex.Split(itemc, "<");
+                                int nCount;
+                                nCount = 0;
+                                String temp1;
+                                String temp2;
+
+                                temp1 = "";
+                                temp2 = "";
+
+                                nCount = temp.Length;
+                                if (nCount == 1)
+                                {
+                                    MailboxAddress MbxTo1;
+                                    MbxTo1 = new MailboxAddress(itemc);
+                                    if (MbxTo1.DisplayName == "")
+                                    {
+                                        MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                    }
+                                    me.Cc.Add(MbxTo1);
+                                }
+                                else
+                                {
+                                    if (nCount > 1)
+                                    {
+                                        temp1 = temp[0];
+                                        temp1 = temp1.Replace("\"", "");
+                                        temp1 = temp1.Replace("'", "");
+                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
+                                        temp1 = temp1.Replace("=22", " ");
+                                        temp1 = temp1.Trim();
+
+                                        temp2 = temp[1];
+                                        String tempAddress2;
+                                        tempAddress2 = temp2.Replace(">", " ");
+                                        temp2 = tempAddress2;
+                                    }
+                                    // 이름이 없는 경우는 이메일 만 입력한다.
+                                    if (temp1 == temp2)
+                                    {
+                                        MailboxAddress MbxTo1;
+                                        MbxTo1 = new MailboxAddress(temp1);
+                                        if (MbxTo1.DisplayName == "")
+                                        {
+                                            MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                        }
+                                        me.Cc.Add(MbxTo1);
+                                    }
+                                    else
+                                    {
+                                        me.Cc.Add(new MailboxAddress(temp1, temp2));
+                                    }
+                                }
+
+                            }
+                        }
+                    }
+                    catch { ;}
+                }
+
+                //BCC
+                me.Bcc = new AddressList();
+                BCC.Trim();
+                if (BCC != "")
+                {
+                    try
+                    {
+                        String[] token;
+                        // BCC is parsed the same way as To and CC.
+                        token = BCC.Split(';');
+                        foreach (String itemb in token)
+                        {
+                            if (itemb != "")  // 만약 비워 있지 않으면 
+                            {
+                                String[] temp;
+                                temp = Regex.Split(itemb, "<");
+                                int nCount;
+                                nCount = 0;
+                                String temp1;
+                                String temp2;
+
+                                temp1 = "";
+                                temp2 = "";
+
+                                nCount = temp.Length;
+                                if (nCount == 1)
+                                {
+                                    MailboxAddress MbxTo1;
+                                    MbxTo1 = new MailboxAddress(itemb);
+                                    if (MbxTo1.DisplayName == "")
+                                    {
+                                        MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                    }
+                                    me.Bcc.Add(MbxTo1);
+                                }
+                                else
+                                {
+                                    if (nCount > 1)
+                                    {
+                                        temp1 = temp[0];
+                                        temp1 = temp1.Replace("\"", "");
+                                        temp1 = temp1.Replace("'", "");
+                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
+                                        temp1 = temp1.Replace("=22", " ");
+                                        temp1 = temp1.Trim();
+
+                                        temp2 = temp[1];
+                                        String tempAddress2;
+                                        tempAddress2 = temp2.Replace(">", " ");
+                                        temp2 = tempAddress2;
+                                    }
+                                    // 이름이 없는 경우는 이메일 만 입력한다.
+                                    if (temp1 == temp2)
+                                    {
+                                        MailboxAddress MbxTo1;
+                                        MbxTo1 = new MailboxAddress(temp1);
+                                        if (MbxTo1.DisplayName == "")
+                                        {
+                                            MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                        }
+                                        me.Bcc.Add(MbxTo1);
+                                    }
+                                    else
+                                    {
+                                        me.Bcc.Add(new MailboxAddress(temp1, temp2));
+                                    }
+                                }
+
+                            }
+                        }
+                    }
+                    catch { ;}
+                }
+
+
+
+                // 보내는 사람 등록
+                if (FROM != "")
+                {
+                    try
+                    {
+                        // The From list is created only when FROM is non-empty. With an empty FROM
+                        // the header is never set.
+                        me.From = new AddressList();
+                        FROM.Trim();
+                        String[] token;
+                        token = FROM.Split(';');
+                        foreach (String itemf in token)
+                        {
+                            if (itemf != "")  // 만약 비워 있지 않으면 
+                            {
+                                String[] temp;
+                                temp = Regex.Split(itemf, "<");
+                                int nCount;
+                                nCount = 0;
+                                nCount = temp.Length;
+                                // 이름이 없는 경우는 이메일 만 입력한다.
+                                if (nCount == 1)
+                                {
+                                    // A sender with no "<" uses the whole token as both name and
+                                    // address. Unlike the recipient lists, there is no
+                                    // display-name fallback step.
+                                    me.From.Add(new MailboxAddress(itemf, itemf));
+                                }
+                                else
+                                {
+                                    String temp1;
+                                    String temp2;
+                                    temp1 = "";
+                                    temp2 = "";
+                                    if (nCount > 1)
+                                    {
+                                        temp1 = temp[0];
+                                        temp1 = temp1.Replace("\"", "");
+                                        temp1 = temp1.Replace("'", "");
+                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
+                                        temp1 = temp1.Replace("=22", " ");
+                                        temp1 = temp1.Trim();
+
+                                        temp2 = temp[1];
+                                        String tempAddress2;
+                                        tempAddress2 = temp2.Replace(">", " ");
+                                        temp2 = tempAddress2;
+                                    }
+                                    // 이름과 이메일이 동일한 경우는 이메일 만 입력한다.
+                                    if (temp1 == temp2)
+                                    {
+                                        // A name equal to the address is written as that value
+                                        // twice, rather than through the single-argument form used
+                                        // for recipients.
+                                        me.From.Add(new MailboxAddress(temp1, temp1));
+                                    }
+                                    else
+                                    {
+                                        me.From.Add(new MailboxAddress(temp1, temp2));
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    catch { ;}
+                }
+                
+                //날짜 등록
+                if (Date != null)
+                {
+                    if (Date != "")
+                    {
+                        try
+                        {
+                            // DateTime.Parse follows the current culture. A date that does not
+                            // parse leaves the Date header unset instead of aborting the file.
+                            me.Date = DateTime.Parse(Date);
+                        }
+                        catch
+                        { ;}
+                    }
+                }
+
+                //메시지ID 등록
+                try
+                {
+                    List<String> list = new List<string>();
+                    if (HEADER != null)
+                    {
+                        // HEADER must be an object array. Each element becomes its own Message-ID
+                        // header, in array order, so an array with two values writes two
+                        // Message-ID lines.
+                        list = ParseChangeableAttributeArray(HEADER);
+
+                        foreach(string item in list)
+                        {
+                            me.Header.Add("Message-ID", item);
+                        }
+                    }
+                }
+                catch { ;}
+
+                // 제목 등록
+                if (Subject != null)
+                {
+                    me.Subject = Subject;
+                }
+
+
+
+                //---------------바디설정
+                       
+
+                //----파일 첨부
+                try
+                {
+                    // The root is set to multipart/mixed before any child is added. Attachments
+                    // are added first and the body last, so the body is always the final part.
+                    me.ContentType = MediaType_enum.Multipart_mixed;
+                    if (AttachFile != "")
+                    {
+                        String[] ary;
+                        // Attachment paths are separated by ":;:" rather than a single character,
+                        // so paths containing ":" or ";" survive. For example,
+                        // "C:\a.pdf:;:C:\b.png" gives two files. Empty pieces from leading or
+                        // trailing separators are skipped.
+                        ary = Regex.Split(AttachFile, ":;:"); // ":" 구분자
+                        foreach (String AttFileName in ary)
+                        {
+                            if (AttFileName != "")
+                            {
+                                // Only the file name part is written as the attachment name. The
+                                // full path is used solely to read the data.
+                                strFileName = Path.GetFileName(AttFileName);
+
+                                MimeEntity interface_attach;
+
+                                interface_attach = me.ChildEntities.Add();
+                                interface_attach.ContentType = MediaType_enum.Application_octet_stream;
+
+                                // The extension test is a substring match anywhere in the
+                                // lower-cased path, tested in this order. For example, "x.png.zip"
+                                // is treated as an inline image. Types not listed stay
+                                // application/octet-stream and become a normal attachment.
+                                if (AttFileName.ToLower().Contains(".png"))
+                                {
+                                    interface_attach.ContentType = MediaType_enum.Image;
+                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                }
+                                else if (AttFileName.ToLower().Contains(".gif"))
+                                {
+                                    interface_attach.ContentType = MediaType_enum.Image;
+                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                }
+                                else if (AttFileName.ToLower().Contains(".jpg"))
+                                {
+                                    interface_attach.ContentType = MediaType_enum.Image_jpeg;
+                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                }
+                                else if (AttFileName.ToLower().Contains(".jpeg"))
+                                {
+                                    interface_attach.ContentType = MediaType_enum.Image_jpeg;
+                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                }
+                                else if (AttFileName.ToLower().Contains(".tiff"))
+                                {
+                                    interface_attach.ContentType = MediaType_enum.Image_tiff;
+                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                }
+                                else
+                                {
+                                    interface_attach.ContentDisposition = ContentDisposition_enum.Attachment;
+                                }
+                                // Attachment data is always Base64-encoded, whatever the type.
+                                interface_attach.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
+
+                                interface_attach.ContentDisposition_FileName = strFileName;
+                                // The file is read at this point. A missing or locked file throws,
+                                // and the shared catch skips that attachment and every one listed
+                                // after it.
+                                interface_attach.DataFromFile(AttFileName);
+                                
+                            }
+                        }
+                    }
+                }
+                catch { ;}
+
+
+
+                //---- 본문을 멥에 등록한다.
+                try
+                {
+                    // The body part is added even for a content type other than the two handled
+                    // here. In that case it stays an empty child with no type or data.
+                    MimeEntity me2 = me.ChildEntities.Add();
+
+
+                    // Only the exact strings "TextType:Text" and "TextType:HTML" are recognised.
+                    // Both are sent quoted-printable and inline.
+                    if (CONTENTTYPE == "TextType:Text")
+                    {
+                        me2.ContentType = MediaType_enum.Text_plain;
+                        me2.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        me2.ContentDisposition = ContentDisposition_enum.Inline;
+                        me2.DataText = CONTENTS;
+                    }
+                    else if (CONTENTTYPE == "TextType:HTML")
+                    {
+                        me2.ContentType = MediaType_enum.Text_html;
+                        me2.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        me2.ContentDisposition = ContentDisposition_enum.Inline;
+                        me2.DataText = CONTENTS;
+
+                    }
+
+                    
+                    
+                    ///////////////////////////////본문끝
+                }
+                catch { ;}
+
+                ////파일저장
+                mm.ToFile(EMLDST);
+            }
+            catch { ;}
+
+
+            // The destination path is returned whether or not the file was written, because every
+            // failure above, including the final save, is swallowed.
+            return EMLDST;
+        }
+        
+
+        
+        /// <summary>
+        /// Turns an object array into its elements' ToString values, keeping the order. Returns
+        /// null for null input.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List<string> ParseChangeableAttributeArray(object data)
+        {
+            List<string> retList = new List<string>();
+            if (data == null)
+                return null;
+            Type type1 = data.GetType();
+            // Anything that is not an object array throws InvalidCastException here. A null
+            // element throws at ToString. The caller catches both and adds no Message-ID.
+            object[] objs = (object[])data;
+            foreach(object obj in objs)
+            {
+                retList.Add(obj.ToString());
+            }
+            return retList;
+        }
+
+        #region Import MBOX - MIME를 추출한다.
+        //---- 파일에서 읽어들여 텍스트로 반환한다.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static String ImportMIME(String Source)
+        {
+            String MIMETEXT = "";
+            System.IO.StreamReader filestreamMIME;   //파일 읽기
+            // The last argument makes a byte-order mark override UTF-8. Without a mark, the file
+            // is read as UTF-8.
+            filestreamMIME = new System.IO.StreamReader(Source, Encoding.UTF8, true);
+
+            char custByte;  // 특수문자 확인
+            int i83 = 0;
+
+            // Reads one character at a time until end of stream, so the whole file is held as a
+            // single string.
+            do
+            {
+                custByte = (char)filestreamMIME.Read();
+                // NUL characters are dropped so that padded or UTF-16-like content does not carry
+                // zeros into the text.
+                if (Convert.ToInt32(custByte) != 0)
+                {
+                    MIMETEXT = MIMETEXT + custByte;
+                }
+                i83 = i83 + 1;
+
+            } while (!(filestreamMIME.EndOfStream == true));
+
+            filestreamMIME.Close();
+            filestreamMIME.Dispose();
+
+            return MIMETEXT;
+        }
+
+
+        //---- HTML 을 텍스트를 변경한다
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ConvertHtmlToText(string source)
+        {
+            // Remove new lines since they are not visible in HTML
+
+
+            string result = source.Replace("\r", " ");
+
+            // Remove new lines since they are not visible in HTML
+            result = result.Replace("\n", " ");
+
+            // Remove tab spaces
+            result = result.Replace("\t", string.Empty);
+
+            // Remove multiple white spaces from HTML
+            result = Regex.Replace(result, "\\s+", " ");
+
+            // Remove HEAD tag
+            result = Regex.Replace(result, @"<\s*head[^>]*>", "<head>", RegexOptions.IgnoreCase);
+            // Closing tags are normalised first so that the next, non-greedy pattern can find the
+            // matching "</head>".
+            result = Regex.Replace(result, @"<\s*/\s*head\s*>", "</head>", RegexOptions.IgnoreCase);
+            // This works across the original lines only because CR and LF were already turned into
+            // spaces. "." does not match a newline without Singleline.
+            result = Regex.Replace(result, "<head.*?</head>", "", RegexOptions.IgnoreCase);
+
+            // Remove any JavaScript
+            result = Regex.Replace(result, @"<\s*script[^>]*>", "<script>", RegexOptions.IgnoreCase);
+            // The same normalise-then-remove pattern is used for script, so the tag and everything
+            // between is removed.
+            result = Regex.Replace(result, @"<\s*/\s*script\s*>", "</script>", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"<script.*?</script>", "", RegexOptions.IgnoreCase);
+
+            // Remove inline stylesheets
+            result = Regex.Replace(result, @"<\s*style[^>]*>", "<style>", RegexOptions.IgnoreCase);
+            // Style blocks are removed the same way, and only from their opening to the first
+            // closing tag.
+            result = Regex.Replace(result, @"<\s*/\s*style\s*>", "</style>", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"<style.*?</style>", string.Empty, RegexOptions.IgnoreCase);
+
+            // Extract text from table's td
+            result = Regex.Replace(result, @"<td([^>])*>", "\t", RegexOptions.IgnoreCase);
+
+            // <br>
+            result = Regex.Replace(result, @"<br((\s)*(/)*)*>", "\n", RegexOptions.IgnoreCase);
+
+            // <li>
+            result = Regex.Replace(result, @"<li((\s)*(/)*)*>", "\n", RegexOptions.IgnoreCase);
+
+            // <div>
+            result = Regex.Replace(result, @"<div((\s)*(/)*)*>", "\n", RegexOptions.IgnoreCase);
+
+            // <p>
+            result = Regex.Replace(result, @"<p((\s)*(/)*)*>", "\n", RegexOptions.IgnoreCase);
+
+            // <h1> to <h9>
+            result = Regex.Replace(result, @"<h(\d+)((\s)*(/)*)*>", "\n", RegexOptions.IgnoreCase);
+
+            // remove any values between the tags <[< ... >]>
+            // <[^>]*>
+            // must be careful when using it because if any
+            // < or > appears within the content itself, text
+            // after that point will be completely lost
+            result = Regex.Replace(result, @"<[^>]*>", string.Empty, RegexOptions.IgnoreCase);
+
+            // replace special characters:
+            result = Regex.Replace(result, @" ", " ", RegexOptions.IgnoreCase);
+            // Entities are decoded only after all tags are stripped. Otherwise the decoded "<" and
+            // ">" would be taken as tags and the text between them removed.
+            result = Regex.Replace(result, @"&bull;", "*", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"&lsaquo;", "<", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"&rsaquo;", ">", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"&trade;", "(tm)", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"&frasl;", "/", RegexOptions.IgnoreCase);
+            // The named entities must come before the catch-all below, or they would be deleted
+            // instead of converted.
+            result = Regex.Replace(result, @"&lt;", "<", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"&gt;", ">", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"&copy;", "(c)", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"&reg;", "(r)", RegexOptions.IgnoreCase);
+            // Any remaining entity of 2 to 6 characters between "&" and ";" is removed. For
+            // example, "&amp;" and "&#169;" vanish entirely.
+            result = Regex.Replace(result, @"&(.{2,6});", string.Empty, RegexOptions.IgnoreCase);
+
+            // make line breaking consistent
+            result = Regex.Replace(result, @"\n", "\n", RegexOptions.IgnoreCase);
+
+            // Remove extra line breaks and tabs:
+            // replace over 2 breaks with 2 and over 4 tabs with 4. 
+            // Prepare first to remove any whitespaces in between
+            // the escaped characters and remove redundant tabs in between line breaks
+            result = Regex.Replace(result, "(\t)", @"\t", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"(\n)", @"\n", RegexOptions.IgnoreCase);
+            // A blank line that holds only spaces or tabs is collapsed to one double break before
+            // the runs are trimmed.
+            result = Regex.Replace(result, @"(\n( |\t)*\n)", @"\n\n", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"(\t *\n)", "\n", RegexOptions.IgnoreCase);
+            // Three or more breaks in a row are reduced to exactly two.
+            result = Regex.Replace(result, @"\n\n\n*", @"\n\n", RegexOptions.IgnoreCase);
+
+            string mystring = @"\t\t\t*";
+            string rstring = @"\t\t";
+            // The loop runs once for each character of the current result, and result shrinks as
+            // replacements are made. Each pass extends both search strings by one character.
+            for (int i = 0; i < result.Length; i++)
+            {
+                result = result.Replace(mystring, "\n");
+                result = result.Replace(rstring, @"\t");
+
+                mystring = mystring + "\r";
+                rstring = rstring + "\t";
+            }
+
+            // that's it.
+            return result;
+        }
+        #endregion
+
+
+    }
+}

@@ -1,0 +1,797 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Aspose.Email;
+using Aspose.Email.Mapi;
+using Domino;
+
+namespace ObriDex
+{
+    public partial class ExportNSFOptions : Form
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ExportViewMessages(string viewName)
+        {
+            string blankField = "";
+            string contentType = clsSecurityProvider.DecryptString(6072);
+            try
+            {
+                if (database != null)
+                {
+                    int initializeRow = 0;
+                    NotesView domEWSView = ((NotesDatabase)database).GetView(viewName);
+                    List<AttachmentList> AttachList = new List<AttachmentList>();
+                    NotesViewEntryCollection notesViewCollection = domEWSView.AllEntries;
+                    // A ProgressBar's default Maximum is 100, so it only needs raising when the
+                    // view has more than 100 entries. With 250 entries, Maximum becomes 250 and
+                    // row 250 fills the bar. With 80 entries, the default of 100 already holds
+                    // every value that rowCount reaches.
+                    if (notesViewCollection.Count > 100)
+                    {
+                        progressBar.Invoke((MethodInvoker)delegate
+                        {
+                            progressBar.Maximum = notesViewCollection.Count;
+                        });
+                    }
+                    // When SoftwareAs does not match this value, at most 30 rows are processed. A
+                    // view of 12 entries gives 12 rows, and a view of 500 gives 30.
+                    if (SoftwareAs != clsSecurityProvider.DecryptString(1870))
+                    {
+                        if (notesViewCollection.Count > 30)
+                        {
+                            initializeRow = 30;
+                        }
+                        else
+                        {
+                            initializeRow = notesViewCollection.Count;
+                        }
+                    }
+                    else
+                    {
+                        initializeRow = notesViewCollection.Count;
+                    }
+                    // This records the full view count even when the row limit processes fewer
+                    // entries. The status list can therefore show, for example, 30 saved out of
+                    // 500 loaded.
+                    exportStatus.loaded_message_count = notesViewCollection.Count;
+                    // The status object is added on the UI thread. When the call is already on
+                    // that thread, the list is updated inline and scrolled to the new row.
+                    if (progressBar.InvokeRequired)
+                    {
+                        progressBar.Invoke(new MethodInvoker(AddStatusObject));
+                    }
+                    else if (exportStatus != null)
+                    {
+                        statusListView.AddObject(exportStatus);
+                        statusListView.RefreshObject(exportStatus);
+                        statusListView.EnsureVisible(statusListView.GetItemCount() - 1);
+                    }
+                    // Notes view entry positions are 1-based, so rowCount runs from 1 to
+                    // initializeRow inclusive. The same number feeds GetNthEntry, the progress bar
+                    // value, the saved count and the file-name suffix.
+                    for (int rowCount = 1; rowCount <= initializeRow; rowCount++)
+                    {
+                        // A stop request is checked once per row, so the row currently being
+                        // written finishes before the export returns.
+                        if (stopRequested == 1)
+                        {
+                            return;
+                        }
+                        string wirtersBlock = "";
+                        string htmlContent = "";
+                        string contentString = "";
+                        string cc = "";
+                        try
+                        {
+                            var notesViewEntryCollection = notesViewCollection.GetNthEntry(rowCount);
+                            if (notesViewEntryCollection != null)
+                            {
+                                var notesdocument1 = notesViewEntryCollection.Document;
+                                var notesItem = notesdocument1.GetFirstItem(clsSecurityProvider.DecryptString(3024));
+                                var textContentValue = "";
+                                if (notesItem != null)
+                                {
+                                    var notesmimeEntity = notesItem.GetMIMEEntity();
+                                    if (notesmimeEntity != null)
+                                    {
+                                        // A part whose lowercased content type matches this value
+                                        // is walked child by child. Any other part is read as a
+                                        // single body in the else branch below.
+                                        if (notesmimeEntity.ContentType.ToLower().ToString() == clsSecurityProvider.DecryptString(7282))
+                                        {
+                                            var notesmimeentity1 = notesmimeEntity.GetFirstChildEntity();
+                                            while (notesmimeentity1 != null)
+                                            {
+                                                // Parts with this encoding go through DecodeHtml
+                                                // before their text is used. The else branch takes
+                                                // ContentAsText as it is.
+                                                if (notesmimeentity1.Encoding.ToString() == clsSecurityProvider.DecryptString(7304))
+                                                {
+                                                    if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                        == clsSecurityProvider.DecryptString(6072))
+                                                    {
+                                                        htmlContent = notesmimeentity1.ContentAsText;
+                                                        htmlContent = DecodeHtml(htmlContent);
+                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7328),
+                                                            clsSecurityProvider.DecryptString(7338));
+                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7338) + Environment.NewLine, "");
+                                                        // HTML from every matching part is appended, so a
+                                                        // message with several HTML parts yields one
+                                                        // concatenated body.
+                                                        textContentValue += htmlContent;
+                                                    }
+                                                    else
+                                                    {
+                                                        if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                            == clsSecurityProvider.DecryptString(7344))
+                                                        {
+
+                                                            htmlContent = notesmimeentity1.ContentAsText;
+                                                            // Plain-text parts collect separately in
+                                                            // contentString. They become the body only when no
+                                                            // HTML text was found.
+                                                            contentString += DecodeHtml(htmlContent);
+                                                        }
+                                                    }
+                                                }
+                                                else
+                                                {
+                                                    if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                        == clsSecurityProvider.DecryptString(6072))
+                                                    {
+                                                        htmlContent = notesmimeentity1.ContentAsText;
+                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7328),
+                                                            clsSecurityProvider.DecryptString(7338));
+                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7338) + Environment.NewLine, "");
+                                                        textContentValue += htmlContent;
+                                                    }
+                                                    else
+                                                    {
+                                                        if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                            == clsSecurityProvider.DecryptString(7344))
+                                                        {
+
+                                                            contentString += notesmimeentity1.ContentAsText;
+                                                        }
+                                                    }
+                                                }
+                                                // This is a depth-first walk over the MIME tree. It
+                                                // tries the first child, then the next sibling, then
+                                                // the parent's next sibling. It climbs only one
+                                                // level, so after the last leaf of a nested part the
+                                                // walk ends unless the parent has a sibling.
+                                                var nextEntity = notesmimeentity1.GetFirstChildEntity();
+                                                if (nextEntity == null)
+                                                {
+                                                    nextEntity = notesmimeentity1.GetNextSibling();
+                                                    if (nextEntity == null)
+                                                    {
+                                                        nextEntity = notesmimeentity1.GetParentEntity();
+                                                        if (nextEntity != null) nextEntity = nextEntity.GetNextSibling();
+                                                    }
+                                                }
+                                                notesmimeentity1 = nextEntity;
+                                            }
+                                        }
+                                        else
+                                        {
+                                            if (notesmimeEntity.Encoding.ToString() == clsSecurityProvider.DecryptString(7304))
+                                            {
+                                                try
+                                                {
+                                                    if (notesmimeEntity.ContentSubType.ToLower().ToString() ==
+                                                        clsSecurityProvider.DecryptString(6072))
+                                                    {
+                                                        htmlContent = notesmimeEntity.ContentAsText;
+                                                        htmlContent = DecodeHtml(htmlContent);
+                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7328),
+                                                            clsSecurityProvider.DecryptString(7338));
+                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7358), "");
+                                                        textContentValue += htmlContent;
+                                                    }
+                                                    else
+                                                    {
+                                                        if (notesmimeEntity.ContentSubType.ToLower().ToString()
+                                                            == clsSecurityProvider.DecryptString(7344))
+                                                        {
+
+                                                            htmlContent = notesmimeEntity.ContentAsText;
+                                                            contentString += DecodeHtml(htmlContent);
+                                                        }
+                                                    }
+                                                }
+                                                catch (Exception)
+                                                {
+                                                }
+                                            }
+                                            else
+                                            {
+                                                try
+                                                {
+                                                    if (notesmimeEntity.ContentSubType.ToLower().ToString()
+                                                        == clsSecurityProvider.DecryptString(6072))
+                                                    {
+                                                        // This assigns rather than appends, because this
+                                                        // branch handles a single non-multipart entity.
+                                                        textContentValue = notesmimeEntity.ContentAsText;
+                                                    }
+                                                    else
+                                                    {
+                                                        if (notesmimeEntity.ContentSubType.ToLower().ToString()
+                                                            == clsSecurityProvider.DecryptString(7344))
+                                                        {
+
+                                                            contentString += notesmimeEntity.ContentAsText;
+                                                        }
+                                                    }
+                                                }
+                                                catch (Exception)
+                                                {
+                                                }
+                                            }
+                                            // This fallback fires only when textContentValue is
+                                            // null. It starts as an empty string, so an empty
+                                            // result keeps the empty value and leaves the choice
+                                            // to the plain-text path further down.
+                                            if (textContentValue == null)
+                                            {
+                                                textContentValue = notesItem.Text;
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        try
+                                        {
+                                            // This applies when the body item has no MIME entity.
+                                            // Item values are stringified into the plain-text
+                                            // slot, and any failure leaves contentString empty.
+                                            contentString = notesItem.Values.ToString();
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
+                                    wirtersBlock = textContentValue;
+                                    cc = contentString;
+                                }
+                            }
+                            // Releasing the entry reference here matters because the same row is
+                            // fetched again below for the header fields. Body extraction and
+                            // header reading each have their own try block, so a failure in one
+                            // does not stop the other.
+                            notesViewEntryCollection = null;
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        // The entry is looked up a second time, so a failed body read above still
+                        // lets the subject, addresses and attachments be collected.
+                        var notesviewentry2 = notesViewCollection.GetNthEntry(rowCount);
+                        object expReceivedDt = null;
+                        string subject = "";
+                        string Loadicon = "";
+                        string schedulerNo = "";
+                        string changeIdTask = "";
+                        string appSchedulingListViewTempFileSendTo = "";
+                        string postData = "";
+                        string attachMents = "";
+                        if (notesviewentry2 != null)
+                        {
+                            try
+                            {
+                                var notesdocument1 = notesviewentry2.Document;
+                                subject = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7366)));
+                                schedulerNo = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7384)));
+                                changeIdTask = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7400)));
+                                appSchedulingListViewTempFileSendTo = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7416)));
+                                Loadicon = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7442)));
+                                postData = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(5878)));
+                                expReceivedDt = notesdocument1.GetReceivedItemText();
+                                try
+                                {
+                                    // The field is narrowed only when it contains this marker. The
+                                    // regex's first capture group is kept, then cut at the first
+                                    // occurrence of the second marker. Any exception leaves
+                                    // Loadicon as far as it got.
+                                    if (Loadicon.Contains(clsSecurityProvider.DecryptString(7454)))
+                                    {
+                                        Regex regexApp = new Regex(clsSecurityProvider.DecryptString(7464));
+                                        Match matchRemarks = regexApp.Match(Loadicon);
+                                        Loadicon = matchRemarks.Groups[1].ToString();
+                                        if (Loadicon.Contains(clsSecurityProvider.DecryptString(7490)))
+                                        {
+                                            string[] newTypesTask = Regex.Split(Loadicon, clsSecurityProvider.DecryptString(7490));
+                                            Loadicon = newTypesTask[0];
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                // This falls back to a second item only when the first one gives
+                                // null or an empty string.
+                                if (postData == "" || postData == null)
+                                {
+                                    postData = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7502)));
+                                }
+                                attachMents = "";
+                                // The attachment list is rebuilt for each row, so a document
+                                // without embedded items never carries the previous row's files.
+                                AttachList = new List<AttachmentList>();
+                                if (notesdocument1.HasEmbedded)
+                                {
+                                    object[] varitem = (object[])notesdocument1.Items;
+                                    foreach (NotesItem item in varitem)
+                                    {
+                                        if (item.Name.Equals(clsSecurityProvider.DecryptString(3036)))
+                                        {
+                                            object[] notesItemVal = (object[])item.Values;
+                                            var electronicTrafficStandardAddFileName = notesItemVal[0].ToString();
+                                            // Each row extracts into its own folder named tempPath
+                                            // plus the row number, for example tempPath + "7" for
+                                            // row 7. Two messages with attachments of the same
+                                            // name therefore do not overwrite each other.
+                                            string zipPath = tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(zipPath);
+                                            string electronicTrafficStandardAddFilePath = zipPath + clsSecurityProvider.DecryptString(2040) + Path.GetFileName(electronicTrafficStandardAddFileName);
+                                            AttachmentList itemAttObj = new AttachmentList();
+                                            itemAttObj.fileName = electronicTrafficStandardAddFileName;
+                                            itemAttObj.filepath = electronicTrafficStandardAddFilePath;
+                                            AttachList.Add(itemAttObj);
+                                            notesdocument1.GetAttachment(notesItemVal[0].ToString()).ExtractFile(electronicTrafficStandardAddFilePath);
+                                            // Extracted paths are joined with this separator into
+                                            // one string, which executingMailFields receives along
+                                            // with the other fields.
+                                            attachMents = attachMents + electronicTrafficStandardAddFilePath + clsSecurityProvider.DecryptString(3050);
+                                        }
+                                    }
+                                }
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        }
+                        notesviewentry2 = null;
+                        // A non-empty HTML body selects the HTML content type and is cleaned by
+                        // the replacements below. Otherwise the plain-text content collected in cc
+                        // becomes the body under the other content type.
+                        if (!string.IsNullOrEmpty(wirtersBlock))
+                        {
+                            contentType = clsSecurityProvider.DecryptString(6072);
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7526), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7536), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7328), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7546), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7556), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7566), clsSecurityProvider.DecryptString(7576));
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7582), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7592), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7602), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7612), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7622), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7632), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7642), "");
+                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7652), "");
+                        }
+                        else
+                        {
+                            contentType = clsSecurityProvider.DecryptString(6062);
+                            wirtersBlock = cc;
+                        }
+                        // The saved count is set before the file is written, so it also counts
+                        // rows whose save failed inside the swallowed catch blocks.
+                        exportStatus.saved_message_count = rowCount;
+                        if (outputformat == clsSecurityProvider.DecryptString(1310))
+                        {
+                            var safeSubject = subject;
+                            safeSubject = RemoveSpecialCharacters(safeSubject);
+                            string emlpath = outputFolder + clsSecurityProvider.DecryptString(2040) + safeSubject +
+                                                 clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+                            // Paths over 250 characters are rebuilt from the first 50 characters
+                            // of the cleaned subject. Substring(0, 50) needs the subject to be at
+                            // least 50 characters long, and the row-number suffix keeps names
+                            // distinct when subjects repeat.
+                            if (emlpath.Length > 250)
+                            {
+                                emlpath = outputFolder + clsSecurityProvider.DecryptString(2040) + safeSubject.Substring(0, 50)
+                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+                            }
+                            executingMailFields(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
+                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = emlpath; });
+                        }
+                        else if (outputformat == clsSecurityProvider.DecryptString(2186))
+                        {
+                            var safeSubject = subject;
+                            safeSubject = RemoveSpecialCharacters(safeSubject);
+                            // In this branch the file is written to tempPath, read back into
+                            // WriteLog under a timestamp header, and then deleted. Nothing is left
+                            // in outputFolder.
+                            string attachName = tempPath + clsSecurityProvider.DecryptString(2040) + safeSubject + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+
+                            if (attachName.Length > 250)
+                            {
+                                attachName = outputFolder + clsSecurityProvider.DecryptString(2040) + safeSubject.Substring(0, 50)
+                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+                            }
+                            executingMailFields(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
+                            var threadsField = clsSecurityProvider.DecryptString(7674) + DateTime.Now.ToString();
+                            // The reader is closed before File.Delete so that the file handle is
+                            // released and the delete can succeed.
+                            var fileReader = new StreamReader(attachName);
+                            string Addr = fileReader.ReadToEnd();
+                            fileReader.Close();
+                            WriteLog.Write(threadsField);
+                            WriteLog.WriteLine();
+                            WriteLog.Write(Addr);
+                            WriteLog.WriteLine();
+                            if (File.Exists(attachName))
+                            {
+                                File.Delete(attachName);
+                            }
+                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = subject; });
+                        }
+                        else if (outputformat == clsSecurityProvider.DecryptString(1990))
+                        {
+                            // The mailbox branch reuses one fixed temp file name for every row.
+                            // AddMail must finish reading it before the next row overwrites it.
+                            string emlpath = tempPath + clsSecurityProvider.DecryptString(7692);
+                            executingMailFields(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
+                            AddMail(emlpath);
+                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = subject; });
+                        }
+                        else if (outputformat == clsSecurityProvider.DecryptString(7714))
+                        {
+                            // The next three branches share one pattern. Each writes the message
+                            // to a fixed temp file, parses it back with Aspose Mime, copies the
+                            // headers, attachments and body into a MapiMessage, and saves it in
+                            // the target format.
+                            string attachName = tempPath + clsSecurityProvider.DecryptString(7692);
+                            executingMailFields(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
+                            var internetFormat = subject;
+                            internetFormat = RemoveSpecialCharacters(internetFormat);
+                            string msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + internetFormat +
+                                                      clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7726);
+                            if (msgpath.Length > 250)
+                            {
+                                msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + internetFormat.Substring(0, 50)
+                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7726);
+
+                            }
+                            try
+                            {
+                                var readSaveMsg = Mime.Parse(attachName);
+                                var readSaveMsgasposeEntity = readSaveMsg.MimeEntities;
+                                var MimeMessage = new MapiMessage();
+                                if (readSaveMsgasposeEntity != null)
+                                {
+                                    try
+                                    {
+                                        GetMessageHeader(readSaveMsg, MimeMessage);
+                                        // The subject is replaced with the one parsed from the
+                                        // written file, so the status label shows the subject as
+                                        // it was encoded.
+                                        subject = readSaveMsg.MainEntity.Subject;
+                                        MimeMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
+                                    }
+                                    catch
+                                    {
+                                    }
+                                    int j = readSaveMsg.Attachments.Length;
+                                    for (int i = 0; i < j; i++)
+                                    {
+                                        // Attachments without a content-disposition file name are
+                                        // skipped. When adding the decoded Data throws, the raw
+                                        // DataEncoded is tried before the attachment is dropped.
+                                        if (readSaveMsg.Attachments[i].ContentDisposition_FileName != null)
+                                        {
+                                            try
+                                            {
+                                                MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].Data);
+                                            }
+                                            catch
+                                            {
+                                                try
+                                                {
+                                                    MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].DataEncoded);
+                                                }
+                                                catch
+                                                {
+                                                }
+                                            }
+                                        }
+                                    }
+                                    try
+                                    {
+                                        // The body source is picked in this order: HTML, then
+                                        // text, then raw entity data. Text containing this marker
+                                        // is stored as RTF rather than plain text.
+                                        if (readSaveMsg.BodyHtml != null)
+                                        {
+                                            MimeMessage.SetBodyContent(readSaveMsg.BodyHtml, BodyContentType.Html);
+                                        }
+                                        else if (readSaveMsg.BodyText != null)
+                                        {
+                                            if (readSaveMsg.BodyText.Contains(clsSecurityProvider.DecryptString(7740)))
+                                            {
+                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
+                                            }
+                                            else
+                                            {
+                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.PlainText);
+                                            }
+                                        }
+                                        else
+                                        {
+                                            // Each entity with data overwrites the body in turn,
+                                            // so the last entity that has data becomes the
+                                            // plain-text body.
+                                            int count = readSaveMsg.MimeEntities.Length;
+                                            if (count > 0)
+                                            {
+                                                for (int i = 0; i < count; i++)
+                                                {
+                                                    MimeEntity entity = readSaveMsg.MimeEntities[i];
+                                                    if (entity.Data != null)
+                                                    {
+                                                        var data = entity.Data;
+                                                        MimeMessage.SetBodyContent(BytesToString(data), BodyContentType.PlainText);
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
+                                // Any failure in parsing or saving is swallowed. The row then
+                                // produces no output file, but the loop and the progress updates
+                                // still go on.
+                                MimeMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                            }
+                            catch
+                            {
+                            }
+                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = msgpath; });
+                        }
+                        else if (outputformat == clsSecurityProvider.DecryptString(6072))
+                        {
+                            string htmlFormat = tempPath + clsSecurityProvider.DecryptString(7692);
+                            executingMailFields(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
+                            var assparam = subject;
+                            assparam = RemoveSpecialCharacters(assparam);
+                            string msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + assparam +
+                                                      clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7756);
+                            if (msgpath.Length > 250)
+                            {
+                                msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + assparam.Substring(0, 50)
+                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7756);
+                            }
+                            try
+                            {
+                                var readSaveMsg = Mime.Parse(htmlFormat);
+                                var readSaveMsgasposeEntity = readSaveMsg.MimeEntities;
+                                var MimeMessage = new MapiMessage();
+                                if (readSaveMsgasposeEntity != null)
+                                {
+                                    try
+                                    {
+                                        GetMessageHeader(readSaveMsg, MimeMessage);
+                                        subject = readSaveMsg.MainEntity.Subject;
+                                        MimeMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
+                                    }
+                                    catch
+                                    {
+                                    }
+                                    int j = readSaveMsg.Attachments.Length;
+                                    for (int i = 0; i < j; i++)
+                                    {
+                                        if (readSaveMsg.Attachments[i].ContentDisposition_FileName != null)
+                                        {
+                                            try
+                                            {
+                                                MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].Data);
+                                            }
+                                            catch
+                                            {
+                                                try
+                                                {
+                                                    MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].DataEncoded);
+                                                }
+                                                catch
+                                                {
+                                                }
+                                            }
+                                        }
+                                    }
+                                    try
+                                    {
+                                        if (readSaveMsg.BodyHtml != null)
+                                        {
+                                            MimeMessage.SetBodyContent(readSaveMsg.BodyHtml, BodyContentType.Html);
+                                        }
+                                        else if (readSaveMsg.BodyText != null)
+                                        {
+                                            if (readSaveMsg.BodyText.Contains(clsSecurityProvider.DecryptString(7740)))
+                                            {
+                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
+                                            }
+                                            else
+                                            {
+                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.PlainText);
+                                            }
+                                        }
+                                        else
+                                        {
+                                            int count = readSaveMsg.MimeEntities.Length;
+                                            if (count > 0)
+                                            {
+                                                for (int i = 0; i < count; i++)
+                                                {
+                                                    MimeEntity entity = readSaveMsg.MimeEntities[i];
+                                                    if (entity.Data != null)
+                                                    {
+                                                        var data = entity.Data;
+                                                        MimeMessage.SetBodyContent(BytesToString(data), BodyContentType.PlainText);
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
+                                MimeMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                            }
+                            catch
+                            {
+                            }
+                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = msgpath; });
+                        }
+                        else if (outputformat == clsSecurityProvider.DecryptString(3056))
+                        {
+                            string mailPostedSucessMessage = tempPath + clsSecurityProvider.DecryptString(7692);
+                            executingMailFields(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
+                            var lockCount = subject;
+                            lockCount = RemoveSpecialCharacters(lockCount);
+                            string msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + lockCount +
+                                                      clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(3072);
+                            if (msgpath.Length > 250)
+                            {
+                                msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + lockCount.Substring(0, 50)
+                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(3072);
+                            }
+                            try
+                            {
+                                var readSaveMsg = Mime.Parse(mailPostedSucessMessage);
+                                var readSaveMsgasposeEntity = readSaveMsg.MimeEntities;
+                                var MimeMessage = new MapiMessage();
+                                if (readSaveMsgasposeEntity != null)
+                                {
+                                    try
+                                    {
+                                        GetMessageHeader(readSaveMsg, MimeMessage);
+                                        subject = readSaveMsg.MainEntity.Subject;
+                                        MimeMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
+
+                                    }
+                                    catch
+                                    {
+                                    }
+                                    int j = readSaveMsg.Attachments.Length;
+                                    for (int i = 0; i < j; i++)
+                                    {
+                                        if (readSaveMsg.Attachments[i].ContentDisposition_FileName != null)
+                                        {
+                                            try
+                                            {
+                                                MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].Data);
+                                            }
+                                            catch
+                                            {
+                                                try
+                                                {
+                                                    MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].DataEncoded);
+                                                }
+                                                catch
+                                                {
+                                                }
+                                            }
+                                        }
+                                    }
+                                    try
+                                    {
+                                        if (readSaveMsg.BodyHtml != null)
+                                        {
+                                            MimeMessage.SetBodyContent(readSaveMsg.BodyHtml, BodyContentType.Html);
+                                        }
+                                        else if (readSaveMsg.BodyText != null)
+                                        {
+                                            if (readSaveMsg.BodyText.Contains(clsSecurityProvider.DecryptString(7740)))
+                                            {
+                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
+                                            }
+                                            else
+                                            {
+                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.PlainText);
+                                            }
+                                        }
+                                        else
+                                        {
+                                            int count = readSaveMsg.MimeEntities.Length;
+                                            if (count > 0)
+                                            {
+                                                for (int i = 0; i < count; i++)
+                                                {
+                                                    MimeEntity entity = readSaveMsg.MimeEntities[i];
+                                                    if (entity.Data != null)
+                                                    {
+                                                        var data = entity.Data;
+                                                        MimeMessage.SetBodyContent(BytesToString(data), BodyContentType.PlainText);
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
+                                // This saves in Unicode MSG format, which differs from the EMLX
+                                // and HTML save types used in the two branches above.
+                                MimeMessage.Save(msgpath, SaveOptions.DefaultMsgUnicode);
+                            }
+                            catch
+                            {
+                            }
+                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = msgpath; });
+                        }
+                        // The loop normally runs off the UI thread, so progress and list updates
+                        // are marshalled through Invoke. The else path covers a direct call from
+                        // the UI thread.
+                        if (progressBar.InvokeRequired)
+                        {
+                            progressBar.Invoke((MethodInvoker)delegate
+                            {
+                                // rowCount never exceeds the view count or 100, whichever is
+                                // larger, so it stays within Maximum as set above.
+                                progressBar.Value = rowCount;
+                                if (exportStatus != null)
+                                {
+                                    statusListView.RefreshObject(exportStatus);
+                                }
+                            });
+                        }
+                        else
+                        {
+                            progressBar.Value = rowCount;
+                            if (exportStatus != null)
+                            {
+                                statusListView.RefreshObject(exportStatus);
+                            }
+                        }
+                    }
+                    domEWSView = null;
+                    notesViewCollection = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                // Only failures outside the per-row try blocks reach this handler, for example a
+                // view name that GetView cannot resolve.
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+    }
+}

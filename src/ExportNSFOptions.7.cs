@@ -1,0 +1,826 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace ObriDex
+{
+
+	public partial class ExportNSFOptions : System.Windows.Forms.Form
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static string ReadBytesAsString(byte[] e)
+		{
+			using (System.IO.MemoryStream i = new System.IO.MemoryStream(e))
+			{
+				using (System.IO.StreamReader m = new System.IO.StreamReader(i))
+				{
+					return m.ReadToEnd();
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void GetMessageHeader(Mime tempmime, Aspose.Email.Mapi.MapiMessage msg)
+		{
+
+			// Walks every MIME entity and copies its From, Cc, Bcc, To and Subject onto msg. When
+			// several entities carry these, later ones overwrite the sender and subject, while
+			// recipients pile up across entities.
+			MimeEntity[] arritmp;
+			arritmp = tempmime.MimeEntities;
+			if (arritmp is object)
+			{
+				int icnt_tmp, i;
+				icnt_tmp = arritmp.Length;
+				for (i = 0; i <= icnt_tmp - 1; i++)
+				{
+					if (arritmp[i].From is object)
+					{
+						try
+						{
+							var forloop_collection = arritmp[i].From;
+							for (int forloop_index = 0, forloop_to = forloop_collection.Count - 1; forloop_index <= forloop_to; forloop_index++)
+							{
+								if (forloop_collection[forloop_index] is object)
+								{
+									try
+									{
+										// The cast throws for address kinds other than
+										// MailboxAddress, such as groups. The inner catch skips
+										// just that address.
+										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index];
+										if (obj is object)
+										{
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											// The display name has its marker characters removed
+											// and is trimmed before the empty check, so a name
+											// made only of those characters counts as empty.
+											obj.DisplayName = obj.DisplayName.Trim();
+
+											// Each empty field is filled from the other. When both
+											// are empty, both stay empty.
+											if (obj.DisplayName == "")
+											{
+												obj.DisplayName = obj.EmailAddress;
+											}
+											if (obj.EmailAddress == "")
+											{
+												obj.EmailAddress = obj.DisplayName;
+											}
+											// With several From addresses, the last one processed
+											// becomes the sender.
+											msg.SenderName = obj.DisplayName;
+											msg.SentRepresentingName = obj.DisplayName;
+										}
+									}
+									catch (Exception e)
+									{
+									}
+								}
+							}
+						}
+						catch (Exception e)
+						{
+						}
+					}
+
+					if (arritmp[i].Cc is object)
+					{
+						try
+						{
+							var forloop_collection = arritmp[i].Cc;
+							for (int forloop_index1 = 0, forloop_to = forloop_collection.Count - 1; forloop_index1 <= forloop_to; forloop_index1++)
+							{
+								if (forloop_collection[forloop_index1] is object)
+								{
+									try
+									{
+										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index1];
+										if (obj is object)
+										{
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											obj.DisplayName = obj.DisplayName.Trim();
+
+											if (obj.DisplayName == "")
+											{
+												obj.DisplayName = obj.EmailAddress;
+											}
+											if (obj.EmailAddress == "")
+											{
+												obj.EmailAddress = obj.DisplayName;
+											}
+
+											msg.Recipients.Add(obj.EmailAddress, obj.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_CC);
+										}
+									}
+									catch (Exception e)
+									{
+									}
+								}
+							}
+						}
+						catch (Exception e)
+						{
+						}
+					}
+
+					if (arritmp[i].Bcc is object)
+					{
+						try
+						{
+							var forloop_collection = arritmp[i].Bcc;
+							for (int forloop_index2 = 0, forloop_to = forloop_collection.Count - 1; forloop_index2 <= forloop_to; forloop_index2++)
+							{
+								if (forloop_collection[forloop_index2] is object)
+								{
+									try
+									{
+										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index2];
+										if (obj is object)
+										{
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											obj.DisplayName = obj.DisplayName.Trim();
+
+											if (obj.DisplayName == "")
+											{
+												obj.DisplayName = obj.EmailAddress;
+											}
+											if (obj.EmailAddress == "")
+											{
+												obj.EmailAddress = obj.DisplayName;
+											}
+											msg.Recipients.Add(obj.EmailAddress, obj.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_BCC);
+										}
+									}
+									catch (Exception e)
+									{
+									}
+								}
+							}
+						}
+						catch (Exception e)
+						{
+						}
+					}
+
+					if (arritmp[i].To is object)
+					{
+						try
+						{
+							var forloop_collection = arritmp[i].To;
+							for (int forloop_index3 = 0, forloop_to = forloop_collection.Count - 1; forloop_index3 <= forloop_to; forloop_index3++)
+							{
+								if (forloop_collection[forloop_index3] is object)
+								{
+									try
+									{
+										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index3];
+										if (obj is object)
+										{
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											obj.DisplayName = obj.DisplayName.Trim();
+
+											if (obj.DisplayName == "")
+											{
+												obj.DisplayName = obj.EmailAddress;
+											}
+											if (obj.EmailAddress == "")
+											{
+												obj.EmailAddress = obj.DisplayName;
+											}
+											msg.Recipients.Add(obj.EmailAddress, obj.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_TO);
+										}
+									}
+									catch (Exception e)
+									{
+									}
+								}
+							}
+						}
+						catch (Exception e)
+						{
+						}
+					}
+
+					if (arritmp[i].Subject is object)
+					{
+						msg.Subject = arritmp[i].Subject;
+					}
+				}
+
+				// The date is read from the main entity only and is used for both delivery and
+				// submit time.
+				DateTime msgmimedate;
+				msgmimedate = tempmime.MainEntity.Date;
+				msg.DeliveryTime = tempmime.MainEntity.Date;
+				msg.ClientSubmitTime = tempmime.MainEntity.Date;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void AddMail(string emlPath)
+		{
+			if (WJBMmWH2GF is object)
+			{
+				// Mime.Parse is given the path to the .eml file, so a missing or unreadable file
+				// throws here, outside every try block below, and the message is never added.
+				Mime mimeacc = Mime.Parse(emlPath);
+
+				MimeEntity[] arritmp;
+				arritmp = mimeacc.MimeEntities;
+
+				Aspose.Email.Mapi.MapiMessage msg = new Aspose.Email.Mapi.MapiMessage();
+
+				// When the parser finds no entities, the MapiMessage is still passed to
+				// AddMessage, so an empty item is written rather than the mail being skipped.
+				if (arritmp is object)
+				{
+					try
+					{
+						// Header, flag and body failures are swallowed one block at a time, so a
+						// partly converted message is still added instead of aborting the whole
+						// export.
+						GetMessageHeader(mimeacc, msg);
+
+						// Every converted item is marked as read, whatever its state in the source
+						// mailbox.
+						msg.SetMessageFlags(Aspose.Email.Mapi.MapiMessageFlags.MSGFLAG_READ);
+					}
+					catch
+					{
+
+					}
+
+					int icnt_tmp, i;
+					icnt_tmp = mimeacc.Attachments.Length;
+					for (i = 0; i <= icnt_tmp - 1; i++)
+					{
+						// Only parts with a Content-Disposition file name become attachments.
+						// Inline parts without one are left out.
+						if (mimeacc.Attachments[i].ContentDisposition_FileName is object)
+						{
+							try
+							{
+								// The decoded Data is tried first. If Aspose rejects it, the
+								// still-encoded DataEncoded bytes are stored as a fallback, and if
+								// that also fails the attachment is dropped silently.
+								msg.Attachments.Add(mimeacc.Attachments[i].ContentDisposition_FileName, mimeacc.Attachments[i].Data);
+							}
+							catch
+							{
+								try
+								{
+									msg.Attachments.Add(mimeacc.Attachments[i].ContentDisposition_FileName, mimeacc.Attachments[i].DataEncoded);
+								}
+								catch
+								{
+
+								}
+							}
+						}
+					}
+
+					try
+					{
+						// The body is chosen in a fixed order: HTML wins over text, and text is
+						// used only when no HTML part exists.
+						if (mimeacc.BodyHtml is object)
+						{
+							msg.SetBodyContent(mimeacc.BodyHtml, Aspose.Email.Mapi.BodyContentType.Html);
+						}
+						else if (mimeacc.BodyText is object)
+						{
+							// Text containing this marker is stored as RTF, and any other text is
+							// stored as plain text.
+							if (mimeacc.BodyText.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
+							{
+								msg.SetBodyContent(mimeacc.BodyText, Aspose.Email.Mapi.BodyContentType.Rtf);
+							}
+							else
+							{
+								msg.SetBodyContent(mimeacc.BodyText, Aspose.Email.Mapi.BodyContentType.PlainText);
+							}
+						}
+						else
+						{
+							// With no HTML or text body, each entity that has data is written as
+							// an RTF body in turn, so the last such entity is the one that
+							// remains.
+							int arrcnt = mimeacc.MimeEntities.Length;
+							if (arrcnt > 0)
+							{
+								for (int inx = 0; inx < arrcnt; inx++)
+								{
+									MimeEntity en = mimeacc.MimeEntities[inx];
+									if (en.Data is object)
+									{
+										byte[] b = en.Data;
+
+										msg.SetBodyContent(ReadBytesAsString(b), Aspose.Email.Mapi.BodyContentType.Rtf);
+									}
+								}
+
+							}
+
+						}
+					}
+					catch
+					{
+
+					}
+
+				}
+
+				// AddMessage runs whether or not the steps above succeeded, so every parsed file
+				// yields one item.
+				WJBMmWH2GF.AddMessage(msg);
+
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string RemoveSpecialCharacters(string str)
+		{
+			return System.Text.RegularExpressions.Regex.Replace(str, qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7770), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964), System.Text.RegularExpressions.RegexOptions.Compiled);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		string DecodeBase64(string e)
+		{
+			byte[] encodedDataAsBytes = System.Convert.FromBase64String(e);
+			return System.Text.ASCIIEncoding.UTF8.GetString(encodedDataAsBytes);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static string JoinValues(object e)
+		{
+			string i;
+			i = "";
+			if (e is null)
+			{
+				// Null input gets this fixed value instead of the empty string that other failures
+				// produce.
+				return qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7804);
+			}
+
+			try
+			{
+				e.GetType();
+
+				// The cast throws for anything that is not an object array, such as a plain
+				// string. The catch then returns the empty string.
+				object[] loopTo = (object[])e;
+				if (loopTo.Count() != 0)
+				{
+					if (loopTo.Count() == 1)
+					{
+						i = loopTo[0].ToString();
+					}
+					else
+					{
+						// Each element is cast to string here, so a non-string element throws and
+						// the result falls back to empty.
+						foreach (string m in loopTo)
+							i = i + m + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
+						if (i.Length > 0)
+						{
+							// Drops the one trailing separator added after the last element, for
+							// example "a", "b" giving "a" + sep + "b".
+							i = i.Substring(0, i.Length - 1);
+						}
+					}
+				}
+
+				if (!string.IsNullOrEmpty(i))
+				{
+					i = i.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7454), "");
+					i = i.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7816), "");
+					i = i.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7826), "");
+				}
+			}
+			catch
+			{
+
+			}
+
+			return i;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TreeNode GetNodeFromPath(TreeNodeCollection nodes, string path)
+		{
+			// tNode is kept across loop iterations, but it is only assigned from a recursive call,
+			// which returns a match or null.
+			TreeNode tNode = default;
+			TreeNode rparentnode;
+			rparentnode = ParentNode;
+			foreach (TreeNode tn in nodes)
+			{
+				string fullp;
+				fullp = tn.FullPath;
+				// Paths are compared relative to ParentNode: the parent's full path, together with
+				// the separator after it, is stripped before matching. ParentNode must be
+				// non-null.
+				fullp = fullp.Replace(rparentnode.FullPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+				fullp = fullp.Replace(rparentnode.FullPath, "");
+				if (fullp == path)
+				{
+					return tn;
+				}
+				if (tn.Nodes.Count > 0)
+				{
+					tNode = GetNodeFromPath(tn.Nodes, path);
+				}
+				if (tNode is object)
+				{
+					return (TreeNode)tNode;
+				}
+			}
+			return null;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnSplitSizeChanged(object e, EventArgs i)
+		{
+			try
+			{
+				// An empty box is allowed while the user is typing. Negative or non-numeric text
+				// is reset to the default value and focus returns to the box.
+				if (Tt962e8Ra.Text != "" && Convert.ToInt32(Tt962e8Ra.Text) < 0)
+				{
+					MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7834), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7894));
+					Tt962e8Ra.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
+					Tt962e8Ra.Focus();
+				}
+			}
+			catch
+			{
+				MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7926), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7894));
+				Tt962e8Ra.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
+				Tt962e8Ra.Focus();
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnBrowseClick(object e, EventArgs i)
+		{
+			DialogResult result;
+			result = ikqM7R0ldw.ShowDialog();
+			if (result == DialogResult.OK)
+			{
+				ePwMHe3G2S = ikqM7R0ldw.SelectedPath.ToString();
+				if (ePwMHe3G2S != "")
+				{
+					W6BqnRhCQ.Text = ePwMHe3G2S;
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnPstOptionChanged(object e, EventArgs i)
+		{
+			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnSecondFormatOptionChanged(object e, EventArgs i)
+		{
+			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnThirdFormatOptionChanged(object e, EventArgs i)
+		{
+			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnFourthFormatOptionChanged(object e, EventArgs i)
+		{
+			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnCancelClick(object e, EventArgs i)
+		{
+			DialogResult result = MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7982), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8030), MessageBoxButtons.YesNo);
+			if ((result == System.Windows.Forms.DialogResult.Yes))
+			{
+				// Sets the cancel flag before the worker thread is suspended and the form closes.
+				edFMyyP0xq = 1;
+
+				try
+				{
+					// ThreadState is read before the null check, so a null thread throws a
+					// NullReferenceException that the catch absorbs.
+					if (m8CMOVw2qP.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && m8CMOVw2qP is object)
+					{
+						m8CMOVw2qP.Suspend();
+						lmsMN9omPa = null;
+					}
+				}
+				catch
+				{
+
+				}
+
+				Close();
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnFormClosing(object e, FormClosingEventArgs i)
+		{
+			try
+			{
+				if (m8CMOVw2qP.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && m8CMOVw2qP is object)
+				{
+					m8CMOVw2qP.Suspend();
+					lmsMN9omPa = null;
+				}
+			}
+			catch
+			{
+
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static string DecompressString(string e)
+		{
+			byte[] compressedDataAsBytes = System.Convert.FromBase64String(e);
+			using (System.IO.MemoryStream stm = new System.IO.MemoryStream())
+			{
+				int size;
+				// The payload starts with a 4-byte little-endian length of the uncompressed data,
+				// followed by the gzip stream. For example, a prefix of 00 01 00 00 means a
+				// 256-byte buffer.
+				size = System.BitConverter.ToInt32(compressedDataAsBytes, 0);
+				stm.Write(compressedDataAsBytes, 4, compressedDataAsBytes.Length - 4);
+				byte[] buffer = new byte[size];
+				stm.Position = 0;
+				using (System.IO.Compression.GZipStream zip = new System.IO.Compression.GZipStream(stm, System.IO.Compression.CompressionMode.Decompress))
+				{
+					// A single Read call may return fewer bytes than the buffer holds. Any unread
+					// tail stays zero and decodes as NUL characters.
+					zip.Read(buffer, 0, buffer.Length);
+					return System.Text.ASCIIEncoding.UTF8.GetString(buffer);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnFormLoad(object e, EventArgs i)
+		{
+			ApplyLicense();
+			int idx;
+			idx = hS2MIfn5xE.FindString(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456));
+			hS2MIfn5xE.SelectedIndex = idx;
+			w6kM90tquL.Text = w6kM90tquL.Text + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964) + SoftwareAs + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8058);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static string DecryptString(string e)
+		{
+			string defaultKey = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8078);
+
+			// The first string is replaced by the second before Base64 decoding, undoing a
+			// character substitution made in the stored text.
+			e = e.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8134));
+
+			byte[] cipherBytes = System.Convert.FromBase64String(e);
+
+			using (System.Security.Cryptography.Aes encryptor = System.Security.Cryptography.Aes.Create())
+			{
+				System.Security.Cryptography.Rfc2898DeriveBytes pdb = new System.Security.Cryptography.Rfc2898DeriveBytes(defaultKey, System.Text.Encoding.ASCII.GetBytes("SALT_PLACEHOLDER"));
+				// The key and IV come from the same PBKDF2 stream in this order: the first 32
+				// bytes are the key and the next 16 are the IV. Swapping the two calls changes
+				// both.
+				encryptor.Key = pdb.GetBytes(32);
+				encryptor.IV = pdb.GetBytes(16);
+				using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+				{
+					using (System.Security.Cryptography.CryptoStream cs = new System.Security.Cryptography.CryptoStream(ms, encryptor.CreateDecryptor(), System.Security.Cryptography.CryptoStreamMode.Write))
+					{
+						cs.Write(cipherBytes, 0, cipherBytes.Length);
+						cs.Close();
+					}
+					// The decrypted bytes are read as UTF-16, so the stored plaintext must have
+					// been encoded as UTF-16 too.
+					e = System.Text.Encoding.Unicode.GetString(ms.ToArray());
+				}
+			}
+
+			return e;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ApplyLicense()
+		{
+			try
+			{
+				try
+				{
+					string lpath;
+					lpath = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8140);
+
+					System.IO.FileInfo f = new System.IO.FileInfo(Application.StartupPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13520));
+					string bx;
+					// Concatenates the file's UTC timestamp fields without padding. For example, a
+					// time of 2020, 1, 5, 3, 4, 9 gives "2020153" followed by "49".
+					bx = f.LastWriteTimeUtc.Year.ToString() + f.LastWriteTimeUtc.Month.ToString() + f.LastWriteTimeUtc.Day.ToString() + f.LastWriteTimeUtc.Hour.ToString() + f.LastWriteTimeUtc.Minute.ToString() + f.LastWriteTimeUtc.Second.ToString();
+					bx = bx.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2034), "");
+					bx = bx.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964), "");
+					bx = bx.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066), "");
+
+					Aspose.Email.License license = new Aspose.Email.License();
+					lpath = DecryptString(lpath);
+
+					string nx;
+					nx = DecompressString(lpath);
+
+					// The license text is decrypted, then decompressed, then applied from a
+					// stream. Any failure leaves Aspose unlicensed without an error.
+					System.IO.Stream mysteam = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(nx));
+					mysteam.Seek(0, System.IO.SeekOrigin.Begin);
+					license.SetLicense(mysteam);
+					mysteam.Close();
+				}
+				catch
+				{
+				}
+			}
+			catch (Exception ex)
+			{
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnFifthFormatOptionChanged(object e, EventArgs i)
+		{
+			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnSixthFormatOptionChanged(object e, EventArgs i)
+		{
+			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnSeventhFormatOptionChanged(object e, EventArgs i)
+		{
+			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnFormatSelectedIndexChanged(object e, EventArgs i)
+		{
+			// SelectedIndex is -1 while the list is being cleared or refilled. No format is
+			// applied in that state.
+			if (hS2MIfn5xE.SelectedIndex == -1)
+			{
+				return;
+			}
+			// Only the PST choice, and the unmatched fallback, show the split-size box and the
+			// split checkbox.
+			if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456))
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
+				Tt962e8Ra.Visible = true;
+				UNc2I3R4W.Visible = true;
+			}
+			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(482))
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
+				Tt962e8Ra.Visible = false;
+				UNc2I3R4W.Visible = false;
+			}
+			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(510))
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1310);
+				Tt962e8Ra.Visible = false;
+				UNc2I3R4W.Visible = false;
+			}
+			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(562))
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13558);
+				Tt962e8Ra.Visible = false;
+				UNc2I3R4W.Visible = false;
+			}
+			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(590))
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
+				Tt962e8Ra.Visible = false;
+				UNc2I3R4W.Visible = false;
+			}
+			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(618))
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
+				Tt962e8Ra.Visible = false;
+				UNc2I3R4W.Visible = false;
+			}
+			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(648))
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
+				Tt962e8Ra.Visible = false;
+				UNc2I3R4W.Visible = false;
+			}
+			else
+			{
+				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
+				Tt962e8Ra.Visible = true;
+				UNc2I3R4W.Visible = true;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnControlClick(object e, EventArgs i)
+		{
+
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DisableActionButton()
+		{
+			C2WMMluBjm.Enabled = false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DisableSplitCheckBox()
+		{
+			UNc2I3R4W.Enabled = false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DisableSplitSizeTextBox()
+		{
+			Tt962e8Ra.Enabled = false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DisableDestinationTextBox()
+		{
+			W6BqnRhCQ.Enabled = false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void DisableBrowseButton()
+		{
+			vfuMKJWEB3.Enabled = false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SetActionButtonText()
+		{
+			C2WMMluBjm.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ComputeSplitSizeBytes()
+		{
+			// The box holds megabytes. For example, 100 gives 100 * 1024 * 1024 = 104857600 bytes.
+			// Values of 2048 or more overflow Int32, and non-numeric text throws.
+			jp4M5MvRjE = Convert.ToInt32(Tt962e8Ra.Text) * 1024 * 1024;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreActionButtonText()
+		{
+			C2WMMluBjm.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetProgressBar()
+		{
+			FmmMt6Vf49.Value = 0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RestoreActionButtonTextOnDone()
+		{
+			C2WMMluBjm.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClearProgressBar()
+		{
+			FmmMt6Vf49.Value = 0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SetStatusText()
+		{
+			jv3MliWYhU.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13614);
+		}
+	}
+}

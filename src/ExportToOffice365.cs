@@ -1,0 +1,3455 @@
+using Aspose.Email;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
+using Domino;
+using Microsoft.Exchange.WebServices.Data;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace ObriDex
+{
+    /// <summary>
+    /// Dialog that signs in to Exchange Web Services and copies the ticked folders of a Notes
+    /// database into the mailbox. Login runs on a plain thread and the export on a
+    /// BackgroundWorker, so every control update from the export goes through Invoke.
+    /// </summary>
+    public class ExportToOffice365 : Form
+    {
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.Label label17;
+        private System.Windows.Forms.ComboBox cmbExchangeVersion;
+        private System.Windows.Forms.TextBox txtUrl;
+        private System.Windows.Forms.Label label34;
+        private System.Windows.Forms.RadioButton optWebException;
+        private System.Windows.Forms.RadioButton optExchange;
+        private System.Windows.Forms.TextBox txtPassA2O;
+        private System.Windows.Forms.TextBox txtUserNameA2O;
+        private System.Windows.Forms.Label label37;
+        private System.Windows.Forms.Label label35;
+        private System.Windows.Forms.Button cmdCancel;
+        private System.Windows.Forms.Button cmd_Connect_Title;
+        private System.Windows.Forms.GroupBox groupBox4;
+        private System.Windows.Forms.Button martcmdUploadMailbox;
+        private System.Windows.Forms.Label label40;
+        private System.Windows.Forms.ProgressBar pB;
+
+        private string ErrorLoginMessage = "";
+        private string Email = "";
+        private string password = "";
+        private string exversition = "";
+        private string Exchangeurl = "";
+        private bool loginUP;
+        private string M2SERVER = "";
+        private string hwp_B2M = "";
+        private string hwp_C2M = "";
+        private PersonalStorage sourcePst;
+        private PersonalStorage targetPst;
+        private FolderInfo targetFolderInfo;
+        /// <summary>
+        /// Replaced on every login attempt. LoginThread sets it to null first, so it stays null
+        /// when SERVER matches neither branch in LoginExchange.
+        /// </summary>
+        private ExchangeService SERVICE_EWS = new ExchangeService();
+        private Folder TargetFolder;
+        private string baglayicistring = "NSF Export";
+        private string Target_Path;
+        /// <summary>
+        /// The export loops test this for 1: once per folder and once per mail row.
+        /// </summary>
+        private int stopflag;
+        private string softwareAs;
+        private string SERVER1;
+        private TreeView treeView1;
+        private string TempPath;
+        private string destinationStoreName1;
+        private string destinationStoreName;
+        private NotesDatabase notesDocument;
+        private List<FolderList> notesFolderlist;
+        private TreeNode parentNode;
+
+        public ExportToOffice365()
+        {
+            this.InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ExportToOffice365));
+            this.label1 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.label17 = new System.Windows.Forms.Label();
+            this.cmbExchangeVersion = new System.Windows.Forms.ComboBox();
+            this.txtUrl = new System.Windows.Forms.TextBox();
+            this.label34 = new System.Windows.Forms.Label();
+            this.optWebException = new System.Windows.Forms.RadioButton();
+            this.optExchange = new System.Windows.Forms.RadioButton();
+            this.txtPassA2O = new System.Windows.Forms.TextBox();
+            this.txtUserNameA2O = new System.Windows.Forms.TextBox();
+            this.label37 = new System.Windows.Forms.Label();
+            this.label35 = new System.Windows.Forms.Label();
+            this.cmdCancel = new System.Windows.Forms.Button();
+            this.cmd_Connect_Title = new System.Windows.Forms.Button();
+            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.martcmdUploadMailbox = new System.Windows.Forms.Button();
+            this.label40 = new System.Windows.Forms.Label();
+            this.pB = new System.Windows.Forms.ProgressBar();
+            this.groupBox2.SuspendLayout();
+            this.groupBox4.SuspendLayout();
+            base.SuspendLayout();
+            this.label1.AutoSize = true;
+            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
+            this.label1.ForeColor = System.Drawing.Color.Green;
+            this.label1.Location = new System.Drawing.Point(307, 20);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(92, 13);
+            this.label1.TabIndex = 7;
+            this.label1.Text = "Not Connected";
+            this.label3.AutoSize = true;
+            this.label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
+            this.label3.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+            this.label3.Location = new System.Drawing.Point(221, 20);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(90, 13);
+            this.label3.TabIndex = 6;
+            this.label3.Text = "Connection :";
+            this.groupBox2.Controls.Add(this.label17);
+            this.groupBox2.Controls.Add(this.cmbExchangeVersion);
+            this.groupBox2.Controls.Add(this.txtUrl);
+            this.groupBox2.Controls.Add(this.label34);
+            this.groupBox2.Controls.Add(this.optWebException);
+            this.groupBox2.Controls.Add(this.optExchange);
+            this.groupBox2.Controls.Add(this.txtPassA2O);
+            this.groupBox2.Controls.Add(this.txtUserNameA2O);
+            this.groupBox2.Controls.Add(this.label37);
+            this.groupBox2.Controls.Add(this.label35);
+            this.groupBox2.Controls.Add(this.cmdCancel);
+            this.groupBox2.Controls.Add(this.cmd_Connect_Title);
+            this.groupBox2.Location = new System.Drawing.Point(4, 46);
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Size = new System.Drawing.Size(417, 228);
+            this.groupBox2.TabIndex = 5;
+            this.groupBox2.TabStop = false;
+            this.groupBox2.Text = "Import Provider";
+            this.label17.AutoSize = true;
+            this.label17.Enabled = false;
+            this.label17.Location = new System.Drawing.Point(20, 98);
+            this.label17.Name = "label17";
+            this.label17.Size = new System.Drawing.Size(93, 13);
+            this.label17.TabIndex = 12;
+            this.label17.Text = "Exchange Version :";
+            this.cmbExchangeVersion.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbExchangeVersion.Enabled = false;
+            this.cmbExchangeVersion.FormattingEnabled = true;
+            this.cmbExchangeVersion.Items.AddRange(new object[]
+            {
+            "Exchange2007",
+            "Exchange2007_SP1",
+            "Exchange2010",
+            "Exchange2010_SP1",
+            "Exchange2010_SP2",
+            "Exchange2013"
+            });
+            this.cmbExchangeVersion.Location = new System.Drawing.Point(151, 95);
+            this.cmbExchangeVersion.Name = "cmbExchangeVersion";
+            this.cmbExchangeVersion.Size = new System.Drawing.Size(258, 21);
+            this.cmbExchangeVersion.TabIndex = 11;
+            this.txtUrl.Enabled = false;
+            this.txtUrl.Location = new System.Drawing.Point(151, 62);
+            this.txtUrl.Name = "txtUrl";
+            this.txtUrl.Size = new System.Drawing.Size(258, 20);
+            this.txtUrl.TabIndex = 10;
+            this.label34.AutoSize = true;
+            this.label34.Enabled = false;
+            this.label34.Location = new System.Drawing.Point(20, 65);
+            this.label34.Name = "label34";
+            this.label34.Size = new System.Drawing.Size(98, 13);
+            this.label34.TabIndex = 9;
+            this.label34.Text = "Exchange WebEx :";
+            this.optWebException.AutoSize = true;
+            this.optWebException.Location = new System.Drawing.Point(231, 29);
+            this.optWebException.Name = "optWebException";
+            this.optWebException.Size = new System.Drawing.Size(107, 17);
+            this.optWebException.TabIndex = 7;
+            this.optWebException.Text = "Web";
+            this.optWebException.UseVisualStyleBackColor = true;
+            this.optWebException.Visible = false;
+            this.optWebException.CheckedChanged += new System.EventHandler(this.optWebException_CheckedChanged);
+            this.optExchange.AutoSize = true;
+            this.optExchange.Checked = true;
+            this.optExchange.Location = new System.Drawing.Point(34, 29);
+            this.optExchange.Name = "optExchange";
+            this.optExchange.Size = new System.Drawing.Size(117, 17);
+            this.optExchange.TabIndex = 6;
+            this.optExchange.TabStop = true;
+            this.optExchange.Text = "O365/M2";
+            this.optExchange.UseVisualStyleBackColor = true;
+            this.optExchange.Visible = false;
+            this.optExchange.CheckedChanged += new System.EventHandler(this.optExchange_CheckedChanged);
+            this.txtPassA2O.Location = new System.Drawing.Point(151, 158);
+            this.txtPassA2O.Name = "txtPassA2O";
+            this.txtPassA2O.Size = new System.Drawing.Size(258, 20);
+            this.txtPassA2O.TabIndex = 5;
+            this.txtPassA2O.UseSystemPasswordChar = true;
+            this.txtUserNameA2O.Location = new System.Drawing.Point(151, 128);
+            this.txtUserNameA2O.Name = "txtUserNameA2O";
+            this.txtUserNameA2O.Size = new System.Drawing.Size(258, 20);
+            this.txtUserNameA2O.TabIndex = 4;
+            this.label37.AutoSize = true;
+            this.label37.Location = new System.Drawing.Point(20, 161);
+            this.label37.Name = "label37";
+            this.label37.Size = new System.Drawing.Size(62, 13);
+            this.label37.TabIndex = 3;
+            this.label37.Text = "Password :";
+            this.label35.AutoSize = true;
+            this.label35.Location = new System.Drawing.Point(20, 131);
+            this.label35.Name = "label35";
+            this.label35.Size = new System.Drawing.Size(116, 13);
+            this.label35.TabIndex = 2;
+            this.label35.Text = "Username :";
+            this.cmdCancel.Location = new System.Drawing.Point(332, 184);
+            this.cmdCancel.Name = "cmdCancel";
+            this.cmdCancel.Size = new System.Drawing.Size(77, 28);
+            this.cmdCancel.TabIndex = 1;
+            this.cmdCancel.Text = "Close";
+            this.cmdCancel.UseVisualStyleBackColor = true;
+            this.cmdCancel.Click += new System.EventHandler(this.cmdCancel_Click);
+            this.cmd_Connect_Title.Location = new System.Drawing.Point(151, 184);
+            this.cmd_Connect_Title.Name = "cmd_Connect_Title";
+            this.cmd_Connect_Title.Size = new System.Drawing.Size(176, 28);
+            this.cmd_Connect_Title.TabIndex = 0;
+            this.cmd_Connect_Title.Text = "Export Mailbox";
+            this.cmd_Connect_Title.UseVisualStyleBackColor = true;
+            this.cmd_Connect_Title.Click += new System.EventHandler(this.cmd_Connect_Title_Click);
+            this.groupBox4.Controls.Add(this.martcmdUploadMailbox);
+            this.groupBox4.Controls.Add(this.label40);
+            this.groupBox4.Controls.Add(this.pB);
+            this.groupBox4.Enabled = false;
+            this.groupBox4.Location = new System.Drawing.Point(4, 279);
+            this.groupBox4.Name = "groupBox4";
+            this.groupBox4.Size = new System.Drawing.Size(417, 117);
+            this.groupBox4.TabIndex = 8;
+            this.groupBox4.TabStop = false;
+            this.groupBox4.Text = "Progress";
+            this.martcmdUploadMailbox.Location = new System.Drawing.Point(306, 75);
+            this.martcmdUploadMailbox.Name = "martcmdUploadMailbox";
+            this.martcmdUploadMailbox.Size = new System.Drawing.Size(101, 29);
+            this.martcmdUploadMailbox.TabIndex = 2;
+            this.martcmdUploadMailbox.Text = "Close";
+            this.martcmdUploadMailbox.UseVisualStyleBackColor = true;
+            this.martcmdUploadMailbox.Click += new System.EventHandler(this.martcmdUploadMailbox_Click);
+            this.label40.AutoSize = true;
+            this.label40.Location = new System.Drawing.Point(6, 28);
+            this.label40.Name = "label40";
+            this.label40.Size = new System.Drawing.Size(52, 13);
+            this.label40.TabIndex = 1;
+            this.label40.Text = "Progress :";
+            this.pB.Location = new System.Drawing.Point(6, 49);
+            this.pB.Name = "pB";
+            this.pB.Size = new System.Drawing.Size(403, 20);
+            this.pB.TabIndex = 0;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(425, 403);
+            this.Controls.Add(this.groupBox4);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.groupBox2);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "ExportToOffice365";
+            this.Text = "Export NSF to  Office365";
+            this.Load += new System.EventHandler(this.ExportToOffice365_Load);
+            this.groupBox2.ResumeLayout(false);
+            this.groupBox2.PerformLayout();
+            this.groupBox4.ResumeLayout(false);
+            this.groupBox4.PerformLayout();
+            base.ResumeLayout(false);
+            base.PerformLayout();
+        }
+
+        public string SoftwareAs
+        {
+            get
+            {
+                return this.softwareAs;
+            }
+            set
+            {
+                this.softwareAs = value;
+            }
+        }
+
+        /// <summary>
+        /// Picks the login branch in LoginExchange. Load also reads it to choose the radio button
+        /// and the title, so callers set it before the form is shown.
+        /// </summary>
+        public string SERVER
+        {
+            get
+            {
+                return this.SERVER1;
+            }
+            set
+            {
+                this.SERVER1 = value;
+            }
+        }
+
+        public TreeView treeView
+        {
+            get
+            {
+                return this.treeView1;
+            }
+            set
+            {
+                this.treeView1 = value;
+            }
+        }
+
+        /// <summary>
+        /// Used as a raw prefix with no separator added, so it must end with a directory separator.
+        /// For example, "C:\Temp\" plus row 3 gives "C:\Temp\3".
+        /// </summary>
+        public string tempPath
+        {
+            get
+            {
+                return this.TempPath;
+            }
+            set
+            {
+                this.TempPath = value;
+            }
+        }
+
+        public string DestinationStoreName
+        {
+            get
+            {
+                return this.destinationStoreName1;
+            }
+            set
+            {
+                this.destinationStoreName1 = value;
+            }
+        }
+
+        /// <summary>
+        /// Reads and writes the field named destinationStoreName. DestinationStoreName uses the
+        /// field destinationStoreName1.
+        /// </summary>
+        public string SourceOSTPath
+        {
+            get
+            {
+                return this.destinationStoreName;
+            }
+            set
+            {
+                this.destinationStoreName = value;
+            }
+        }
+
+        public NotesDatabase database
+        {
+            get
+            {
+                return this.notesDocument;
+            }
+            set
+            {
+                this.notesDocument = value;
+            }
+        }
+
+        public List<FolderList> NSFFolderList
+        {
+            get
+            {
+                return this.notesFolderlist;
+            }
+            set
+            {
+                this.notesFolderlist = value;
+            }
+        }
+
+        /// <summary>
+        /// GetNodeFromPath needs this to be set. Its FullPath is stripped from every node path
+        /// before comparing.
+        /// </summary>
+        public TreeNode ParentNode
+        {
+            get
+            {
+                return this.parentNode;
+            }
+            set
+            {
+                this.parentNode = value;
+            }
+        }
+
+        /// <summary>
+        /// Runs the login on a worker thread and pumps the message loop every 100 ms until that
+        /// thread ends, so the dialog keeps repainting. Input events are also processed during the
+        /// wait. loginUP is final only after this method returns.
+        /// </summary>
+        private void ConnectExchange(string Email, string password, string exversition, string ExchangeUrl)
+        {
+            this.Email = Email;
+            this.password = password;
+            this.exversition = exversition;
+            this.Exchangeurl = ExchangeUrl;
+            this.loginUP = false;
+            this.ErrorLoginMessage = "";
+            System.Threading.Thread thread = new System.Threading.Thread(new ThreadStart(this.LoginThread));
+            thread.Start();
+            while (thread.IsAlive)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Exceptions are swallowed here. A failed login just leaves loginUP false.
+        /// </summary>
+        private void LoginThread()
+        {
+            try
+            {
+                this.SERVICE_EWS = null;
+                this.loginUP = this.LoginExchange(this.Email, this.password, this.Exchangeurl);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// A login counts as good only when listing the folders under MsgFolderRoot succeeds. Any
+        /// exception shows its message and returns false.
+        /// </summary>
+        private bool LoginExchange(string strUserName, string strPassword, string ExchangeUrl)
+        {
+            this.loginUP = false;
+            try
+            {
+                // The fixed Office 365 endpoint. The version and URL arguments are not used in
+                // this branch.
+                if (this.SERVER == "Exchange2013")
+                {
+                    this.SERVICE_EWS = new ExchangeService();
+                    this.SERVICE_EWS.Credentials = new WebCredentials(strUserName, strPassword);
+                    this.SERVICE_EWS.Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx");
+                    try
+                    {
+                        FolderView view1 = new FolderView(int.MaxValue);
+                        this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view1);
+                        this.loginUP = true;
+                    }
+                    catch (System.Exception ex2)
+                    {
+                        MessageBox.Show(ex2.Message);
+                        this.loginUP = false;
+                    }
+                }
+                if (this.SERVER == "Exchange")
+                {
+                    var versionvs = this.SwitchExchangeVersion(this.exversition);
+                    this.SERVICE_EWS = new ExchangeService(versionvs);
+                    this.SERVICE_EWS.UseDefaultCredentials = false;
+                    this.SERVICE_EWS.Credentials = new WebCredentials(strUserName, strPassword);
+                    this.SERVICE_EWS.Url = new Uri("https://" + ExchangeUrl + ".outlook.com/EWS/Exchange.asmx");
+                    try
+                    {
+                        FolderView view1 = new FolderView(int.MaxValue);
+                        this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view1);
+                        this.loginUP = true;
+                    }
+                    catch (System.Exception ex2)
+                    {
+                        MessageBox.Show(ex2.Message);
+                        this.loginUP = false;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                this.loginUP = false;
+            }
+            return this.loginUP;
+        }
+
+        /// <summary>
+        /// Maps the combo box text to an API version by exact, case-sensitive match. For example,
+        /// "Exchange2010" selects Exchange2010_SP1. Empty or unknown text falls to
+        /// Exchange2010_SP1.
+        /// </summary>
+        private ExchangeVersion SwitchExchangeVersion(string version)
+        {
+            ExchangeVersion result = ExchangeVersion.Exchange2007_SP1;
+            if (version == "Exchange2007")
+            {
+                result = ExchangeVersion.Exchange2007_SP1;
+            }
+            else if (version == "Exchange2007_SP1")
+            {
+                result = ExchangeVersion.Exchange2010;
+            }
+            else if (version == "Exchange2010")
+            {
+                result = ExchangeVersion.Exchange2010_SP1;
+            }
+            else if (version == "Exchange2010_SP1")
+            {
+                result = ExchangeVersion.Exchange2010_SP2;
+            }
+            else if (version == "Exchange2010_SP2")
+            {
+                result = ExchangeVersion.Exchange2013;
+            }
+            else if (version == "Exchange2013")
+            {
+                result = ExchangeVersion.Exchange2013_SP1;
+            }
+            else
+            {
+                result = ExchangeVersion.Exchange2010_SP1;
+            }
+            return result;
+        }
+
+        private void cmdCancel_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void martcmdUploadMailbox_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// Both ends are exclusive. A value equal to StartDt or EndDt returns false.
+        /// </summary>
+        private bool IsBetween(DateTime x, DateTime StartDt, DateTime EndDt)
+        {
+            return StartDt < x && x < EndDt;
+        }
+
+        /// <summary>
+        /// Depth-first, pre-order search that returns the first node whose path, relative to
+        /// ParentNode, equals path exactly. For example, with ParentNode "Mailbox", the node
+        /// "Mailbox\Inbox\Work" compares as "Inbox\Work". Returns null when nothing matches.
+        /// </summary>
+        public TreeNode GetNodeFromPath(TreeNodeCollection nodes, string path)
+        {
+            TreeNode ret = null;
+            TreeNode parent_node = this.ParentNode;
+
+            foreach (TreeNode node in nodes)
+            {
+                string node_path = node.FullPath;
+                // The form with the separator is removed first so the child paths lose their
+                // leading separator. The bare form then turns the parent node itself into "".
+                // Replace strips every occurrence, not only a leading one.
+                node_path = node_path.Replace(parent_node.FullPath + "\\", "");
+                node_path = node_path.Replace(parent_node.FullPath, "");
+
+                if (node_path == path)
+                {
+                    return node;
+                }
+                else if (node.Nodes.Count > 0)
+                {
+                    ret = this.GetNodeFromPath(node.Nodes, path);
+                }
+
+                if (ret != null) return ret;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// The input must be valid Base64, or FormatException is thrown to the caller. The bytes
+        /// are read as UTF-8.
+        /// </summary>
+        private string DecodeBase64String(string pszStrBase64Source)
+        {
+            byte[] _bytBase64Str = System.Convert.FromBase64String(pszStrBase64Source);
+            return System.Text.Encoding.UTF8.GetString(_bytBase64Str);
+        }
+
+        /// <summary>
+        /// Keeps only the file-name part of the attachment name, then checks that the resolved path
+        /// still lies inside the folder. Throws IOException when the name is empty, for example a
+        /// name ending in a separator.
+        /// </summary>
+        private static string GetExtractPath(string folder, string attachmentName)
+        {
+            string name = Path.GetFileName(attachmentName);
+            string filePath = folder + "\\" + name;
+            // The trailing separator stops a sibling folder from passing the prefix test. For
+            // example, "C:\t1\" does not prefix "C:\t10\x".
+            string fullFolder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string fullPath = Path.GetFullPath(filePath);
+            // Compared without case because Windows paths are not case-sensitive.
+            if (string.IsNullOrEmpty(name) || !fullPath.StartsWith(fullFolder, StringComparison.OrdinalIgnoreCase))
+            {
+                throw new IOException("Attachment name does not resolve to a file in the extraction folder.");
+            }
+            return filePath;
+        }
+
+        /// <summary>
+        /// The kind of target folder is picked from the view name by a case-insensitive substring
+        /// test, and the first match wins. For example, "My Contacts Calendar" is handled as
+        /// contacts. Anything unmatched is exported as mail.
+        /// </summary>
+        public void Export_Data(string path)
+        {
+            string text = path;
+            if (text.ToLower().Contains("contact"))
+            {
+                // CreateFolder must run before the converter. It sets TargetFolder, and every
+                // CreateItem call writes into that folder.
+                this.CreateFolder(this.Target_Path, "IPF.Contact");
+                this.contact_convertExchage(text);
+                return;
+            }
+            if (text.ToLower().Contains("calendar"))
+            {
+                this.CreateFolder(this.Target_Path, "IPF.Appointment");
+                this.calendar_convertExchage(text);
+                return;
+            }
+            if (text.ToLower().Contains("meetings"))
+            {
+                this.CreateFolder(this.Target_Path, "IPF.Appointment");
+                this.calendar_convertExchage(text);
+                return;
+            }
+            if (text.ToLower().Contains("tasks"))
+            {
+                this.CreateFolder(this.Target_Path, "IPF.Task");
+                this.task_convertExchage(text);
+                return;
+            }
+            if (text.ToLower().Contains("to do"))
+            {
+                this.CreateFolder(this.Target_Path, "IPF.Task");
+                this.task_convertExchage(text);
+                return;
+            }
+            if (text.ToLower().Contains("todo") || text.ToLower().Contains("tasks"))
+            {
+                this.CreateFolder(this.Target_Path, "IPF.Appointment");
+                this.task_convertExchage(text);
+                return;
+            }
+            this.CreateFolder(this.Target_Path, "IPF.Note");
+            this.item_convertDomino(text);
+        }
+
+        private void calendar_convertExchage(string path)
+        {
+            try
+            {
+                if (this.database != null)
+                {
+                    int num = 0;
+                    NotesView nsfView = this.database.GetView(path);
+                    NotesViewEntryCollection nsfViewEntry = nsfView.AllEntries;
+                    string strStartDate = "";
+                    string strEndDate = "";
+                    string strSubject = "";
+                    string strLocation = "";
+                    string strAppCat = "";
+                    // When SoftwareAs is anything but "Outlook", at most the first 30 entries are
+                    // exported.
+                    if (this.SoftwareAs != "Outlook")
+                    {
+                        if (nsfViewEntry.Count > 30)
+                        {
+                            num = 30;
+                        }
+                        else
+                        {
+                            num = nsfViewEntry.Count;
+                        }
+                    }
+                    else
+                    {
+                        num = nsfViewEntry.Count;
+                    }
+                    // GetNthEntry is 1-based, so rows run from 1 to num inclusive.
+                    int rowCount = 1;
+                    while (rowCount <= num)
+                    {
+                        try
+                        {
+                            strAppCat = "";
+                            var entry = nsfViewEntry.GetNthEntry(rowCount);
+                            var doc = entry.Document;
+                            // Missing items come back as "" through Array_To_String. An empty date
+                            // leaves the calendar date unset.
+                            strLocation = Array_To_String(doc.GetItemValue("Location"));
+                            strSubject = Array_To_String(doc.GetItemValue("Subject"));
+                            strStartDate = Array_To_String(doc.GetItemValue("StartDateTime"));
+                            strEndDate = Array_To_String(doc.GetItemValue("EndDateTime"));
+                            string subject = this.RemoveSpecialCharacters(strSubject);
+                            MapiCalendar objNoteMessage = new MapiCalendar();
+                            try
+                            {
+                                objNoteMessage.Subject = strSubject;
+                                objNoteMessage.Location = strLocation;
+                                try
+                                {
+                                    // An unparseable date is ignored and leaves the property at
+                                    // its default.
+                                    if (strStartDate != "")
+                                    {
+                                        objNoteMessage.StartDate = DateTime.Parse(strStartDate);
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                try
+                                {
+                                    if (strEndDate != "")
+                                    {
+                                        objNoteMessage.EndDate = DateTime.Parse(strEndDate);
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                // Every $FILE item is extracted to a per-row folder and then read
+                                // back into the attachment list. The folder uses the row number,
+                                // so the same folder is reused for the same row in every view.
+                                if (doc.HasEmbedded)
+                                {
+                                    object[] itemvaluess = (object[])doc.Items;
+                                    foreach (NotesItem itemas in itemvaluess)
+                                    {
+                                        if (itemas.Name.Equals("$FILE"))
+                                        {
+                                            object[] attach_fn = (object[])itemas.Values;
+                                            strAppCat = strAppCat + attach_fn[0].ToString() + ";";
+                                            string cera2TempPath = this.tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(cera2TempPath);
+                                            // Throws for a name that leaves the folder. That
+                                            // aborts the whole entry through the outer catch, not
+                                            // just this attachment.
+                                            string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                            var embed = doc.GetAttachment(attach_fn[0].ToString());
+                                            embed.ExtractFile(cera2TempAssetFullfn);
+                                            try
+                                            {
+                                                objNoteMessage.Attachments.Add(cera2TempAssetFullfn, File.ReadAllBytes(cera2TempAssetFullfn));
+                                            }
+                                            catch
+                                            {
+                                            }
+                                        }
+                                    }
+                                }
+                                // This runs on the BackgroundWorker thread, so UI controls are
+                                // only touched through Invoke.
+                                this.label40.Invoke(new MethodInvoker(delegate
+                                {
+                                    this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                                }));
+                                this.CreateItem(objNoteMessage.MessageClass, objNoteMessage);
+                            }
+                            catch
+                            {
+                            }
+                            // pB.Value must stay within Minimum..Maximum, or ProgressBar throws.
+                            // Here Maximum is never raised, and any exception is dropped by the
+                            // row's catch.
+                            this.pB.Invoke(new MethodInvoker(delegate
+                            {
+                                this.pB.Value = rowCount;
+                            }));
+                        }
+                        catch
+                        {
+                        }
+                        rowCount++;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Same flow as calendar_convertExchage, but it reads Subject, StartDateTime and
+        /// DueDateTime by walking all items. If a name repeats, its last value wins.
+        /// </summary>
+        private void task_convertExchage(string path)
+        {
+            try
+            {
+                if (this.database != null)
+                {
+                    int num = 0;
+                    NotesView nsfView = this.database.GetView(path);
+                    NotesViewEntryCollection nsfViewEntry = nsfView.AllEntries;
+                    string strStartDate = "";
+                    string strDueDate = "";
+                    string strSubject = "";
+                    string strAppCat = "";
+                    if (this.SoftwareAs != "Outlook")
+                    {
+                        if (nsfViewEntry.Count > 30)
+                        {
+                            num = 30;
+                        }
+                        else
+                        {
+                            num = nsfViewEntry.Count;
+                        }
+                    }
+                    else
+                    {
+                        num = nsfViewEntry.Count;
+                    }
+                    int rowCount = 1;
+                    while (rowCount <= num)
+                    {
+                        try
+                        {
+                            strAppCat = "";
+                            var entry = nsfViewEntry.GetNthEntry(rowCount);
+                            var doc = entry.Document;
+                            object[] docItems = (object[])doc.Items;
+                            // The three strings are declared outside the loop and not reset per
+                            // row. A document without one of these items keeps the previous row's
+                            // value.
+                            foreach (NotesItem docItem in docItems)
+                            {
+                                if (docItem.Name == "Subject")
+                                {
+                                    strSubject = docItem.Text;
+                                }
+                                if (docItem.Name == "StartDateTime")
+                                {
+                                    strStartDate = docItem.Text;
+                                }
+                                if (docItem.Name == "DueDateTime")
+                                {
+                                    strDueDate = docItem.Text;
+                                }
+                            }
+                            string subject = this.RemoveSpecialCharacters(strSubject);
+                            MapiTask objTask = new MapiTask();
+                            try
+                            {
+                                objTask.Subject = strSubject;
+                                try
+                                {
+                                    if (strStartDate != "")
+                                    {
+                                        objTask.StartDate = DateTime.Parse(strStartDate);
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                try
+                                {
+                                    if (strDueDate != "")
+                                    {
+                                        objTask.DueDate = DateTime.Parse(strDueDate);
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                if (doc.HasEmbedded)
+                                {
+                                    object[] itemvaluess = (object[])doc.Items;
+                                    foreach (NotesItem itemas in itemvaluess)
+                                    {
+                                        if (itemas.Name.Equals("$FILE"))
+                                        {
+                                            object[] attach_fn = (object[])itemas.Values;
+                                            strAppCat = strAppCat + attach_fn[0].ToString() + ";";
+                                            string cera2TempPath = this.tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(cera2TempPath);
+                                            string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                            var embed = doc.GetAttachment(attach_fn[0].ToString());
+                                            embed.ExtractFile(cera2TempAssetFullfn);
+                                            try
+                                            {
+                                                objTask.Attachments.Add(cera2TempAssetFullfn, File.ReadAllBytes(cera2TempAssetFullfn));
+                                            }
+                                            catch
+                                            {
+                                            }
+                                        }
+                                    }
+                                }
+                                this.label40.Invoke(new MethodInvoker(delegate
+                                {
+                                    this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                                }));
+                                this.CreateItem(objTask.MessageClass, objTask);
+                            }
+                            catch
+                            {
+                            }
+                            this.pB.Invoke(new MethodInvoker(delegate
+                            {
+                                this.pB.Value = rowCount;
+                            }));
+                        }
+                        catch
+                        {
+                        }
+                        rowCount++;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The contact cap depends on SoftwareAs == "Demo", unlike the other converters. Any other
+        /// value exports every entry.
+        /// </summary>
+        private void contact_convertExchage(string path)
+        {
+            try
+            {
+                int num = 0;
+                if (this.database != null)
+                {
+                    NotesView nsfView = this.database.GetView(path);
+                    NotesViewEntryCollection nsfViewEntry = nsfView.AllEntries;
+                    // ProgressBar's default Maximum is 100. It is raised only when there are more
+                    // entries than that, so Value = rowCount stays in range.
+                    if (nsfViewEntry.Count > 100)
+                    {
+                        this.pB.Invoke(new MethodInvoker(delegate
+                        {
+                            this.pB.Maximum = nsfViewEntry.Count;
+                        }));
+                    }
+                    if (this.SoftwareAs == "Demo")
+                    {
+                        if (nsfViewEntry.Count > 30)
+                        {
+                            num = 30;
+                        }
+                        else
+                        {
+                            num = nsfViewEntry.Count;
+                        }
+                    }
+                    else
+                    {
+                        num = nsfViewEntry.Count;
+                    }
+                    int rowCount = 1;
+                    while (rowCount <= num)
+                    {
+                        string strBody = "";
+                        try
+                        {
+                            var entry = nsfViewEntry.GetNthEntry(rowCount);
+                            string strNickname = "";
+                            string strCompanyName = "";
+                            string strJobTitle = "";
+                            string strDepartment = "";
+                            string strLocation = "";
+                            string strComment = "";
+                            string strSpouse = "";
+                            string strChildren = "";
+                            string strOfficePhone = "";
+                            string strOfficeFax = "";
+                            string strCellPhone = "";
+                            string strOfficePhone2 = "";
+                            string strHomePhone = "";
+                            string strHomeFax = "";
+                            string strWebSite = "";
+                            string strOfficeZip = "";
+                            string strOfficeCountry = "";
+                            string strHomeZip = "";
+                            string strHomeCountry = "";
+                            string strBirthday = "";
+                            string strEmailDisplayName1 = "";
+                            string strPrimaryEmailAddress = "";
+                            string strFirstName = "";
+                            string strTtyPhone = "";
+                            string strPager = "";
+                            string strAnniversary = "";
+                            string strMiddleInitial = "";
+                            string strLastName = "";
+                            string strOfficeStreet = "";
+                            string strOfficeCity = "";
+                            string strOfficeState = "";
+                            string strHomeStreet = "";
+                            string strHomeCity = "";
+                            string strHomeState = "";
+                            string strFullName = "";
+                            string strInitials = "";
+                            string strSurname = "";
+                            string strHomeAddress = "";
+                            string strOtherAddress = "";
+                            string strOfficeAddress = "";
+                            string strAppCat = "";
+                            var doc = entry.Document;
+                            if (entry != null)
+                            {
+                                try
+                                {
+                                    strBody = Array_To_String(doc.GetItemValue("Body"));
+                                    if (this.SoftwareAs != "Outlook")
+                                    {
+                                        // The body gets the hwp_C2M prefix only when SoftwareAs is
+                                        // not "Outlook".
+                                        strBody = this.hwp_C2M + strBody;
+                                    }
+                                    strNickname = Array_To_String(doc.GetItemValue("NickName"));
+                                    strCompanyName = Array_To_String(doc.GetItemValue("CompanyName"));
+                                    strJobTitle = Array_To_String(doc.GetItemValue("JobTitle"));
+                                    strDepartment = Array_To_String(doc.GetItemValue("Department"));
+                                    strLocation = Array_To_String(doc.GetItemValue("Location"));
+                                    strComment = Array_To_String(doc.GetItemValue("Comment"));
+                                    strSpouse = Array_To_String(doc.GetItemValue("Spouse"));
+                                    strChildren = Array_To_String(doc.GetItemValue("Children"));
+                                    strOfficePhone = Array_To_String(doc.GetItemValue("OfficePhoneNumber"));
+                                    strOfficeFax = Array_To_String(doc.GetItemValue("OfficeFAXPhoneNumber"));
+                                    strCellPhone = Array_To_String(doc.GetItemValue("CellPhoneNumber"));
+                                    strOfficePhone2 = Array_To_String(doc.GetItemValue("OfficePhoneNumber2"));
+                                    strHomePhone = Array_To_String(doc.GetItemValue("PhoneNumber"));
+                                    strHomeFax = Array_To_String(doc.GetItemValue("HomeFAXPhoneNumber"));
+                                    strWebSite = Array_To_String(doc.GetItemValue("WebSite"));
+                                    strOfficeZip = Array_To_String(doc.GetItemValue("OfficeZIP"));
+                                    strOfficeCountry = Array_To_String(doc.GetItemValue("OfficeCountry"));
+                                    strHomeZip = Array_To_String(doc.GetItemValue("Zip"));
+                                    strHomeCountry = Array_To_String(doc.GetItemValue("Country"));
+                                    strBirthday = Array_To_String(doc.GetItemValue("Birthday"));
+                                    strEmailDisplayName1 = Array_To_String(doc.GetItemValue("EmailDisplayName1"));
+                                    strPrimaryEmailAddress = Array_To_String(doc.GetItemValue("primaryemailaddress"));
+                                    strFirstName = Array_To_String(doc.GetItemValue("FirstName"));
+                                    strTtyPhone = Array_To_String(doc.GetItemValue("TTYPhoneNumber"));
+                                    strPager = Array_To_String(doc.GetItemValue("PagerNumber"));
+                                    strAnniversary = Array_To_String(doc.GetItemValue("Anniversary"));
+                                    strMiddleInitial = Array_To_String(doc.GetItemValue("MiddleInitial"));
+                                    strLastName = Array_To_String(doc.GetItemValue("LastName"));
+                                    strOfficeStreet = Array_To_String(doc.GetItemValue("OfficeStreetAddress"));
+                                    strOfficeCity = Array_To_String(doc.GetItemValue("OfficeCity"));
+                                    strOfficeState = Array_To_String(doc.GetItemValue("OfficeState"));
+                                    strHomeStreet = Array_To_String(doc.GetItemValue("StreetAddress"));
+                                    strHomeCity = Array_To_String(doc.GetItemValue("City"));
+                                    strHomeState = Array_To_String(doc.GetItemValue("State"));
+                                    strFullName = Array_To_String(doc.GetItemValue("FULLNAME"));
+                                    strInitials = Array_To_String(doc.GetItemValue("FMI"));
+                                    strSurname = Array_To_String(doc.GetItemValue("DEPHOLDER"));
+                                    strHomeAddress = Array_To_String(doc.GetItemValue("HomeAddress"));
+                                    strOtherAddress = Array_To_String(doc.GetItemValue("OTHERADDRESS"));
+                                    strOfficeAddress = Array_To_String(doc.GetItemValue("BusinessAddress"));
+                                    strAppCat = "";
+                                }
+                                catch (System.Exception)
+                                {
+                                }
+                            }
+                            // Used only for the progress label. Falls back to the full name when
+                            // there is no first name.
+                            string subject = strFirstName;
+                            if (subject == "")
+                            {
+                                subject = strFullName;
+                            }
+                            subject = this.RemoveSpecialCharacters(subject);
+                            MapiContact objGenericMessage = new MapiContact();
+                            if (strNickname != "")
+                            {
+                                objGenericMessage.NameInfo.Nickname = strNickname;
+                            }
+                            if (strCompanyName != "")
+                            {
+                                objGenericMessage.ProfessionalInfo.CompanyName = strCompanyName;
+                            }
+                            if (strJobTitle != "")
+                            {
+                                objGenericMessage.ProfessionalInfo.Title = strJobTitle;
+                            }
+                            if (strDepartment != "")
+                            {
+                                objGenericMessage.ProfessionalInfo.DepartmentName = strDepartment;
+                            }
+                            // Location is written to the home address. A non-empty HomeAddress set
+                            // further down replaces it.
+                            if (strLocation != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.HomeAddress.Address = strLocation;
+                            }
+                            if (strComment != "")
+                            {
+                                // Comment becomes the body unless Body is non-empty. Body is
+                                // assigned later and wins.
+                                objGenericMessage.Body = strComment;
+                            }
+                            if (strSpouse != "")
+                            {
+                                objGenericMessage.PersonalInfo.SpouseName = strSpouse;
+                            }
+                            if (strChildren != "")
+                            {
+                                // Split on commas without trimming. For example, "Ann, Bob" gives
+                                // "Ann" and " Bob".
+                                objGenericMessage.PersonalInfo.Children = strChildren.Split(new char[] { ',' });
+                            }
+                            if (strOfficePhone != "")
+                            {
+                                objGenericMessage.Telephones.BusinessTelephoneNumber = strOfficePhone;
+                            }
+                            if (strOfficeFax != "")
+                            {
+                                objGenericMessage.ElectronicAddresses.BusinessFax.FaxNumber = strOfficeFax;
+                            }
+                            if (strCellPhone != "")
+                            {
+                                // The cell phone number is stored as the car telephone number.
+                                objGenericMessage.Telephones.CarTelephoneNumber = strCellPhone;
+                            }
+                            if (strOfficePhone2 != "")
+                            {
+                                objGenericMessage.Telephones.Business2TelephoneNumber = strOfficePhone2;
+                            }
+                            if (strHomePhone != "")
+                            {
+                                objGenericMessage.Telephones.HomeTelephoneNumber = strHomePhone;
+                            }
+                            if (strHomeFax != "")
+                            {
+                                objGenericMessage.ElectronicAddresses.HomeFax.FaxNumber = strHomeFax;
+                            }
+                            if (strWebSite != "")
+                            {
+                                objGenericMessage.PersonalInfo.PersonalHomePage = strWebSite;
+                            }
+                            if (strOfficeZip != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.WorkAddress.PostalCode = strOfficeZip;
+                            }
+                            if (strOfficeCountry != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.WorkAddress.Country = strOfficeCountry;
+                            }
+                            if (strHomeZip != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.HomeAddress.PostalCode = strHomeZip;
+                            }
+                            if (strHomeCountry != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.HomeAddress.Country = strHomeCountry;
+                            }
+                            if (strBirthday != "")
+                            {
+                                // DateTime.Parse throws for an unparseable birthday. The catch
+                                // below then shows a message box and skips the whole contact.
+                                objGenericMessage.Events.Birthday = DateTime.Parse(strBirthday);
+                            }
+                            if (strEmailDisplayName1 != "")
+                            {
+                                objGenericMessage.ElectronicAddresses.Email1.DisplayName = strEmailDisplayName1;
+                            }
+                            if (strPrimaryEmailAddress != "")
+                            {
+                                objGenericMessage.ElectronicAddresses.Email1.EmailAddress = strPrimaryEmailAddress;
+                            }
+                            if (strFirstName != "")
+                            {
+                                objGenericMessage.NameInfo.GivenName = strFirstName;
+                            }
+                            if (strTtyPhone != "")
+                            {
+                                objGenericMessage.Telephones.TtyTddPhoneNumber = strTtyPhone;
+                            }
+                            if (strPager != "")
+                            {
+                                objGenericMessage.Telephones.PagerTelephoneNumber = strPager;
+                            }
+                            if (strAnniversary != "")
+                            {
+                                objGenericMessage.Events.WeddingAnniversary = DateTime.Parse(strAnniversary);
+                            }
+                            if (strMiddleInitial != "")
+                            {
+                                objGenericMessage.NameInfo.Initials = strMiddleInitial;
+                            }
+                            if (strLastName != "")
+                            {
+                                objGenericMessage.NameInfo.Surname = strLastName;
+                            }
+                            if (strOfficeStreet != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.WorkAddress.Street = strOfficeStreet;
+                            }
+                            if (strOfficeCity != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.WorkAddress.City = strOfficeCity;
+                            }
+                            if (strOfficeState != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.WorkAddress.StateOrProvince = strOfficeState;
+                            }
+                            if (strHomeStreet != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.HomeAddress.Street = strHomeStreet;
+                            }
+                            if (strHomeCity != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.HomeAddress.City = strHomeCity;
+                            }
+                            if (strHomeState != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.HomeAddress.StateOrProvince = strHomeState;
+                            }
+                            if (strFullName != "")
+                            {
+                                // This runs after FirstName, so a non-empty FULLNAME replaces
+                                // GivenName. FMI and DEPHOLDER below replace Initials and Surname
+                                // the same way.
+                                objGenericMessage.NameInfo.GivenName = strFullName;
+                            }
+                            if (strInitials != "")
+                            {
+                                objGenericMessage.NameInfo.Initials = strInitials;
+                            }
+                            if (strSurname != "")
+                            {
+                                objGenericMessage.NameInfo.Surname = strSurname;
+                            }
+                            if (strHomeAddress != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.HomeAddress.Address = strHomeAddress;
+                            }
+                            if (strOtherAddress != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.OtherAddress.Address = strOtherAddress;
+                            }
+                            if (strOfficeAddress != "")
+                            {
+                                objGenericMessage.PhysicalAddresses.WorkAddress.Address = strOfficeAddress;
+                            }
+                            if (strBody != "")
+                            {
+                                objGenericMessage.Body = strBody;
+                            }
+                            // Attachment extraction here is outside any per-attachment catch. A
+                            // failing extract is reported by the row's message box and the contact
+                            // is not saved.
+                            if (doc.HasEmbedded)
+                            {
+                                object[] itemvaluess = (object[])doc.Items;
+                                foreach (NotesItem itemas in itemvaluess)
+                                {
+                                    if (itemas.Name.Equals("$FILE"))
+                                    {
+                                        object[] attach_fn = (object[])itemas.Values;
+                                        strAppCat = strAppCat + attach_fn[0].ToString() + ";";
+                                        string cera2TempPath = this.tempPath + rowCount.ToString();
+                                        Directory.CreateDirectory(cera2TempPath);
+                                        string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                        var embed = doc.GetAttachment(attach_fn[0].ToString());
+                                        embed.ExtractFile(cera2TempAssetFullfn);
+                                        try
+                                        {
+                                            objGenericMessage.Attachments.Add(cera2TempAssetFullfn, File.ReadAllBytes(cera2TempAssetFullfn));
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
+                                }
+                            }
+                            // The contact is saved before the progress label is updated. A save
+                            // failure is swallowed inside CreateItem.
+                            this.CreateItem(objGenericMessage.MessageClass, objGenericMessage);
+                            this.label40.Invoke(new MethodInvoker(delegate
+                            {
+                                this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                            }));
+                            this.pB.Invoke(new MethodInvoker(delegate
+                            {
+                                this.pB.Value = rowCount;
+                            }));
+                        }
+                        catch (System.Exception ex)
+                        {
+                            MessageBox.Show(ex.Message.ToString());
+                        }
+                        rowCount++;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Turns a Notes item value into one string. Null becomes "", one element becomes its text,
+        /// and several are joined with ';', for example {"a","b"} gives "a;b". A value that is not
+        /// an object[] fails the cast and returns "".
+        /// </summary>
+        private static string Array_To_String(object ObjFilename)
+        {
+            string Filename = "";
+            if (ObjFilename == null)
+            {
+                return String.Empty;
+            }
+            try
+            {
+                object[] attechArray = (object[])ObjFilename;
+
+                if (attechArray.Count() != 0)
+                {
+                    if (attechArray.Count() == 1)
+                    {
+                        Filename = attechArray[0].ToString();
+                    }
+                    else
+                    {
+                        // Each element is cast to string. A non-string element ends the loop
+                        // through the catch, and the text built up to that point is returned.
+                        foreach (string RecipientName in attechArray)
+                        {
+                            Filename += RecipientName + ";";
+                        }
+                        if (Filename.Length > 0)
+                        {
+                            Filename = Filename.Substring(0, Filename.Length - 1);
+                        }
+                    }
+                }
+                if (!string.IsNullOrEmpty(Filename))
+                {
+                    // Line feeds and NUL characters are removed. "\br" is a backspace followed by
+                    // 'r'.
+                    Filename = Filename.Replace("\n", "");
+                    Filename = Filename.Replace("\0", "");
+                    Filename = Filename.Replace("\br", "");
+                }
+            }
+            catch
+            {
+            }
+            return Filename;
+        }
+
+        /// <summary>
+        /// Copies sender, recipients and subject from every MIME entity into msg. Later entities
+        /// overwrite the sender and subject, and recipients from all entities accumulate.
+        /// </summary>
+        public void GetMessageHeader(Mime tempmime, MapiMessage msg)
+        {
+            MimeEntity[] mimeentiy = tempmime.MimeEntities;
+            if (mimeentiy != null)
+            {
+                int num = mimeentiy.Length;
+                for (int mime_num = 0; mime_num < num; mime_num++)
+                {
+                    if (mimeentiy[mime_num].From != null)
+                    {
+                        try
+                        {
+                            AddressList fromarray = mimeentiy[mime_num].From;
+                            for (int displayname_note = 0; displayname_note < fromarray.Count; displayname_note++)
+                            {
+                                if (fromarray[displayname_note] != null)
+                                {
+                                    try
+                                    {
+                                        MailboxAddress from3 = (MailboxAddress)fromarray[displayname_note];
+                                        if (from3 != null)
+                                        {
+                                            // Angle brackets and backslashes are removed from
+                                            // display names. An empty name takes the address, and
+                                            // an empty address takes the name.
+                                            from3.DisplayName = from3.DisplayName.Replace("<", "");
+                                            from3.DisplayName = from3.DisplayName.Replace("\\", "");
+                                            from3.DisplayName = from3.DisplayName.Replace(">", "");
+                                            from3.DisplayName = from3.DisplayName.Trim();
+                                            if (from3.DisplayName == "")
+                                            {
+                                                from3.DisplayName = from3.EmailAddress;
+                                            }
+                                            if (from3.EmailAddress == "")
+                                            {
+                                                from3.EmailAddress = from3.DisplayName;
+                                            }
+                                            msg.SenderName = from3.DisplayName;
+                                            msg.SentRepresentingName = from3.DisplayName;
+                                        }
+                                    }
+                                    catch (System.Exception)
+                                    {
+                                    }
+                                }
+                            }
+                        }
+                        catch (System.Exception)
+                        {
+                        }
+                    }
+                    if (mimeentiy[mime_num].Cc != null)
+                    {
+                        try
+                        {
+                            AddressList cc = mimeentiy[mime_num].Cc;
+                            for (int i = 0; i < cc.Count; i++)
+                            {
+                                if (cc[i] != null)
+                                {
+                                    try
+                                    {
+                                        MailboxAddress cc2 = (MailboxAddress)cc[i];
+                                        if (cc2 != null)
+                                        {
+                                            cc2.DisplayName = cc2.DisplayName.Replace("<", "");
+                                            cc2.DisplayName = cc2.DisplayName.Replace("\\", "");
+                                            cc2.DisplayName = cc2.DisplayName.Replace(">", "");
+                                            cc2.DisplayName = cc2.DisplayName.Trim();
+                                            if (cc2.DisplayName == "")
+                                            {
+                                                cc2.DisplayName = cc2.EmailAddress;
+                                            }
+                                            if (cc2.EmailAddress == "")
+                                            {
+                                                cc2.EmailAddress = cc2.DisplayName;
+                                            }
+                                            msg.Recipients.Add(cc2.EmailAddress, cc2.DisplayName, MapiRecipientType.MAPI_CC);
+                                        }
+                                    }
+                                    catch (System.Exception)
+                                    {
+                                    }
+                                }
+                            }
+                        }
+                        catch (System.Exception)
+                        {
+                        }
+                    }
+                    if (mimeentiy[mime_num].Bcc != null)
+                    {
+                        try
+                        {
+                            AddressList bcc = mimeentiy[mime_num].Bcc;
+                            int num2 = 0;
+                            while (num2 < bcc.Count)
+                            {
+                                if (bcc[num2] != null)
+                                {
+                                    try
+                                    {
+                                        MailboxAddress bcc2 = (MailboxAddress)bcc[num2];
+                                        if (bcc2 != null)
+                                        {
+                                            bcc2.DisplayName = bcc2.DisplayName.Replace("<", "");
+                                            bcc2.DisplayName = bcc2.DisplayName.Replace("\\", "");
+                                            bcc2.DisplayName = bcc2.DisplayName.Replace(">", "");
+                                            bcc2.DisplayName = bcc2.DisplayName.Trim();
+                                            if (bcc2.DisplayName == "")
+                                            {
+                                                bcc2.DisplayName = bcc2.EmailAddress;
+                                            }
+                                            if (bcc2.EmailAddress == "")
+                                            {
+                                                bcc2.EmailAddress = bcc2.DisplayName;
+                                            }
+                                            msg.Recipients.Add(bcc2.EmailAddress, bcc2.DisplayName, MapiRecipientType.MAPI_BCC);
+                                        }
+                                    }
+                                    catch (System.Exception)
+                                    {
+                                    }
+                                }
+                                num2++;
+                            }
+                        }
+                        catch (System.Exception)
+                        {
+                        }
+                    }
+                    if (mimeentiy[mime_num].To != null)
+                    {
+                        try
+                        {
+                            AddressList to = mimeentiy[mime_num].To;
+                            for (int j = 0; j < to.Count; j++)
+                            {
+                                if (to[j] != null)
+                                {
+                                    try
+                                    {
+                                        MailboxAddress to2 = (MailboxAddress)to[j];
+                                        if (to2 != null)
+                                        {
+                                            to2.DisplayName = to2.DisplayName.Replace("<", "");
+                                            to2.DisplayName = to2.DisplayName.Replace("\\", "");
+                                            to2.DisplayName = to2.DisplayName.Replace(">", "");
+                                            to2.DisplayName = to2.DisplayName.Trim();
+                                            if (to2.DisplayName == "")
+                                            {
+                                                to2.DisplayName = to2.EmailAddress;
+                                            }
+                                            if (to2.EmailAddress == "")
+                                            {
+                                                to2.EmailAddress = to2.DisplayName;
+                                            }
+                                            msg.Recipients.Add(to2.EmailAddress, to2.DisplayName, MapiRecipientType.MAPI_TO);
+                                        }
+                                    }
+                                    catch (System.Exception)
+                                    {
+                                    }
+                                }
+                            }
+                        }
+                        catch (System.Exception)
+                        {
+                        }
+                    }
+                    if (mimeentiy[mime_num].Subject != null)
+                    {
+                        msg.Subject = mimeentiy[mime_num].Subject;
+                    }
+                }
+                // The delivery and submit times both come from the main entity's Date header.
+                msg.DeliveryTime = tempmime.MainEntity.Date;
+                msg.ClientSubmitTime = tempmime.MainEntity.Date;
+            }
+        }
+
+        /// <summary>
+        /// Returns null, not an empty list, for null input. In GerMIME the foreach over it then
+        /// throws and is caught, so no Received headers are written.
+        /// </summary>
+        private List<string> getFromArray(object data)
+        {
+            List<string> fromArray = new List<string>();
+            if (data == null)
+            {
+                return null;
+            }
+            object[] objarray = (object[])data;
+            foreach (object a in objarray)
+            {
+                fromArray.Add(a.ToString());
+            }
+            return fromArray;
+        }
+
+        /// <summary>
+        /// Writes a multipart/mixed MIME file to mime_path from the Notes fields and returns that
+        /// path. The path comes back the same whether or not the write succeeded.
+        /// </summary>
+        private string GerMIME(string mime_path, string headers, string body, string content_type, string attachm_strPath, string mail_from, string mail_to, string mail_cc, string mail_bcc, string mail_date, string mail_title, object m_objReceived)
+        {
+            string attfilename = "";
+            try
+            {
+                Mime Mimeview = new Mime();
+                MimeEntity mime_bodypart = Mimeview.MainEntity;
+                mime_bodypart.To = new AddressList();
+                if (mail_to != "")
+                {
+                    try
+                    {
+                        string[] RecipientArray = mail_to.Split(new char[] { ';' });
+                        foreach (string oneRecipientEmail in RecipientArray)
+                        {
+                            if (oneRecipientEmail != "")
+                            {
+                                string[] humanName = Regex.Split(oneRecipientEmail, " <");
+                                int humanname_len = 0;
+                                string displayneme2 = "";
+                                string displaymail = "";
+                                humanname_len = humanName.Length;
+                                // With no " <" in it, the whole entry goes to MailboxAddress to
+                                // parse. An empty display name then takes the address.
+                                if (humanname_len == 1)
+                                {
+                                    MailboxAddress region1_2 = new MailboxAddress(oneRecipientEmail);
+                                    if (region1_2.DisplayName == "")
+                                    {
+                                        region1_2.DisplayName = region1_2.EmailAddress;
+                                    }
+                                    mime_bodypart.To.Add(region1_2);
+                                }
+                                else
+                                {
+                                    if (humanname_len > 1)
+                                    {
+                                        displayneme2 = humanName[0];
+                                        displayneme2 = displayneme2.Replace("<", "");
+                                        displayneme2 = displayneme2.Replace("\\", "");
+                                        displayneme2 = displayneme2.Replace(">", "");
+                                        displayneme2 = displayneme2.Replace("\"", "");
+                                        displayneme2 = displayneme2.Trim();
+                                        displaymail = humanName[1];
+                                        var de = displaymail.Replace("'", "");
+                                        displaymail = de;
+                                    }
+                                    // When the name and address are the same text, the
+                                    // single-argument form is used so the address is parsed from
+                                    // it.
+                                    if (displayneme2 == displaymail)
+                                    {
+                                        MailboxAddress ma1 = new MailboxAddress(displayneme2);
+                                        if (ma1.DisplayName == "")
+                                        {
+                                            ma1.DisplayName = ma1.EmailAddress;
+                                        }
+                                        mime_bodypart.To.Add(ma1);
+                                    }
+                                    else
+                                    {
+                                        mime_bodypart.To.Add(new MailboxAddress(displayneme2, displaymail));
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+
+                mime_bodypart.Cc = new AddressList();
+                if (mail_cc != "")
+                {
+                    try
+                    {
+                        string[] RecipientArray2 = mail_cc.Split(new char[] { ';' });
+                        foreach (string oneRecipientEmail2 in RecipientArray2)
+                        {
+                            if (oneRecipientEmail2 != "")
+                            {
+                                string[] humanName2 = Regex.Split(oneRecipientEmail2, " <");
+                                int humanname_len2 = 0;
+                                string displayneme3 = "";
+                                string displaymail2 = "";
+                                humanname_len2 = humanName2.Length;
+                                if (humanname_len2 == 1)
+                                {
+                                    MailboxAddress region2_2 = new MailboxAddress(oneRecipientEmail2);
+                                    if (region2_2.DisplayName == "")
+                                    {
+                                        region2_2.DisplayName = region2_2.EmailAddress;
+                                    }
+                                    mime_bodypart.Cc.Add(region2_2);
+                                }
+                                else
+                                {
+                                    if (humanname_len2 > 1)
+                                    {
+                                        displayneme3 = humanName2[0];
+                                        displayneme3 = displayneme3.Replace("<", "");
+                                        displayneme3 = displayneme3.Replace("\\", "");
+                                        displayneme3 = displayneme3.Replace(">", "");
+                                        displayneme3 = displayneme3.Replace("\"", "");
+                                        displayneme3 = displayneme3.Trim();
+                                        displaymail2 = humanName2[1];
+                                        var de = displaymail2.Replace("'", "");
+                                        displaymail2 = de;
+                                    }
+                                    if (displayneme3 == displaymail2)
+                                    {
+                                        MailboxAddress ma2 = new MailboxAddress(displayneme3);
+                                        if (ma2.DisplayName == "")
+                                        {
+                                            ma2.DisplayName = ma2.EmailAddress;
+                                        }
+                                        mime_bodypart.Cc.Add(ma2);
+                                    }
+                                    else
+                                    {
+                                        mime_bodypart.Cc.Add(new MailboxAddress(displayneme3, displaymail2));
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+                mime_bodypart.Bcc = new AddressList();
+                if (mail_bcc != "")
+                {
+                    try
+                    {
+                        string[] RecipientArray3 = mail_bcc.Split(new char[] { ';' });
+                        foreach (string oneRecipientEmail3 in RecipientArray3)
+                        {
+                            if (oneRecipientEmail3 != "")
+                            {
+                                string[] humanName3 = Regex.Split(oneRecipientEmail3, " <");
+                                int humanname_len3 = 0;
+                                string displayneme4 = "";
+                                string displaymail3 = "";
+                                humanname_len3 = humanName3.Length;
+                                if (humanname_len3 == 1)
+                                {
+                                    MailboxAddress region3_2 = new MailboxAddress(oneRecipientEmail3);
+                                    if (region3_2.DisplayName == "")
+                                    {
+                                        region3_2.DisplayName = region3_2.EmailAddress;
+                                    }
+                                    mime_bodypart.Bcc.Add(region3_2);
+                                }
+                                else
+                                {
+                                    if (humanname_len3 > 1)
+                                    {
+                                        displayneme4 = humanName3[0];
+                                        displayneme4 = displayneme4.Replace("<", "");
+                                        displayneme4 = displayneme4.Replace("\\", "");
+                                        displayneme4 = displayneme4.Replace(">", "");
+                                        displayneme4 = displayneme4.Replace("\"", "");
+                                        displayneme4 = displayneme4.Trim();
+                                        displaymail3 = humanName3[1];
+                                        var de = displaymail3.Replace("'", "");
+                                        displaymail3 = de;
+                                    }
+                                    if (displayneme4 == displaymail3)
+                                    {
+                                        MailboxAddress ma3 = new MailboxAddress(displayneme4);
+                                        if (ma3.DisplayName == "")
+                                        {
+                                            ma3.DisplayName = ma3.EmailAddress;
+                                        }
+                                        mime_bodypart.Bcc.Add(ma3);
+                                    }
+                                    else
+                                    {
+                                        mime_bodypart.Bcc.Add(new MailboxAddress(displayneme4, displaymail3));
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+
+                if (mail_from != "")
+                {
+                    try
+                    {
+                        mime_bodypart.From = new AddressList();
+                        string[] RecipientArray4 = mail_from.Split(new char[] { ';' });
+                        foreach (string oneRecipientEmail4 in RecipientArray4)
+                        {
+                            if (oneRecipientEmail4 != "")
+                            {
+                                string[] humanName4 = Regex.Split(oneRecipientEmail4, " <");
+                                int humanname_len4 = 0;
+                                humanname_len4 = humanName4.Length;
+                                if (humanname_len4 == 1)
+                                {
+                                    // A sender given only as an address uses it as both the
+                                    // display name and the address.
+                                    mime_bodypart.From.Add(new MailboxAddress(oneRecipientEmail4, oneRecipientEmail4));
+                                }
+                                else if (humanname_len4 > 1)
+                                {
+                                    string displayneme5 = humanName4[0];
+                                    displayneme5 = displayneme5.Replace("<", "");
+                                    displayneme5 = displayneme5.Replace("\\", "");
+                                    displayneme5 = displayneme5.Replace(">", "");
+                                    displayneme5 = displayneme5.Replace("\"", "");
+                                    displayneme5 = displayneme5.Trim();
+                                    string displaymail4 = humanName4[1];
+                                    var de = displaymail4.Replace("'", "");
+                                    displaymail4 = de;
+                                    if (displayneme5 == displaymail4)
+                                    {
+                                        mime_bodypart.From.Add(new MailboxAddress(displayneme5, displayneme5));
+                                    }
+                                    else
+                                    {
+                                        mime_bodypart.From.Add(new MailboxAddress(displayneme5, displaymail4));
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+                if (mail_date != null && mail_date != "")
+                {
+                    try
+                    {
+                        // An unparseable date leaves the header at its default.
+                        mime_bodypart.Date = DateTime.Parse(mail_date);
+                    }
+                    catch
+                    {
+                    }
+                }
+                try
+                {
+                    List<string> array5 = this.getFromArray(m_objReceived);
+                    foreach (string item in array5)
+                    {
+                        mime_bodypart.Header.Add("Received", item);
+                    }
+                }
+                catch
+                {
+                }
+                if (mail_title != null)
+                {
+                    mime_bodypart.Subject = mail_title;
+                }
+                try
+                {
+                    // Attachment parts are added first and the body part last, so the body is
+                    // always the final child entity.
+                    mime_bodypart.ContentType = MediaType_enum.Multipart_mixed;
+                    if (attachm_strPath != "")
+                    {
+                        string[] RecipientArray5 = Regex.Split(attachm_strPath, ";");
+                        foreach (string str7 in RecipientArray5)
+                        {
+                            if (str7 != "")
+                            {
+                                attfilename = Path.GetFileName(str7);
+                                MimeEntity thia2 = mime_bodypart.ChildEntities.Add();
+                                thia2.ContentType = MediaType_enum.Application_octet_stream;
+                                // The content type is chosen by a substring of the whole path, and
+                                // the first match wins. ".jpg" gives a generic image type, while
+                                // only the literal "image.png" counts as an inline PNG. Everything
+                                // else is an octet-stream attachment.
+                                if (str7.ToLower().Contains(".jpg"))
+                                {
+                                    thia2.ContentType = MediaType_enum.Image;
+                                    thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                }
+                                else
+                                {
+                                    if (str7.ToLower().Contains("image.png"))
+                                    {
+                                        thia2.ContentType = MediaType_enum.Image;
+                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                    }
+                                    else if (str7.ToLower().Contains(".jpeg"))
+                                    {
+                                        thia2.ContentType = MediaType_enum.Image_jpeg;
+                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                    }
+                                    else if (str7.ToLower().Contains(".gif"))
+                                    {
+                                        thia2.ContentType = MediaType_enum.Image_gif;
+                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                    }
+                                    else if (str7.ToLower().Contains(".tiff"))
+                                    {
+                                        thia2.ContentType = MediaType_enum.Image_tiff;
+                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                    }
+                                    else
+                                    {
+                                        thia2.ContentDisposition = ContentDisposition_enum.Attachment;
+                                    }
+                                }
+                                thia2.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
+                                thia2.ContentDisposition_FileName = attfilename;
+                                // Reads the extracted file from disk. The path must still exist
+                                // when this call runs.
+                                thia2.DataFromFile(str7);
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    MimeEntity test = mime_bodypart.ChildEntities.Add();
+                    // Only "text" and "html" set a body type. Any other value leaves the added
+                    // part empty.
+                    if (content_type == "text")
+                    {
+                        test.ContentType = MediaType_enum.Text_plain;
+                        test.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        test.ContentDisposition = ContentDisposition_enum.Inline;
+                        test.DataText = body;
+                    }
+                    else if (content_type == "html")
+                    {
+                        test.ContentType = MediaType_enum.Text_html;
+                        test.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        test.ContentDisposition = ContentDisposition_enum.Inline;
+                        test.DataText = body;
+                    }
+                }
+                catch
+                {
+                }
+                Mimeview.ToFile(mime_path);
+            }
+            catch
+            {
+            }
+            return mime_path;
+        }
+
+        /// <summary>
+        /// Each row is read twice. The first pass builds the HTML and plain bodies from the Body
+        /// MIME. The second pass collects the headers and attachments, and the message is then
+        /// rebuilt through a temporary MIME file.
+        /// </summary>
+        private void item_convertDomino(string path)
+        {
+            string str = "";
+            string text = "html";
+            try
+            {
+                if (this.database != null)
+                {
+                    int num = 0;
+                    NotesView nsfView = this.database.GetView(path);
+                    List<AttachmentList> attchment_fn = new List<AttachmentList>();
+                    NotesViewEntryCollection nsfViewEntry = nsfView.AllEntries;
+                    if (nsfViewEntry.Count > 100)
+                    {
+                        this.pB.Invoke(new MethodInvoker(delegate
+                        {
+                            this.pB.Maximum = nsfViewEntry.Count;
+                        }));
+                    }
+                    if (this.SoftwareAs != "Outlook")
+                    {
+                        if (nsfViewEntry.Count > 30)
+                        {
+                            num = 30;
+                        }
+                        else
+                        {
+                            num = nsfViewEntry.Count;
+                        }
+                    }
+                    else
+                    {
+                        num = nsfViewEntry.Count;
+                    }
+                    int rowCount = 1;
+                    while (rowCount <= num)
+                    {
+                        // Checked only between rows. A row already started always runs to its
+                        // upload.
+                        if (this.stopflag == 1)
+                        {
+                            return;
+                        }
+                        string base64htmlstr = "";
+                        string html_body = "";
+                        string emailmsgbody = "";
+                        string base64str = "";
+                        try
+                        {
+                            var entry2 = nsfViewEntry.GetNthEntry(rowCount);
+                            if (entry2 != null)
+                            {
+                                NotesDocument doc2 = entry2.Document;
+                                NotesItem objBodySave = doc2.GetFirstItem("Body");
+                                string emailbody = "";
+                                if (objBodySave != null)
+                                {
+                                    Domino.NotesMIMEEntity item_mime = objBodySave.GetMIMEEntity();
+                                    if (item_mime != null)
+                                    {
+                                        str = item_mime.Headers.ToString();
+                                        if (item_mime.ContentType.ToLower().ToString() == "multipart/related")
+                                        {
+                                            Domino.NotesMIMEEntity nextEntity = null;
+                                            // Walks the MIME tree depth-first: child first, then
+                                            // sibling, then the parent's next sibling. It climbs
+                                            // only one level, so a deeper subtree ends the walk
+                                            // early.
+                                            for (Domino.NotesMIMEEntity subEntity = item_mime.GetFirstChildEntity(); subEntity != null; subEntity = nextEntity)
+                                            {
+                                                // Base64 parts are decoded as UTF-8 text. Other
+                                                // encodings are taken as given. HTML parts append to
+                                                // emailbody and plain parts to emailmsgbody.
+                                                if (subEntity.Encoding.ToString() == "BASE64")
+                                                {
+                                                    if (subEntity.ContentSubType.ToLower().ToString() == "html")
+                                                    {
+                                                        html_body = subEntity.ContentAsText;
+                                                        html_body = this.DecodeBase64String(html_body);
+                                                        html_body = html_body.Replace("<html>", "<html>");
+                                                        html_body = html_body.Replace("<html>" + Environment.NewLine, "");
+                                                        emailbody += html_body;
+                                                    }
+                                                    else if (subEntity.ContentSubType.ToLower().ToString() == "plain")
+                                                    {
+                                                        html_body = subEntity.ContentAsText;
+                                                        emailmsgbody += this.DecodeBase64String(html_body);
+                                                    }
+                                                }
+                                                else if (subEntity.ContentSubType.ToLower().ToString() == "html")
+                                                {
+                                                    html_body = subEntity.ContentAsText;
+                                                    html_body = html_body.Replace("<html>", "<html>");
+                                                    html_body = html_body.Replace("<html>" + Environment.NewLine, "");
+                                                    emailbody += html_body;
+                                                }
+                                                else if (subEntity.ContentSubType.ToLower().ToString() == "plain")
+                                                {
+                                                    emailmsgbody += subEntity.ContentAsText;
+                                                }
+                                                nextEntity = subEntity.GetFirstChildEntity();
+                                                if (nextEntity == null)
+                                                {
+                                                    nextEntity = subEntity.GetNextSibling();
+                                                    if (nextEntity == null)
+                                                    {
+                                                        nextEntity = subEntity.GetParentEntity();
+                                                        if (nextEntity != null)
+                                                        {
+                                                            nextEntity = nextEntity.GetNextSibling();
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        else
+                                        {
+                                            if (item_mime.Encoding.ToString() == "BASE64")
+                                            {
+                                                try
+                                                {
+                                                    if (item_mime.ContentSubType.ToLower().ToString() == "html")
+                                                    {
+                                                        html_body = item_mime.ContentAsText;
+                                                        html_body = this.DecodeBase64String(html_body);
+                                                        html_body = html_body.Replace("<html>", "<html>");
+                                                        html_body = html_body.Replace("<html>\r\n", "");
+                                                        emailbody += html_body;
+                                                    }
+                                                    else if (item_mime.ContentSubType.ToLower().ToString() == "plain")
+                                                    {
+                                                        html_body = item_mime.ContentAsText;
+                                                        emailmsgbody += this.DecodeBase64String(html_body);
+                                                    }
+                                                }
+                                                catch (System.Exception)
+                                                {
+                                                }
+                                            }
+                                            else
+                                            {
+                                                try
+                                                {
+                                                    if (item_mime.ContentSubType.ToLower().ToString() == "html")
+                                                    {
+                                                        emailbody = item_mime.ContentAsText;
+                                                    }
+                                                    else if (item_mime.ContentSubType.ToLower().ToString() == "plain")
+                                                    {
+                                                        emailmsgbody += item_mime.ContentAsText;
+                                                    }
+                                                }
+                                                catch (System.Exception)
+                                                {
+                                                }
+                                            }
+                                            if (emailbody == null)
+                                            {
+                                                emailbody = objBodySave.Text;
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        try
+                                        {
+                                            // A body without MIME falls back to the string form of
+                                            // its Values.
+                                            emailmsgbody = objBodySave.Values.ToString();
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
+
+                                    // The hwp_B2M and hwp_C2M prefixes are added only when
+                                    // SoftwareAs is not "Outlook".
+                                    if (this.SoftwareAs != "Outlook")
+                                    {
+                                        base64htmlstr = this.hwp_B2M + emailbody;
+                                        base64str = this.hwp_C2M + emailmsgbody;
+                                    }
+                                    else
+                                    {
+                                        base64htmlstr = emailbody;
+                                        base64str = emailmsgbody;
+                                    }
+                                }
+                            }
+                        }
+                        catch (System.Exception)
+                        {
+                        }
+                        // The entry is fetched again so the header pass can run even if the body
+                        // pass above threw.
+                        var entry = nsfViewEntry.GetNthEntry(rowCount);
+                        string subject = "";
+                        string strFrom = "";
+                        string strSendTo = "";
+                        string strCopyTo = "";
+                        string strBlindCopyTo = "";
+                        string strDate = "";
+                        string strAttachment1 = "";
+                        object received = null;
+                        if (entry != null)
+                        {
+                            try
+                            {
+                                NotesDocument doc = entry.Document;
+                                subject = Array_To_String(doc.GetItemValue("Description"));
+                                strSendTo = Array_To_String(doc.GetItemValue("SendTo"));
+                                strCopyTo = Array_To_String(doc.GetItemValue("CopyTo"));
+                                strBlindCopyTo = Array_To_String(doc.GetItemValue("BlindCopyTo"));
+                                strFrom = Array_To_String(doc.GetItemValue("From"));
+                                strDate = Array_To_String(doc.GetItemValue("PostedDate"));
+                                received = doc.GetReceivedItemText();
+                                // PostedDate is missing on mail that was received rather than
+                                // sent, so DeliveredDate is used then.
+                                if (strDate == "" || strDate == null)
+                                {
+                                    strDate = Array_To_String(doc.GetItemValue("DeliveredDate"));
+                                }
+                                try
+                                {
+                                    // The name is extracted from a From value with a quoted name
+                                    // before "</". The greedy pattern keeps the text inside the
+                                    // last pair of quotes. For example, "\"Ann Lee\" </O=Org>"
+                                    // gives Ann Lee. Anything from a '<' on is then cut off.
+                                    if (strFrom.Contains("\"</"))
+                                    {
+                                        Regex match = new Regex(".*\"(.*)\"");
+                                        Match parent_match = match.Match(strFrom);
+                                        strFrom = parent_match.Groups[1].ToString();
+                                        if (strFrom.Contains("<"))
+                                        {
+                                            string[] strFrom_array = Regex.Split(strFrom, "<");
+                                            strFrom = strFrom_array[0];
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                strAttachment1 = "";
+                                // Reset per row, so attachments never carry over between messages.
+                                attchment_fn = new List<AttachmentList>();
+                                if (doc.HasEmbedded)
+                                {
+                                    object[] itemvaluess = (object[])doc.Items;
+                                    foreach (NotesItem itemas in itemvaluess)
+                                    {
+                                        if (itemas.Name.Equals("$FILE"))
+                                        {
+                                            object[] attach_fn = (object[])itemas.Values;
+                                            string fn = attach_fn[0].ToString();
+                                            string cera2TempPath = this.tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(cera2TempPath);
+                                            string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                            AttachmentList attachment = new AttachmentList();
+                                            attachment.fileName = fn;
+                                            attachment.filepath = cera2TempAssetFullfn;
+                                            attchment_fn.Add(attachment);
+                                            var embed = doc.GetAttachment(attach_fn[0].ToString());
+                                            embed.ExtractFile(cera2TempAssetFullfn);
+                                            // Joined with ';' because GerMIME splits the
+                                            // attachment list on ';'. A path containing ';' would
+                                            // be split apart.
+                                            strAttachment1 = strAttachment1 + cera2TempAssetFullfn + ";";
+                                        }
+                                    }
+                                }
+                            }
+                            catch (System.Exception)
+                            {
+                            }
+                        }
+                        // HTML is used whenever any HTML body text was found. The listed tags and
+                        // markers are removed before it is written. Otherwise the plain text
+                        // becomes the body.
+                        if (base64htmlstr.Length > 0)
+                        {
+                            text = "html";
+                            base64htmlstr = base64htmlstr.Replace("☆", "");
+                            base64htmlstr = base64htmlstr.Replace("♦", "");
+                            base64htmlstr = base64htmlstr.Replace("<html>", "");
+                            base64htmlstr = base64htmlstr.Replace("<hr>", "");
+                            base64htmlstr = base64htmlstr.Replace("<b>", "");
+                            base64htmlstr = base64htmlstr.Replace("<br><p>", "<br>");
+                            base64htmlstr = base64htmlstr.Replace("<p>", "");
+                            base64htmlstr = base64htmlstr.Replace("</p>", "");
+                            base64htmlstr = base64htmlstr.Replace("<!---------------->", "");
+                            base64htmlstr = base64htmlstr.Replace("<!-----WebCounterStart-------->", "");
+                            base64htmlstr = base64htmlstr.Replace("<!-----WebCounterEnd-------->", "");
+                            base64htmlstr = base64htmlstr.Replace("</body>", "");
+                            base64htmlstr = base64htmlstr.Replace("</html>", "");
+                            base64htmlstr = base64htmlstr.Replace("</b>", "");
+                        }
+                        else
+                        {
+                            text = "text";
+                            base64htmlstr = base64str;
+                        }
+                        // The same file name is reused for every row. NSF_TO_EXCHAGE also writes
+                        // to tempPath + "A2O.tmp", so this file must be parsed before CreateItem
+                        // runs.
+                        string tempMimeFile = this.tempPath + "A2O.tmp";
+                        this.GerMIME(tempMimeFile, str, base64htmlstr, text, strAttachment1, strFrom, strSendTo, strCopyTo, strBlindCopyTo, strDate, subject, received);
+                        MapiMessage mssg = new MapiMessage();
+                        try
+                        {
+                            // If GerMIME failed to write, this parses whatever the file holds from
+                            // the previous row, or throws if the file does not exist yet.
+                            Mime tempmime = Mime.Parse(tempMimeFile);
+                            MimeEntity[] mimeentiy = tempmime.MimeEntities;
+                            if (mimeentiy != null)
+                            {
+                                try
+                                {
+                                    this.GetMessageHeader(tempmime, mssg);
+                                    subject = tempmime.MainEntity.Subject;
+                                    // Imported mail is marked as read.
+                                    mssg.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
+                                }
+                                catch
+                                {
+                                }
+                                int num2 = tempmime.Attachments.Length;
+                                int i = 0;
+                                while (i < num2)
+                                {
+                                    if (tempmime.Attachments[i].ContentDisposition_FileName != null)
+                                    {
+                                        try
+                                        {
+                                            // Decoded data is tried first. The encoded form is the
+                                            // fallback when adding the decoded bytes throws.
+                                            mssg.Attachments.Add(tempmime.Attachments[i].ContentDisposition_FileName, tempmime.Attachments[i].Data);
+                                        }
+                                        catch
+                                        {
+                                            try
+                                            {
+                                                mssg.Attachments.Add(tempmime.Attachments[i].ContentDisposition_FileName, tempmime.Attachments[i].DataEncoded);
+                                            }
+                                            catch
+                                            {
+                                            }
+                                        }
+                                    }
+                                    i++;
+                                }
+                                try
+                                {
+                                    // The body is chosen in order: HTML, then text, then the raw
+                                    // data of every entity. With raw data, each entity overwrites
+                                    // the one before, so the last entity with data wins.
+                                    if (tempmime.BodyHtml != null)
+                                    {
+                                        mssg.SetBodyContent(tempmime.BodyHtml, BodyContentType.Html);
+                                    }
+                                    else if (tempmime.BodyText != null)
+                                    {
+                                        // Plain text that contains "<p>" is stored with the RTF
+                                        // body type.
+                                        if (tempmime.BodyText.Contains("<p>"))
+                                        {
+                                            mssg.SetBodyContent(tempmime.BodyText, BodyContentType.Rtf);
+                                        }
+                                        else
+                                        {
+                                            mssg.SetBodyContent(tempmime.BodyText, BodyContentType.PlainText);
+                                        }
+                                    }
+                                    else
+                                    {
+                                        int num3 = tempmime.MimeEntities.Length;
+                                        if (num3 > 0)
+                                        {
+                                            for (int mime_num = 0; mime_num < num3; mime_num++)
+                                            {
+                                                MimeEntity mime = tempmime.MimeEntities[mime_num];
+                                                if (mime.Data != null)
+                                                {
+                                                    byte[] meb = mime.Data;
+                                                    mssg.SetBodyContent(byteArrayToString(meb), BodyContentType.PlainText);
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                            }
+                        }
+                        catch
+                        {
+                        }
+                        // Runs even when parsing failed, so a blank MapiMessage can still be
+                        // uploaded.
+                        this.CreateItem(mssg.MessageClass, mssg);
+                        this.label40.Invoke(new MethodInvoker(delegate
+                        {
+                            this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                        }));
+                        this.pB.Invoke(new MethodInvoker(delegate
+                        {
+                            this.pB.Value = rowCount;
+                        }));
+                        rowCount++;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+
+        public string RemoveSpecialCharacters(string str)
+        {
+            // Case-sensitive, so capital letters are removed along with punctuation. For example,
+            // "Team Mtg 5" becomes "eam tg 5". An 's' right after a quote is dropped too. The
+            // result is used only for the progress label.
+            return Regex.Replace(str, "(?:[^a-z0-9 ]|(?<=['\"])s)", "", RegexOptions.Compiled);
+        }
+
+        /// <summary>
+        /// StreamReader defaults to UTF-8 and switches encoding only when a byte-order mark is
+        /// present.
+        /// </summary>
+        private static string byteArrayToString(byte[] tmpbyte)
+        {
+            using (MemoryStream memstream = new MemoryStream(tmpbyte))
+            {
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(memstream))
+                {
+                    return sr.ReadToEnd();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Exports each folder in NSFFolderList whose tree node is ticked. Drafts, Trash and Inbox
+        /// prefixes are removed so the path matches the tree. The stripped path names the target
+        /// folder, and foldername is used as the Notes view name.
+        /// </summary>
+        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                foreach (FolderList item in this.NSFFolderList)
+                {
+                    if (this.stopflag == 1)
+                    {
+                        break;
+                    }
+                    string str = item.folderpath;
+                    str = str.Replace("[Drafts]/", "");
+                    str = str.Replace("[Trash]/", "");
+                    str = str.Replace("Inbox\\", "");
+                    TreeNode objTreeNode = this.GetNodeFromPath(this.treeView.Nodes, str);
+                    if (objTreeNode != null && objTreeNode.Checked)
+                    {
+                        this.Target_Path = str;
+                        this.Export_Data(item.foldername);
+                    }
+                }
+            }
+            catch
+            {
+            }
+            // DoWork runs on a pool thread, so completion is normally marshalled through Invoke.
+            // The direct assignments below run only when no marshalling is needed.
+            if (this.cmdCancel.InvokeRequired)
+            {
+                this.cmdCancel.Invoke(new MethodInvoker(this.ExportCompleted));
+                return;
+            }
+            this.cmdCancel.Enabled = true;
+            this.pB.Value = 0;
+            this.martcmdUploadMailbox.Text = "Close";
+            this.label40.Text = "Export to office365 is complete!";
+        }
+
+        /// <summary>
+        /// Walks or builds pathToFolder, split on '\', under MsgFolderRoot and returns the last
+        /// folder. Returns null when binding the root fails.
+        /// </summary>
+        private Folder GetOrCreateFolder(string pathToFolder, string p2)
+        {
+            Folder folderInProperty;
+            try
+            {
+                string[] pathToFolderParts = pathToFolder.Split(new char[]
+                {
+                    Path.DirectorySeparatorChar
+                });
+                // Only the listed names are mapped. Any other value, including an IPF.* class
+                // string, becomes IPF.Note.
+                if (p2 == "HOME_EMAIL" || p2 == "MAIL")
+                {
+                    p2 = "IPF.Note";
+                }
+                else if (p2 == "HOME_APPT" || p2 == "Calendar")
+                {
+                    p2 = "IPF.Appointment";
+                }
+                else if (p2 == "HOME_CONTACT" || p2 == "Contact")
+                {
+                    p2 = "IPF.Contact";
+                }
+                else if (p2 == "HOME_TASK" || p2 == "Tasks")
+                {
+                    p2 = "IPF.Task";
+                }
+                else if (p2 == "HOME_NOTE" || p2 == "Note")
+                {
+                    p2 = "IPF.StickyNote";
+                }
+                else
+                {
+                    p2 = "IPF.Note";
+                }
+                Folder ToReturn = Folder.Bind(this.SERVICE_EWS, WellKnownFolderName.MsgFolderRoot);
+                string[] array = pathToFolderParts;
+                for (int i = 0; i < array.Length; i++)
+                {
+                    string part = array[i];
+                    if (!string.IsNullOrEmpty(part) && this.SERVICE_EWS != null)
+                    {
+                        try
+                        {
+                            // Only direct children of the current folder are searched. The names
+                            // must match exactly, including case.
+                            FindFoldersResults wellKnownFolders = this.SERVICE_EWS.FindFolders(ToReturn.Id, new FolderView(int.MaxValue));
+                            bool find = false;
+                            foreach (Folder wellKnownFolder in wellKnownFolders)
+                            {
+                                // There is no break, so when two children share a name, the last
+                                // one listed wins.
+                                if (wellKnownFolder.DisplayName == part)
+                                {
+                                    find = true;
+                                    ToReturn = wellKnownFolder;
+                                }
+                            }
+                            if (!find)
+                            {
+                                if (p2 == "")
+                                {
+                                    if (part == "MAIL")
+                                    {
+                                        p2 = "IPF.Note";
+                                    }
+                                    else if (part == "Calendar")
+                                    {
+                                        p2 = "IPF.Appointment";
+                                    }
+                                    else if (part == "Contact")
+                                    {
+                                        p2 = "IPF.Contact";
+                                    }
+                                    else if (part == "Meetings & Appointments")
+                                    {
+                                        p2 = "IPF.Appointment";
+                                    }
+                                    else if (part == "Tasks")
+                                    {
+                                        p2 = "IPF.Task";
+                                    }
+                                    else if (part == "Note")
+                                    {
+                                        p2 = "IPF.StickyNote";
+                                    }
+                                    else
+                                    {
+                                        p2 = "IPF.Note";
+                                    }
+                                }
+                                // A missing level is created with the mapped class under the
+                                // current folder and becomes the parent of the next level.
+                                Folder folder = new Folder(this.SERVICE_EWS);
+                                folder.DisplayName = part;
+                                folder.FolderClass = p2;
+                                folder.Save(ToReturn.Id);
+                                ToReturn = folder;
+                            }
+                        }
+                        catch (System.Exception ex)
+                        {
+                            // A failing level is reported, and the walk goes on under the folder
+                            // reached so far.
+                            MessageBox.Show(ex.Message);
+                        }
+                    }
+                }
+                folderInProperty = ToReturn;
+            }
+            catch (System.Exception ex2)
+            {
+                MessageBox.Show(ex2.Message);
+                folderInProperty = null;
+            }
+            return folderInProperty;
+        }
+
+        /// <summary>
+        /// Sets TargetFolder for the following CreateItem calls. GetOrCreateFolder catches its own
+        /// errors and returns null, and CreateItem then skips every item until a later call
+        /// succeeds.
+        /// </summary>
+        private Folder CreateFolder(string pathToFolder, string Message_class)
+        {
+            Folder f = null;
+            try
+            {
+                f = this.GetOrCreateFolder(pathToFolder, Message_class);
+                this.TargetFolder = f;
+                return f;
+            }
+            catch (System.Exception)
+            {
+                f = Folder.Bind(this.SERVICE_EWS, WellKnownFolderName.Inbox);
+                this.TargetFolder = f;
+                return f;
+            }
+        }
+
+        /// <summary>
+        /// folderClass is not consulted. Items go to TargetFolder, or nowhere while it is null.
+        /// </summary>
+        private void CreateItem(string folderClass, MapiMessage msg)
+        {
+            try
+            {
+                if (this.TargetFolder != null)
+                {
+                    this.NSF_TO_EXCHAGE(this.TargetFolder.Id, msg);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void CreateItem(string folderClass, MapiCalendar msg)
+        {
+            try
+            {
+                if (this.TargetFolder != null)
+                {
+                    this.NSF_TO_EXCHAGE(this.TargetFolder.Id, msg);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void CreateItem(string folderClass, MapiContact msg)
+        {
+            try
+            {
+                if (this.TargetFolder != null)
+                {
+                    this.NSF_TO_EXCHAGE(this.TargetFolder.Id, msg);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void CreateItem(string folderClass, MapiTask msg)
+        {
+            try
+            {
+                if (this.TargetFolder != null)
+                {
+                    this.NSF_TO_EXCHAGE(this.TargetFolder.Id, msg);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Uploads a message as raw MIME. It is saved to EML in the shared temp file, read back
+        /// whole, and given to EWS as MimeContent.
+        /// </summary>
+        private void NSF_TO_EXCHAGE(FolderId fid, MapiMessage item)
+        {
+            try
+            {
+                string strInput = this.tempPath + "A2O.tmp";
+                item.Save(strInput, Aspose.Email.SaveOptions.DefaultEml);
+                EmailMessage email = new EmailMessage(this.SERVICE_EWS);
+                using (FileStream fs = new FileStream(strInput, FileMode.Open, FileAccess.Read))
+                {
+                    byte[] Serverb = new byte[fs.Length];
+                    int iFileLen = (int)fs.Length;
+                    int i = 0;
+                    // FileStream.Read may return fewer bytes than asked, so the read loops until
+                    // the buffer is full or the stream ends.
+                    while (iFileLen > 0)
+                    {
+                        int j = fs.Read(Serverb, i, iFileLen);
+                        if (j == 0)
+                        {
+                            break;
+                        }
+                        i += j;
+                        iFileLen -= j;
+                    }
+                    email.MimeContent = new Microsoft.Exchange.WebServices.Data.MimeContent("UTF-8", Serverb);
+                }
+                // Property tag 3591 is 0x0E07, the message flags. A value of 1 marks the item as
+                // read.
+                ExtendedPropertyDefinition PidTagMessageFlags = new ExtendedPropertyDefinition(3591, Microsoft.Exchange.WebServices.Data.MapiPropertyType.IntegerArray);
+                email.SetExtendedProperty(PidTagMessageFlags, 1);
+                try
+                {
+                    email.Save(fid);
+                }
+                catch (System.Exception)
+                {
+                }
+                email = null;
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Copies the MapiContact fields into an EWS Contact. Only non-empty values are set, so
+        /// empty ones never create dictionary entries.
+        /// </summary>
+        private void NSF_TO_EXCHAGE(FolderId fid, MapiContact item)
+        {
+            try
+            {
+                Contact contact = new Contact(this.SERVICE_EWS);
+                MapiContact note = new MapiContact();
+                PhysicalAddressEntry Work = new PhysicalAddressEntry();
+                PhysicalAddressEntry Home = new PhysicalAddressEntry();
+                PhysicalAddressEntry Other = new PhysicalAddressEntry();
+                Microsoft.Exchange.WebServices.Data.EmailAddress m_MainEmailAddress2 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
+                Microsoft.Exchange.WebServices.Data.EmailAddress m_MainEmailAddress3 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
+                Microsoft.Exchange.WebServices.Data.EmailAddress m_MainEmailAddress4 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
+                note = item;
+                string DisplayName = note.NameInfo.DisplayName;
+                if (!string.IsNullOrEmpty(DisplayName))
+                {
+                    try
+                    {
+                        contact.DisplayName = DisplayName;
+                    }
+                    catch
+                    {
+                    }
+                }
+                try
+                {
+                    contact.GivenName = note.NameInfo.GivenName;
+                    contact.MiddleName = note.NameInfo.MiddleName;
+                    contact.Surname = note.NameInfo.Surname;
+                    // New contacts are filed as "Last, First".
+                    contact.FileAsMapping = FileAsMapping.LastCommaFirst;
+                }
+                catch
+                {
+                }
+                try
+                {
+                    string CompanyName = note.ProfessionalInfo.CompanyName;
+                    if (!string.IsNullOrEmpty(CompanyName))
+                    {
+                        contact.CompanyName = CompanyName;
+                    }
+                    string Department = note.ProfessionalInfo.DepartmentName;
+                    if (!string.IsNullOrEmpty(Department))
+                    {
+                        contact.Department = Department;
+                    }
+                    string ManagerName = note.ProfessionalInfo.ManagerName;
+                    if (!string.IsNullOrEmpty(ManagerName))
+                    {
+                        contact.Manager = ManagerName;
+                    }
+                    string OfficeLocation = note.ProfessionalInfo.OfficeLocation;
+                    if (!string.IsNullOrEmpty(OfficeLocation))
+                    {
+                        contact.OfficeLocation = OfficeLocation;
+                    }
+                    string Profession = note.ProfessionalInfo.Profession;
+                    if (!string.IsNullOrEmpty(Profession))
+                    {
+                        contact.Profession = Profession;
+                    }
+                    string Title = note.ProfessionalInfo.Title;
+                    if (!string.IsNullOrEmpty(Title))
+                    {
+                        contact.JobTitle = Title;
+                    }
+                    string Assistant = note.ProfessionalInfo.Assistant;
+                    if (!string.IsNullOrEmpty(Assistant))
+                    {
+                        contact.AssistantName = Assistant;
+                    }
+
+                    string BusinessHomePage = note.PersonalInfo.BusinessHomePage;
+                    if (!string.IsNullOrEmpty(BusinessHomePage))
+                    {
+                        contact.BusinessHomePage = BusinessHomePage;
+                    }
+                    string SpouseName = note.PersonalInfo.SpouseName;
+                    if (!string.IsNullOrEmpty(SpouseName))
+                    {
+                        contact.SpouseName = SpouseName;
+                    }
+
+                    string homestreetAddress = note.PhysicalAddresses.HomeAddress.Address;
+                    if (!string.IsNullOrEmpty(homestreetAddress))
+                    {
+                        Home.Street = homestreetAddress;
+                    }
+                    string homeCity = note.PhysicalAddresses.HomeAddress.City;
+                    if (!string.IsNullOrEmpty(homeCity))
+                    {
+                        Home.City = homeCity;
+                    }
+                    string homeCountry = note.PhysicalAddresses.HomeAddress.Country;
+                    if (!string.IsNullOrEmpty(homeCountry))
+                    {
+                        Home.CountryOrRegion = homeCountry;
+                    }
+                    string homecountryCode = note.PhysicalAddresses.HomeAddress.CountryCode;
+                    if (!string.IsNullOrEmpty(homecountryCode))
+                    {
+                        // The country code is appended with no separator. For example, "Spain" and
+                        // "ES" give "SpainES".
+                        Home.CountryOrRegion += homecountryCode;
+                    }
+                    string homepostalCode = note.PhysicalAddresses.HomeAddress.PostalCode;
+                    if (!string.IsNullOrEmpty(homepostalCode))
+                    {
+                        Home.PostalCode = homepostalCode;
+                    }
+                    string homestateOrProvince = note.PhysicalAddresses.HomeAddress.StateOrProvince;
+                    if (!string.IsNullOrEmpty(homestateOrProvince))
+                    {
+                        Home.State = homestateOrProvince;
+                    }
+                    string homestreet = note.PhysicalAddresses.HomeAddress.Street;
+                    if (!string.IsNullOrEmpty(homestreet))
+                    {
+                        // Street is assigned after Address, so a non-empty Street replaces it. The
+                        // work and other addresses follow the same rule.
+                        Home.Street = homestreet;
+                    }
+
+                    string workstreetAddress = note.PhysicalAddresses.WorkAddress.Address;
+                    if (!string.IsNullOrEmpty(workstreetAddress))
+                    {
+                        Work.Street = workstreetAddress;
+                    }
+                    string workCity = note.PhysicalAddresses.WorkAddress.City;
+                    if (!string.IsNullOrEmpty(workCity))
+                    {
+                        Work.City = workCity;
+                    }
+                    string workCountry = note.PhysicalAddresses.WorkAddress.Country;
+                    if (!string.IsNullOrEmpty(workCountry))
+                    {
+                        Work.CountryOrRegion = workCountry;
+                    }
+                    string workpostalCode = note.PhysicalAddresses.WorkAddress.PostalCode;
+                    if (!string.IsNullOrEmpty(workpostalCode))
+                    {
+                        Work.PostalCode = workpostalCode;
+                    }
+                    string workstateOrProvince = note.PhysicalAddresses.WorkAddress.StateOrProvince;
+                    if (!string.IsNullOrEmpty(workstateOrProvince))
+                    {
+                        Work.State = workstateOrProvince;
+                    }
+                    string workstreet = note.PhysicalAddresses.WorkAddress.Street;
+                    if (!string.IsNullOrEmpty(workstreet))
+                    {
+                        Work.Street = workstreet;
+                    }
+
+                    string otherstreetAddress = note.PhysicalAddresses.OtherAddress.Address;
+                    if (!string.IsNullOrEmpty(otherstreetAddress))
+                    {
+                        Other.Street = otherstreetAddress;
+                    }
+                    string otherCity = note.PhysicalAddresses.OtherAddress.City;
+                    if (!string.IsNullOrEmpty(otherCity))
+                    {
+                        Other.City = otherCity;
+                    }
+                    string otherCountry = note.PhysicalAddresses.OtherAddress.Country;
+                    if (!string.IsNullOrEmpty(otherCountry))
+                    {
+                        Other.CountryOrRegion = otherCountry;
+                    }
+                    string otherpostalCode = note.PhysicalAddresses.OtherAddress.PostalCode;
+                    if (!string.IsNullOrEmpty(otherpostalCode))
+                    {
+                        Other.PostalCode = otherpostalCode;
+                    }
+                    string otherstateOrProvince = note.PhysicalAddresses.OtherAddress.StateOrProvince;
+                    if (!string.IsNullOrEmpty(otherstateOrProvince))
+                    {
+                        Other.State = otherstateOrProvince;
+                    }
+                    string otherstreet = note.PhysicalAddresses.OtherAddress.Street;
+                    if (!string.IsNullOrEmpty(otherstreet))
+                    {
+                        Other.Street = otherstreet;
+                    }
+
+                    // All three address entries are assigned even when nothing was set on them.
+                    contact.PhysicalAddresses[PhysicalAddressKey.Home] = Home;
+                    contact.PhysicalAddresses[PhysicalAddressKey.Business] = Work;
+                    contact.PhysicalAddresses[PhysicalAddressKey.Other] = Other;
+                }
+                catch
+                {
+                }
+
+                try
+                {
+                    bool hasEmail1 = false;
+                    string Email1DisplayName = note.ElectronicAddresses.Email1.DisplayName;
+                    if (!string.IsNullOrEmpty(Email1DisplayName))
+                    {
+                        m_MainEmailAddress2.Name = Email1DisplayName;
+                        hasEmail1 = true;
+                    }
+                    string Email1Address = note.ElectronicAddresses.Email1.EmailAddress;
+                    if (!string.IsNullOrEmpty(Email1Address))
+                    {
+                        m_MainEmailAddress2.Address = Email1Address;
+                        hasEmail1 = true;
+                    }
+
+                    bool hasEmail2 = false;
+                    string Email2DisplayName = note.ElectronicAddresses.Email2.DisplayName;
+                    if (!string.IsNullOrEmpty(Email2DisplayName))
+                    {
+                        m_MainEmailAddress3.Name = Email2DisplayName;
+                        hasEmail2 = true;
+                    }
+                    string Email2Address = note.ElectronicAddresses.Email2.EmailAddress;
+                    if (!string.IsNullOrEmpty(Email2Address))
+                    {
+                        m_MainEmailAddress3.Address = Email2Address;
+                        hasEmail2 = true;
+                    }
+
+                    bool hasEmail3 = false;
+                    string Email3DisplayName = note.ElectronicAddresses.Email3.DisplayName;
+                    if (!string.IsNullOrEmpty(Email3DisplayName))
+                    {
+                        m_MainEmailAddress4.Name = Email3DisplayName;
+                        hasEmail3 = true;
+                    }
+                    string Email3Address = note.ElectronicAddresses.Email3.EmailAddress;
+                    if (!string.IsNullOrEmpty(Email3Address))
+                    {
+                        m_MainEmailAddress4.Address = Email3Address;
+                        hasEmail3 = true;
+                    }
+
+                    if (hasEmail1)
+                    {
+                        contact.EmailAddresses[EmailAddressKey.EmailAddress1] = m_MainEmailAddress2;
+                    }
+                    if (hasEmail2)
+                    {
+                        contact.EmailAddresses[EmailAddressKey.EmailAddress2] = m_MainEmailAddress3;
+                    }
+                    if (hasEmail3)
+                    {
+                        contact.EmailAddresses[EmailAddressKey.EmailAddress3] = m_MainEmailAddress4;
+                    }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    string AssistantTelephoneNumber = note.Telephones.AssistantTelephoneNumber;
+                    if (!string.IsNullOrEmpty(AssistantTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.AssistantPhone] = AssistantTelephoneNumber;
+                    }
+                    string Business2TelephoneNumber = note.Telephones.Business2TelephoneNumber;
+                    if (!string.IsNullOrEmpty(Business2TelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.BusinessPhone2] = Business2TelephoneNumber;
+                    }
+                    string BusinessTelephoneNumber = note.Telephones.BusinessTelephoneNumber;
+                    if (!string.IsNullOrEmpty(BusinessTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.BusinessPhone] = BusinessTelephoneNumber;
+                    }
+
+                    string txxCallbackTelephoneNumber = note.Telephones.CallbackTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxCallbackTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.Callback] = txxCallbackTelephoneNumber;
+                    }
+                    string txxHomeFax = note.ElectronicAddresses.HomeFax.FaxNumber;
+                    if (!string.IsNullOrEmpty(txxHomeFax))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.HomeFax] = txxHomeFax;
+                    }
+                    string txxBusinessFax = note.ElectronicAddresses.BusinessFax.FaxNumber;
+                    if (!string.IsNullOrEmpty(txxBusinessFax))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.BusinessFax] = txxBusinessFax;
+                    }
+                    string txxCarTelephoneNumber = note.Telephones.CarTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxCarTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.CarPhone] = txxCarTelephoneNumber;
+                    }
+                    string txxCompanyMainTelephoneNumber = note.Telephones.CompanyMainTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxCompanyMainTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.CompanyMainPhone] = txxCompanyMainTelephoneNumber;
+                    }
+                    string txxHome2TelephoneNumber = note.Telephones.Home2TelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxHome2TelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.HomePhone2] = txxHome2TelephoneNumber;
+                    }
+                    string txxHomeTelephoneNumber = note.Telephones.HomeTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxHomeTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.HomePhone] = txxHomeTelephoneNumber;
+                    }
+                    string txxIsdnNumber = note.Telephones.IsdnNumber;
+                    if (!string.IsNullOrEmpty(txxIsdnNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.Isdn] = txxIsdnNumber;
+                    }
+                    string txxMobileTelephoneNumber = note.Telephones.MobileTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxMobileTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.MobilePhone] = txxMobileTelephoneNumber;
+                    }
+                    string txxOtherTelephoneNumber = note.Telephones.OtherTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxOtherTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.OtherTelephone] = txxOtherTelephoneNumber;
+                    }
+                    string txxPagerTelephoneNumber = note.Telephones.PagerTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxPagerTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.Pager] = txxPagerTelephoneNumber;
+                    }
+                    string txxPrimaryTelephoneNumber = note.Telephones.PrimaryTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxPrimaryTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.PrimaryPhone] = txxPrimaryTelephoneNumber;
+                    }
+                    string txxRadioTelephoneNumber = note.Telephones.RadioTelephoneNumber;
+                    if (!string.IsNullOrEmpty(txxRadioTelephoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.RadioPhone] = txxRadioTelephoneNumber;
+                    }
+                    string txxTelexNumber = note.Telephones.TelexNumber;
+                    if (!string.IsNullOrEmpty(txxTelexNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.Telex] = txxTelexNumber;
+                    }
+                    string txxTtyTddPhoneNumber = note.Telephones.TtyTddPhoneNumber;
+                    if (!string.IsNullOrEmpty(txxTtyTddPhoneNumber))
+                    {
+                        contact.PhoneNumbers[PhoneNumberKey.TtyTddPhone] = txxTtyTddPhoneNumber;
+                    }
+
+                    string Initials = note.NameInfo.Initials;
+                    if (!string.IsNullOrEmpty(Initials))
+                    {
+                        contact.Initials = Initials;
+                    }
+                    string Nickname = note.NameInfo.Nickname;
+                    if (!string.IsNullOrEmpty(Nickname))
+                    {
+                        contact.NickName = Nickname;
+                    }
+                    string Body = note.Body;
+                    if (!string.IsNullOrEmpty(Body))
+                    {
+                        contact.Body = Body;
+                    }
+                }
+                catch
+                {
+                }
+
+                try
+                {
+                    contact.Save(fid);
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Copies body, attachments, subject, location and start/end into an EWS Appointment. A
+        /// date that was never parsed keeps MapiCalendar's default.
+        /// </summary>
+        private void NSF_TO_EXCHAGE(FolderId fid, MapiCalendar item)
+        {
+            try
+            {
+                Appointment appointment = new Appointment(this.SERVICE_EWS);
+                MapiCalendar datanote = new MapiCalendar();
+                try
+                {
+                    datanote = item;
+                    appointment.Body = datanote.Body;
+                    if (datanote.Attachments.Count > 0)
+                    {
+                        foreach (MapiAttachment pAttachment in datanote.Attachments)
+                        {
+                            try
+                            {
+                                appointment.Attachments.AddFileAttachment(pAttachment.FileName, pAttachment.BinaryData);
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    appointment.Start = datanote.StartDate;
+                    appointment.Subject = datanote.Subject;
+                    appointment.Location = datanote.Location;
+                    appointment.End = datanote.EndDate;
+                }
+                catch
+                {
+                }
+                try
+                {
+                    appointment.Save(fid);
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        private void SavePostItem(FolderId fid, MapiMessage item)
+        {
+            try
+            {
+                EmailMessage message = new EmailMessage(this.SERVICE_EWS);
+                try
+                {
+                    message.Body = new Microsoft.Exchange.WebServices.Data.MessageBody(Microsoft.Exchange.WebServices.Data.BodyType.Text, item.Body);
+                    message.ItemClass = "IPM.Post";
+                    message.Subject = item.Subject;
+                }
+                catch
+                {
+                }
+                try
+                {
+                    message.Save(fid);
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// The cast throws when the message is not a task. That is caught, and nothing is saved.
+        /// </summary>
+        private static void SaveTaskFromMessage(ExchangeService service, FolderId fid, MapiMessage item)
+        {
+            try
+            {
+                Microsoft.Exchange.WebServices.Data.Task objExchangeTask = new Microsoft.Exchange.WebServices.Data.Task(service);
+                MapiTask task = new MapiTask();
+                task = (MapiTask)item.ToMapiMessageItem();
+                try
+                {
+                    objExchangeTask.Body = task.Body;
+                    if (task.Attachments.Count > 0)
+                    {
+                        foreach (MapiAttachment pAttachment in task.Attachments)
+                        {
+                            try
+                            {
+                                objExchangeTask.Attachments.AddFileAttachment(pAttachment.FileName, pAttachment.BinaryData);
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    // The dates are always wrapped, so an unset MapiTask date is sent as its
+                    // default value rather than left empty.
+                    objExchangeTask.StartDate = new DateTime?(task.StartDate);
+                    objExchangeTask.Subject = task.Subject;
+                    objExchangeTask.DueDate = new DateTime?(task.DueDate);
+                }
+                catch
+                {
+                }
+                try
+                {
+                    objExchangeTask.Save(fid);
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        private void NSF_TO_EXCHAGE(FolderId fid, MapiTask item)
+        {
+            try
+            {
+                Microsoft.Exchange.WebServices.Data.Task task = new Microsoft.Exchange.WebServices.Data.Task(this.SERVICE_EWS);
+                MapiTask data = new MapiTask();
+                data = item;
+                try
+                {
+                    task.Body = data.Body;
+                    if (data.Attachments.Count > 0)
+                    {
+                        foreach (MapiAttachment Attach in data.Attachments)
+                        {
+                            try
+                            {
+                                task.Attachments.AddFileAttachment(Attach.FileName, Attach.BinaryData);
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    task.StartDate = new DateTime?(data.StartDate);
+                    task.Subject = data.Subject;
+                    task.DueDate = new DateTime?(data.DueDate);
+                }
+                catch
+                {
+                }
+                try
+                {
+                    task.Save(fid);
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Routes by class string. IPF.Task and IPM.Post become a post item, and every other class
+        /// goes through the MIME upload.
+        /// </summary>
+        private void getMessageClass(ExchangeService service, string messageclass, FolderId fid, MapiMessage item)
+        {
+            try
+            {
+                if (messageclass != null)
+                {
+                    if (messageclass == "IPF.Note" || messageclass == "IPM.Note")
+                    {
+                        this.NSF_TO_EXCHAGE(fid, item);
+                    }
+                    else if (messageclass == "IPF.Task" || messageclass == "IPM.Post")
+                    {
+                        this.SavePostItem(fid, item);
+                    }
+                    else if (messageclass == "IPF.Appointment" || messageclass == "IPM.Appointment")
+                    {
+                        this.NSF_TO_EXCHAGE(fid, item);
+                    }
+                    else
+                    {
+                        this.NSF_TO_EXCHAGE(fid, item);
+                    }
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        private bool IsValidEmail(string emailAddress)
+        {
+            try
+            {
+                System.Net.Mail.MailAddress m = new System.Net.Mail.MailAddress(emailAddress);
+                return m.Address == emailAddress;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The Office 365 path needs a username that parses as an email address and sends an empty
+        /// URL. The other path needs a URL and a version. Both start the export only after a
+        /// successful login.
+        /// </summary>
+        private void cmd_Connect_Title_Click(object sender, EventArgs e)
+        {
+            if (this.optExchange.Checked)
+            {
+                if (string.IsNullOrEmpty(this.txtUserNameA2O.Text))
+                {
+                    MessageBox.Show("Please eneter username.", this.baglayicistring);
+                    this.txtUserNameA2O.Focus();
+                    return;
+                }
+                if (string.IsNullOrEmpty(this.txtPassA2O.Text))
+                {
+                    MessageBox.Show("Please eneter password.", this.baglayicistring);
+                    this.txtPassA2O.Focus();
+                    return;
+                }
+                if (!this.IsValidEmail(this.txtUserNameA2O.Text))
+                {
+                    MessageBox.Show("Please eneter valid email address.", this.baglayicistring);
+                    this.txtUserNameA2O.Focus();
+                    return;
+                }
+                this.label1.Visible = true;
+                this.ConnectExchange(this.txtUserNameA2O.Text, this.txtPassA2O.Text, this.cmbExchangeVersion.Text, "");
+                if (this.loginUP)
+                {
+                    this.label1.Text = "Connected successfully";
+                    // The login group is disabled so a second export cannot be started while the
+                    // worker runs.
+                    this.groupBox2.Enabled = false;
+                    this.groupBox4.Enabled = true;
+                    try
+                    {
+                        // Started from the UI thread. DoWork itself then talks to the controls
+                        // only through Invoke.
+                        BackgroundWorker objWork = new System.ComponentModel.BackgroundWorker();
+                        objWork.DoWork += new DoWorkEventHandler(this.backgroundWorker1_DoWork);
+                        objWork.RunWorkerAsync();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                    return;
+                }
+                this.label1.Text = "Not Connected";
+                MessageBox.Show("Username or password are incorrect.\r\n" + this.ErrorLoginMessage + "\r\nPlease check your Username/Password.", this.baglayicistring);
+                return;
+            }
+            if (string.IsNullOrEmpty(this.txtUrl.Text))
+            {
+                MessageBox.Show(this, "Please eneter Exchange Webservice Url.", "Exchange Webservice", MessageBoxButtons.OK);
+                this.txtUrl.Focus();
+                return;
+            }
+            if (string.IsNullOrEmpty(this.cmbExchangeVersion.Text))
+            {
+                MessageBox.Show("Please eneter Exchange Version.", this.baglayicistring);
+                this.cmbExchangeVersion.Focus();
+                return;
+            }
+            if (string.IsNullOrEmpty(this.txtUserNameA2O.Text))
+            {
+                MessageBox.Show("Please eneter username.", this.baglayicistring);
+                this.txtUserNameA2O.Focus();
+                return;
+            }
+            if (string.IsNullOrEmpty(this.txtPassA2O.Text))
+            {
+                MessageBox.Show("Please eneter password.", this.baglayicistring);
+                this.txtPassA2O.Focus();
+                return;
+            }
+            this.ConnectExchange(this.txtUserNameA2O.Text, this.txtPassA2O.Text, this.cmbExchangeVersion.Text, this.txtUrl.Text);
+            if (this.loginUP)
+            {
+                this.label1.Text = "Connected successfully";
+                this.groupBox2.Enabled = false;
+                this.groupBox4.Enabled = true;
+                try
+                {
+                    BackgroundWorker objWork = new System.ComponentModel.BackgroundWorker();
+                    objWork.DoWork += new DoWorkEventHandler(this.backgroundWorker1_DoWork);
+                    objWork.RunWorkerAsync();
+                }
+                catch (System.Exception)
+                {
+                }
+                return;
+            }
+            MessageBox.Show("Username or password are incorrect.\r\n" + this.ErrorLoginMessage + "\r\nPlease check your Username/Password.", this.baglayicistring);
+        }
+
+        /// <summary>
+        /// Enables the URL and version fields only when the Office 365 option is not selected.
+        /// </summary>
+        private void optExchange_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.optExchange.Checked)
+            {
+                this.label34.Enabled = false;
+                this.txtUrl.Enabled = false;
+                this.label17.Enabled = false;
+                this.cmbExchangeVersion.Enabled = false;
+            }
+            else
+            {
+                this.label34.Enabled = true;
+                this.txtUrl.Enabled = true;
+                this.label17.Enabled = true;
+                this.cmbExchangeVersion.Enabled = true;
+            }
+            this.SERVER = "Exchange2013";
+        }
+
+        private void optWebException_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.optExchange.Checked)
+            {
+                this.label34.Enabled = false;
+                this.txtUrl.Enabled = false;
+                this.label17.Enabled = false;
+                this.cmbExchangeVersion.Enabled = false;
+            }
+            else
+            {
+                this.label34.Enabled = true;
+                this.txtUrl.Enabled = true;
+                this.label17.Enabled = true;
+                this.cmbExchangeVersion.Enabled = true;
+            }
+            this.SERVER = "Exchange";
+        }
+
+        /// <summary>
+        /// Shows the Exchange option when SERVER is "Exchange" and the Office 365 option otherwise.
+        /// Setting Checked raises the CheckedChanged handlers, which write SERVER again.
+        /// </summary>
+        private void ExportToOffice365_Load(object sender, EventArgs e)
+        {
+            if (this.SERVER == "Exchange")
+            {
+                this.optWebException.Checked = true;
+                this.Text = "Export NSF to Exchange";
+                return;
+            }
+            this.optExchange.Checked = true;
+            this.Text = "Export NSF to office365";
+        }
+
+        /// <summary>
+        /// Runs on the UI thread through Invoke at the end of DoWork. It resets the progress bar
+        /// and re-enables Close.
+        /// </summary>
+        private void ExportCompleted()
+        {
+            this.cmdCancel.Enabled = true;
+            this.pB.Value = 0;
+            this.martcmdUploadMailbox.Text = "Close";
+            this.label40.Text = "Export to office365 is complete!";
+        }
+    }
+}

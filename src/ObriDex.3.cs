@@ -1,0 +1,611 @@
+#region Using Directives
+
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Text;
+using System.Data.SqlClient;
+using System.Runtime.CompilerServices;
+using System.ComponentModel;
+using System.Linq;
+using System.Xml.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+#endregion
+
+namespace ObriDex
+{
+    public partial class ObriDex : Form
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string BytestoInt64(byte[] bytes)
+        {
+            if (bytes != null)
+            {
+                try
+                {
+                    // The result is "X'" followed by the decimal value of the first eight bytes,
+                    // read in machine byte order. Fewer than eight bytes throws and gives "". A
+                    // null array gives null, so callers can tell "no value" from "unreadable
+                    // value".
+                    return "X'" + BitConverter.ToInt64(bytes, 0);
+                }
+                catch
+                {
+                    return "";
+                }
+            }
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string BytestoUNICODE(byte[] bytes)
+        {
+            if (bytes != null)
+                return Encoding.Unicode.GetString(bytes);
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string BytestoUTF8(byte[] bytes)
+        {
+            try
+            {
+                if (bytes != null)
+                    return Encoding.UTF8.GetString(bytes);
+                return null;
+            }
+            catch
+            {
+                return "";
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string hexstrconverting(string j)
+        {
+            try
+            {
+                // The input is parsed as a hex Int32, then its bytes are written out in
+                // BitConverter order. On little-endian hardware "1A2B" becomes "2B1A0000". Input
+                // that is not valid hex, or that overflows Int32, gives "".
+                var num = Convert.ToInt32(j, 16);
+                var bytes = BitConverter.GetBytes(num);
+                var hexstr = "";
+                foreach (var b in bytes)
+                    hexstr += b.ToString("X2");
+
+
+                return hexstr;
+            }
+            catch
+            {
+                return "";
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool IsDigit(string j)
+        {
+            // An empty string has no non-digit characters and so returns true. Callers check for
+            // empty input first.
+            for (var k = 0; k < j.Length; k++)
+            {
+                var c = j[k];
+                if (c < '0' || c > '9')
+                    return false;
+            }
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool IsSystemFolder(string j)
+        {
+            if (!string.IsNullOrEmpty(j))
+            {
+                // This accepts exactly 32 hex characters. The IgnoreCase option is redundant with
+                // the class but harmless.
+                var pattern = @"^[0-9a-fA-F]{32}$";
+                var rgx = new Regex(pattern, RegexOptions.IgnoreCase);
+                if (rgx.IsMatch(j))
+                    return true;
+            }
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Encoding getEncoding(string j)
+        {
+            // The fallback is the system ANSI code page. This applies to empty input, an unknown
+            // name and an unsupported code-page number alike, because every failure is caught.
+            var encoding = Encoding.Default;
+            try
+            {
+                if (!string.IsNullOrEmpty(j))
+                    if (IsDigit(j))
+                    {
+                        // An all-digit string is treated as a code-page number, for example
+                        // "1252"; anything else is looked up as an encoding name. A digit string
+                        // too long for Int32 throws and falls back to the default.
+                        var intJ = Convert.ToInt32(j);
+                        encoding = Encoding.GetEncoding(intJ);
+                    }
+                    else
+                    {
+                        encoding = Encoding.GetEncoding(j);
+                    }
+                return encoding;
+            }
+            catch
+            {
+                return encoding;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Encoding detectEncode(string j, Encoding encoding)
+        {
+            try
+            {
+                // Only the first detected encoding is used; the loop returns on its first pass. If
+                // detection yields nothing or throws, the caller's encoding comes back unchanged.
+                var probableEncodings = href.Utils.EncodingTools.DetectOutgoingEncodings(j, href.Utils.EncodingTools
+                .AllEncodings, true);
+                foreach (var e in probableEncodings)
+                    return e;
+                return encoding;
+            }
+            catch
+            {
+                return encoding;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string getEmailFromSmtp(string j, ref string username, ref string domain)
+        {
+            var result = "";
+            try
+            {
+                var matchColl = Regex.Matches(j, @"<(.+)@(.+)>");
+                if (matchColl.Count == 0)
+                    matchColl = Regex.Matches(j, @"\((.+)@(.+)\)");
+                if (matchColl.Count >= 1)
+                {
+                    domain = matchColl[0].Groups[1].Value;
+                    username = matchColl[0].Groups[2].Value;
+                }
+                // Always returns the empty string; the parsed parts reach the caller only through
+                // the ref parameters. If nothing matches, both keep their incoming values.
+                return result;
+            }
+            catch
+            {
+                return result;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void getEmail(string j, ref string a,
+        ref string b, ref string c)
+        {
+            try
+            {
+                // All three outputs are cleared before parsing, so a null or empty input returns
+                // three empty strings. An exception leaves whatever was set up to that point.
+                a = "";
+                b = "";
+                c = "";
+                if (!string.IsNullOrEmpty(j))
+                {
+                    var arr = j.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                    if (arr.Length >= 1)
+                        foreach (var s in arr)
+                        {
+                            if (!string.IsNullOrEmpty(s))
+                            {
+                                // The match is case-insensitive but the prefix check below is
+                                // case-sensitive. Only the first occurrence of each key fills its
+                                // output; later duplicates are skipped.
+                                if (s.ToLower().Contains("main="))
+                                {
+                                    // Substring(0, 6) takes six characters, while "main=" has
+                                    // five, so this comparison is true only when the token is
+                                    // exactly five characters long. Any token shorter than six
+                                    // characters that still contains "main=" does not get this far
+                                    // because Substring throws, and the outer catch then ends the
+                                    // whole parse.
+                                    var main = s.Substring(0, 6);
+                                    if (main == "main=" && string.IsNullOrEmpty(a))
+                                        a = s.Replace("main=", "").Trim();
+                                    continue;
+                                }
+                                if (s.ToLower().Contains("stb="))
+                                {
+                                    var stb = s.Substring(0, 4);
+                                    if (stb == "stb=" && string.IsNullOrEmpty(b))
+                                        b = s.Replace("stb=", "").Trim();
+                                    continue;
+                                }
+                                if (s.ToLower().Contains("sip="))
+                                {
+                                    var sip = s.Substring(0, 4);
+                                    if (sip == "sip=" && string.IsNullOrEmpty(c))
+                                        c = s.Replace("sip=", "").Trim();
+                                }
+                            }
+                        }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string getRecognizeAs(string j)
+        {
+            var recognizeAs = "STAFF";
+            // Checks run in this order and stop at the first hit, so a string containing "4" maps
+            // to "2" even if it also says "STAFF MANAGER". "13" and "14" also contain "3" and "1",
+            // so the "3" branch catches "13" before its own check. The "13" and "14" branches are
+            // reached only when the string contains neither "4" nor "5" nor "3", which makes "13"
+            // unreachable.
+            if (j.Contains("4") || j.Contains("staff"))
+                recognizeAs = "2";
+            else if (j.Contains("5") || j.Contains("STAFF MANAGER"))
+                recognizeAs = "5";
+            else if (j.Contains("3") || j.Contains("LEGAL STAFF"))
+                recognizeAs = "3";
+            else if (j.Contains("13") || j.Contains("STAFF EXECUTIVE"))
+                recognizeAs = "13";
+            else if (j.Contains("14") || j.Contains("EXECUTIVE COMMITTEE MEMBER"))
+                recognizeAs = "14";
+            else if (j.Contains("0") || j.Contains("guest") || j.Contains("Guest") || j.Contains("N\\A") || j.Contains("4 UPDATE"))
+                recognizeAs = "9";
+            else if (j.Contains("1") || j.Contains("admin"))
+                recognizeAs = "1";
+            else
+                recognizeAs = "STAFF";
+            return recognizeAs;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void SafeDelete(string j)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(j))
+                    if (File.Exists(j))
+                        File.Delete(j);
+            }
+            catch
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void treeView1_AfterSelect(object j, TreeViewEventArgs e)
+        {
+            try
+            {
+                // Selection is ignored until this flag is set, which keeps tree population from
+                // starting a load.
+                if (!zKClkZKqua)
+                    return;
+                try
+                {
+                    Ttolv9nO6t = false;
+                    var tn = HvmtsO4mWX.SelectedNode;
+                    var subpath = "";
+                    bfflSmw58n = "";
+                    subpath = tn.FullPath;
+                    // The tree path has its root prefix removed so it can be compared with the
+                    // stored folder paths.
+                    subpath = subpath.Replace(nPol56Yny9 + "\\", "");
+                    if (subpath != "")
+                        foreach (var fL in rvKldA9LF9)
+                        {
+                            var folderpath = fL.folderpath;
+                            // Stored paths have their backslashes and hyphens stripped before
+                            // comparison. If several entries match, the last one in the list wins.
+                            folderpath = folderpath.Replace("\\", "");
+                            folderpath = folderpath.Replace("\\", "");
+                            folderpath = folderpath.Replace("-", "");
+                            if (subpath == folderpath)
+                                bfflSmw58n = fL.foldername;
+                        }
+                    // Loading runs on a background worker so the UI stays responsive. It starts
+                    // only when a folder name was found.
+                    if (bfflSmw58n != "")
+                    {
+                        var worker = new BackgroundWorker();
+                        worker.DoWork += new DoWorkEventHandler(LoadSelectedFolder);
+                        worker.RunWorkerAsync();
+                    }
+                }
+                catch
+                {
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LoadMBOX(object j, DoWorkEventArgs e)
+        {
+            // The tree is disabled for the whole scan so the user cannot start a second load while
+            // one is running. It is re-enabled afterwards from whichever thread the code is on.
+            if (HvmtsO4mWX.InvokeRequired)
+            {
+                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = false; });
+            }
+            else
+            {
+                HvmtsO4mWX.Enabled = false;
+            }
+            recursiveMBOX(pQ0lLSkOkl);
+            if (HvmtsO4mWX.InvokeRequired)
+            {
+                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = true; });
+            }
+            else
+            {
+                HvmtsO4mWX.Enabled = true;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void recursiveMBOX(clsFolderList cFolderInfo)
+        {
+            try
+            {
+                var newfolder = new DirectoryInfo(cFolderInfo.TreeNode.FullPath);
+                // Folders with no files are left untouched. Their message lists are not
+                // reassigned.
+                if (newfolder.GetFiles().Count() > 0)
+                {
+                    var countfile = newfolder.GetFiles().Count();
+                    if (countfile > 0)
+                    {
+                        if (XuxtrJnFiP.InvokeRequired)
+                        {
+                            XuxtrJnFiP.Invoke((MethodInvoker)delegate
+                            {
+                                // The maximum is set to the file count plus one. Progress values
+                                // reach at most count minus one, because countj counts parsed .eml
+                                // files only and starts at zero, so the value can never exceed the
+                                // maximum.
+                                KOflfUj4k0.Maximum = countfile + 1;
+                                agOlUigGLo.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
+                            });
+                        }
+                        else
+                        {
+                            KOflfUj4k0.Maximum = countfile + 1;
+                            agOlUigGLo.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
+                        }
+                        if (countfile > 0)
+                        {
+                            var countj = 0;
+                            var counter = countfile;
+                            foreach (var fi in newfolder.GetFiles())
+                            {
+                                var ext = fi.Extension;
+                                // The extension comparison is case-sensitive, so ".EML" files are
+                                // skipped. Files with other extensions are skipped too, but they
+                                // still count toward the progress total.
+                                if (ext == ".eml")
+                                    try
+                                    {
+                                        var mailmsg = new Mime();
+                                        mailmsg = Mime.Parse(fi.FullName);
+                                        // The parsed message is added before its header is built.
+                                        // If header building throws, the message stays in this
+                                        // list with no matching header, so the two lists can
+                                        // differ in length.
+                                        tjClECHDdW.Add(mailmsg);
+                                        var tempheader = new clsMessageHeader();
+                                        var sFrom = "";
+                                        var sCC = "";
+                                        var sBCC = "";
+                                        var subject = "";
+                                        var sTo = "";
+                                        var installdateTimeAsString = "";
+                                        var mes = mailmsg.MimeEntities;
+                                        if (mes != null)
+                                        {
+                                            // Sender, recipient and subject values accumulate
+                                            // across every MIME entity. Addresses are joined with
+                                            // ";" and leave a trailing separator, and the subject
+                                            // from the last entity that has one wins.
+                                            foreach (var m in mes)
+                                            {
+                                                if (m.From != null)
+                                                    try
+                                                    {
+                                                        var adds = m.From;
+                                                        for (var k = 0; k < adds.Count; k++)
+                                                        {
+                                                            if (adds[k] == null)
+                                                                continue;
+                                                            try
+                                                            {
+                                                                // Entries that are not a MailboxAddress, such as
+                                                                // groups, fail the cast and are skipped quietly.
+                                                                var mbadd = (MailboxAddress)adds[k];
+                                                                if (mbadd != null)
+                                                                    sFrom += mbadd.MailboxString + ";";
+                                                            }
+                                                            catch (Exception)
+                                                            {
+                                                            }
+                                                        }
+                                                    }
+                                                    catch (Exception)
+                                                    {
+                                                    }
+                                                if (m.Cc != null)
+                                                    try
+                                                    {
+                                                        var addsCC = m.Cc;
+                                                        for (var k1 = 0; k1 < addsCC.Count; k1++)
+                                                        {
+                                                            if (addsCC[k1] == null)
+                                                                continue;
+                                                            try
+                                                            {
+                                                                var mbaddCC = (MailboxAddress)addsCC[k1];
+                                                                if (mbaddCC != null)
+                                                                    sCC += mbaddCC.MailboxString + ";";
+                                                            }
+                                                            catch (Exception)
+                                                            {
+                                                            }
+                                                        }
+                                                    }
+                                                    catch (Exception)
+                                                    {
+                                                    }
+                                                if (m.Bcc != null)
+                                                    try
+                                                    {
+                                                        var addsBCC = m.Bcc;
+                                                        for (var k2 = 0; k2 < addsBCC.Count; k2++)
+                                                        {
+                                                            if (addsBCC[k2] == null)
+                                                                continue;
+                                                            try
+                                                            {
+                                                                var mbaddBCC = (MailboxAddress)addsBCC[k2];
+                                                                if (mbaddBCC != null)
+                                                                    sBCC += mbaddBCC.MailboxString + ";";
+                                                            }
+                                                            catch (Exception)
+                                                            {
+                                                            }
+                                                        }
+                                                    }
+                                                    catch (Exception)
+                                                    {
+                                                    }
+                                                if (m.To != null)
+                                                    try
+                                                    {
+                                                        var addsTo = m.To;
+                                                        for (var k3 = 0; k3 < addsTo.Count; k3++)
+                                                        {
+                                                            if (addsTo[k3] == null)
+                                                                continue;
+                                                            try
+                                                            {
+                                                                var mbaddTo = (MailboxAddress)addsTo[k3];
+                                                                if (mbaddTo != null)
+                                                                    sTo += mbaddTo.MailboxString + ";";
+                                                            }
+                                                            catch (Exception)
+                                                            {
+                                                            }
+                                                        }
+                                                    }
+                                                    catch (Exception)
+                                                    {
+                                                    }
+                                                if (m.Subject != null)
+                                                    subject = m.Subject;
+                                            }
+                                            var installdatetime = mailmsg.MainEntity.Date;
+                                            installdateTimeAsString = mailmsg.MainEntity.Date.ToString();
+                                        }
+                                        // The status switches to "With Attachment" only when an
+                                        // attachment carries a file name. Unnamed parts leave the
+                                        // status as "No Attachment".
+                                        tempheader.szATTSTAT = "No Attachment";
+                                        foreach (var m in mailmsg.Attachments)
+                                            if (m.ContentDisposition_FileName != null)
+                                                tempheader.szATTSTAT = "With Attachment";
+                                        // The row number is this file's zero-based position among
+                                        // the successfully parsed messages in this folder.
+                                        tempheader.no = countj;
+                                        tempheader.szDate = installdateTimeAsString.ToString();
+                                        tempheader.szFrom = sFrom;
+                                        tempheader.szSubject = subject;
+                                        // Grid and progress updates are marshalled to the UI
+                                        // thread because this runs on a background worker.
+                                        if (YPItV31clT.InvokeRequired)
+                                        {
+                                            YPItV31clT.Invoke((MethodInvoker)delegate
+                                            {
+                                                KOflfUj4k0.Value = countj;
+                                                YPItV31clT.AddObject(tempheader);
+                                            });
+                                        }
+                                        else
+                                        {
+                                            KOflfUj4k0.Value = countj;
+                                            YPItV31clT.AddObject(tempheader);
+                                        }
+                                        LlvletOPi7.Add(tempheader);
+                                        countj += 1;
+                                        if (XuxtrJnFiP.InvokeRequired)
+                                        {
+                                            XuxtrJnFiP.Invoke((MethodInvoker)delegate
+                                            {
+                                                if (subject != null)
+                                                    agOlUigGLo.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
+                                            });
+                                        }
+                                        else
+                                        {
+                                            if (subject != null)
+                                                agOlUigGLo.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+                            }
+                        }
+                    }
+                    // The folder receives references to the shared lists, not copies, so later
+                    // additions to those lists show up here as well.
+                    cFolderInfo.MBOXMessageList = tjClECHDdW;
+                    cFolderInfo.MBOXMessageHeaderList = LlvletOPi7;
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void worker_DoWork(object j, DoWorkEventArgs e)
+        {
+            // Same pattern as the MBOX load: the tree stays disabled while RecursiveProcess runs.
+            if (HvmtsO4mWX.InvokeRequired)
+            {
+                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = false; });
+            }
+            else
+            {
+                HvmtsO4mWX.Enabled = false;
+            }
+            RecursiveProcess(pQ0lLSkOkl);
+            if (HvmtsO4mWX.InvokeRequired)
+            {
+                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = true; });
+            }
+            else
+            {
+                HvmtsO4mWX.Enabled = true;
+            }
+        }
+    }
+}

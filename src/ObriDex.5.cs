@@ -1,0 +1,480 @@
+namespace ObriDex
+{
+    public partial class ObriDex : System.Windows.Forms.Form
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void populateMails(string e)
+        {
+            try
+            {
+                // A new list replaces the old one rather than clearing it, so any other holder of
+                // the previous list keeps its contents.
+                if (FMK7IF2vyk.Count > 0)
+                {
+                    FMK7IF2vyk = new System.Collections.Generic.List<MailLinkList>();
+                }
+                if (d7l7RRdrcH != null)
+                {
+                    Domino.NotesView n = d7l7RRdrcH.GetView(e);
+                    System.Collections.Generic.List<AttachmentList> alNoteAttach = new System.Collections.Generic.List<AttachmentList>();
+                    Domino.NotesViewEntryCollection notesViewCollection = n.AllEntries;
+                    // This method can run off the UI thread. Every control access is marshalled
+                    // through Invoke, which blocks until the UI thread has run the delegate.
+                    if (this.HvmtsO4mWX.InvokeRequired)
+                    {
+                        this.HvmtsO4mWX.Invoke(new System.Windows.Forms.MethodInvoker(delegate
+                        {
+                            // The maximum is raised only for views with more than 100 entries.
+                            // Smaller views keep whatever maximum the control already has.
+                            if (notesViewCollection.Count > 100)
+                            {
+                                this.KOflfUj4k0.Maximum = notesViewCollection.Count;
+                            }
+                        }));
+                    }
+                    else
+                    {
+                        if (notesViewCollection.Count > 100)
+                        {
+                            this.KOflfUj4k0.Maximum = notesViewCollection.Count;
+                        }
+                    }
+                    int rowCount = 1;
+                    // GetNthEntry is 1-based, so rowCount runs from 1 to Count inclusive. The same
+                    // number becomes szNo, the progress bar value and the suffix of the message's
+                    // attachment folder.
+                    while (rowCount <= notesViewCollection.Count)
+                    {
+                        // The cancel flag is checked once per message, so listing stops between
+                        // messages. Messages already added remain in FMK7IF2vyk and in the list
+                        // view.
+                        if (this.Ttolv9nO6t)
+                        {
+                            break;
+                        }
+                        string plainbody = "";
+                        string temp2 = "";
+                        string body = "";
+                        string plainText = "";
+                        // body and plainText are assigned only after the whole body has been read,
+                        // so a failure anywhere in this block leaves both empty. The message is
+                        // still listed, because the header fields are read in a separate try
+                        // below.
+                        try
+                        {
+                            Domino.NotesViewEntry bodyno = notesViewCollection.GetNthEntry(rowCount);
+                            if (bodyno != null)
+                            {
+                                Domino.NotesDocument tempt = bodyno.Document;
+                                Domino.NotesItem item = tempt.GetFirstItem("Body");
+                                string temp1 = "";
+                                if (item != null)
+                                {
+                                    Domino.NotesMIMEEntity obj = item.GetMIMEEntity();
+                                    if (obj != null)
+                                    {
+                                        // ContentType holds only the major type; the subtype, such
+                                        // as "mixed", is read separately from ContentSubType.
+                                        if (obj.ContentType.ToLower().ToString() == "multipart")
+                                        {
+                                            Domino.NotesMIMEEntity tempSibling;
+                                            // Every entity under the multipart root is visited.
+                                            // HTML parts are appended to temp1, which becomes the
+                                            // body, and plain parts to plainbody. Several parts of
+                                            // one kind are concatenated in the order the walk
+                                            // reaches them.
+                                            for (Domino.NotesMIMEEntity mimeAttach = obj.GetFirstChildEntity(); mimeAttach != null; mimeAttach = tempSibling)
+                                            {
+                                                if (mimeAttach.Encoding.ToString() == "quoted-printable")
+                                                {
+                                                    if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
+                                                    {
+                                                        temp2 = mimeAttach.ContentAsText;
+                                                        temp2 = kdFYiETJSU(temp2);
+                                                        temp2 = temp2.Replace(",", "");
+                                                        temp2 = temp2.Replace(",\r\n", "");
+                                                        temp1 = temp1 + temp2;
+                                                    }
+                                                    else if (mimeAttach.ContentSubType.ToLower().ToString() == "plain")
+                                                    {
+                                                        temp2 = mimeAttach.ContentAsText;
+                                                        plainbody = plainbody + kdFYiETJSU(temp2);
+                                                    }
+                                                }
+                                                else if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
+                                                {
+                                                    temp2 = mimeAttach.ContentAsText;
+                                                    temp2 = temp2.Replace(",", "");
+                                                    temp2 = temp2.Replace(",\r\n", "");
+                                                    temp1 = temp1 + temp2;
+                                                }
+                                                else if (mimeAttach.ContentSubType.ToLower().ToString() == "plain")
+                                                {
+                                                    plainbody = plainbody + mimeAttach.ContentAsText;
+                                                }
+                                                // The walk is depth-first: a part's first child
+                                                // comes before its next sibling, and when a branch
+                                                // ends it climbs to the parent's next sibling. When
+                                                // that is null as well, the loop ends.
+                                                tempSibling = mimeAttach.GetFirstChildEntity();
+                                                if (tempSibling == null)
+                                                {
+                                                    tempSibling = mimeAttach.GetNextSibling();
+                                                    if (tempSibling == null)
+                                                    {
+                                                        tempSibling = mimeAttach.GetParentEntity();
+                                                        if (tempSibling != null)
+                                                        {
+                                                            tempSibling = tempSibling.GetNextSibling();
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        else
+                                        {
+                                            if (obj.Encoding.ToString() == "quoted-printable")
+                                            {
+                                                try
+                                                {
+                                                    if (obj.ContentSubType.ToLower().ToString() == "html")
+                                                    {
+                                                        temp2 = obj.ContentAsText;
+                                                        temp2 = kdFYiETJSU(temp2);
+                                                        temp2 = temp2.Replace(",", "");
+                                                        temp2 = temp2.Replace(",\r\n", "");
+                                                        temp1 = temp1 + temp2;
+                                                    }
+                                                    else if (obj.ContentSubType.ToLower().ToString() == "plain")
+                                                    {
+                                                        temp2 = obj.ContentAsText;
+                                                        plainbody = plainbody + kdFYiETJSU(temp2);
+                                                    }
+                                                }
+                                                catch (System.Exception)
+                                                {
+                                                }
+                                            }
+                                            else
+                                            {
+                                                try
+                                                {
+                                                    if (obj.ContentSubType.ToLower().ToString() == "html")
+                                                    {
+                                                        temp1 = obj.ContentAsText;
+                                                    }
+                                                    else if (obj.ContentSubType.ToLower().ToString() == "plain")
+                                                    {
+                                                        plainbody = plainbody + obj.ContentAsText;
+                                                    }
+                                                }
+                                                catch (System.Exception)
+                                                {
+                                                }
+                                            }
+                                            if (temp1 == null)
+                                            {
+                                                temp1 = item.Text;
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        // Without a MIME entity, plainbody takes the string form
+                                        // of item.Values and the HTML body stays empty.
+                                        try
+                                        {
+                                            plainbody = item.Values.ToString();
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
+                                    body = temp1;
+                                    plainText = plainbody;
+                                }
+                            }
+                            bodyno = null;
+                        }
+                        catch (System.Exception)
+                        {
+                        }
+                        // Headers and attachments come from a second fetch of the same entry, so a
+                        // failure while reading the body does not stop them.
+                        Domino.NotesViewEntry tempview = notesViewCollection.GetNthEntry(rowCount);
+                        string subject = "";
+                        string from = "";
+                        string to = "";
+                        string cc = "";
+                        string bcc = "";
+                        string date = "";
+                        string szATTSTAT = "";
+                        if (tempview != null)
+                        {
+                            try
+                            {
+                                Domino.NotesDocument tmp = tempview.Document;
+                                subject = WhIYw21n4Y(tmp.GetItemValue("Subject"));
+                                to = WhIYw21n4Y(tmp.GetItemValue("SendTo"));
+                                cc = WhIYw21n4Y(tmp.GetItemValue("CopyTo"));
+                                bcc = WhIYw21n4Y(tmp.GetItemValue("BlindCopyTo"));
+                                from = WhIYw21n4Y(tmp.GetItemValue("From"));
+                                date = WhIYw21n4Y(tmp.GetItemValue("PostedDate"));
+                                try
+                                {
+                                    // For a value such as Name <x> only x is kept. Because .* is
+                                    // greedy, several angle brackets yield everything from the
+                                    // first < to the last >. Any text from "SMTP:" onward is then
+                                    // dropped.
+                                    if (from.Contains("<"))
+                                    {
+                                        System.Text.RegularExpressions.Regex fromRegex = new System.Text.RegularExpressions.Regex("<(.*)>");
+                                        System.Text.RegularExpressions.Match fromMatch = fromRegex.Match(from);
+                                        from = fromMatch.Groups[1].ToString();
+                                        if (from.Contains("SMTP:"))
+                                        {
+                                            string[] fromArr2 = System.Text.RegularExpressions.Regex.Split(from, "SMTP:");
+                                            from = fromArr2[0];
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                // When PostedDate yields nothing, the $Date item is used instead.
+                                if (date == "" || date == null)
+                                {
+                                    date = WhIYw21n4Y(tmp.GetItemValue("$Date"));
+                                }
+                                szATTSTAT = "";
+                                // The attachment list is reset for each message whose entry was
+                                // fetched, so this message's files start from an empty list.
+                                alNoteAttach = new System.Collections.Generic.List<AttachmentList>();
+                                if (tmp.HasEmbedded)
+                                {
+                                    foreach (Domino.NotesItem t_attachitem in (object[])tmp.Items)
+                                    {
+                                        if (t_attachitem.Name.Equals("$File"))
+                                        {
+                                            object[] att_name = (object[])t_attachitem.Values;
+
+                                            // Only the leaf of the stored name is used as the
+                                            // target file. Names that reduce to empty, "." or ".."
+                                            // are skipped, so nothing is written as the message
+                                            // folder itself or its parent.
+                                            string fileLeaf = System.IO.Path.GetFileName(att_name[0].ToString());
+                                            if (string.IsNullOrEmpty(fileLeaf) || fileLeaf == "." || fileLeaf == "..")
+                                            {
+                                                continue;
+                                            }
+                                            // This local collects the stored names separated by
+                                            // ";". The node's own szATTSTAT is set to "PJ" or "NA"
+                                            // further down.
+                                            szATTSTAT = szATTSTAT + att_name[0].ToString() + ";";
+                                            string fileName = att_name[0].ToString();
+                                            // Each message gets its own folder, XuZlJNBiSt
+                                            // followed directly by the row number; for row 7 that
+                                            // is XuZlJNBiSt + "7". No separator is inserted, and
+                                            // CreateDirectory does nothing when the folder already
+                                            // exists.
+                                            string dname = this.XuZlJNBiSt + rowCount.ToString();
+                                            System.IO.Directory.CreateDirectory(dname);
+                                            string fileNameWithPath = dname + "\\" + fileLeaf;
+                                            AttachmentList AttachListTemp = new AttachmentList();
+                                            AttachListTemp.fileName = fileName;
+                                            AttachListTemp.filepath = fileNameWithPath;
+                                            alNoteAttach.Add(AttachListTemp);
+                                            // The attachment is added to alNoteAttach before
+                                            // ExtractFile runs. If extraction throws, the outer
+                                            // catch ends the loop over the remaining items of this
+                                            // message.
+                                            tmp.GetAttachment(att_name[0].ToString()).ExtractFile(fileNameWithPath);
+                                        }
+                                    }
+                                }
+                            }
+                            catch (System.Exception)
+                            {
+                            }
+                        }
+                        tempview = null;
+                        MailLinkList mail_node = new MailLinkList();
+                        mail_node.szNo = rowCount;
+                        mail_node.szFrom = from;
+                        mail_node.szTo = to;
+                        mail_node.szCc = cc;
+                        mail_node.szBcc = bcc;
+                        mail_node.szSubject = subject;
+                        mail_node.body = body;
+                        mail_node.plainbody = plainText;
+                        mail_node.szDate = date;
+                        // Every message is tagged IPM.Note, whatever its Domino form.
+                        mail_node.szTYPE = "IPM.Note";
+                        // "PJ" marks a message with at least one attachment entry, "NA" one with
+                        // none.
+                        if (alNoteAttach.Count > 0)
+                        {
+                            mail_node.szATTSTAT = "PJ";
+                            mail_node.List_Attachment = alNoteAttach;
+                        }
+                        else
+                        {
+                            mail_node.szATTSTAT = "NA";
+                        }
+                        FMK7IF2vyk.Add(mail_node);
+                        if (this.HvmtsO4mWX.InvokeRequired)
+                        {
+                            this.HvmtsO4mWX.Invoke(new System.Windows.Forms.MethodInvoker(delegate
+                            {
+                                this.YPItV31clT.AddObject(mail_node);
+                                this.agOlUigGLo.Text = "Listing: " + subject + " ";
+                                this.KOflfUj4k0.Value = rowCount;
+                            }));
+                        }
+                        else
+                        {
+                            this.YPItV31clT.AddObject(mail_node);
+                            this.agOlUigGLo.Text = "Listing: " + subject + " ";
+                            this.KOflfUj4k0.Value = rowCount;
+                        }
+                        rowCount = rowCount + 1;
+                    }
+                }
+            }
+            catch (System.Exception e2)
+            {
+                // A failure outside the per-message handlers, for example while opening the view,
+                // is shown in a message box and ends the listing. Messages already added stay
+                // listed.
+                System.Windows.Forms.MessageBox.Show(e2.Message.ToString());
+            }
+        }
+        /// <summary>
+        /// Nodes are matched by TreeNode reference, not by text. When nothing matches, a new empty
+        /// ExMailBoxFolderTreeClass is returned, never null.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private ExMailBoxFolderTreeClass findFolderTreeClass(System.Windows.Forms.TreeNode folderPath)
+        {
+            ExMailBoxFolderTreeClass root_folder_tree = new ExMailBoxFolderTreeClass();
+            foreach (ExMailBoxFolderTreeClass child_node in this.VrA7WitZME)
+            {
+                System.Windows.Forms.TreeNode root_folder_tree_folderTreeNode = child_node.FolderTreeNode;
+                if (root_folder_tree_folderTreeNode == folderPath)
+                {
+                    root_folder_tree = child_node;
+                    break;
+                }
+            }
+            return root_folder_tree;
+        }
+        /// <summary>
+        /// Setting Checked on a child raises AfterCheck again for that child, so the cascade also
+        /// re-enters this handler. TreeView update calls nest, so the display refreshes only after
+        /// the outermost EndUpdate.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void folderTree_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
+        {
+            this.HvmtsO4mWX.BeginUpdate();
+            if (e.Node.Checked)
+            {
+                folderTree_NodeIterate(e.Node, true);
+            }
+            else
+            {
+                folderTree_NodeIterate(e.Node, false);
+            }
+            this.HvmtsO4mWX.EndUpdate();
+        }
+        /// <summary>
+        /// Sets every descendant of the node to checked_flag, depth-first. The result is always
+        /// false, so the loop never stops early; a node without children returns at once.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool folderTree_NodeIterate(System.Windows.Forms.TreeNode TN_children, bool checked_flag)
+        {
+            if (TN_children.Nodes.Count == 0)
+            {
+                return false;
+            }
+            else
+            {
+                foreach (System.Windows.Forms.TreeNode TN_children_cp in TN_children.Nodes)
+                {
+                    TN_children_cp.Checked = checked_flag;
+                    if (folderTree_NodeIterate(TN_children_cp, checked_flag))
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
+        }
+        /// <summary>
+        /// pattern is a regular expression, not literal text, so characters such as . or ( match
+        /// specially unless escaped by the caller.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private string replaceIgnoreCase(string input, string pattern, string replacement)
+        {
+            input = System.Text.RegularExpressions.Regex.Replace(input, pattern, replacement, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            return input;
+        }
+        /// <summary>
+        /// Colour depth and size are set before the image lists go to IconListManager, because
+        /// changing either on an ImageList discards images already added.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void load_cleanCS_closeCL(object sender, System.EventArgs e)
+        {
+            OwrMGFbSxd(this.YPItV31clT);
+            this.Wfb7frcaUF.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.uyk7F0mTxF.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.Wfb7frcaUF.ImageSize = new System.Drawing.Size(16, 16);
+            this.uyk7F0mTxF.ImageSize = new System.Drawing.Size(16, 16);
+            this.nVA79ojuXb = new IconListManager(this.Wfb7frcaUF, this.uyk7F0mTxF);
+            this.jThtebA1QC.SmallImageList = this.Wfb7frcaUF;
+            this.jThtebA1QC.LargeImageList = this.uyk7F0mTxF;
+            OcMM459bNA();
+            this.VR5ln32ads = this;
+            IVYMEgOA7e();
+            this.MaximizeBox = true;
+        }
+        /// <summary>
+        /// FileMode.Create replaces an existing file. Any failure returns false and is written only
+        /// to the console.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool byteArrayToFile(string _FileName, byte[] _ByteArray)
+        {
+            try
+            {
+                System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
+                _FileStream.Close();
+                return true;
+            }
+            catch (System.Exception _Exception)
+            {
+                System.Console.WriteLine("Exception caught in process: {0}", _Exception.ToString());
+            }
+            return false;
+        }
+        /// <summary>
+        /// A cleared selection does nothing. The cast relies on every object in the list being a
+        /// MailLinkList, as populateMails adds them.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void MailListFOListView_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            object selectedObject = this.YPItV31clT.SelectedObject;
+            if (selectedObject == null)
+            {
+                return;
+            }
+            MailLinkList myMailLinkList = ((MailLinkList)(selectedObject));
+            s0LYewp4Rn(myMailLinkList);
+        }
+    }
+}

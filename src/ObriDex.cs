@@ -1,0 +1,1078 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+namespace ObriDex
+{
+    public partial class ObriDex : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Returns true when the lower-cased view name contains any of the listed fragments, and
+        /// false when none match. Only the name is lower-cased, so a fragment with an upper-case
+        /// letter could never match. A null name throws before any check runs.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool IsSystemView(string name)
+        {
+            bool flag = false;
+            // Every branch below repeats the same substring test with a different fragment. The
+            // first match sets the flag and skips the rest, so the order of the fragments does not
+            // change the result.
+            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19848)))
+            {
+                flag = true;
+            }
+            else
+            {
+                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19902)))
+                {
+                    flag = true;
+                }
+                else
+                {
+                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19936)))
+                    {
+                        flag = true;
+                    }
+                    else
+                    {
+                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19958)))
+                        {
+                            flag = true;
+                        }
+                        else
+                        {
+                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20036)))
+                            {
+                                flag = true;
+                            }
+                            else
+                            {
+                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20076)))
+                                {
+                                    flag = true;
+                                }
+                                else
+                                {
+                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20118)))
+                                    {
+                                        flag = true;
+                                    }
+                                    else
+                                    {
+                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20166)))
+                                        {
+                                            flag = true;
+                                        }
+                                        else
+                                        {
+                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20212)))
+                                            {
+                                                flag = true;
+                                            }
+                                            else
+                                            {
+                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20238)))
+                                                {
+                                                    flag = true;
+                                                }
+                                                else
+                                                {
+                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20266)))
+                                                    {
+                                                        flag = true;
+                                                    }
+                                                    else
+                                                    {
+                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20286)))
+                                                        {
+                                                            flag = true;
+                                                        }
+                                                        else
+                                                        {
+                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20306)))
+                                                            {
+                                                                flag = true;
+                                                            }
+                                                            else
+                                                            {
+                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20328)))
+                                                                {
+                                                                    flag = true;
+                                                                }
+                                                                else
+                                                                {
+                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20350)))
+                                                                    {
+                                                                        flag = true;
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20364)))
+                                                                        {
+                                                                            flag = true;
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20378)))
+                                                                            {
+                                                                                flag = true;
+                                                                            }
+                                                                            else
+                                                                            {
+                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20392)))
+                                                                                {
+                                                                                    flag = true;
+                                                                                }
+                                                                                else
+                                                                                {
+                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20408)))
+                                                                                    {
+                                                                                        flag = true;
+                                                                                    }
+                                                                                    else
+                                                                                    {
+                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20424)))
+                                                                                        {
+                                                                                            flag = true;
+                                                                                        }
+                                                                                        else
+                                                                                        {
+                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20444)))
+                                                                                            {
+                                                                                                flag = true;
+                                                                                            }
+                                                                                            else
+                                                                                            {
+                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20464)))
+                                                                                                {
+                                                                                                    flag = true;
+                                                                                                }
+                                                                                                else
+                                                                                                {
+                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20488)))
+                                                                                                    {
+                                                                                                        flag = true;
+                                                                                                    }
+                                                                                                    else
+                                                                                                    {
+                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20524)))
+                                                                                                        {
+                                                                                                            flag = true;
+                                                                                                        }
+                                                                                                        else
+                                                                                                        {
+                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20544)))
+                                                                                                            {
+                                                                                                                flag = true;
+                                                                                                            }
+                                                                                                            else
+                                                                                                            {
+                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20574)))
+                                                                                                                {
+                                                                                                                    flag = true;
+                                                                                                                }
+                                                                                                                else
+                                                                                                                {
+                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20590)))
+                                                                                                                    {
+                                                                                                                        flag = true;
+                                                                                                                    }
+                                                                                                                    else
+                                                                                                                    {
+                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20600)))
+                                                                                                                        {
+                                                                                                                            flag = true;
+                                                                                                                        }
+                                                                                                                        else
+                                                                                                                        {
+                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20624)))
+                                                                                                                            {
+                                                                                                                                flag = true;
+                                                                                                                            }
+                                                                                                                            else
+                                                                                                                            {
+                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20652)))
+                                                                                                                                {
+                                                                                                                                    flag = true;
+                                                                                                                                }
+                                                                                                                                else
+                                                                                                                                {
+                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20668)))
+                                                                                                                                    {
+                                                                                                                                        flag = true;
+                                                                                                                                    }
+                                                                                                                                    else
+                                                                                                                                    {
+                                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20544)))
+                                                                                                                                        {
+                                                                                                                                            flag = true;
+                                                                                                                                        }
+                                                                                                                                        else
+                                                                                                                                        {
+                                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20698)))
+                                                                                                                                            {
+                                                                                                                                                flag = true;
+                                                                                                                                            }
+                                                                                                                                            else
+                                                                                                                                            {
+                                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20714)))
+                                                                                                                                                {
+                                                                                                                                                    flag = true;
+                                                                                                                                                }
+                                                                                                                                                else
+                                                                                                                                                {
+                                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20744)))
+                                                                                                                                                    {
+                                                                                                                                                        flag = true;
+                                                                                                                                                    }
+                                                                                                                                                    else
+                                                                                                                                                    {
+                                                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20756)))
+                                                                                                                                                        {
+                                                                                                                                                            flag = true;
+                                                                                                                                                        }
+                                                                                                                                                        else
+                                                                                                                                                        {
+                                                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20776)))
+                                                                                                                                                            {
+                                                                                                                                                                flag = true;
+                                                                                                                                                            }
+                                                                                                                                                            else
+                                                                                                                                                            {
+                                                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20806)))
+                                                                                                                                                                {
+                                                                                                                                                                    flag = true;
+                                                                                                                                                                }
+                                                                                                                                                                else
+                                                                                                                                                                {
+                                                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20820)))
+                                                                                                                                                                    {
+                                                                                                                                                                        flag = true;
+                                                                                                                                                                    }
+                                                                                                                                                                    else
+                                                                                                                                                                    {
+                                                                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20848)))
+                                                                                                                                                                        {
+                                                                                                                                                                            flag = true;
+                                                                                                                                                                        }
+                                                                                                                                                                        else
+                                                                                                                                                                        {
+                                                                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20864)))
+                                                                                                                                                                            {
+                                                                                                                                                                                flag = true;
+                                                                                                                                                                            }
+                                                                                                                                                                            else
+                                                                                                                                                                            {
+                                                                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20886)))
+                                                                                                                                                                                {
+                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                }
+                                                                                                                                                                                else
+                                                                                                                                                                                {
+                                                                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20920)))
+                                                                                                                                                                                    {
+                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                    }
+                                                                                                                                                                                    else
+                                                                                                                                                                                    {
+                                                                                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20954)))
+                                                                                                                                                                                        {
+                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                        }
+                                                                                                                                                                                        else
+                                                                                                                                                                                        {
+                                                                                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20980)))
+                                                                                                                                                                                            {
+                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                            }
+                                                                                                                                                                                            else
+                                                                                                                                                                                            {
+                                                                                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21004)))
+                                                                                                                                                                                                {
+                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                }
+                                                                                                                                                                                                else
+                                                                                                                                                                                                {
+                                                                                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21020)))
+                                                                                                                                                                                                    {
+                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                    }
+                                                                                                                                                                                                    else
+                                                                                                                                                                                                    {
+                                                                                                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21044)))
+                                                                                                                                                                                                        {
+                                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                                        }
+                                                                                                                                                                                                        else
+                                                                                                                                                                                                        {
+                                                                                                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21098)))
+                                                                                                                                                                                                            {
+                                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                                            }
+                                                                                                                                                                                                            else
+                                                                                                                                                                                                            {
+                                                                                                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21118)))
+                                                                                                                                                                                                                {
+                                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                                }
+                                                                                                                                                                                                                else
+                                                                                                                                                                                                                {
+                                                                                                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21144)))
+                                                                                                                                                                                                                    {
+                                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                                    }
+                                                                                                                                                                                                                    else
+                                                                                                                                                                                                                    {
+                                                                                                                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21184)))
+                                                                                                                                                                                                                        {
+                                                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                                                        }
+                                                                                                                                                                                                                        else
+                                                                                                                                                                                                                        {
+                                                                                                                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21212)))
+                                                                                                                                                                                                                            {
+                                                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                                                            }
+                                                                                                                                                                                                                            else
+                                                                                                                                                                                                                            {
+                                                                                                                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21250)))
+                                                                                                                                                                                                                                {
+                                                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                                                }
+                                                                                                                                                                                                                                else
+                                                                                                                                                                                                                                {
+                                                                                                                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21292)))
+                                                                                                                                                                                                                                    {
+                                                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                                                    }
+                                                                                                                                                                                                                                    else
+                                                                                                                                                                                                                                    {
+                                                                                                                                                                                                                                        if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21324)))
+                                                                                                                                                                                                                                        {
+                                                                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                                                                        }
+                                                                                                                                                                                                                                        else
+                                                                                                                                                                                                                                        {
+                                                                                                                                                                                                                                            if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21362)))
+                                                                                                                                                                                                                                            {
+                                                                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                                                                            }
+                                                                                                                                                                                                                                            else
+                                                                                                                                                                                                                                            {
+                                                                                                                                                                                                                                                if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21392)))
+                                                                                                                                                                                                                                                {
+                                                                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                                                                }
+                                                                                                                                                                                                                                                else
+                                                                                                                                                                                                                                                {
+                                                                                                                                                                                                                                                    if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21416)))
+                                                                                                                                                                                                                                                    {
+                                                                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                                                                    }
+                                                                                                                                                                                                                                                }
+                                                                                                                                                                                                                                            }
+                                                                                                                                                                                                                                        }
+                                                                                                                                                                                                                                    }
+                                                                                                                                                                                                                                }
+                                                                                                                                                                                                                            }
+                                                                                                                                                                                                                        }
+                                                                                                                                                                                                                    }
+                                                                                                                                                                                                                }
+                                                                                                                                                                                                            }
+                                                                                                                                                                                                        }
+                                                                                                                                                                                                    }
+                                                                                                                                                                                                }
+                                                                                                                                                                                            }
+                                                                                                                                                                                        }
+                                                                                                                                                                                    }
+                                                                                                                                                                                }
+                                                                                                                                                                            }
+                                                                                                                                                                        }
+                                                                                                                                                                    }
+                                                                                                                                                                }
+                                                                                                                                                            }
+                                                                                                                                                        }
+                                                                                                                                                    }
+                                                                                                                                                }
+                                                                                                                                            }
+                                                                                                                                        }
+                                                                                                                                    }
+                                                                                                                                }
+                                                                                                                            }
+                                                                                                                        }
+                                                                                                                    }
+                                                                                                                }
+                                                                                                            }
+                                                                                                        }
+                                                                                                    }
+                                                                                                }
+                                                                                            }
+                                                                                        }
+                                                                                    }
+                                                                                }
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            // When nothing matched, the flag keeps its starting value of false.
+            return flag;
+        }
+        /// <summary>
+        /// Opens the mailbox file through Domino COM and walks its views. Views that are not system
+        /// views become FolderList entries in rvKldA9LF9, and those entries are then added to the
+        /// tree as nodes. It can run on a worker thread, so every control access goes through
+        /// Invoke.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void LoadNsfViews(string nsfPath, TreeNode rootNode)
+        {
+            // This outer catch covers opening the session and database and building the tree. A
+            // failure here shows one message box, and the finishing step after the catch still
+            // runs.
+            try
+            {
+                this.XHC77Wgabs = new Domino.NotesSession();
+                this.XHC77Wgabs.Initialize("");
+                // With ConvertMime off, Domino leaves MIME items in their stored form instead of
+                // converting them to rich text while they are read.
+                this.XHC77Wgabs.ConvertMime = false;
+                // An empty server name opens the path as a local database, and false stops Domino
+                // from creating the file if it is missing.
+                this.d7l7RRdrcH = this.XHC77Wgabs.GetDatabase("", nsfPath, false);
+                // A null database skips the view walk and shows a message instead. The tree is
+                // still built from whatever rvKldA9LF9 already holds.
+                if (!(d7l7RRdrcH == null))
+                {
+                    MethodInvoker methodInvoker = null;
+                    MethodInvoker methodInvoker2 = null;
+                    // Progress counter for the bar. It climbs by one per view and drops back to 0
+                    // after 99, so it always stays between 0 and 99. For example, the 100th view
+                    // sets it to 0 and the 101st sets it to 1.
+                    int num2 = 0;
+                    // Views comes back as a COM variant. When the cast to object[] fails, views is
+                    // null and no folders are added from this database.
+                    object[] views = this.d7l7RRdrcH.Views as object[];
+                    if (views != null)
+                    {
+                        foreach (object view in views)
+                        {
+                            // A null NotesView, from an element of another type, still moves the
+                            // progress counter but adds no entry.
+                            Domino.NotesView notesView = view as Domino.NotesView;
+                            num2++;
+                            if (num2 > 99)
+                            {
+                                num2 = 0;
+                            }
+                            // The delegate is built once and reused. It captures num2 as a
+                            // variable rather than a copy, and Invoke runs it synchronously on the
+                            // UI thread, so each call shows the counter's current value.
+                            if (this.HvmtsO4mWX.InvokeRequired)
+                            {
+
+                                TreeView progressTree = this.HvmtsO4mWX;
+                                if (methodInvoker == null)
+                                {
+                                    methodInvoker = delegate
+                                    {
+                                        this.KOflfUj4k0.Value = num2;
+                                    };
+                                }
+                                progressTree.Invoke(methodInvoker);
+                            }
+                            else
+                            {
+                                this.KOflfUj4k0.Value = num2;
+                            }
+                            // This inner try covers one view. A failure on one view shows its
+                            // message and the loop moves on to the next view.
+                            try
+                            {
+                                if (notesView != null)
+                                {
+                                    // bfflSmw58n starts as the raw view name. Below, a prefix may
+                                    // be added to it before it is stored as folderpath.
+                                    this.bfflSmw58n = notesView.Name;
+                                    // A new FolderList is built for each view, so the entries
+                                    // added to rvKldA9LF9 are separate objects, even though the
+                                    // field holding the current one is reused.
+                                    this.BcrlrFrh4A = new FolderList
+                                    {
+                                        foldername = notesView.Name,
+                                        record = notesView.EntryCount,
+                                    };
+                                    // Same caching as the first delegate. It reads BcrlrFrh4A when
+                                    // it runs, and because Invoke is synchronous that is still the
+                                    // entry for this view.
+                                    if (this.HvmtsO4mWX.InvokeRequired)
+                                    {
+
+                                        TreeView statusTree = this.HvmtsO4mWX;
+                                        if (methodInvoker2 == null)
+                                        {
+                                            methodInvoker2 = delegate
+                                            {
+                                                this.KOflfUj4k0.Value = num2;
+                                                this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.BcrlrFrh4A.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                            };
+                                        }
+                                        statusTree.Invoke(methodInvoker2);
+                                    }
+                                    else
+                                    {
+                                        this.KOflfUj4k0.Value = num2;
+                                        this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.BcrlrFrh4A.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                    }
+                                    // System views are filtered out here by substring match. The
+                                    // lists below then use exact, case-sensitive matches.
+                                    if (!this.IsSystemView(this.bfflSmw58n))
+                                    {
+                                        // Names containing this fragment take the first branch.
+                                        // Outside the fixed list, they are kept only when
+                                        // g1Il8NenaO is set.
+                                        if (this.bfflSmw58n.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2016)))
+                                        {
+                                            // Exact name matches get folderpath equal to the view
+                                            // name, with no prefix, and the type string shared by
+                                            // the fixed list. The list here is the same as the one
+                                            // in the else branch, so both paths classify these
+                                            // names the same way.
+                                            if (this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21502) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21524) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21550) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21576) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21602) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21622) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21642) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21670) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21686) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21710) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21728) || bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
+                                            {
+                                                this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
+                                                this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21750);
+                                                this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                            }
+                                            else
+                                            {
+                                                // When g1Il8NenaO is false, a matching name that is
+                                                // not in the fixed list adds no entry at all and
+                                                // never appears in the tree.
+                                                if (this.g1Il8NenaO)
+                                                {
+                                                    this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21768);
+                                                    // The prefix is added to the name before it becomes
+                                                    // folderpath, so the node path built later starts
+                                                    // with this prefix segment.
+                                                    this.bfflSmw58n = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21780) + this.bfflSmw58n;
+                                                    this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
+                                                    this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                                }
+                                            }
+                                        }
+                                        else
+                                        {
+                                            // Names without the fragment are always added, either
+                                            // as a fixed-list match or with the other prefix and
+                                            // type.
+                                            if (this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21502) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21524) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21550) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21576) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21602) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21622) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21642) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21670) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21686) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21710) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21728) || bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
+                                            {
+                                                this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
+                                                this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21750);
+                                                this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                            }
+                                            else
+                                            {
+                                                this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21822);
+                                                // The prefix becomes the first segment of this
+                                                // folder's tree path, so these views group under one
+                                                // parent node.
+                                                this.bfflSmw58n = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21838) + this.bfflSmw58n;
+                                                this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
+                                                this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show(ex.Message);
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21870));
+                }
+                // rvKldA9LF9 is never cleared in this method. Entries left from an earlier call
+                // are walked again, and AddFolderNode finds their nodes by key instead of adding
+                // them twice.
+                if (this.rvKldA9LF9 != null)
+                {
+                    using (List<FolderList>.Enumerator enumerator2 = this.rvKldA9LF9.GetEnumerator())
+                    {
+                        while (enumerator2.MoveNext())
+                        {
+                            FolderList current2 = enumerator2.Current;
+                            // folderpath is set on every branch that adds to the list, so each
+                            // entry reaching here has one.
+                            string text = current2.folderpath;
+                            // Replace removes every occurrence of each fragment, not just the
+                            // first. The three removals run in this order before the check below.
+                            text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2016), "");
+                            text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2022), "");
+                            text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2240), "");
+                            // The extra removal runs only when this fragment is present. Both
+                            // branches then add the node with '\\' as the path separator.
+                            if (text.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844)) != -1)
+                            {
+                                text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21946), "");
+                                this.AddFolderNode(this.HvmtsO4mWX, text, '\\', current2);
+                            }
+                            else
+                            {
+                                this.AddFolderNode(this.HvmtsO4mWX, text, '\\', current2);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex2)
+            {
+                MessageBox.Show(ex2.Message, qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21978));
+            }
+            // Off the UI thread, the finishing work goes to ligt0c07uF through Invoke and the
+            // method returns, so the Sort and ExpandAll below run only when already on the UI
+            // thread.
+            if (this.HvmtsO4mWX.InvokeRequired)
+            {
+                MethodInvoker methodInvoker3 = null;
+
+                TreeView finishTree = this.HvmtsO4mWX;
+                if (methodInvoker3 == null)
+                {
+                    methodInvoker3 = new MethodInvoker(this.ligt0c07uF);
+                }
+                finishTree.Invoke(methodInvoker3);
+                return;
+            }
+            this.HvmtsO4mWX.Sort();
+            this.HvmtsO4mWX.ExpandAll();
+        }
+        /// <summary>
+        /// Adds one node for each backslash-separated segment of path, creating only the segments
+        /// that do not exist yet. New nodes start checked, and the entry's currentNode points at
+        /// the last node this call created.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void AddFolderNode(TreeView treeView, string path, char separator, FolderList folder)
+        {
+            // The tree must already hold at least one root node. Nodes[0] throws
+            // ArgumentOutOfRangeException on an empty tree, and the first segment is created under
+            // that root.
+            TreeNode[] array = new TreeNode[0];
+            TreeNode lastNode = treeView.Nodes[0];
+            int imageIndex = 0;
+            string subPathAgg = string.Empty;
+            string subPath = string.Empty;
+            MethodInvoker methodInvoker = null;
+            int num = 0;
+            // Split keeps empty pieces. An empty path gives one empty segment, and a leading or
+            // doubled separator gives a segment with empty text.
+            string[] array2 = path.Split(new char[]
+            {
+                separator
+            });
+            // num indexes the segments. Each branch returns once num passes the last segment, so
+            // the loop runs once per segment.
+            while (true)
+            {
+                subPath = array2[num];
+                // The node key is the cumulative path with a trailing separator. For "A\B\C", the
+                // keys are "A\", "A\B\" and "A\B\C\". Text is only the segment, so same-named
+                // folders under different parents stay distinct.
+                subPathAgg = subPathAgg + subPath + separator;
+                // Find searches every level for the key. A hit reuses the existing node as the
+                // parent for the next segment and leaves its icon and check state alone.
+                array = treeView.Nodes.Find(subPathAgg, true);
+                if (array.Length == 0)
+                {
+                    // The icon is chosen only for a node about to be created. Exact name matches
+                    // are tested first, then two substring tests, and any other name falls back to
+                    // index 0. Each index must exist in the tree's image list.
+                    if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22076))
+                    {
+                        imageIndex = 0;
+                    }
+                    else
+                    {
+                        if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22108))
+                        {
+                            imageIndex = 5;
+                        }
+                        else
+                        {
+                            if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22122))
+                            {
+                                imageIndex = 12;
+                            }
+                            else
+                            {
+                                if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22134))
+                                {
+                                    imageIndex = 3;
+                                }
+                                else
+                                {
+                                    if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22178))
+                                    {
+                                        imageIndex = 8;
+                                    }
+                                    else
+                                    {
+                                        if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2116))
+                                        {
+                                            imageIndex = 2;
+                                        }
+                                        else
+                                        {
+                                            if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22198))
+                                            {
+                                                imageIndex = 10;
+                                            }
+                                            else
+                                            {
+                                                if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2170))
+                                                {
+                                                    imageIndex = 6;
+                                                }
+                                                else
+                                                {
+                                                    if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2078))
+                                                    {
+                                                        imageIndex = 4;
+                                                    }
+                                                    else
+                                                    {
+                                                        if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2058))
+                                                        {
+                                                            imageIndex = 3;
+                                                        }
+                                                        else
+                                                        {
+                                                            if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22220))
+                                                            {
+                                                                imageIndex = 0;
+                                                            }
+                                                            else
+                                                            {
+                                                                if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2828))
+                                                                {
+                                                                    imageIndex = 3;
+                                                                }
+                                                                else
+                                                                {
+                                                                    if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844))
+                                                                    {
+                                                                        imageIndex = 3;
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22230))
+                                                                        {
+                                                                            imageIndex = 0;
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22250))
+                                                                            {
+                                                                                imageIndex = 0;
+                                                                            }
+                                                                            else
+                                                                            {
+                                                                                if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592))
+                                                                                {
+                                                                                    imageIndex = 0;
+                                                                                }
+                                                                                else
+                                                                                {
+                                                                                    // Only this step mixes an exact match with substring
+                                                                                    // matches, so a segment with either fragment
+                                                                                    // anywhere in its name gets icon 7.
+                                                                                    if (subPath == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2098) || subPath.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22274)) || subPath.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22300)))
+                                                                                    {
+                                                                                        imageIndex = 7;
+                                                                                    }
+                                                                                    else
+                                                                                    {
+                                                                                        imageIndex = 0;
+                                                                                    }
+                                                                                }
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    // The delegate is built once for the call and reused for later segments. It
+                    // captures lastNode, subPath, subPathAgg and imageIndex as variables, so each
+                    // synchronous Invoke uses the current segment's values and updates lastNode
+                    // for the next one.
+                    if (this.HvmtsO4mWX.InvokeRequired)
+                    {
+                        TreeView invokeTree = this.HvmtsO4mWX;
+                        if (methodInvoker == null)
+                        {
+                            methodInvoker = delegate
+                            {
+                                if (lastNode == null)
+                                {
+                                    lastNode = treeView.Nodes.Add(subPathAgg, subPath, imageIndex, imageIndex);
+                                    // Every created node starts checked, so a new folder is
+                                    // selected by default.
+                                    lastNode.Checked = true;
+                                    // currentNode is overwritten by each created segment, leaving
+                                    // the deepest new node. When every segment already exists, it
+                                    // is not set by this call.
+                                    folder.currentNode = lastNode;
+                                    return;
+                                }
+                                lastNode = lastNode.Nodes.Add(subPathAgg, subPath, imageIndex, imageIndex);
+                                lastNode.Checked = true;
+                                folder.currentNode = lastNode;
+                            };
+                        }
+                        invokeTree.Invoke(methodInvoker);
+                    }
+                    else
+                    {
+                        if (lastNode == null)
+                        {
+                            lastNode = treeView.Nodes.Add(subPathAgg, subPath, imageIndex, imageIndex);
+                            lastNode.Checked = true;
+                            folder.currentNode = lastNode;
+                        }
+                        else
+                        {
+                            lastNode = lastNode.Nodes.Add(subPathAgg, subPath, imageIndex, imageIndex);
+                            lastNode.Checked = true;
+                            folder.currentNode = lastNode;
+                        }
+                    }
+                    if (++num >= array2.Length)
+                    {
+                        break;
+                    }
+                }
+                else
+                {
+                    // When several nodes share a key, Find returns more than one and the first is
+                    // used.
+                    lastNode = array[0];
+                    if (++num >= array2.Length)
+                    {
+                        break;
+                    }
+                }
+            }
+            lastNode = null;
+        }
+        /// <summary>
+        /// Clears the tree on the UI thread and reloads it from the local folder. Any exception
+        /// from clearing or loading is shown in a message box instead of propagating. The path
+        /// argument is not read.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void RefreshFolderTree(string path)
+        {
+            MethodInvoker methodInvoker = null;
+
+            try
+            {
+                // Ah4tWPJSmJ does the clearing when called off the UI thread. The direct branch
+                // clears the nodes and re-enables the tree.
+                if (this.HvmtsO4mWX.InvokeRequired)
+                {
+
+                    TreeView clearTree = this.HvmtsO4mWX;
+                    if (methodInvoker == null)
+                    {
+                        methodInvoker = new MethodInvoker(this.Ah4tWPJSmJ);
+                    }
+                    clearTree.Invoke(methodInvoker);
+                }
+                else
+                {
+                    this.HvmtsO4mWX.Nodes.Clear();
+                    this.HvmtsO4mWX.Enabled = true;
+                }
+                this.LoadFolderTree();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+        /// <summary>
+        /// Builds the local folder tree under a single root node named after the folder path. It
+        /// picks g3QlXGEk5L or T9OloL9CIQ depending on dgylwJN27m, then resets progress to 0 and
+        /// expands the root.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void LoadFolderTree()
+        {
+            MethodInvoker methodInvoker = null;
+            MethodInvoker methodInvoker2 = null;
+
+            // node is captured by the delegates below. Invoke is synchronous, so it is assigned
+            // before o4dMCCXTyo reads it.
+            TreeNode node = null;
+            // An exact, case-sensitive match selects g3QlXGEk5L. Any other value, including null,
+            // uses T9OloL9CIQ.
+            if (this.dgylwJN27m == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17156))
+            {
+                // A missing folder adds no root, so node stays null and only the progress reset
+                // below runs.
+                if (Directory.Exists(this.g3QlXGEk5L))
+                {
+                    MethodInvoker methodInvoker3 = null;
+
+                    int imageIndex = 0;
+                    if (this.HvmtsO4mWX.InvokeRequired)
+                    {
+
+                        TreeView addTree = this.HvmtsO4mWX;
+                        if (methodInvoker3 == null)
+                        {
+                            methodInvoker3 = delegate
+                            {
+                                node = this.HvmtsO4mWX.Nodes.Add(this.g3QlXGEk5L);
+                            };
+                        }
+                        addTree.Invoke(methodInvoker3);
+                    }
+                    else
+                    {
+                        node = this.HvmtsO4mWX.Nodes.Add(this.g3QlXGEk5L);
+                    }
+                    // A failure while filling the tree shows a message, but the reset and expand
+                    // below still run. That leaves whatever nodes were added before the failure.
+                    try
+                    {
+                        // qxuYlto13A runs before the children are added under node.
+                        this.qxuYlto13A();
+                        this.o4dMCCXTyo(this.g3QlXGEk5L, node);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+                }
+                // The progress bar is reset and the root expanded in one UI-thread call. The null
+                // check covers the missing-folder case.
+                if (this.HvmtsO4mWX.InvokeRequired)
+                {
+
+                    TreeView expandTree = this.HvmtsO4mWX;
+                    if (methodInvoker == null)
+                    {
+                        methodInvoker = delegate
+                        {
+                            this.KOflfUj4k0.Value = 0;
+                            if (node != null)
+                            {
+                                node.Expand();
+                            }
+                        };
+                    }
+                    expandTree.Invoke(methodInvoker);
+                    return;
+                }
+                this.KOflfUj4k0.Value = 0;
+                if (node != null)
+                {
+                    node.Expand();
+                    return;
+                }
+            }
+            else
+            {
+                // Same steps as the branch above, rooted at T9OloL9CIQ.
+                if (Directory.Exists(this.T9OloL9CIQ))
+                {
+                    MethodInvoker methodInvoker4 = null;
+
+                    int imageIndex = 0;
+                    if (this.HvmtsO4mWX.InvokeRequired)
+                    {
+
+                        TreeView addTree = this.HvmtsO4mWX;
+                        if (methodInvoker4 == null)
+                        {
+                            methodInvoker4 = delegate
+                            {
+                                node = this.HvmtsO4mWX.Nodes.Add(this.T9OloL9CIQ);
+                            };
+                        }
+                        addTree.Invoke(methodInvoker4);
+                    }
+                    else
+                    {
+                        node = this.HvmtsO4mWX.Nodes.Add(this.T9OloL9CIQ);
+                    }
+                    // As above, a failure here leaves the partly filled tree in place and still
+                    // allows the reset and expand.
+                    try
+                    {
+                        this.qxuYlto13A();
+                        this.o4dMCCXTyo(this.T9OloL9CIQ, node);
+                    }
+                    catch (Exception ex2)
+                    {
+                        MessageBox.Show(ex2.Message);
+                    }
+                }
+                // Same finishing step as above: progress back to 0, then expand the root if one
+                // was added.
+                if (this.HvmtsO4mWX.InvokeRequired)
+                {
+
+                    TreeView expandTree = this.HvmtsO4mWX;
+                    if (methodInvoker2 == null)
+                    {
+                        methodInvoker2 = delegate
+                        {
+                            this.KOflfUj4k0.Value = 0;
+                            if (node != null)
+                            {
+                                node.Expand();
+                            }
+                        };
+                    }
+                    expandTree.Invoke(methodInvoker2);
+                    return;
+                }
+                this.KOflfUj4k0.Value = 0;
+                if (node != null)
+                {
+                    node.Expand();
+                }
+            }
+        }
+    }
+}
