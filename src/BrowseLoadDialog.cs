@@ -230,7 +230,7 @@ namespace ObriDex
 			DialogResult result = folderBrowserDialog.ShowDialog();
 			if (result == DialogResult.OK)
 			{
-				EDBTempPath = folderBrowserDialog.SelectedPath;
+				EDBTempPath = folderBrowserDialog.SelectedPath + Path.DirectorySeparatorChar;
 				txtTempFolder.Text = EDBTempPath;
 			}
 		}

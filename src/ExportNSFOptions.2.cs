@@ -5,8 +5,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using NotesSaveData;
-using NotesCommon;
+using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex
 {
@@ -15,36 +14,42 @@ namespace ObriDex
         #region Form Events
         void Radioconfig_Short_CheckedChanged(object sender, EventArgs e)
         {
-            G21MTSIygH = "short";
+            outputformat = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
         }
 
         void Implementation(object sender, EventArgs e)
         {
             try
             {
-                edFMyyP0xq = 0;
-                // The export only starts when a mode is chosen and the button still reads "Export
-                // Data". While a run is going the button reads "Converting...", so a click in that
-                // state closes the dialog instead of starting a second run.
-                if (G21MTSIygH != "" && C2WMMluBjm.Text == "Export Data")
+                stopRequested = 0;
+                // The export only starts when a mode is chosen and the button still reads its
+                // start text (13592). While a run is going the button reads 13568, so a click in
+                // that state closes the dialog instead of starting a second run.
+                if (outputformat != "" && btnStart.Text == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592))
                 {
                     if (SoftwareAs != "export as")
                     {
                         MessageBox.Show("Please select either PST or mailbox as import option");
 
                     }
+                    // Without a destination folder chosen through Browse nothing is exported.
+                    if (string.IsNullOrEmpty(ePwMHe3G2S))
+                    {
+                        return;
+                    }
                     try
                     {
-                        if (m8CMOVw2qP != null)
+                        if (exportThread != null && exportThread.IsAlive)
                         {
-                            m8CMOVw2qP.Suspend();
-                            lmsMN9omPa = null;
+                            exportThread.Suspend();
+                            exportThreadStart = null;
                         }
-                        // Each start builds a fresh worker thread. Any earlier worker is suspended
-                        // first so two exports never write to the same file at once.
-                        lmsMN9omPa = new ThreadStart(CallToChildThread);
-                        m8CMOVw2qP = new Thread(lmsMN9omPa);
-                        m8CMOVw2qP.Start();
+                        // Each start builds a fresh worker thread. An earlier worker that is still
+                        // alive is suspended first so two exports never write to the same file at
+                        // once.
+                        exportThreadStart = new ThreadStart(CallToChildThread);
+                        exportThread = new Thread(exportThreadStart);
+                        exportThread.Start();
                     }
                     catch (Exception)
                     {
@@ -68,7 +73,7 @@ namespace ObriDex
             //Close and Dispose pst
             try
             {
-                LcpMosZuZW.Dispose();
+                personalStorage.Dispose();
             }
             catch
             {
@@ -80,48 +85,49 @@ namespace ObriDex
         {
             try
             {
-                if (G21MTSIygH == "short")
+                if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                 {
                     KE0MhM6nn1 = "Imported PST : Time of Creation-" + DateTime.Now.ToString();
-                    if (UNc2I3R4W.Checked)
+                    if (chkExcludeLogEntry.Checked)
                     {
                         // When splitting is on, a running counter is added to the name. Files
                         // created within the same second then get distinct names.
                         KE0MhM6nn1 = KE0MhM6nn1 + " " + p5kMZ5TUTw.ToString() + "";
                         p5kMZ5TUTw++;
                     }
-                    // The date text can contain "/", which is not allowed in a file name.
+                    // The name and the date text contain "/" and ":", which are not allowed in a
+                    // file name.
                     KE0MhM6nn1 = KE0MhM6nn1.Replace("/", "");
-                    KE0MhM6nn1 = KE0MhM6nn1.Replace("\\:", "");
+                    KE0MhM6nn1 = KE0MhM6nn1.Replace(":", "");
                     CcPMDl7hic = ePwMHe3G2S + @"\" + KE0MhM6nn1 + ".pst";
                     // The current store is disposed before the next file is opened, so only one
                     // PST is held open at a time.
-                    if (LcpMosZuZW != null)
+                    if (personalStorage != null)
                         Closing_pst_file();
                     // A file with the same name is reopened for writing rather than overwritten.
                     if (!File.Exists(CcPMDl7hic))
                     {
-                        LcpMosZuZW = PersonalStorage.Create(CcPMDl7hic, FileFormatVersion.Unicode);
+                        personalStorage = PersonalStorage.Create(CcPMDl7hic, FileFormatVersion.Unicode);
 
                     }
                     else
                     {
-                        LcpMosZuZW = PersonalStorage.FromFile(CcPMDl7hic, true);
+                        personalStorage = PersonalStorage.FromFile(CcPMDl7hic, true);
                     }
                     if (KE0MhM6nn1 != "")
                     {
-                        LcpMosZuZW.Store.ChangeDisplayName(KE0MhM6nn1);
+                        personalStorage.Store.ChangeDisplayName(KE0MhM6nn1);
                         // Any failure while adding the standard folders is ignored so the store
                         // stays usable for the export.
                         try
                         {
-                            LcpMosZuZW.CreatePredefinedFolder("Calendar", StandardIpmFolder.Appointments);
-                            LcpMosZuZW.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
-                            LcpMosZuZW.CreatePredefinedFolder("Journals", StandardIpmFolder.Journal);
-                            LcpMosZuZW.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
-                            LcpMosZuZW.CreatePredefinedFolder("Outbox", StandardIpmFolder.Outbox);
-                            LcpMosZuZW.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
-                            LcpMosZuZW.CreatePredefinedFolder("Drafts", StandardIpmFolder.Drafts);
+                            personalStorage.CreatePredefinedFolder("Calendar", StandardIpmFolder.Appointments);
+                            personalStorage.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
+                            personalStorage.CreatePredefinedFolder("Journals", StandardIpmFolder.Journal);
+                            personalStorage.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
+                            personalStorage.CreatePredefinedFolder("Outbox", StandardIpmFolder.Outbox);
+                            personalStorage.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
+                            personalStorage.CreatePredefinedFolder("Drafts", StandardIpmFolder.Drafts);
                         }
                         catch
                         {
@@ -144,19 +150,19 @@ namespace ObriDex
             {
                 // This method runs on a worker thread, so every control change is marshalled to
                 // the UI thread through Invoke.
-                C2WMMluBjm.Invoke(new MethodInvoker(delegate { C2WMMluBjm.Enabled = false; })); UNc2I3R4W.Invoke(new MethodInvoker(delegate { UNc2I3R4W.Enabled = false; })); 
-                Tt962e8Ra.Invoke(new MethodInvoker(delegate { Tt962e8Ra.Enabled = false; })); W6BqnRhCQ.Invoke(new MethodInvoker(delegate { W6BqnRhCQ.Enabled = false; })); vfuMKJWEB3.Invoke(new MethodInvoker(delegate { vfuMKJWEB3.Enabled = false; })); 
-                C2WMMluBjm.Invoke(new MethodInvoker(delegate { C2WMMluBjm.Text = "Converting..."; }));
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = false; })); chkExcludeLogEntry.Invoke(new MethodInvoker(delegate { chkExcludeLogEntry.Enabled = false; })); 
+                txtExcludeLogNo.Invoke(new MethodInvoker(delegate { txtExcludeLogNo.Enabled = false; })); txtNSFFileName.Invoke(new MethodInvoker(delegate { txtNSFFileName.Enabled = false; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = false; })); 
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568); }));
                 // A new progress log list is started for each run.
-                noSMwOqOlq = new List<savingLogProgress>();
+                logProgressList = new List<savingLogProgress>();
                 KE0MhM6nn1 = "";
-                if (G21MTSIygH == "short")
+                if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                 {
-                    // A split size of zero means "no split". It stays zero unless ApplySplitSize
-                    // sets a positive value, which happens only when splitting is ticked and a
-                    // size is entered.
+                    // A split size of zero means "no split". It stays zero unless
+                    // ComputeSplitSizeBytes sets a positive value, which happens only when
+                    // splitting is ticked and a size is entered.
                     jp4M5MvRjE = 0;
-                    if (!UNc2I3R4W.Checked)
+                    if (!chkExcludeLogEntry.Checked)
                     {
                         CreatePST();
                     }
@@ -173,18 +179,18 @@ namespace ObriDex
                         }
                     }
                 }
-                if (G21MTSIygH == "txt")
+                if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186))
                 {
                     string file = ePwMHe3G2S + "\\temp.txt";
                     // In text mode every folder is written through this one writer, which is
                     // closed after the loop.
-                    m0bMXmeSI1 = new StreamWriter(file);
+                    logWriter = new StreamWriter(file);
                 }
                 foreach (var item1 in NSFFolderList)
                 {
                     // The stop flag is checked only before each folder, so a folder already being
                     // exported runs to the end before the loop exits.
-                    if (edFMyyP0xq == 1)
+                    if (stopRequested == 1)
                     {
                         break;
                     }
@@ -197,13 +203,13 @@ namespace ObriDex
                     var node = GetNodeFromPath(treeView.Nodes, folderpath);
                     if (node != null && node.Checked)
                     {
-                        if (G21MTSIygH == "short")
+                        if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                         {
                             try
                             {
-                                if (UNc2I3R4W.Checked && Tt962e8Ra.Text != "")
+                                if (chkExcludeLogEntry.Checked && txtExcludeLogNo.Text != "")
                                 {
-                                    Tt962e8Ra.Invoke(new MethodInvoker(ApplySplitSize));
+                                    txtExcludeLogNo.Invoke(new MethodInvoker(ComputeSplitSizeBytes));
                                     // The size check runs only between folders and reads the
                                     // file's length on disk. A file can therefore grow past the
                                     // limit by up to one folder's worth before the next file is
@@ -222,24 +228,24 @@ namespace ObriDex
                             catch (Exception)
                             {
                             }
-                            W12MgXiU00 = ePwMHe3G2S + "\\" + folderpath;
-                            W12MgXiU00 = W12MgXiU00.Replace("\\:", "");
+                            outputFolder = ePwMHe3G2S + "\\" + folderpath;
+                            outputFolder = outputFolder.Replace("\\:", "");
                             Export_Data(item1.foldername);
                         }
                         else
                         {
-                            W12MgXiU00 = ePwMHe3G2S + "\\" + folderpath;
-                            W12MgXiU00 = W12MgXiU00.Replace("\\:", "");
+                            outputFolder = ePwMHe3G2S + "\\" + folderpath;
+                            outputFolder = outputFolder.Replace("\\:", "");
                             Export_Data(item1.foldername);
                         }
                     }
                 }
-                if (G21MTSIygH == "txt")
+                if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186))
                 {
-                    m0bMXmeSI1.Close();
+                    logWriter.Close();
                 }
                 // The last or only PST is released here so its file is complete on disk.
-                if (G21MTSIygH == "short")
+                if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                 {
                     Closing_pst_file();
                 }
@@ -251,22 +257,22 @@ namespace ObriDex
             }
             // A stopped run closes the dialog, so the controls disabled at the start are not
             // enabled again.
-            if (edFMyyP0xq == 1)
+            if (stopRequested == 1)
             {
-                C2WMMluBjm.Invoke(new MethodInvoker(delegate { C2WMMluBjm.Text = "Export Data"; }));
-                FmmMt6Vf49.Invoke(new MethodInvoker(delegate { FmmMt6Vf49.Value = 0; }));
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592); }));
+                MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
                 MessageBox.Show("Export has been stopped! All the messages were not exported.", "Task Stopped", MessageBoxButtons.OK);
                 this.Close();
             }
             else
             {
-                C2WMMluBjm.Invoke(new MethodInvoker(delegate { C2WMMluBjm.Text = "Export Data"; }));
-                FmmMt6Vf49.Invoke(new MethodInvoker(delegate { FmmMt6Vf49.Value = 0; }));
-                jv3MliWYhU.Invoke(new MethodInvoker(delegate { jv3MliWYhU.Text = ""; }));
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592); }));
+                MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
+                MigrationStatus.Invoke(new MethodInvoker(delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13614); }));
                 MessageBox.Show("Export was successful!", "Export Complete");
-                C2WMMluBjm.Invoke(new MethodInvoker(delegate { C2WMMluBjm.Enabled = true; })); UNc2I3R4W.Invoke(new MethodInvoker(delegate { UNc2I3R4W.Enabled = true; }));
-                Tt962e8Ra.Invoke(new MethodInvoker(delegate { Tt962e8Ra.Enabled = true; })); W6BqnRhCQ.Invoke(new MethodInvoker(delegate { W6BqnRhCQ.Enabled = true; })); vfuMKJWEB3.Invoke(new MethodInvoker(delegate { vfuMKJWEB3.Enabled = true; }));
-                FmmMt6Vf49.Invoke(new MethodInvoker(delegate { FmmMt6Vf49.Value = 0; }));
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = true; })); chkExcludeLogEntry.Invoke(new MethodInvoker(delegate { chkExcludeLogEntry.Enabled = true; }));
+                txtExcludeLogNo.Invoke(new MethodInvoker(delegate { txtExcludeLogNo.Enabled = true; })); txtNSFFileName.Invoke(new MethodInvoker(delegate { txtNSFFileName.Enabled = true; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = true; }));
+                MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
             }
         }
         #endregion
@@ -306,14 +312,14 @@ namespace ObriDex
             {
                 folderclass = "IPF.Contact";
             }
-            FolderInfo folder = LcpMosZuZW.RootFolder;
+            FolderInfo folder = personalStorage.RootFolder;
             foreach (string folderpath in path_name)
             {
                 fullpath = null;
                 fullpath = folderpath.Replace(":", "");
                 fullpath = fullpath.Replace("\\", "");
                 fullpath = fullpath.Replace("/", "");
-                if (LcpMosZuZW != null)
+                if (personalStorage != null)
                 {
                     try
                     {
@@ -378,13 +384,13 @@ namespace ObriDex
             }
             // This returns the path of the root folder, not of the folder that was found or
             // created.
-            return LcpMosZuZW.RootFolder.RetrieveFullPath();
+            return personalStorage.RootFolder.RetrieveFullPath();
         }
         #endregion
 
         #region OpenFolderPath        
         /// <summary>
-        /// This walks or builds the path from the root and stores the final folder in WJBMmWH2GF,
+        /// This walks or builds the path from the root and stores the final folder in currentFolderInfo,
         /// which is the folder the export writes into.
         /// </summary>
         string OpenFolderPath(string fullpath)
@@ -392,14 +398,14 @@ namespace ObriDex
             try
             {
                 string[] path_name = fullpath.Split(Path.DirectorySeparatorChar);
-                FolderInfo folder = LcpMosZuZW.RootFolder;
+                FolderInfo folder = personalStorage.RootFolder;
                 foreach (string folderpath in path_name)
                 {
                     var tmp = folderpath;
                     tmp = tmp.Replace(":", "");
                     tmp = tmp.Replace("\\", "");
                     tmp = tmp.Replace("/", "");
-                    if (LcpMosZuZW != null)
+                    if (personalStorage != null)
                     {
                         try
                         {
@@ -425,13 +431,13 @@ namespace ObriDex
                         }
                     }
                 }
-                WJBMmWH2GF = folder;
+                currentFolderInfo = folder;
             }
             catch (Exception)
             {
 
             }
-            return WJBMmWH2GF.RetrieveFullPath();
+            return currentFolderInfo.RetrieveFullPath();
         }
         #endregion       
 
@@ -447,50 +453,49 @@ namespace ObriDex
             string folder = path;
 
 
-            jj9MiPRjqW = new savingLogProgress();
-            jj9MiPRjqW.mailbox_name = DestinationStoreName;
-            jj9MiPRjqW.folder_path = path;
-            jj9MiPRjqW.loaded_message_count = 0;
-            jj9MiPRjqW.saved_message_count = 0;
+            currentLogProgress = new savingLogProgress();
+            currentLogProgress.mailbox_name = DestinationStoreName;
+            currentLogProgress.folder_path = path;
+            currentLogProgress.loaded_message_count = 0;
+            currentLogProgress.saved_message_count = 0;
 
             // In PST mode the folder chain is created inside the store. Other modes, except
-            // "messages", need a directory on disk at W12MgXiU00.
-            if (G21MTSIygH == "short")
+            // "messages", need a directory on disk at outputFolder.
+            if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
             {
                 CreateFolderPath(path,"");
                 OpenFolderPath(path);
             }
-            else if(G21MTSIygH != "messages")
+            else if(outputformat != "messages")
             {
-                Directory.CreateDirectory(W12MgXiU00);
+                Directory.CreateDirectory(outputFolder);
             }
             // The order of these checks matters because they match substrings. A name containing
             // "@" is always treated as a mailbox, even if it also contains "Contacts" or
             // "Calendar".
             if (folder.IndexOf("@") != -1)
             {
-                ExportMailboxFolder(folder);
+                ExportViewMessages(folder);
             }
             else if (folder.IndexOf("Contacts") != -1)
             {
-                ExportContacts(folder);
+                ExportNSFoption(folder);
             }
             else if (folder == "Contacts")
             {
-                ExportContacts(folder);
+                ExportNSFoption(folder);
             }
             else if (folder.IndexOf("Calendar") != -1)
             {
-                ExportCalendar(folder);
+                writeMails23(folder);
             }
             else if (folder.IndexOf("Tasks") != -1)
             {
-                // Folders whose names contain "Tasks" go through the calendar exporter.
-                ExportCalendar(folder);
+                writeMails(folder);
             }
             else
             {
-                ExportMessages(folder);
+                ExportViewMessages(folder);
             }
         }
         #endregion

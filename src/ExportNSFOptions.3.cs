@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Aspose.Email;
 using Domino;
 using Paravit;
+using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex
 {
@@ -12,9 +13,9 @@ namespace ObriDex
     {
         /// <summary>
         /// Exports the entries of the named view as MapiTask items, either into the open PST
-        /// through WJBMmWH2GF or as one MSG file per entry under W12MgXiU00, depending on whether
-        /// G21MTSIygH is "pst" or "msg". Any other value of G21MTSIygH reads every entry but writes
-        /// nothing.
+        /// through currentFolderInfo or as one MSG file per entry under outputFolder, depending
+        /// on whether outputformat is the PST mode (1990) or the MSG mode (3056). Any other
+        /// value of outputformat reads every entry but writes nothing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void writeMails(string viewName)
@@ -71,21 +72,21 @@ namespace ObriDex
                     // Controls may only be touched on the thread that created them. Off that
                     // thread the work is handed to cCxGVTvMd through Invoke instead of running the
                     // list calls below directly.
-                    if (FmmMt6Vf49.InvokeRequired)
+                    if (MigrationPB.InvokeRequired)
                     {
                         MethodInvoker v = cCxGVTvMd;
 
-                        FmmMt6Vf49.Invoke(v);
+                        MigrationPB.Invoke(v);
                     }
                     else
                     {
-                        if (jj9MiPRjqW != null)
+                        if (currentLogProgress != null)
                         {
-                            UtgMUQagTe.AddObject(jj9MiPRjqW);
-                            UtgMUQagTe.RefreshObject(jj9MiPRjqW);
+                            utmSummary.AddObject(currentLogProgress);
+                            utmSummary.RefreshObject(currentLogProgress);
                             // GetItemCount() - 1 is the index of the row just added, so the list
                             // scrolls to the newest entry.
-                            UtgMUQagTe.EnsureVisible(UtgMUQagTe.GetItemCount() - 1);
+                            utmSummary.EnsureVisible(utmSummary.GetItemCount() - 1);
                         }
                     }
 
@@ -151,7 +152,7 @@ namespace ObriDex
                             }
                         }
 
-                        if (G21MTSIygH == "pst")
+                        if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                         {
                             Aspose.Email.Mapi.MapiTask calendar = new Aspose.Email.Mapi.MapiTask();
 
@@ -196,9 +197,9 @@ namespace ObriDex
                                         foreach (object obj in array)
                                         {
                                             NotesItem notesitem = (NotesItem)obj;
-                                            // Attachments appear as items named "%%File".
+                                            // Attachments appear as items named by entry 3036.
                                             // values[0] holds the stored file name.
-                                            if (notesitem.Name.Equals("%%File"))
+                                            if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                             {
                                                 object[] values = (object[])notesitem.Values;
                                                 bodyText = bodyText + values[0].ToString() + ", ";
@@ -236,7 +237,7 @@ namespace ObriDex
                                     // Any failure before or during this call drops only the
                                     // current entry. The loop then moves on and the progress value
                                     // still advances.
-                                    WJBMmWH2GF.AddMapiMessageItem(calendar);
+                                    currentFolderInfo.AddMapiMessageItem(calendar);
                                 }
                                 catch
                                 {
@@ -244,19 +245,12 @@ namespace ObriDex
                                 }
                             }
 
-                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            MigrationStatus.Invoke((MethodInvoker)delegate
                             {
-                                new savingLogProgress
-                                {
-                                    rcount = rowCount,
-                                    nSubject = subject
-                                };
-                                if (UtgMUQagTe != null)
-                                {
-                                }
+                                MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + subject;
                             });
                         }
-                        else if (G21MTSIygH == "msg")
+                        else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
                             string text = subject;
                             if (text == "")
@@ -267,12 +261,12 @@ namespace ObriDex
                             text = RemoveSpecialCharacters(text);
                             // The _rowCount suffix keeps files apart when several entries share a
                             // subject, e.g. "Review_3.msg" and "Review_4.msg".
-                            string msgPath = W12MgXiU00 + "\\" + text + "_" + rowCount.ToString() + ".msg";
+                            string msgPath = outputFolder + "\\" + text + "_" + rowCount.ToString() + ".msg";
                             // Past 250 characters the subject part is cut to its first 50
                             // characters. The folder and the suffix are kept as they are.
                             if (msgPath.Length > 250)
                             {
-                                msgPath = W12MgXiU00 + "\\" + text.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                                msgPath = outputFolder + "\\" + text.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
                             }
 
 
@@ -313,7 +307,7 @@ namespace ObriDex
                                         foreach (object obj in array)
                                         {
                                             NotesItem notesitem = (NotesItem)obj;
-                                            if (notesitem.Name.Equals("%%File"))
+                                            if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                             {
                                                 object[] values = (object[])notesitem.Values;
                                                 bodyText = bodyText + values[0].ToString() + ", ";
@@ -347,36 +341,33 @@ namespace ObriDex
                             }
 
 
-                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            MigrationStatus.Invoke((MethodInvoker)delegate
                             {
-                                new savingLogProgress
-                                {
-                                    rcount = rowCount,
-                                    nSubject = subject
-                                };
-                                if (UtgMUQagTe != null)
-                                {
-                                }
+                                MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgPath;
                             });
                         }
 
-                        // Only the branch that runs without Invoke also refreshes the row for
-                        // jj9MiPRjqW. The invoked branch sets the progress value alone.
-                        if (FmmMt6Vf49.InvokeRequired)
+                        // Both branches set the progress value and refresh the row for
+                        // currentLogProgress.
+                        if (MigrationPB.InvokeRequired)
                         {
                             MethodInvoker v = delegate
                             {
-                                FmmMt6Vf49.Value = rowCount;
+                                MigrationPB.Value = rowCount;
+                                if (currentLogProgress != null)
+                                {
+                                    utmSummary.RefreshObject(currentLogProgress);
+                                }
                             };
 
-                            FmmMt6Vf49.Invoke(v);
+                            MigrationPB.Invoke(v);
                         }
                         else
                         {
-                            FmmMt6Vf49.Value = rowCount;
-                            if (jj9MiPRjqW != null)
+                            MigrationPB.Value = rowCount;
+                            if (currentLogProgress != null)
                             {
-                                UtgMUQagTe.RefreshObject(jj9MiPRjqW);
+                                utmSummary.RefreshObject(currentLogProgress);
                             }
                         }
                     }
@@ -393,7 +384,7 @@ namespace ObriDex
 
         /// <summary>
         /// Same flow as writeMails, but writes MapiCalendar appointments. The fields are read
-        /// directly by item name through OpiTPhTU7 instead of by scanning all items.
+        /// directly by item name through JoinValues instead of by scanning all items.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void writeMails23(string viewName)
@@ -441,21 +432,21 @@ namespace ObriDex
                         documentVal = notesViewEntryCollection.Count;
                     }
 
-                    // Off the control's thread the list update goes through ILBxhDrdJ via Invoke.
+                    // Off the control's thread the list update goes through cCxGVTvMd via Invoke.
                     // On that thread the row is added and scrolled to directly.
-                    if (FmmMt6Vf49.InvokeRequired)
+                    if (MigrationPB.InvokeRequired)
                     {
-                        MethodInvoker v = ILBxhDrdJ;
+                        MethodInvoker v = cCxGVTvMd;
 
-                        FmmMt6Vf49.Invoke(v);
+                        MigrationPB.Invoke(v);
                     }
                     else
                     {
-                        if (jj9MiPRjqW != null)
+                        if (currentLogProgress != null)
                         {
-                            UtgMUQagTe.AddObject(jj9MiPRjqW);
-                            UtgMUQagTe.RefreshObject(jj9MiPRjqW);
-                            UtgMUQagTe.EnsureVisible(UtgMUQagTe.GetItemCount() - 1);
+                            utmSummary.AddObject(currentLogProgress);
+                            utmSummary.RefreshObject(currentLogProgress);
+                            utmSummary.EnsureVisible(utmSummary.GetItemCount() - 1);
                         }
                     }
 
@@ -467,18 +458,18 @@ namespace ObriDex
                         NotesDocument notesDocument = notesViewEntry.Document;
                         // Each field is reassigned from its item on every entry, so no value
                         // carries over from the previous document.
-                        string text5 = OpiTPhTU7(notesDocument.GetItemValue("AppendField"));
-                        OpiTPhTU7(notesDocument.GetItemValue("ChairPerson"));
-                        locationText = OpiTPhTU7(notesDocument.GetItemValue("Comments"));
-                        subject = OpiTPhTU7(notesDocument.GetItemValue("Subject"));
-                        startDateText = OpiTPhTU7(notesDocument.GetItemValue("StartDate"));
+                        string text5 = JoinValues(notesDocument.GetItemValue("AppendField"));
+                        JoinValues(notesDocument.GetItemValue("ChairPerson"));
+                        locationText = JoinValues(notesDocument.GetItemValue("Comments"));
+                        subject = JoinValues(notesDocument.GetItemValue("Subject"));
+                        startDateText = JoinValues(notesDocument.GetItemValue("StartDate"));
                         // The end date for the appointment is taken from the "StartDateTime" item.
-                        dueDateText = OpiTPhTU7(notesDocument.GetItemValue("StartDateTime"));
-                        OpiTPhTU7(notesDocument.GetItemValue("Body"));
-                        OpiTPhTU7(notesDocument.GetItemValue("AppendText"));
+                        dueDateText = JoinValues(notesDocument.GetItemValue("StartDateTime"));
+                        JoinValues(notesDocument.GetItemValue("Body"));
+                        JoinValues(notesDocument.GetItemValue("AppendText"));
 
 
-                        if (G21MTSIygH == "pst")
+                        if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                         {
                             Aspose.Email.Mapi.MapiCalendar calendar = new Aspose.Email.Mapi.MapiCalendar();
 
@@ -524,7 +515,7 @@ namespace ObriDex
                                     foreach (object obj in array)
                                     {
                                         NotesItem notesitem = (NotesItem)obj;
-                                        if (notesitem.Name.Equals("%%File"))
+                                        if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] values = (object[])notesitem.Values;
                                             bodyText = bodyText + values[0].ToString() + ", ";
@@ -555,7 +546,7 @@ namespace ObriDex
 
                                 // Failures while building or adding the appointment are swallowed.
                                 // Only this entry is lost, and the loop continues.
-                                WJBMmWH2GF.AddMapiMessageItem(calendar);
+                                currentFolderInfo.AddMapiMessageItem(calendar);
 
 
                             }
@@ -564,19 +555,12 @@ namespace ObriDex
 
                             }
 
-                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            MigrationStatus.Invoke((MethodInvoker)delegate
                             {
-                                new savingLogProgress
-                                {
-                                    rcount = rowCount,
-                                    nSubject = subject
-                                };
-                                if (UtgMUQagTe != null)
-                                {
-                                }
+                                MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + subject;
                             });
                         }
-                        else if (G21MTSIygH == "msg")
+                        else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
                             string text7 = subject;
                             if (text7 == "")
@@ -588,10 +572,10 @@ namespace ObriDex
                             // The rowCount suffix separates entries with equal subjects. Paths
                             // over 250 characters keep only the first 50 characters of the
                             // subject.
-                            string msgPath = W12MgXiU00 + "\\" + text7 + "_" + rowCount.ToString() + ".msg";
+                            string msgPath = outputFolder + "\\" + text7 + "_" + rowCount.ToString() + ".msg";
                             if (msgPath.Length > 250)
                             {
-                                msgPath = W12MgXiU00 + "\\" + text7.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                                msgPath = outputFolder + "\\" + text7.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
                             }
 
                             Aspose.Email.Mapi.MapiCalendar calendar2 = new Aspose.Email.Mapi.MapiCalendar();
@@ -632,7 +616,7 @@ namespace ObriDex
                                     foreach (object obj in array)
                                     {
                                         NotesItem notesitem = (NotesItem)obj;
-                                        if (notesitem.Name.Equals("%%File"))
+                                        if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] values = (object[])notesitem.Values;
                                             bodyText = bodyText + values[0].ToString() + ", ";
@@ -666,35 +650,32 @@ namespace ObriDex
 
                             }
 
-                            jv3MliWYhU.Invoke((MethodInvoker)delegate
+                            MigrationStatus.Invoke((MethodInvoker)delegate
                             {
-                                new savingLogProgress
-                                {
-                                    rcount = rowCount,
-                                    nSubject = subject
-                                };
-                                if (UtgMUQagTe != null)
-                                {
-                                }
+                                MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgPath;
                             });
                         }
 
                         // The progress value equals the 1-based rowCount, so after the last entry
                         // it reads documentVal.
-                        if (FmmMt6Vf49.InvokeRequired)
+                        if (MigrationPB.InvokeRequired)
                         {
                             MethodInvoker v = delegate
                             {
-                                FmmMt6Vf49.Value = rowCount;
+                                MigrationPB.Value = rowCount;
+                                if (currentLogProgress != null)
+                                {
+                                    utmSummary.RefreshObject(currentLogProgress);
+                                }
                             };
-                            FmmMt6Vf49.Invoke(v);
+                            MigrationPB.Invoke(v);
                         }
                         else
                         {
-                            FmmMt6Vf49.Value = rowCount;
-                            if (jj9MiPRjqW != null)
+                            MigrationPB.Value = rowCount;
+                            if (currentLogProgress != null)
                             {
-                                UtgMUQagTe.RefreshObject(jj9MiPRjqW);
+                                utmSummary.RefreshObject(currentLogProgress);
                             }
                         }
                     }

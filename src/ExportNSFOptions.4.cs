@@ -9,6 +9,7 @@ using Microsoft.Exchange.WebServices.Data;
 using System.Security.Cryptography;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using qDx5nZQrl3oSyQkEEo;
 
 
 namespace ObriDex
@@ -17,7 +18,7 @@ namespace ObriDex
     {
         /// <summary>
         /// Exports the first count entries of the named view in the format chosen by
-        /// OutputExtension: one text line per entry, one contact added to the open PST, or one MSG
+        /// outputformat: one text line per entry, one contact added to the open PST, or one MSG
         /// or vCard file per entry. Failures are reported in a message box and never rethrown, so
         /// callers get no error signal.
         /// </summary>
@@ -29,8 +30,8 @@ namespace ObriDex
                 int count = 0;
                 string mailbody = "";
                 // Only the text output opens this path; the other formats write beside it under
-                // Path or into objPstFile1.
-                string Viewpath = Path + StringTable.Get(3110);
+                // outputFolder or into currentFolderInfo.
+                string Viewpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3110);
                 if (database != null)
                 {
                     // Notes view collections are 1-based, which is why rowCount and i both start
@@ -40,26 +41,26 @@ namespace ObriDex
                     // entries; smaller views keep whatever range the bar already had.
                     if (notesViewCollection.Count > 100)
                     {
-                        ImportStatus.Invoke(new MethodInvoker(() =>
+                        MigrationPB.Invoke(new MethodInvoker(() =>
                         {
-                            ImportStatus.Value = 0;
-                            ImportStatus.Minimum = 0;
-                            ImportStatus.Maximum = notesViewCollection.Count;
-                            ImportStatus.Step = 1;
+                            MigrationPB.Value = 0;
+                            MigrationPB.Minimum = 0;
+                            MigrationPB.Maximum = notesViewCollection.Count;
+                            MigrationPB.Step = 1;
                         }));
                     }
                     // The header line is written once, before any entry. The column order built
                     // inside the loop must stay in step with it.
-                    if (OutputExtension == StringTable.Get(3138))
+                    if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138))
                     {
                         writer = new System.IO.StreamWriter(Viewpath);
-                        mailbody = StringTable.Get(3148);
+                        mailbody = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3148);
                         mailbody += System.Environment.NewLine;
                         writer.Write(mailbody);
                     }
                     // When SoftwareAs matches this entry, at most 30 entries are converted. A view
                     // of 45 gives count 30; a view of 12 gives 12.
-                    if (SoftwareAs == StringTable.Get(4586))
+                    if (SoftwareAs == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4586))
                     {
                         if (notesViewCollection.Count > 30)
                             count = 30;
@@ -70,19 +71,19 @@ namespace ObriDex
                     {
                         count = notesViewCollection.Count;
                     }
-                    // This method can run off the UI thread. In that case the status reset is
-                    // marshalled through Invoke, and the list is not touched here.
-                    if (ImportStatus.InvokeRequired == true)
+                    // This method can run off the UI thread. In that case the row is added to the
+                    // list through Invoke; on the UI thread it is added directly.
+                    if (MigrationPB.InvokeRequired == true)
                     {
-                        ImportStatus.Invoke(new MethodInvoker(ResetImportStatus));
+                        MigrationPB.Invoke(new MethodInvoker(cCxGVTvMd));
                     }
                     else
                     {
-                        if (exportItem != null)
+                        if (currentLogProgress != null)
                         {
-                            this.UserOutLook.AddObject(exportItem);
-                            this.UserOutLook.RefreshObject(exportItem);
-                            this.UserOutLook.EnsureVisible(this.UserOutLook.GetItemCount() - 1);
+                            this.utmSummary.AddObject(currentLogProgress);
+                            this.utmSummary.RefreshObject(currentLogProgress);
+                            this.utmSummary.EnsureVisible(this.utmSummary.GetItemCount() - 1);
                         }
                     }
                     // rowCount and i advance together. rowCount is used as the entry index, the
@@ -159,67 +160,67 @@ namespace ObriDex
                                 // gathered.
                                 try
                                 {
-                                    subject = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(3024)));
+                                    subject = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024)));
                                     // Every edition except the one matching entry 1870 gets
                                     // demoContenetText prepended. The subject later replaces the
                                     // contact body, so the prefix shows up there.
-                                    if (SoftwareAs != StringTable.Get(1870))
+                                    if (SoftwareAs != PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1870))
                                     {
                                         subject = demoContenetText + subject;
                                     }
-                                    nickname = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4598)));
-                                    companyName = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4620)));
-                                    jobTitle = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4646)));
-                                    department = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4666)));
-                                    homeAddress = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(2874)));
-                                    notes = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4690)));
-                                    extra1 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4708)));
-                                    extra2 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4730)));
-                                    spouseName = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4748)));
-                                    children = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4764)));
-                                    businessPhone = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4784)));
-                                    businessFax = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4822)));
-                                    carPhone = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4866)));
-                                    businessPhone2 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4900)));
-                                    homePhone = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4930)));
-                                    homeFax = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4956)));
-                                    homePage = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(4996)));
-                                    workPostalCode = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5014)));
-                                    workCountry = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5036)));
-                                    homePostalCode = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5066)));
-                                    homeCountry = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5076)));
-                                    birthday = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5094)));
-                                    emailDisplayName = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5114)));
-                                    emailAddress = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5126)));
-                                    FullName = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5152)));
-                                    extra3 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5172)));
-                                    ttyPhone = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5206)));
-                                    extra4 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5230)));
-                                    extra5 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5254)));
-                                    pager = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5278)));
-                                    anniversary = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5300)));
-                                    extra6 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5326)));
-                                    extra7 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5360)));
-                                    extra8 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5384)));
-                                    extra9 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5408)));
-                                    initials = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5442)));
-                                    surname = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5456)));
-                                    extra10 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5472)));
-                                    workStreet = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5496)));
-                                    workCity = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5538)));
-                                    workState = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5562)));
-                                    homeStreet = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5588)));
-                                    homeCity = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5618)));
-                                    homeState = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5630)));
-                                    firstName = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5644)));
-                                    middleInitial = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5666)));
-                                    lastName = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5696)));
-                                    homeAddress2 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5716)));
-                                    extra11 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5742)));
-                                    extra12 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5768)));
-                                    otherAddress = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5810)));
-                                    workAddress = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5844)));
-                                    extra13 = ItemValueToString(notesDocument.GetItemValue(StringTable.Get(5878)));
+                                    nickname = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4598)));
+                                    companyName = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4620)));
+                                    jobTitle = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4646)));
+                                    department = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4666)));
+                                    homeAddress = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2874)));
+                                    notes = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4690)));
+                                    extra1 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4708)));
+                                    extra2 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4730)));
+                                    spouseName = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4748)));
+                                    children = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4764)));
+                                    businessPhone = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4784)));
+                                    businessFax = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4822)));
+                                    carPhone = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4866)));
+                                    businessPhone2 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4900)));
+                                    homePhone = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4930)));
+                                    homeFax = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4956)));
+                                    homePage = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4996)));
+                                    workPostalCode = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5014)));
+                                    workCountry = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5036)));
+                                    homePostalCode = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5066)));
+                                    homeCountry = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5076)));
+                                    birthday = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5094)));
+                                    emailDisplayName = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5114)));
+                                    emailAddress = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5126)));
+                                    FullName = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5152)));
+                                    extra3 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5172)));
+                                    ttyPhone = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5206)));
+                                    extra4 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5230)));
+                                    extra5 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5254)));
+                                    pager = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5278)));
+                                    anniversary = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5300)));
+                                    extra6 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5326)));
+                                    extra7 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5360)));
+                                    extra8 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5384)));
+                                    extra9 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5408)));
+                                    initials = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5442)));
+                                    surname = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5456)));
+                                    extra10 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5472)));
+                                    workStreet = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5496)));
+                                    workCity = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5538)));
+                                    workState = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5562)));
+                                    homeStreet = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5588)));
+                                    homeCity = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5618)));
+                                    homeState = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5630)));
+                                    firstName = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5644)));
+                                    middleInitial = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5666)));
+                                    lastName = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5696)));
+                                    homeAddress2 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5716)));
+                                    extra11 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5742)));
+                                    extra12 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5768)));
+                                    otherAddress = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5810)));
+                                    workAddress = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5844)));
+                                    extra13 = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5878)));
                                     AttachmentFileName = "";
                                 }
                                 catch (Exception ex1)
@@ -229,25 +230,25 @@ namespace ObriDex
                             }
                             // The extraN fields reach only this text row; the contact formats
                             // below do not map them.
-                            if (OutputExtension == StringTable.Get(3138))
+                            if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138))
                             {
                                 // Each row has 53 fields joined by 52 separators and is wrapped at
                                 // both ends by entry 5908. Values are written as read, without
                                 // escaping.
-                                string separator = StringTable.Get(5914);
-                                mailbody = StringTable.Get(5908) + nickname + separator + companyName + separator + jobTitle + separator + department + separator + homeAddress + separator + notes + separator + extra1 + separator + extra2 + separator + spouseName + separator + children + separator
+                                string separator = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5914);
+                                mailbody = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908) + nickname + separator + companyName + separator + jobTitle + separator + department + separator + homeAddress + separator + notes + separator + extra1 + separator + extra2 + separator + spouseName + separator + children + separator
                                     + businessPhone + separator + businessFax + separator + carPhone + separator + businessPhone2 + separator + homePhone + separator + homeFax + separator + homePage + separator + workPostalCode + separator + workCountry + separator + homePostalCode + separator
                                     + homeCountry + separator + birthday + separator + emailDisplayName + separator + emailAddress + separator + FullName + separator + extra3 + separator + ttyPhone + separator + extra4 + separator + extra5 + separator + pager + separator + anniversary + separator
                                     + extra6 + separator + extra7 + separator + extra8 + separator + extra9 + separator + initials + separator + surname + separator + extra10 + separator + workStreet + separator + workCity + separator + workState + separator + homeStreet + separator
                                     + homeCity + separator + homeState + separator + firstName + separator + middleInitial + separator + lastName + separator + homeAddress2 + separator + extra11 + separator + extra12 + separator + otherAddress + separator + workAddress + separator
-                                    + extra13 + StringTable.Get(5908);
+                                    + extra13 + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908);
                                 mailbody += System.Environment.NewLine;
                                 // The writer is closed only after the loop, so rows accumulate in
                                 // one open stream for the whole export.
                                 writer.Write(mailbody);
-                                ImportingFile.Invoke(new MethodInvoker(() => { ImportingFile.Text = FullName; }));
+                                MigrationStatus.Invoke(new MethodInvoker(() => { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + FullName; }));
                             }
-                            else if (OutputExtension == StringTable.Get(1990))
+                            else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                             {
                                 // Only non-empty values are assigned, so an empty Notes field
                                 // leaves the MAPI property unset instead of setting it to an empty
@@ -315,17 +316,17 @@ namespace ObriDex
                                     object[] notesItems = (object[])notesDocument.Items;
                                     foreach (Domino.NotesItem item in notesItems)
                                     {
-                                        if (item.Name.Equals(StringTable.Get(3036)) == true)
+                                        if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)) == true)
                                         {
                                             object[] itemname = (object[])item.Values;
-                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + StringTable.Get(3050);
+                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                             // Each entry extracts into its own folder named after
                                             // rowCount. Same-named attachments from different
                                             // entries therefore do not overwrite each other on
                                             // disk.
                                             string path = tempPath + rowCount.ToString();
                                             Directory.CreateDirectory(path);
-                                            string file = path + StringTable.Get(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
+                                            string file = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
                                             // Extraction runs outside the inner try. A failure
                                             // here ends the whole entry rather than just this
                                             // attachment.
@@ -344,11 +345,11 @@ namespace ObriDex
                                     }
                                 }
                                 // The contact goes into the PST opened elsewhere; nothing is
-                                // written to Path for this format.
-                                objPstFile1.AddMapiMessageItem(contact);
-                                ImportingFile.Invoke(new MethodInvoker(() => ImportingFile.Text = FullName));
+                                // written to outputFolder for this format.
+                                currentFolderInfo.AddMapiMessageItem(contact);
+                                MigrationStatus.Invoke(new MethodInvoker(() => MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + FullName));
                             }
-                            else if (OutputExtension == StringTable.Get(3056))
+                            else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                             {
                                 // The file name falls back to firstName when FullName is empty.
                                 // When both are empty, the name part is empty and the rowCount
@@ -362,12 +363,12 @@ namespace ObriDex
                                 // The rowCount suffix keeps two contacts with the same name from
                                 // overwriting each other. Two "Ann Lee" entries at rows 3 and 9
                                 // get different files.
-                                string msgpath = Path + StringTable.Get(2040) + nameining + StringTable.Get(3066) + rowCount.ToString() + StringTable.Get(3072);
+                                string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                                 // Over 250 characters, only the first 50 characters of the cleaned
                                 // name are kept and the rest of the path is rebuilt unchanged.
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = Path + StringTable.Get(2040) + nameining.Substring(0, 50) + StringTable.Get(3066) + rowCount.ToString() + StringTable.Get(3072);
+                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, 50) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                                 }
                                 // The field mapping and attachment handling match the PST branch,
                                 // including the order in which later fields overwrite earlier
@@ -419,13 +420,13 @@ namespace ObriDex
                                     object[] notesItems = (object[])notesDocument.Items;
                                     foreach (Domino.NotesItem item in notesItems)
                                     {
-                                        if (item.Name.Equals(StringTable.Get(3036)) == true)
+                                        if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)) == true)
                                         {
                                             object[] itemname = (object[])item.Values;
-                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + StringTable.Get(3050);
+                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                             string path = tempPath + rowCount.ToString();
                                             Directory.CreateDirectory(path);
-                                            string Afile = path + StringTable.Get(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
+                                            string Afile = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
                                             notesDocument.GetAttachment(itemname[0].ToString()).ExtractFile(Afile);
                                             try
                                             {
@@ -440,9 +441,9 @@ namespace ObriDex
                                 // Save writes to msgpath directly, so an existing file with the
                                 // same name is replaced.
                                 contact.Save(msgpath, ContactSaveFormat.Msg);
-                                ImportingFile.Invoke(new MethodInvoker(() => ImportingFile.Text = msgpath));
+                                MigrationStatus.Invoke(new MethodInvoker(() => MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgpath));
                             }
-                            else if (OutputExtension == StringTable.Get(5924))
+                            else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924))
                             {
                                 string nameining = FullName;
                                 if (nameining == "")
@@ -452,10 +453,10 @@ namespace ObriDex
                                 nameining = RemoveSpecialCharacters(nameining);
                                 // Same naming rules as the MSG branch; only the extension entry
                                 // differs.
-                                string msgpath = Path + StringTable.Get(2040) + nameining + StringTable.Get(3066) + rowCount.ToString() + StringTable.Get(5934);
+                                string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = Path + StringTable.Get(2040) + nameining.Substring(0, 50) + StringTable.Get(3066) + rowCount.ToString() + StringTable.Get(5934);
+                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, 50) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
                                 }
                                 // The mapping repeats the PST branch, so changes to the field
                                 // rules belong in all three contact branches.
@@ -506,13 +507,13 @@ namespace ObriDex
                                     object[] notesItems = (object[])notesDocument.Items;
                                     foreach (Domino.NotesItem item in notesItems)
                                     {
-                                        if (item.Name.Equals(StringTable.Get(3036)) == true)
+                                        if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)) == true)
                                         {
                                             object[] itemname = (object[])item.Values;
-                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + StringTable.Get(3050);
+                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                             string path = tempPath + rowCount.ToString();
                                             Directory.CreateDirectory(path);
-                                            string file = path + StringTable.Get(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
+                                            string file = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
                                             notesDocument.GetAttachment(itemname[0].ToString()).ExtractFile(file);
                                             try
                                             {
@@ -527,22 +528,22 @@ namespace ObriDex
                                 // The same MapiContact is written in vCard form here instead of
                                 // MSG.
                                 contact.Save(msgpath, ContactSaveFormat.VCard);
-                                ImportingFile.Invoke(new MethodInvoker(() => ImportingFile.Text = msgpath));
+                                MigrationStatus.Invoke(new MethodInvoker(() => MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgpath));
                             }
                             // The progress value is rowCount. That stays within the bar's range
                             // only when the range was set above or already covers count.
-                            if (ImportStatus.InvokeRequired == true)
+                            if (MigrationPB.InvokeRequired == true)
                             {
-                                ImportStatus.Invoke(new MethodInvoker(() => { ImportStatus.Value = rowCount; }));
+                                MigrationPB.Invoke(new MethodInvoker(() => { MigrationPB.Value = rowCount; if (currentLogProgress != null) { utmSummary.RefreshObject(currentLogProgress); } }));
                             }
                             else
                             {
-                                ImportStatus.Value = rowCount;
-                                // The list row is refreshed only on the UI-thread path, matching
-                                // the add above, which also happens only there.
-                                if (exportItem != null)
+                                MigrationPB.Value = rowCount;
+                                // The list row is refreshed on both paths, matching the add
+                                // above.
+                                if (currentLogProgress != null)
                                 {
-                                    this.UserOutLook.RefreshObject(exportItem);
+                                    this.utmSummary.RefreshObject(currentLogProgress);
                                 }
                             }
                         }
@@ -558,7 +559,7 @@ namespace ObriDex
                     }
                     // The writer exists only for the text format. For the other formats, closing
                     // it here would touch a writer this method never opened.
-                    if (OutputExtension == StringTable.Get(3138))
+                    if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138))
                     {
                         writer.Close();
                     }

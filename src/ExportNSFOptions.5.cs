@@ -1,4 +1,4 @@
-using Aspose.Email.Mime;
+using MailEncoding;
 using Aspose.Email.Mapi;
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ using Aspose.Email;
 using System.Management;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex
 {
@@ -390,11 +391,10 @@ namespace ObriDex
                     if (AttachFile != "")
                     {
                         String[] ary;
-                        // Attachment paths are separated by ":;:" rather than a single character,
-                        // so paths containing ":" or ";" survive. For example,
-                        // "C:\a.pdf:;:C:\b.png" gives two files. Empty pieces from leading or
-                        // trailing separators are skipped.
-                        ary = Regex.Split(AttachFile, ":;:"); // ":" 구분자
+                        // Attachment paths are separated by entry 3050, the separator the caller
+                        // joins them with. Empty pieces from leading or trailing separators are
+                        // skipped.
+                        ary = Regex.Split(AttachFile, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050)); // ":" 구분자
                         foreach (String AttFileName in ary)
                         {
                             if (AttFileName != "")
@@ -466,16 +466,16 @@ namespace ObriDex
                     MimeEntity me2 = me.ChildEntities.Add();
 
 
-                    // Only the exact strings "TextType:Text" and "TextType:HTML" are recognised.
-                    // Both are sent quoted-printable and inline.
-                    if (CONTENTTYPE == "TextType:Text")
+                    // Only the text type (entry 6062) and the HTML type (entry 6072) are
+                    // recognised. Both are sent quoted-printable and inline.
+                    if (CONTENTTYPE == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6062))
                     {
                         me2.ContentType = MediaType_enum.Text_plain;
                         me2.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
                         me2.ContentDisposition = ContentDisposition_enum.Inline;
                         me2.DataText = CONTENTS;
                     }
-                    else if (CONTENTTYPE == "TextType:HTML")
+                    else if (CONTENTTYPE == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                     {
                         me2.ContentType = MediaType_enum.Text_html;
                         me2.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;

@@ -4,9 +4,11 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using MailEncoding;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using Domino;
+using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex
 {
@@ -16,7 +18,7 @@ namespace ObriDex
         private void ExportViewMessages(string viewName)
         {
             string blankField = "";
-            string contentType = clsSecurityProvider.DecryptString(6072);
+            string contentType = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
             try
             {
                 if (database != null)
@@ -31,14 +33,14 @@ namespace ObriDex
                     // every value that rowCount reaches.
                     if (notesViewCollection.Count > 100)
                     {
-                        progressBar.Invoke((MethodInvoker)delegate
+                        MigrationPB.Invoke((MethodInvoker)delegate
                         {
-                            progressBar.Maximum = notesViewCollection.Count;
+                            MigrationPB.Maximum = notesViewCollection.Count;
                         });
                     }
                     // When SoftwareAs does not match this value, at most 30 rows are processed. A
                     // view of 12 entries gives 12 rows, and a view of 500 gives 30.
-                    if (SoftwareAs != clsSecurityProvider.DecryptString(1870))
+                    if (SoftwareAs != PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1870))
                     {
                         if (notesViewCollection.Count > 30)
                         {
@@ -56,18 +58,18 @@ namespace ObriDex
                     // This records the full view count even when the row limit processes fewer
                     // entries. The status list can therefore show, for example, 30 saved out of
                     // 500 loaded.
-                    exportStatus.loaded_message_count = notesViewCollection.Count;
+                    currentLogProgress.loaded_message_count = notesViewCollection.Count;
                     // The status object is added on the UI thread. When the call is already on
                     // that thread, the list is updated inline and scrolled to the new row.
-                    if (progressBar.InvokeRequired)
+                    if (MigrationPB.InvokeRequired)
                     {
-                        progressBar.Invoke(new MethodInvoker(AddStatusObject));
+                        MigrationPB.Invoke(new MethodInvoker(cCxGVTvMd));
                     }
-                    else if (exportStatus != null)
+                    else if (currentLogProgress != null)
                     {
-                        statusListView.AddObject(exportStatus);
-                        statusListView.RefreshObject(exportStatus);
-                        statusListView.EnsureVisible(statusListView.GetItemCount() - 1);
+                        utmSummary.AddObject(currentLogProgress);
+                        utmSummary.RefreshObject(currentLogProgress);
+                        utmSummary.EnsureVisible(utmSummary.GetItemCount() - 1);
                     }
                     // Notes view entry positions are 1-based, so rowCount runs from 1 to
                     // initializeRow inclusive. The same number feeds GetNthEntry, the progress bar
@@ -90,7 +92,7 @@ namespace ObriDex
                             if (notesViewEntryCollection != null)
                             {
                                 var notesdocument1 = notesViewEntryCollection.Document;
-                                var notesItem = notesdocument1.GetFirstItem(clsSecurityProvider.DecryptString(3024));
+                                var notesItem = notesdocument1.GetFirstItem(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024));
                                 var textContentValue = "";
                                 if (notesItem != null)
                                 {
@@ -100,24 +102,24 @@ namespace ObriDex
                                         // A part whose lowercased content type matches this value
                                         // is walked child by child. Any other part is read as a
                                         // single body in the else branch below.
-                                        if (notesmimeEntity.ContentType.ToLower().ToString() == clsSecurityProvider.DecryptString(7282))
+                                        if (notesmimeEntity.ContentType.ToLower().ToString() == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7282))
                                         {
                                             var notesmimeentity1 = notesmimeEntity.GetFirstChildEntity();
                                             while (notesmimeentity1 != null)
                                             {
-                                                // Parts with this encoding go through DecodeHtml
+                                                // Parts with this encoding go through DecodeBase64
                                                 // before their text is used. The else branch takes
                                                 // ContentAsText as it is.
-                                                if (notesmimeentity1.Encoding.ToString() == clsSecurityProvider.DecryptString(7304))
+                                                if (notesmimeentity1.Encoding.ToString() == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7304))
                                                 {
                                                     if (notesmimeentity1.ContentSubType.ToLower().ToString()
-                                                        == clsSecurityProvider.DecryptString(6072))
+                                                        == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
                                                         htmlContent = notesmimeentity1.ContentAsText;
-                                                        htmlContent = DecodeHtml(htmlContent);
-                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7328),
-                                                            clsSecurityProvider.DecryptString(7338));
-                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7338) + Environment.NewLine, "");
+                                                        htmlContent = DecodeBase64(htmlContent);
+                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
+                                                            PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338));
+                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338) + Environment.NewLine, "");
                                                         // HTML from every matching part is appended, so a
                                                         // message with several HTML parts yields one
                                                         // concatenated body.
@@ -126,32 +128,32 @@ namespace ObriDex
                                                     else
                                                     {
                                                         if (notesmimeentity1.ContentSubType.ToLower().ToString()
-                                                            == clsSecurityProvider.DecryptString(7344))
+                                                            == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
                                                             htmlContent = notesmimeentity1.ContentAsText;
                                                             // Plain-text parts collect separately in
                                                             // contentString. They become the body only when no
                                                             // HTML text was found.
-                                                            contentString += DecodeHtml(htmlContent);
+                                                            contentString += DecodeBase64(htmlContent);
                                                         }
                                                     }
                                                 }
                                                 else
                                                 {
                                                     if (notesmimeentity1.ContentSubType.ToLower().ToString()
-                                                        == clsSecurityProvider.DecryptString(6072))
+                                                        == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
                                                         htmlContent = notesmimeentity1.ContentAsText;
-                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7328),
-                                                            clsSecurityProvider.DecryptString(7338));
-                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7338) + Environment.NewLine, "");
+                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
+                                                            PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338));
+                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338) + Environment.NewLine, "");
                                                         textContentValue += htmlContent;
                                                     }
                                                     else
                                                     {
                                                         if (notesmimeentity1.ContentSubType.ToLower().ToString()
-                                                            == clsSecurityProvider.DecryptString(7344))
+                                                            == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
                                                             contentString += notesmimeentity1.ContentAsText;
@@ -178,28 +180,28 @@ namespace ObriDex
                                         }
                                         else
                                         {
-                                            if (notesmimeEntity.Encoding.ToString() == clsSecurityProvider.DecryptString(7304))
+                                            if (notesmimeEntity.Encoding.ToString() == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7304))
                                             {
                                                 try
                                                 {
                                                     if (notesmimeEntity.ContentSubType.ToLower().ToString() ==
-                                                        clsSecurityProvider.DecryptString(6072))
+                                                        PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
                                                         htmlContent = notesmimeEntity.ContentAsText;
-                                                        htmlContent = DecodeHtml(htmlContent);
-                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7328),
-                                                            clsSecurityProvider.DecryptString(7338));
-                                                        htmlContent = htmlContent.Replace(clsSecurityProvider.DecryptString(7358), "");
+                                                        htmlContent = DecodeBase64(htmlContent);
+                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
+                                                            PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338));
+                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7358), "");
                                                         textContentValue += htmlContent;
                                                     }
                                                     else
                                                     {
                                                         if (notesmimeEntity.ContentSubType.ToLower().ToString()
-                                                            == clsSecurityProvider.DecryptString(7344))
+                                                            == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
                                                             htmlContent = notesmimeEntity.ContentAsText;
-                                                            contentString += DecodeHtml(htmlContent);
+                                                            contentString += DecodeBase64(htmlContent);
                                                         }
                                                     }
                                                 }
@@ -212,7 +214,7 @@ namespace ObriDex
                                                 try
                                                 {
                                                     if (notesmimeEntity.ContentSubType.ToLower().ToString()
-                                                        == clsSecurityProvider.DecryptString(6072))
+                                                        == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
                                                         // This assigns rather than appends, because this
                                                         // branch handles a single non-multipart entity.
@@ -221,7 +223,7 @@ namespace ObriDex
                                                     else
                                                     {
                                                         if (notesmimeEntity.ContentSubType.ToLower().ToString()
-                                                            == clsSecurityProvider.DecryptString(7344))
+                                                            == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
                                                             contentString += notesmimeEntity.ContentAsText;
@@ -284,12 +286,12 @@ namespace ObriDex
                             try
                             {
                                 var notesdocument1 = notesviewentry2.Document;
-                                subject = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7366)));
-                                schedulerNo = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7384)));
-                                changeIdTask = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7400)));
-                                appSchedulingListViewTempFileSendTo = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7416)));
-                                Loadicon = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7442)));
-                                postData = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(5878)));
+                                subject = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7366)));
+                                schedulerNo = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7384)));
+                                changeIdTask = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7400)));
+                                appSchedulingListViewTempFileSendTo = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7416)));
+                                Loadicon = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7442)));
+                                postData = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5878)));
                                 expReceivedDt = notesdocument1.GetReceivedItemText();
                                 try
                                 {
@@ -297,14 +299,14 @@ namespace ObriDex
                                     // regex's first capture group is kept, then cut at the first
                                     // occurrence of the second marker. Any exception leaves
                                     // Loadicon as far as it got.
-                                    if (Loadicon.Contains(clsSecurityProvider.DecryptString(7454)))
+                                    if (Loadicon.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7454)))
                                     {
-                                        Regex regexApp = new Regex(clsSecurityProvider.DecryptString(7464));
+                                        Regex regexApp = new Regex(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7464));
                                         Match matchRemarks = regexApp.Match(Loadicon);
                                         Loadicon = matchRemarks.Groups[1].ToString();
-                                        if (Loadicon.Contains(clsSecurityProvider.DecryptString(7490)))
+                                        if (Loadicon.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7490)))
                                         {
-                                            string[] newTypesTask = Regex.Split(Loadicon, clsSecurityProvider.DecryptString(7490));
+                                            string[] newTypesTask = Regex.Split(Loadicon, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7490));
                                             Loadicon = newTypesTask[0];
                                         }
                                     }
@@ -316,7 +318,7 @@ namespace ObriDex
                                 // null or an empty string.
                                 if (postData == "" || postData == null)
                                 {
-                                    postData = getItemval(notesdocument1.GetItemValue(clsSecurityProvider.DecryptString(7502)));
+                                    postData = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7502)));
                                 }
                                 attachMents = "";
                                 // The attachment list is rebuilt for each row, so a document
@@ -327,7 +329,7 @@ namespace ObriDex
                                     object[] varitem = (object[])notesdocument1.Items;
                                     foreach (NotesItem item in varitem)
                                     {
-                                        if (item.Name.Equals(clsSecurityProvider.DecryptString(3036)))
+                                        if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] notesItemVal = (object[])item.Values;
                                             var electronicTrafficStandardAddFileName = notesItemVal[0].ToString();
@@ -337,16 +339,16 @@ namespace ObriDex
                                             // name therefore do not overwrite each other.
                                             string zipPath = tempPath + rowCount.ToString();
                                             Directory.CreateDirectory(zipPath);
-                                            string electronicTrafficStandardAddFilePath = zipPath + clsSecurityProvider.DecryptString(2040) + Path.GetFileName(electronicTrafficStandardAddFileName);
+                                            string electronicTrafficStandardAddFilePath = zipPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + Path.GetFileName(electronicTrafficStandardAddFileName);
                                             AttachmentList itemAttObj = new AttachmentList();
                                             itemAttObj.fileName = electronicTrafficStandardAddFileName;
                                             itemAttObj.filepath = electronicTrafficStandardAddFilePath;
                                             AttachList.Add(itemAttObj);
                                             notesdocument1.GetAttachment(notesItemVal[0].ToString()).ExtractFile(electronicTrafficStandardAddFilePath);
                                             // Extracted paths are joined with this separator into
-                                            // one string, which executingMailFields receives along
+                                            // one string, which CreateMimeFromLotus111 receives along
                                             // with the other fields.
-                                            attachMents = attachMents + electronicTrafficStandardAddFilePath + clsSecurityProvider.DecryptString(3050);
+                                            attachMents = attachMents + electronicTrafficStandardAddFilePath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                         }
                                     }
                                 }
@@ -361,108 +363,108 @@ namespace ObriDex
                         // becomes the body under the other content type.
                         if (!string.IsNullOrEmpty(wirtersBlock))
                         {
-                            contentType = clsSecurityProvider.DecryptString(6072);
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7526), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7536), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7328), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7546), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7556), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7566), clsSecurityProvider.DecryptString(7576));
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7582), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7592), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7602), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7612), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7622), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7632), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7642), "");
-                            wirtersBlock = wirtersBlock.Replace(clsSecurityProvider.DecryptString(7652), "");
+                            contentType = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7526), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7536), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7546), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7556), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7566), PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7576));
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7582), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7592), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7602), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7612), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7622), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7632), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7642), "");
+                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7652), "");
                         }
                         else
                         {
-                            contentType = clsSecurityProvider.DecryptString(6062);
+                            contentType = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6062);
                             wirtersBlock = cc;
                         }
                         // The saved count is set before the file is written, so it also counts
                         // rows whose save failed inside the swallowed catch blocks.
-                        exportStatus.saved_message_count = rowCount;
-                        if (outputformat == clsSecurityProvider.DecryptString(1310))
+                        currentLogProgress.saved_message_count = rowCount;
+                        if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1310))
                         {
                             var safeSubject = subject;
                             safeSubject = RemoveSpecialCharacters(safeSubject);
-                            string emlpath = outputFolder + clsSecurityProvider.DecryptString(2040) + safeSubject +
-                                                 clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+                            string emlpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject +
+                                                 PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             // Paths over 250 characters are rebuilt from the first 50 characters
                             // of the cleaned subject. Substring(0, 50) needs the subject to be at
                             // least 50 characters long, and the row-number suffix keeps names
                             // distinct when subjects repeat.
                             if (emlpath.Length > 250)
                             {
-                                emlpath = outputFolder + clsSecurityProvider.DecryptString(2040) + safeSubject.Substring(0, 50)
-                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+                                emlpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, 50)
+                                    + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
-                            executingMailFields(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
-                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = emlpath; });
+                            MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + emlpath; });
                         }
-                        else if (outputformat == clsSecurityProvider.DecryptString(2186))
+                        else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186))
                         {
                             var safeSubject = subject;
                             safeSubject = RemoveSpecialCharacters(safeSubject);
                             // In this branch the file is written to tempPath, read back into
-                            // WriteLog under a timestamp header, and then deleted. Nothing is left
+                            // logWriter under a timestamp header, and then deleted. Nothing is left
                             // in outputFolder.
-                            string attachName = tempPath + clsSecurityProvider.DecryptString(2040) + safeSubject + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+                            string attachName = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
 
                             if (attachName.Length > 250)
                             {
-                                attachName = outputFolder + clsSecurityProvider.DecryptString(2040) + safeSubject.Substring(0, 50)
-                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7662);
+                                attachName = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, 50)
+                                    + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
-                            executingMailFields(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            CreateMimeFromLotus111(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
-                            var threadsField = clsSecurityProvider.DecryptString(7674) + DateTime.Now.ToString();
+                            var threadsField = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7674) + DateTime.Now.ToString();
                             // The reader is closed before File.Delete so that the file handle is
                             // released and the delete can succeed.
                             var fileReader = new StreamReader(attachName);
                             string Addr = fileReader.ReadToEnd();
                             fileReader.Close();
-                            WriteLog.Write(threadsField);
-                            WriteLog.WriteLine();
-                            WriteLog.Write(Addr);
-                            WriteLog.WriteLine();
+                            logWriter.Write(threadsField);
+                            logWriter.WriteLine();
+                            logWriter.Write(Addr);
+                            logWriter.WriteLine();
                             if (File.Exists(attachName))
                             {
                                 File.Delete(attachName);
                             }
-                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = subject; });
+                            MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + subject; });
                         }
-                        else if (outputformat == clsSecurityProvider.DecryptString(1990))
+                        else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                         {
                             // The mailbox branch reuses one fixed temp file name for every row.
                             // AddMail must finish reading it before the next row overwrites it.
-                            string emlpath = tempPath + clsSecurityProvider.DecryptString(7692);
-                            executingMailFields(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
+                            CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             AddMail(emlpath);
-                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = subject; });
+                            MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + subject; });
                         }
-                        else if (outputformat == clsSecurityProvider.DecryptString(7714))
+                        else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714))
                         {
                             // The next three branches share one pattern. Each writes the message
                             // to a fixed temp file, parses it back with Aspose Mime, copies the
                             // headers, attachments and body into a MapiMessage, and saves it in
                             // the target format.
-                            string attachName = tempPath + clsSecurityProvider.DecryptString(7692);
-                            executingMailFields(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            string attachName = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
+                            CreateMimeFromLotus111(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var internetFormat = subject;
                             internetFormat = RemoveSpecialCharacters(internetFormat);
-                            string msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + internetFormat +
-                                                      clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7726);
+                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + internetFormat +
+                                                      PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7726);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + internetFormat.Substring(0, 50)
-                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7726);
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + internetFormat.Substring(0, 50)
+                                    + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7726);
 
                             }
                             try
@@ -519,7 +521,7 @@ namespace ObriDex
                                         }
                                         else if (readSaveMsg.BodyText != null)
                                         {
-                                            if (readSaveMsg.BodyText.Contains(clsSecurityProvider.DecryptString(7740)))
+                                            if (readSaveMsg.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
                                             {
                                                 MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
                                             }
@@ -542,7 +544,7 @@ namespace ObriDex
                                                     if (entity.Data != null)
                                                     {
                                                         var data = entity.Data;
-                                                        MimeMessage.SetBodyContent(BytesToString(data), BodyContentType.PlainText);
+                                                        MimeMessage.SetBodyContent(ReadBytesAsString(data), BodyContentType.PlainText);
                                                     }
                                                 }
                                             }
@@ -560,21 +562,21 @@ namespace ObriDex
                             catch
                             {
                             }
-                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = msgpath; });
+                            MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgpath; });
                         }
-                        else if (outputformat == clsSecurityProvider.DecryptString(6072))
+                        else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                         {
-                            string htmlFormat = tempPath + clsSecurityProvider.DecryptString(7692);
-                            executingMailFields(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            string htmlFormat = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
+                            CreateMimeFromLotus111(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var assparam = subject;
                             assparam = RemoveSpecialCharacters(assparam);
-                            string msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + assparam +
-                                                      clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7756);
+                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + assparam +
+                                                      PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7756);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + assparam.Substring(0, 50)
-                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(7756);
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + assparam.Substring(0, 50)
+                                    + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7756);
                             }
                             try
                             {
@@ -621,7 +623,7 @@ namespace ObriDex
                                         }
                                         else if (readSaveMsg.BodyText != null)
                                         {
-                                            if (readSaveMsg.BodyText.Contains(clsSecurityProvider.DecryptString(7740)))
+                                            if (readSaveMsg.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
                                             {
                                                 MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
                                             }
@@ -641,7 +643,7 @@ namespace ObriDex
                                                     if (entity.Data != null)
                                                     {
                                                         var data = entity.Data;
-                                                        MimeMessage.SetBodyContent(BytesToString(data), BodyContentType.PlainText);
+                                                        MimeMessage.SetBodyContent(ReadBytesAsString(data), BodyContentType.PlainText);
                                                     }
                                                 }
                                             }
@@ -656,21 +658,21 @@ namespace ObriDex
                             catch
                             {
                             }
-                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = msgpath; });
+                            MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgpath; });
                         }
-                        else if (outputformat == clsSecurityProvider.DecryptString(3056))
+                        else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
-                            string mailPostedSucessMessage = tempPath + clsSecurityProvider.DecryptString(7692);
-                            executingMailFields(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            string mailPostedSucessMessage = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
+                            CreateMimeFromLotus111(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var lockCount = subject;
                             lockCount = RemoveSpecialCharacters(lockCount);
-                            string msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + lockCount +
-                                                      clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(3072);
+                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + lockCount +
+                                                      PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + clsSecurityProvider.DecryptString(2040) + lockCount.Substring(0, 50)
-                                    + clsSecurityProvider.DecryptString(3066) + rowCount + clsSecurityProvider.DecryptString(3072);
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + lockCount.Substring(0, 50)
+                                    + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                             }
                             try
                             {
@@ -718,7 +720,7 @@ namespace ObriDex
                                         }
                                         else if (readSaveMsg.BodyText != null)
                                         {
-                                            if (readSaveMsg.BodyText.Contains(clsSecurityProvider.DecryptString(7740)))
+                                            if (readSaveMsg.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
                                             {
                                                 MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
                                             }
@@ -738,7 +740,7 @@ namespace ObriDex
                                                     if (entity.Data != null)
                                                     {
                                                         var data = entity.Data;
-                                                        MimeMessage.SetBodyContent(BytesToString(data), BodyContentType.PlainText);
+                                                        MimeMessage.SetBodyContent(ReadBytesAsString(data), BodyContentType.PlainText);
                                                     }
                                                 }
                                             }
@@ -755,30 +757,30 @@ namespace ObriDex
                             catch
                             {
                             }
-                            statusLabel.Invoke((MethodInvoker)delegate { statusLabel.Text = msgpath; });
+                            MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgpath; });
                         }
                         // The loop normally runs off the UI thread, so progress and list updates
                         // are marshalled through Invoke. The else path covers a direct call from
                         // the UI thread.
-                        if (progressBar.InvokeRequired)
+                        if (MigrationPB.InvokeRequired)
                         {
-                            progressBar.Invoke((MethodInvoker)delegate
+                            MigrationPB.Invoke((MethodInvoker)delegate
                             {
                                 // rowCount never exceeds the view count or 100, whichever is
                                 // larger, so it stays within Maximum as set above.
-                                progressBar.Value = rowCount;
-                                if (exportStatus != null)
+                                MigrationPB.Value = rowCount;
+                                if (currentLogProgress != null)
                                 {
-                                    statusListView.RefreshObject(exportStatus);
+                                    utmSummary.RefreshObject(currentLogProgress);
                                 }
                             });
                         }
                         else
                         {
-                            progressBar.Value = rowCount;
-                            if (exportStatus != null)
+                            MigrationPB.Value = rowCount;
+                            if (currentLogProgress != null)
                             {
-                                statusListView.RefreshObject(exportStatus);
+                                utmSummary.RefreshObject(currentLogProgress);
                             }
                         }
                     }

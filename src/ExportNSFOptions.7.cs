@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using MailEncoding;
 
 namespace ObriDex
 {
@@ -229,7 +230,7 @@ namespace ObriDex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddMail(string emlPath)
 		{
-			if (WJBMmWH2GF is object)
+			if (currentFolderInfo is object)
 			{
 				// Mime.Parse is given the path to the .eml file, so a missing or unreadable file
 				// throws here, outside every try block below, and the message is never added.
@@ -342,7 +343,7 @@ namespace ObriDex
 
 				// AddMessage runs whether or not the steps above succeeded, so every parsed file
 				// yields one item.
-				WJBMmWH2GF.AddMessage(msg);
+				currentFolderInfo.AddMessage(msg);
 
 			}
 		}
@@ -428,10 +429,12 @@ namespace ObriDex
 				string fullp;
 				fullp = tn.FullPath;
 				// Paths are compared relative to ParentNode: the parent's full path, together with
-				// the separator after it, is stripped before matching. ParentNode must be
-				// non-null.
+				// the separator after it, is stripped before matching. The separators and colons
+				// left are removed as the caller removes them from its key, so "Mail\Inbox"
+				// compares as "MailInbox". ParentNode must be non-null.
 				fullp = fullp.Replace(rparentnode.FullPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
 				fullp = fullp.Replace(rparentnode.FullPath, "");
+				fullp = fullp.Replace("\\", "").Replace(":", "").Replace("/", "");
 				if (fullp == path)
 				{
 					return tn;
@@ -455,18 +458,18 @@ namespace ObriDex
 			{
 				// An empty box is allowed while the user is typing. Negative or non-numeric text
 				// is reset to the default value and focus returns to the box.
-				if (Tt962e8Ra.Text != "" && Convert.ToInt32(Tt962e8Ra.Text) < 0)
+				if (txtExcludeLogNo.Text != "" && Convert.ToInt32(txtExcludeLogNo.Text) < 0)
 				{
 					MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7834), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7894));
-					Tt962e8Ra.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
-					Tt962e8Ra.Focus();
+					txtExcludeLogNo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
+					txtExcludeLogNo.Focus();
 				}
 			}
 			catch
 			{
 				MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7926), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7894));
-				Tt962e8Ra.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
-				Tt962e8Ra.Focus();
+				txtExcludeLogNo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
+				txtExcludeLogNo.Focus();
 			}
 		}
 
@@ -474,13 +477,13 @@ namespace ObriDex
 		private void OnBrowseClick(object e, EventArgs i)
 		{
 			DialogResult result;
-			result = ikqM7R0ldw.ShowDialog();
+			result = folderBrowserDialog.ShowDialog();
 			if (result == DialogResult.OK)
 			{
-				ePwMHe3G2S = ikqM7R0ldw.SelectedPath.ToString();
+				ePwMHe3G2S = folderBrowserDialog.SelectedPath.ToString();
 				if (ePwMHe3G2S != "")
 				{
-					W6BqnRhCQ.Text = ePwMHe3G2S;
+					txtNSFFileName.Text = ePwMHe3G2S;
 				}
 			}
 		}
@@ -488,25 +491,25 @@ namespace ObriDex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnPstOptionChanged(object e, EventArgs i)
 		{
-			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
+			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSecondFormatOptionChanged(object e, EventArgs i)
 		{
-			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
+			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnThirdFormatOptionChanged(object e, EventArgs i)
 		{
-			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056);
+			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFourthFormatOptionChanged(object e, EventArgs i)
 		{
-			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
+			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -516,16 +519,16 @@ namespace ObriDex
 			if ((result == System.Windows.Forms.DialogResult.Yes))
 			{
 				// Sets the cancel flag before the worker thread is suspended and the form closes.
-				edFMyyP0xq = 1;
+				stopRequested = 1;
 
 				try
 				{
 					// ThreadState is read before the null check, so a null thread throws a
 					// NullReferenceException that the catch absorbs.
-					if (m8CMOVw2qP.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && m8CMOVw2qP is object)
+					if (exportThread.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && exportThread is object)
 					{
-						m8CMOVw2qP.Suspend();
-						lmsMN9omPa = null;
+						exportThread.Suspend();
+						exportThreadStart = null;
 					}
 				}
 				catch
@@ -542,10 +545,10 @@ namespace ObriDex
 		{
 			try
 			{
-				if (m8CMOVw2qP.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && m8CMOVw2qP is object)
+				if (exportThread.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && exportThread is object)
 				{
-					m8CMOVw2qP.Suspend();
-					lmsMN9omPa = null;
+					exportThread.Suspend();
+					exportThreadStart = null;
 				}
 			}
 			catch
@@ -555,7 +558,7 @@ namespace ObriDex
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		static string DecompressString(string e)
+		internal static string DecompressString(string e)
 		{
 			byte[] compressedDataAsBytes = System.Convert.FromBase64String(e);
 			using (System.IO.MemoryStream stm = new System.IO.MemoryStream())
@@ -583,13 +586,13 @@ namespace ObriDex
 		{
 			ApplyLicense();
 			int idx;
-			idx = hS2MIfn5xE.FindString(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456));
-			hS2MIfn5xE.SelectedIndex = idx;
-			w6kM90tquL.Text = w6kM90tquL.Text + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964) + SoftwareAs + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8058);
+			idx = selectDestinationType.FindString(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456));
+			selectDestinationType.SelectedIndex = idx;
+			lblStatus.Text = lblStatus.Text + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964) + SoftwareAs + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8058);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		static string DecryptString(string e)
+		internal static string DecryptString(string e)
 		{
 			string defaultKey = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8078);
 
@@ -667,19 +670,19 @@ namespace ObriDex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFifthFormatOptionChanged(object e, EventArgs i)
 		{
-			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
+			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSixthFormatOptionChanged(object e, EventArgs i)
 		{
-			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
+			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSeventhFormatOptionChanged(object e, EventArgs i)
 		{
-			G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
+			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -687,59 +690,59 @@ namespace ObriDex
 		{
 			// SelectedIndex is -1 while the list is being cleared or refilled. No format is
 			// applied in that state.
-			if (hS2MIfn5xE.SelectedIndex == -1)
+			if (selectDestinationType.SelectedIndex == -1)
 			{
 				return;
 			}
 			// Only the PST choice, and the unmatched fallback, show the split-size box and the
 			// split checkbox.
-			if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456))
+			if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456))
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
-				Tt962e8Ra.Visible = true;
-				UNc2I3R4W.Visible = true;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
+				txtExcludeLogNo.Visible = true;
+				chkExcludeLogEntry.Visible = true;
 			}
-			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(482))
+			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(482))
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
-				Tt962e8Ra.Visible = false;
-				UNc2I3R4W.Visible = false;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
+				txtExcludeLogNo.Visible = false;
+				chkExcludeLogEntry.Visible = false;
 			}
-			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(510))
+			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(510))
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1310);
-				Tt962e8Ra.Visible = false;
-				UNc2I3R4W.Visible = false;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1310);
+				txtExcludeLogNo.Visible = false;
+				chkExcludeLogEntry.Visible = false;
 			}
-			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(562))
+			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(562))
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13558);
-				Tt962e8Ra.Visible = false;
-				UNc2I3R4W.Visible = false;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13558);
+				txtExcludeLogNo.Visible = false;
+				chkExcludeLogEntry.Visible = false;
 			}
-			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(590))
+			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(590))
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
-				Tt962e8Ra.Visible = false;
-				UNc2I3R4W.Visible = false;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
+				txtExcludeLogNo.Visible = false;
+				chkExcludeLogEntry.Visible = false;
 			}
-			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(618))
+			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(618))
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
-				Tt962e8Ra.Visible = false;
-				UNc2I3R4W.Visible = false;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
+				txtExcludeLogNo.Visible = false;
+				chkExcludeLogEntry.Visible = false;
 			}
-			else if (hS2MIfn5xE.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(648))
+			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(648))
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
-				Tt962e8Ra.Visible = false;
-				UNc2I3R4W.Visible = false;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
+				txtExcludeLogNo.Visible = false;
+				chkExcludeLogEntry.Visible = false;
 			}
 			else
 			{
-				G21MTSIygH = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
-				Tt962e8Ra.Visible = true;
-				UNc2I3R4W.Visible = true;
+				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
+				txtExcludeLogNo.Visible = true;
+				chkExcludeLogEntry.Visible = true;
 			}
 		}
 
@@ -750,77 +753,11 @@ namespace ObriDex
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DisableActionButton()
-		{
-			C2WMMluBjm.Enabled = false;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DisableSplitCheckBox()
-		{
-			UNc2I3R4W.Enabled = false;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DisableSplitSizeTextBox()
-		{
-			Tt962e8Ra.Enabled = false;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DisableDestinationTextBox()
-		{
-			W6BqnRhCQ.Enabled = false;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DisableBrowseButton()
-		{
-			vfuMKJWEB3.Enabled = false;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void SetActionButtonText()
-		{
-			C2WMMluBjm.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ComputeSplitSizeBytes()
 		{
 			// The box holds megabytes. For example, 100 gives 100 * 1024 * 1024 = 104857600 bytes.
 			// Values of 2048 or more overflow Int32, and non-numeric text throws.
-			jp4M5MvRjE = Convert.ToInt32(Tt962e8Ra.Text) * 1024 * 1024;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RestoreActionButtonText()
-		{
-			C2WMMluBjm.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ResetProgressBar()
-		{
-			FmmMt6Vf49.Value = 0;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RestoreActionButtonTextOnDone()
-		{
-			C2WMMluBjm.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ClearProgressBar()
-		{
-			FmmMt6Vf49.Value = 0;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void SetStatusText()
-		{
-			jv3MliWYhU.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13614);
+			jp4M5MvRjE = Convert.ToInt32(txtExcludeLogNo.Text) * 1024 * 1024;
 		}
 	}
 }

@@ -11,8 +11,7 @@ using Aspose.Email.Storage.Pst;
 using Domino;
 using MailEncoding;
 using Paravit;
-using Aspose.Email.Storage;
-using Aspose.Email.Mime;
+using qDx5nZQrl3oSyQkEEo;
 
 
 
@@ -190,7 +189,7 @@ namespace ObriDex
 			this.txtExcludeLogNo.Name = "txtExcludeLogNo";
 			this.txtExcludeLogNo.Size = new Size(58, 20);
 			this.txtExcludeLogNo.TabIndex = 5;
-			this.txtExcludeLogNo.TextChanged += new EventHandler(this.txtExcludeLogNo_TextChanged);
+			this.txtExcludeLogNo.TextChanged += new EventHandler(this.OnSplitSizeChanged);
 			this.chkExcludeLogEntry.AutoSize = true;
 			this.chkExcludeLogEntry.BackColor = Color.Transparent;
 			this.chkExcludeLogEntry.Location = new Point(12, 146);
@@ -215,7 +214,7 @@ namespace ObriDex
 			this.btnSelectFile.Text = "  Browse";
 			this.btnSelectFile.TextImageRelation = TextImageRelation.ImageBeforeText;
 			this.btnSelectFile.UseVisualStyleBackColor = true;
-			this.btnSelectFile.Click += new EventHandler(this.btnSelectFile_Click);
+			this.btnSelectFile.Click += new EventHandler(this.OnBrowseClick);
 			this.linkSelectFile.AutoSize = true;
 			this.linkSelectFile.BackColor = Color.Transparent;
 			this.linkSelectFile.Font = new Font("Microsoft Sans Serif", 12.25f, FontStyle.Regular, GraphicsUnit.Pixel, 0);
@@ -255,35 +254,35 @@ namespace ObriDex
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
 			this.btnCancel.UseVisualStyleBackColor = true;
-			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+			this.btnCancel.Click += new EventHandler(this.OnCancelClick);
 			this.btnStart.Image = Properties.Resources.ExportImage();
 			this.btnStart.ImageAlign = ContentAlignment.MiddleLeft;
 			this.btnStart.Location = new Point(215, 502);
 			this.btnStart.Name = "btnStart";
 			this.btnStart.Size = new Size(120, 40);
 			this.btnStart.TabIndex = 14;
-			this.btnStart.Text = "       Export";
+			this.btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592);
 			this.btnStart.TextImageRelation = TextImageRelation.ImageBeforeText;
 			this.btnStart.UseVisualStyleBackColor = true;
-			this.btnStart.Click += new EventHandler(this.btnStart_Click);
+			this.btnStart.Click += new EventHandler(this.Implementation);
 			this.selectDestinationType.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.selectDestinationType.FormattingEnabled = true;
 			this.selectDestinationType.Items.AddRange(new object[]
 			{
 				"--Select Export Type from List--",
-				"Exchange Server",
-				"Exchange Online (Office 365)",
-				"Personal Storage File (.pst)",
-				"Lotus Email File (.nsf)",
-				"Acrobat PDF (.pdf)",
-				"Gmail (Google Account)",
-				"Outlook.com"
+				PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456),
+				PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(482),
+				PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(510),
+				PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(562),
+				PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(590),
+				PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(618),
+				PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(648)
 			});
 			this.selectDestinationType.Location = new Point(9, 114);
 			this.selectDestinationType.Name = "selectDestinationType";
 			this.selectDestinationType.Size = new Size(595, 21);
 			this.selectDestinationType.TabIndex = 23;
-			this.selectDestinationType.SelectedIndexChanged += new EventHandler(this.selectDestinationType_SelectedIndexChanged);
+			this.selectDestinationType.SelectedIndexChanged += new EventHandler(this.OnFormatSelectedIndexChanged);
 			this.label13.AutoSize = true;
 			this.label13.BackColor = Color.Transparent;
 			this.label13.Font = new Font("Microsoft Sans Serif", 12.25f, FontStyle.Regular, GraphicsUnit.Pixel, 0);
@@ -335,17 +334,17 @@ namespace ObriDex
 			this.utmSummary.UseFiltering = true;
 			this.utmSummary.View = View.Details;
 			this.utmSummary.VirtualMode = true;
-			this.colFolderName.AspectName = "FolderName";
+			this.colFolderName.AspectName = "folder_path";
 			this.colFolderName.Text = "Folder Name";
 			this.colFolderName.Width = 123;
-			this.colUserName.AspectName = "UserName";
+			this.colUserName.AspectName = "mailbox_name";
 			this.colUserName.FillsFreeSpace = true;
 			this.colUserName.Text = "End User Name";
 			this.colUserName.Width = 181;
-			this.colItemCount.AspectName = "ItemCount";
+			this.colItemCount.AspectName = "loaded_message_count";
 			this.colItemCount.Text = "Item Count";
 			this.colItemCount.Width = 150;
-			this.colStatus.AspectName = "Status";
+			this.colStatus.AspectName = "saved_message_count";
 			this.colStatus.Text = "Export Status";
 			this.colStatus.Width = 100;
 			this.lblStatus.AutoSize = true;
@@ -384,8 +383,8 @@ namespace ObriDex
 			base.SizeGripStyle = SizeGripStyle.Show;
 			base.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "ObriDex";
-			base.Load += new EventHandler(this.ExportNSFOptions_Load);
-			base.FormClosing += new FormClosingEventHandler(this.ExportNSFOptions_FormClosing);
+			base.Load += new EventHandler(this.OnFormLoad);
+			base.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
 			this.groupBox1.ResumeLayout(false);
 			this.groupBox1.PerformLayout();
 			((ISupportInitialize)this.utmSummary).EndInit();
@@ -492,5 +491,23 @@ namespace ObriDex
 		private List<FolderList> nsfFolderList;
 
 		private string destinationStoreName;
+
+		private string outputformat;
+
+		private int stopRequested;
+
+		private string ePwMHe3G2S;
+
+		private string outputFolder;
+
+		private string CcPMDl7hic;
+
+		private string KE0MhM6nn1;
+
+		private int p5kMZ5TUTw;
+
+		private int jp4M5MvRjE;
+
+		private StreamWriter writer;
 	}
 }

@@ -12,6 +12,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using MailEncoding;
+using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex
 {
@@ -56,8 +58,8 @@ namespace ObriDex
         private PersonalStorage targetPst;
         private FolderInfo targetFolderInfo;
         /// <summary>
-        /// Replaced on every login attempt. LoginThread sets it to null first, so it stays null
-        /// when SERVER matches neither branch in LoginExchange.
+        /// Replaced on every login attempt. LoginThread sets it to null first, and the branch of
+        /// LoginExchange that SERVER picks builds a new one.
         /// </summary>
         private ExchangeService SERVICE_EWS = new ExchangeService();
         private Folder TargetFolder;
@@ -459,9 +461,9 @@ namespace ObriDex
             this.loginUP = false;
             try
             {
-                // The fixed Office 365 endpoint. The version and URL arguments are not used in
-                // this branch.
-                if (this.SERVER == "Exchange2013")
+                // The fixed Office 365 endpoint, for every SERVER but "Exchange" (the caller's
+                // "outlook.office365.com" too). The version and URL arguments are not used here.
+                if (this.SERVER != "Exchange")
                 {
                     this.SERVICE_EWS = new ExchangeService();
                     this.SERVICE_EWS.Credentials = new WebCredentials(strUserName, strPassword);
@@ -507,8 +509,8 @@ namespace ObriDex
         }
 
         /// <summary>
-        /// Maps the combo box text to an API version by exact, case-sensitive match. For example,
-        /// "Exchange2010" selects Exchange2010_SP1. Empty or unknown text falls to
+        /// Maps the combo box text to the API version of the same name by exact, case-sensitive
+        /// match; "Exchange2007" selects Exchange2007_SP1. Empty or unknown text falls to
         /// Exchange2010_SP1.
         /// </summary>
         private ExchangeVersion SwitchExchangeVersion(string version)
@@ -520,23 +522,23 @@ namespace ObriDex
             }
             else if (version == "Exchange2007_SP1")
             {
-                result = ExchangeVersion.Exchange2010;
+                result = ExchangeVersion.Exchange2007_SP1;
             }
             else if (version == "Exchange2010")
             {
-                result = ExchangeVersion.Exchange2010_SP1;
+                result = ExchangeVersion.Exchange2010;
             }
             else if (version == "Exchange2010_SP1")
             {
-                result = ExchangeVersion.Exchange2010_SP2;
+                result = ExchangeVersion.Exchange2010_SP1;
             }
             else if (version == "Exchange2010_SP2")
             {
-                result = ExchangeVersion.Exchange2013;
+                result = ExchangeVersion.Exchange2010_SP2;
             }
             else if (version == "Exchange2013")
             {
-                result = ExchangeVersion.Exchange2013_SP1;
+                result = ExchangeVersion.Exchange2013;
             }
             else
             {
@@ -670,7 +672,7 @@ namespace ObriDex
             }
             if (text.ToLower().Contains("todo") || text.ToLower().Contains("tasks"))
             {
-                this.CreateFolder(this.Target_Path, "IPF.Appointment");
+                this.CreateFolder(this.Target_Path, "IPF.Task");
                 this.task_convertExchage(text);
                 return;
             }
@@ -760,7 +762,7 @@ namespace ObriDex
                                     object[] itemvaluess = (object[])doc.Items;
                                     foreach (NotesItem itemas in itemvaluess)
                                     {
-                                        if (itemas.Name.Equals("$FILE"))
+                                        if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] attach_fn = (object[])itemas.Values;
                                             strAppCat = strAppCat + attach_fn[0].ToString() + ";";
@@ -774,7 +776,7 @@ namespace ObriDex
                                             embed.ExtractFile(cera2TempAssetFullfn);
                                             try
                                             {
-                                                objNoteMessage.Attachments.Add(cera2TempAssetFullfn, File.ReadAllBytes(cera2TempAssetFullfn));
+                                                objNoteMessage.Attachments.Add(Path.GetFileName(cera2TempAssetFullfn), File.ReadAllBytes(cera2TempAssetFullfn));
                                             }
                                             catch
                                             {
@@ -903,7 +905,7 @@ namespace ObriDex
                                     object[] itemvaluess = (object[])doc.Items;
                                     foreach (NotesItem itemas in itemvaluess)
                                     {
-                                        if (itemas.Name.Equals("$FILE"))
+                                        if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] attach_fn = (object[])itemas.Values;
                                             strAppCat = strAppCat + attach_fn[0].ToString() + ";";
@@ -914,7 +916,7 @@ namespace ObriDex
                                             embed.ExtractFile(cera2TempAssetFullfn);
                                             try
                                             {
-                                                objTask.Attachments.Add(cera2TempAssetFullfn, File.ReadAllBytes(cera2TempAssetFullfn));
+                                                objTask.Attachments.Add(Path.GetFileName(cera2TempAssetFullfn), File.ReadAllBytes(cera2TempAssetFullfn));
                                             }
                                             catch
                                             {
@@ -1285,7 +1287,7 @@ namespace ObriDex
                                 object[] itemvaluess = (object[])doc.Items;
                                 foreach (NotesItem itemas in itemvaluess)
                                 {
-                                    if (itemas.Name.Equals("$FILE"))
+                                    if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                     {
                                         object[] attach_fn = (object[])itemas.Values;
                                         strAppCat = strAppCat + attach_fn[0].ToString() + ";";
@@ -1633,7 +1635,7 @@ namespace ObriDex
                                         displayneme2 = displayneme2.Replace("\"", "");
                                         displayneme2 = displayneme2.Trim();
                                         displaymail = humanName[1];
-                                        var de = displaymail.Replace("'", "");
+                                        var de = displaymail.Replace("'", "").Replace(">", "");
                                         displaymail = de;
                                     }
                                     // When the name and address are the same text, the
@@ -1696,7 +1698,7 @@ namespace ObriDex
                                         displayneme3 = displayneme3.Replace("\"", "");
                                         displayneme3 = displayneme3.Trim();
                                         displaymail2 = humanName2[1];
-                                        var de = displaymail2.Replace("'", "");
+                                        var de = displaymail2.Replace("'", "").Replace(">", "");
                                         displaymail2 = de;
                                     }
                                     if (displayneme3 == displaymail2)
@@ -1755,7 +1757,7 @@ namespace ObriDex
                                         displayneme4 = displayneme4.Replace("\"", "");
                                         displayneme4 = displayneme4.Trim();
                                         displaymail3 = humanName3[1];
-                                        var de = displaymail3.Replace("'", "");
+                                        var de = displaymail3.Replace("'", "").Replace(">", "");
                                         displaymail3 = de;
                                     }
                                     if (displayneme4 == displaymail3)
@@ -1808,7 +1810,7 @@ namespace ObriDex
                                     displayneme5 = displayneme5.Replace("\"", "");
                                     displayneme5 = displayneme5.Trim();
                                     string displaymail4 = humanName4[1];
-                                    var de = displaymail4.Replace("'", "");
+                                    var de = displaymail4.Replace("'", "").Replace(">", "");
                                     displaymail4 = de;
                                     if (displayneme5 == displaymail4)
                                     {
@@ -2012,7 +2014,7 @@ namespace ObriDex
                                     if (item_mime != null)
                                     {
                                         str = item_mime.Headers.ToString();
-                                        if (item_mime.ContentType.ToLower().ToString() == "multipart/related")
+                                        if (item_mime.ContentType.ToLower().ToString() == "multipart")
                                         {
                                             Domino.NotesMIMEEntity nextEntity = null;
                                             // Walks the MIME tree depth-first: child first, then
@@ -2024,7 +2026,7 @@ namespace ObriDex
                                                 // Base64 parts are decoded as UTF-8 text. Other
                                                 // encodings are taken as given. HTML parts append to
                                                 // emailbody and plain parts to emailmsgbody.
-                                                if (subEntity.Encoding.ToString() == "BASE64")
+                                                if (subEntity.Encoding == MIME_ENCODING.ENC_BASE64)
                                                 {
                                                     if (subEntity.ContentSubType.ToLower().ToString() == "html")
                                                     {
@@ -2068,7 +2070,7 @@ namespace ObriDex
                                         }
                                         else
                                         {
-                                            if (item_mime.Encoding.ToString() == "BASE64")
+                                            if (item_mime.Encoding == MIME_ENCODING.ENC_BASE64)
                                             {
                                                 try
                                                 {
@@ -2160,7 +2162,7 @@ namespace ObriDex
                             try
                             {
                                 NotesDocument doc = entry.Document;
-                                subject = Array_To_String(doc.GetItemValue("Description"));
+                                subject = Array_To_String(doc.GetItemValue("Subject"));
                                 strSendTo = Array_To_String(doc.GetItemValue("SendTo"));
                                 strCopyTo = Array_To_String(doc.GetItemValue("CopyTo"));
                                 strBlindCopyTo = Array_To_String(doc.GetItemValue("BlindCopyTo"));
@@ -2202,7 +2204,7 @@ namespace ObriDex
                                     object[] itemvaluess = (object[])doc.Items;
                                     foreach (NotesItem itemas in itemvaluess)
                                     {
-                                        if (itemas.Name.Equals("$FILE"))
+                                        if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] attach_fn = (object[])itemas.Values;
                                             string fn = attach_fn[0].ToString();
@@ -2449,8 +2451,8 @@ namespace ObriDex
                 {
                     Path.DirectorySeparatorChar
                 });
-                // Only the listed names are mapped. Any other value, including an IPF.* class
-                // string, becomes IPF.Note.
+                // The listed names are mapped and an IPF.* class string is kept. Any other value
+                // becomes IPF.Note.
                 if (p2 == "HOME_EMAIL" || p2 == "MAIL")
                 {
                     p2 = "IPF.Note";
@@ -2471,7 +2473,7 @@ namespace ObriDex
                 {
                     p2 = "IPF.StickyNote";
                 }
-                else
+                else if (!p2.StartsWith("IPF."))
                 {
                     p2 = "IPF.Note";
                 }

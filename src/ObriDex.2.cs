@@ -27,17 +27,17 @@ namespace ObriDex
 			{
 				folderItem = new clsFolderList();
 				folderItem.TreeNode = Node1;
-				this.nhglxQj9eC.Add(folderItem);
+				this.pstFolderList.Add(folderItem);
 				// The root is expanded and selected only after the whole subtree is filled.
 				this.EMLPopulateFolderTreeView(directoryPath, Node1);
-				if (this.HvmtsO4mWX.InvokeRequired)
+				if (this.treeView1.InvokeRequired)
 				{
-					this.HvmtsO4mWX.Invoke(new MethodInvoker(delegate
+					this.treeView1.Invoke(new MethodInvoker(delegate
 					{
 						if (Node1 != null)
 						{
 							Node1.Expand();
-							this.HvmtsO4mWX.SelectedNode = Node1;
+							this.treeView1.SelectedNode = Node1;
 						}
 					}));
 				}
@@ -46,7 +46,7 @@ namespace ObriDex
 					if (Node1 != null)
 					{
 						Node1.Expand();
-						this.HvmtsO4mWX.SelectedNode = Node1;
+						this.treeView1.SelectedNode = Node1;
 					}
 				}
 			}
@@ -82,14 +82,14 @@ namespace ObriDex
 							myNode.SelectedImageIndex = 0;
 							clsFolderList temp = new clsFolderList();
 							temp.TreeNode = myNode;
-							this.nhglxQj9eC.Add(temp);
+							this.pstFolderList.Add(temp);
 
 							// Tree nodes must be added on the UI thread, so the add is marshalled
 							// when this runs on a worker thread; the node itself is built on the
 							// calling thread.
-							if (HvmtsO4mWX.InvokeRequired)
+							if (treeView1.InvokeRequired)
 							{
-								HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+								treeView1.Invoke(myMethod = new MethodInvoker(delegate
 								{
 									parentNode.Nodes.Add(myNode);
 								}));
@@ -131,21 +131,21 @@ namespace ObriDex
 			MethodInvoker myMethod = null;
 			try
 			{
-				if (this.HvmtsO4mWX.InvokeRequired)
+				if (this.treeView1.InvokeRequired)
 				{
-					this.HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+					this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
 					{
 						// The tree is cleared before a new scan so nodes from an earlier source do
 						// not remain.
-						this.HvmtsO4mWX.Nodes.Clear();
-						this.HvmtsO4mWX.Enabled = true;
+						this.treeView1.Nodes.Clear();
+						this.treeView1.Enabled = true;
 					}));
 				}
 				else
 				{
 
-					this.HvmtsO4mWX.Nodes.Clear();
-					this.HvmtsO4mWX.Enabled = true;
+					this.treeView1.Nodes.Clear();
+					this.treeView1.Enabled = true;
 				}
 				// This runs on the current thread, so the tree is filled synchronously here.
 				this.EMLThread();
@@ -163,20 +163,20 @@ namespace ObriDex
 			TreeNode Node = null;
 			// When the folder does not exist no root is added, but the progress bar is still reset
 			// below.
-			if (Directory.Exists(this.PLrlgkZ5XR))
+			if (Directory.Exists(this.sourcePath))
 			{
 				int imageIndex = 0;
 				{
-					if (this.HvmtsO4mWX.InvokeRequired)
+					if (this.treeView1.InvokeRequired)
 					{
-						this.HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+						this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
 						{
-							Node = this.HvmtsO4mWX.Nodes.Add(this.PLrlgkZ5XR);
+							Node = this.treeView1.Nodes.Add(this.sourcePath);
 						}));
 					}
 					else
 					{
-						Node = this.HvmtsO4mWX.Nodes.Add(this.PLrlgkZ5XR);
+						Node = this.treeView1.Nodes.Add(this.sourcePath);
 					}
 				}
 
@@ -184,19 +184,19 @@ namespace ObriDex
 				{
 					// The licence is set before the mail library is used while the tree is filled.
 					this.SetEmailLicense();
-					this.PopulateTreeView(this.PLrlgkZ5XR, Node);
+					this.PopulateTreeView(this.sourcePath, Node);
 				}
 				catch (Exception exp)
 				{
 					MessageBox.Show(exp.Message);
 				}
 			}
-			if (this.HvmtsO4mWX.InvokeRequired)
+			if (this.treeView1.InvokeRequired)
 			{
-				this.HvmtsO4mWX.Invoke((myMethod = new MethodInvoker(delegate
+				this.treeView1.Invoke((myMethod = new MethodInvoker(delegate
 				{
 					// The progress bar is reset whether or not the scan ran or failed.
-					this.KOflfUj4k0.Value = 0;
+					this.Status_Progress_Bar.Value = 0;
 					if (Node != null)
 					{
 						Node.Expand();
@@ -205,7 +205,7 @@ namespace ObriDex
 			}
 			else
 			{
-				this.KOflfUj4k0.Value = 0;
+				this.Status_Progress_Bar.Value = 0;
 				if (Node != null)
 				{
 					Node.Expand();
@@ -223,17 +223,17 @@ namespace ObriDex
 			{
 				folderItem = new clsFolderList();
 				folderItem.TreeNode = Node1;
-				this.nhglxQj9eC.Add(folderItem);
+				this.pstFolderList.Add(folderItem);
 				this.PopulateFolderTreeView(directoryPath, Node1);
 
-				if (this.HvmtsO4mWX.InvokeRequired)
+				if (this.treeView1.InvokeRequired)
 				{
-					this.HvmtsO4mWX.Invoke(new MethodInvoker(delegate
+					this.treeView1.Invoke(new MethodInvoker(delegate
 					{
 						if (Node1 != null)
 						{
 							Node1.Expand();
-							this.HvmtsO4mWX.SelectedNode = Node1;
+							this.treeView1.SelectedNode = Node1;
 						}
 					}));
 				}
@@ -242,7 +242,7 @@ namespace ObriDex
 					if (Node1 != null)
 					{
 						Node1.Expand();
-						this.HvmtsO4mWX.SelectedNode = Node1;
+						this.treeView1.SelectedNode = Node1;
 					}
 				}
 			}
@@ -278,11 +278,11 @@ namespace ObriDex
 							clsFolderList temp = new clsFolderList();
 							temp.TreeNode = myNode;
 							temp.type = "Folder";
-							this.nhglxQj9eC.Add(temp);
+							this.pstFolderList.Add(temp);
 
-							if (HvmtsO4mWX.InvokeRequired)
+							if (treeView1.InvokeRequired)
 							{
-								HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+								treeView1.Invoke(myMethod = new MethodInvoker(delegate
 								{
 									parentNode.Nodes.Add(myNode);
 								}));
@@ -304,9 +304,9 @@ namespace ObriDex
 								//Adding only mail files 
 								if (IsEMLFile(theFile.FullName) == true)
 								{
-									if (HvmtsO4mWX.InvokeRequired)
+									if (treeView1.InvokeRequired)
 									{
-										HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+										treeView1.Invoke(myMethod = new MethodInvoker(delegate
 										{
 											// Mail files use image 14 for both normal and selected
 											// state, and the file name is both key and text.
@@ -314,7 +314,7 @@ namespace ObriDex
 											temp = new clsFolderList();
 											temp.TreeNode = node;
 											temp.type = "File";
-											this.nhglxQj9eC.Add(temp);
+											this.pstFolderList.Add(temp);
 										}));
 									}
 									else
@@ -323,7 +323,7 @@ namespace ObriDex
 										temp = new clsFolderList();
 										temp.TreeNode = node;
 										temp.type = "File";
-										this.nhglxQj9eC.Add(temp);
+										this.pstFolderList.Add(temp);
 									}
 								}
 
@@ -489,9 +489,9 @@ namespace ObriDex
 						imageIndex = 0;
 					}
 
-					if (HvmtsO4mWX.InvokeRequired)
+					if (treeView1.InvokeRequired)
 					{
-						HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+						treeView1.Invoke(myMethod = new MethodInvoker(delegate
 						{
 							// The first missing level with no found parent goes at the tree root.
 							if (lastNode == null)
@@ -541,8 +541,8 @@ namespace ObriDex
 					Time = Time.Replace("\\", "");
 					Time = Time.Replace("/", "");
 					Aspose.Email.License license = new Aspose.Email.License();
-					licensePath = k1fMQMCB8Z(licensePath);
-					string licenseData = vPDMPEy7DQ(licensePath);
+					licensePath = ExportNSFOptions.DecryptString(licensePath);
+					string licenseData = ExportNSFOptions.DecompressString(licensePath);
 					// The licence text is wrapped as UTF-8 bytes in a stream, rewound to the start
 					// for the library to read.
 					System.IO.Stream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(licenseData));
@@ -572,16 +572,16 @@ namespace ObriDex
 			if (System.IO.File.Exists(filename))
 			{
 				int imageIndex = 0;
-				if (this.HvmtsO4mWX.InvokeRequired)
+				if (this.treeView1.InvokeRequired)
 				{
-					this.HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+					this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
 					{
-						Node = this.HvmtsO4mWX.Nodes.Add(filename);
+						Node = this.treeView1.Nodes.Add(filename);
 					}));
 				}
 				else
 				{
-					Node = this.HvmtsO4mWX.Nodes.Add(filename);
+					Node = this.treeView1.Nodes.Add(filename);
 				}
 
 				try
@@ -592,9 +592,9 @@ namespace ObriDex
 
 					// The storage is opened into a field and disposed when this block ends, so
 					// that field must not be used for reading after the tree is built.
-					using (Dq8lGVSaP2 = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(filename))
+					using (personalStorage = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(filename))
 					{
-						FolderInfoCollection folders = Dq8lGVSaP2.RootFolder.GetSubFolders();
+						FolderInfoCollection folders = personalStorage.RootFolder.GetSubFolders();
 						foreach (FolderInfo folderInfo in folders)
 						{
 							try
@@ -606,9 +606,9 @@ namespace ObriDex
 								// shows as "Inbox [12]", and an empty folder keeps its bare name.
 								int countmessage = folderInfo.ContentCount;
 
-								if (this.HvmtsO4mWX.InvokeRequired)
+								if (this.treeView1.InvokeRequired)
 								{
-									this.HvmtsO4mWX.Invoke(myMethod2 = new MethodInvoker(delegate
+									this.treeView1.Invoke(myMethod2 = new MethodInvoker(delegate
 									{
 										// Both the icon and the node are made inside the UI call,
 										// so tempNode is set only after Invoke returns; the record
@@ -636,11 +636,11 @@ namespace ObriDex
 								clsFolderList temp = new clsFolderList();
 								temp.folderInfo = folderInfo;
 								temp.TreeNode = tempNode;
-								this.nhglxQj9eC.Add(temp);
+								this.pstFolderList.Add(temp);
 
 								// Recursion uses the node just added as the parent, so the tree
 								// mirrors the storage hierarchy to any depth.
-								ListFolderSubFolder(Dq8lGVSaP2, folderInfo, tempNode);
+								ListFolderSubFolder(personalStorage, folderInfo, tempNode);
 							}
 							catch
 							{
@@ -658,21 +658,21 @@ namespace ObriDex
 
 				}
 			}
-			if (this.HvmtsO4mWX.InvokeRequired)
+			if (this.treeView1.InvokeRequired)
 			{
-				this.HvmtsO4mWX.Invoke((myMethod = new MethodInvoker(delegate
+				this.treeView1.Invoke((myMethod = new MethodInvoker(delegate
 				{
-					this.KOflfUj4k0.Value = 0;
+					this.Status_Progress_Bar.Value = 0;
 					// Every level is expanded once the whole storage has been listed.
-					this.HvmtsO4mWX.ExpandAll();
-					dAUtkhDk8Y.Text = "";
+					this.treeView1.ExpandAll();
+					toolStripStatusLabel1.Text = "";
 				})));
 			}
 			else
 			{
-				this.KOflfUj4k0.Value = 0;
-				this.HvmtsO4mWX.ExpandAll();
-				dAUtkhDk8Y.Text = "";
+				this.Status_Progress_Bar.Value = 0;
+				this.treeView1.ExpandAll();
+				toolStripStatusLabel1.Text = "";
 			}
 		}
 		// GetImageIndex
@@ -768,9 +768,9 @@ namespace ObriDex
 						MethodInvoker myMethod = null;
 						TreeNode tempNode = null;
 						int countmessage = folderInfo.ContentCount;
-						if (this.HvmtsO4mWX.InvokeRequired)
+						if (this.treeView1.InvokeRequired)
 						{
-							this.HvmtsO4mWX.Invoke(myMethod = new MethodInvoker(delegate
+							this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
 							{
 								imageIndex = GetImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
 								tempNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
@@ -795,7 +795,7 @@ namespace ObriDex
 						clsFolderList temp = new clsFolderList();
 						temp.folderInfo = folderInfo;
 						temp.TreeNode = tempNode;
-						this.nhglxQj9eC.Add(temp);
+						this.pstFolderList.Add(temp);
 
 
 						ListFolderSubFolder(pst, folderInfo, tempNode);

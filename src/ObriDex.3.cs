@@ -13,6 +13,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using MailEncoding;
 
 #endregion
 
@@ -175,8 +176,8 @@ namespace ObriDex
                     matchColl = Regex.Matches(j, @"\((.+)@(.+)\)");
                 if (matchColl.Count >= 1)
                 {
-                    domain = matchColl[0].Groups[1].Value;
-                    username = matchColl[0].Groups[2].Value;
+                    username = matchColl[0].Groups[1].Value;
+                    domain = matchColl[0].Groups[2].Value;
                 }
                 // Always returns the empty string; the parsed parts reach the caller only through
                 // the ref parameters. If nothing matches, both keep their incoming values.
@@ -294,33 +295,35 @@ namespace ObriDex
             {
                 // Selection is ignored until this flag is set, which keeps tree population from
                 // starting a load.
-                if (!zKClkZKqua)
+                if (!isLoaded)
                     return;
                 try
                 {
-                    Ttolv9nO6t = false;
-                    var tn = HvmtsO4mWX.SelectedNode;
+                    stopRequested = false;
+                    var tn = treeView1.SelectedNode;
                     var subpath = "";
-                    bfflSmw58n = "";
+                    currentFolderName = "";
                     subpath = tn.FullPath;
                     // The tree path has its root prefix removed so it can be compared with the
                     // stored folder paths.
-                    subpath = subpath.Replace(nPol56Yny9 + "\\", "");
+                    subpath = subpath.Replace(mailFile + "\\", "");
                     if (subpath != "")
-                        foreach (var fL in rvKldA9LF9)
+                        foreach (var fL in folderList)
                         {
                             var folderpath = fL.folderpath;
-                            // Stored paths have their backslashes and hyphens stripped before
-                            // comparison. If several entries match, the last one in the list wins.
+                            // Both paths have their backslashes and hyphens stripped before
+                            // comparison, so a nested view matches its node. If several entries
+                            // match, the last one in the list wins.
                             folderpath = folderpath.Replace("\\", "");
-                            folderpath = folderpath.Replace("\\", "");
+                            subpath = subpath.Replace("\\", "");
                             folderpath = folderpath.Replace("-", "");
+                            subpath = subpath.Replace("-", "");
                             if (subpath == folderpath)
-                                bfflSmw58n = fL.foldername;
+                                currentFolderName = fL.foldername;
                         }
                     // Loading runs on a background worker so the UI stays responsive. It starts
                     // only when a folder name was found.
-                    if (bfflSmw58n != "")
+                    if (currentFolderName != "")
                     {
                         var worker = new BackgroundWorker();
                         worker.DoWork += new DoWorkEventHandler(LoadSelectedFolder);
@@ -342,28 +345,30 @@ namespace ObriDex
         {
             // The tree is disabled for the whole scan so the user cannot start a second load while
             // one is running. It is re-enabled afterwards from whichever thread the code is on.
-            if (HvmtsO4mWX.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = false; });
+                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = false; });
             }
             else
             {
-                HvmtsO4mWX.Enabled = false;
+                treeView1.Enabled = false;
             }
-            recursiveMBOX(pQ0lLSkOkl);
-            if (HvmtsO4mWX.InvokeRequired)
+            recursiveMBOX(currentPstFolder);
+            if (treeView1.InvokeRequired)
             {
-                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = true; });
+                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = true; });
             }
             else
             {
-                HvmtsO4mWX.Enabled = true;
+                treeView1.Enabled = true;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void recursiveMBOX(clsFolderList cFolderInfo)
         {
+            folderMimeList = new System.Collections.Generic.List<Mime>();
+            folderMessageHeaderList = new System.Collections.Generic.List<clsMessageHeader>();
             try
             {
                 var newfolder = new DirectoryInfo(cFolderInfo.TreeNode.FullPath);
@@ -374,22 +379,22 @@ namespace ObriDex
                     var countfile = newfolder.GetFiles().Count();
                     if (countfile > 0)
                     {
-                        if (XuxtrJnFiP.InvokeRequired)
+                        if (label1.InvokeRequired)
                         {
-                            XuxtrJnFiP.Invoke((MethodInvoker)delegate
+                            label1.Invoke((MethodInvoker)delegate
                             {
                                 // The maximum is set to the file count plus one. Progress values
                                 // reach at most count minus one, because countj counts parsed .eml
                                 // files only and starts at zero, so the value can never exceed the
                                 // maximum.
-                                KOflfUj4k0.Maximum = countfile + 1;
-                                agOlUigGLo.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
+                                Status_Progress_Bar.Maximum = countfile + 1;
+                                toolStripStatusLabel1.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
                             });
                         }
                         else
                         {
-                            KOflfUj4k0.Maximum = countfile + 1;
-                            agOlUigGLo.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
+                            Status_Progress_Bar.Maximum = countfile + 1;
+                            toolStripStatusLabel1.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
                         }
                         if (countfile > 0)
                         {
@@ -410,7 +415,7 @@ namespace ObriDex
                                         // If header building throws, the message stays in this
                                         // list with no matching header, so the two lists can
                                         // differ in length.
-                                        tjClECHDdW.Add(mailmsg);
+                                        folderMimeList.Add(mailmsg);
                                         var tempheader = new clsMessageHeader();
                                         var sFrom = "";
                                         var sCC = "";
@@ -538,33 +543,33 @@ namespace ObriDex
                                         tempheader.szSubject = subject;
                                         // Grid and progress updates are marshalled to the UI
                                         // thread because this runs on a background worker.
-                                        if (YPItV31clT.InvokeRequired)
+                                        if (listView_mailer.InvokeRequired)
                                         {
-                                            YPItV31clT.Invoke((MethodInvoker)delegate
+                                            listView_mailer.Invoke((MethodInvoker)delegate
                                             {
-                                                KOflfUj4k0.Value = countj;
-                                                YPItV31clT.AddObject(tempheader);
+                                                Status_Progress_Bar.Value = countj;
+                                                listView_mailer.AddObject(tempheader);
                                             });
                                         }
                                         else
                                         {
-                                            KOflfUj4k0.Value = countj;
-                                            YPItV31clT.AddObject(tempheader);
+                                            Status_Progress_Bar.Value = countj;
+                                            listView_mailer.AddObject(tempheader);
                                         }
-                                        LlvletOPi7.Add(tempheader);
+                                        folderMessageHeaderList.Add(tempheader);
                                         countj += 1;
-                                        if (XuxtrJnFiP.InvokeRequired)
+                                        if (label1.InvokeRequired)
                                         {
-                                            XuxtrJnFiP.Invoke((MethodInvoker)delegate
+                                            label1.Invoke((MethodInvoker)delegate
                                             {
                                                 if (subject != null)
-                                                    agOlUigGLo.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
+                                                    toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
                                             });
                                         }
                                         else
                                         {
                                             if (subject != null)
-                                                agOlUigGLo.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
+                                                toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
                                         }
                                     }
                                     catch
@@ -575,8 +580,8 @@ namespace ObriDex
                     }
                     // The folder receives references to the shared lists, not copies, so later
                     // additions to those lists show up here as well.
-                    cFolderInfo.MBOXMessageList = tjClECHDdW;
-                    cFolderInfo.MBOXMessageHeaderList = LlvletOPi7;
+                    cFolderInfo.MBOXMessageList = folderMimeList;
+                    cFolderInfo.MBOXMessageHeaderList = folderMessageHeaderList;
                 }
             }
             catch (Exception ex)
@@ -588,23 +593,23 @@ namespace ObriDex
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void worker_DoWork(object j, DoWorkEventArgs e)
         {
-            // Same pattern as the MBOX load: the tree stays disabled while RecursiveProcess runs.
-            if (HvmtsO4mWX.InvokeRequired)
+            // Same pattern as the MBOX load: the tree stays disabled while recursiveMBOX runs.
+            if (treeView1.InvokeRequired)
             {
-                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = false; });
+                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = false; });
             }
             else
             {
-                HvmtsO4mWX.Enabled = false;
+                treeView1.Enabled = false;
             }
-            RecursiveProcess(pQ0lLSkOkl);
-            if (HvmtsO4mWX.InvokeRequired)
+            recursiveMBOX(currentPstFolder);
+            if (treeView1.InvokeRequired)
             {
-                HvmtsO4mWX.Invoke((MethodInvoker)delegate { HvmtsO4mWX.Enabled = true; });
+                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = true; });
             }
             else
             {
-                HvmtsO4mWX.Enabled = true;
+                treeView1.Enabled = true;
             }
         }
     }

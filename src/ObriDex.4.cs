@@ -9,34 +9,36 @@ namespace ObriDex
     {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void LoadSelectedFolder(clsFolderList folder)
+        private void LoadSelectedFolder(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             System.Windows.Forms.MethodInvoker disableTree = null;
             System.Windows.Forms.MethodInvoker enableTree = null;
             // The tree is disabled while a view loads, so a second selection cannot start a load
             // that overlaps this one. Both branches do the same thing; only the thread they run on
             // differs.
-            if (this.HvmtsO4mWX.InvokeRequired)
+            if (this.treeView1.InvokeRequired)
             {
-                System.Windows.Forms.TreeView tree = this.HvmtsO4mWX;
+                System.Windows.Forms.TreeView tree = this.treeView1;
                 if (disableTree == null)
                 {
                     disableTree = delegate()
                     {
-                        this.HvmtsO4mWX.Enabled = false;
+                        this.treeView1.Enabled = false;
+                        this.listView_mailer.ClearObjects();
                     };
                 }
                 tree.Invoke(disableTree);
             }
             else
             {
-                this.HvmtsO4mWX.Enabled = false;
+                this.treeView1.Enabled = false;
+                this.listView_mailer.ClearObjects();
             }
             try
             {
-                // The list is replaced rather than cleared, so the previously loaded rows are
-                // dropped. Any code still holding the old list keeps it unchanged.
-                FMK7IF2vyk = new List<MailLinkList>();
+                // The list is replaced, and the mail list emptied above, so the rows shown are the
+                // new view's and each row's number indexes this list.
+                mailLinkList = new List<MailLinkList>();
             }
             catch (Exception)
             {
@@ -45,44 +47,44 @@ namespace ObriDex
             // The view name decides the loader: contact views first, then calendar by substring or
             // exact match. Names matching two excluded patterns load nothing at all. The order
             // matters, because a name matching several patterns takes the first branch it reaches.
-            if (bfflSmw58n.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2682)) != -1)
+            if (currentFolderName.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2682)) != -1)
             {
-                this.LoadContactView(this.bfflSmw58n);
+                this.LoadContactView(this.currentFolderName);
             }
-            else if (bfflSmw58n.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2058)) != -1)
+            else if (currentFolderName.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2058)) != -1)
             {
-                this.LoadCalendarView(this.bfflSmw58n);
+                this.LoadCalendarView(this.currentFolderName);
             }
-            else if (this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
+            else if (this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
             {
-                this.LoadCalendarView(this.bfflSmw58n);
+                this.LoadCalendarView(this.currentFolderName);
             }
-            else if (bfflSmw58n.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2828)) == -1 && bfflSmw58n.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844)) == -1)
+            else if (currentFolderName.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2828)) == -1 && currentFolderName.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844)) == -1)
             {
                 // Every other view name goes to this general loader.
-                this.lCdYsijyVS(this.bfflSmw58n);
+                this.populateMails(this.currentFolderName);
             }
             // The tree is enabled again even if a loader failed, because each loader catches its
             // own exceptions. An exception thrown outside those catches would leave the tree
             // disabled.
-            if (this.HvmtsO4mWX.InvokeRequired)
+            if (this.treeView1.InvokeRequired)
             {
-                System.Windows.Forms.TreeView tree = this.HvmtsO4mWX;
+                System.Windows.Forms.TreeView tree = this.treeView1;
                 if (enableTree == null)
                 {
                     enableTree = delegate()
                     {
 
-                        this.HvmtsO4mWX.Enabled = true;
-                        this.HvmtsO4mWX.ExpandAll();
+                        this.treeView1.Enabled = true;
+                        this.treeView1.ExpandAll();
                     };
                 }
                 tree.Invoke(enableTree);
             }
             else
             {
-                this.HvmtsO4mWX.Enabled = true;
-                this.HvmtsO4mWX.ExpandAll();
+                this.treeView1.Enabled = true;
+                this.treeView1.ExpandAll();
             }
         }
 
@@ -92,7 +94,7 @@ namespace ObriDex
             try
             {
                 // With no open database this method does nothing and shows no message.
-                if (this.d7l7RRdrcH != null)
+                if (this.notesDatabase != null)
                 {
                     Domino.NotesView view;
                     Domino.NotesViewEntryCollection notesViewCollection;
@@ -109,7 +111,7 @@ namespace ObriDex
                     int itemNumber;
                     List<AttachmentList> attachments;
                     System.Windows.Forms.MethodInvoker showCount = null;
-                    view = this.d7l7RRdrcH.GetView(viewName);
+                    view = this.notesDatabase.GetView(viewName);
                     notesViewCollection = view.AllEntries;
                     body = "";
                     startDate = "";
@@ -123,18 +125,18 @@ namespace ObriDex
                     endTimeZone = "";
                     itemNumber = 0;
                     attachments = new List<AttachmentList>();
-                    // The total is shown in the title only when running off the UI thread. The
-                    // progress bar maximum is set only on the UI-thread path and only when there
-                    // are more than 100 entries, so the row values set later must stay within the
-                    // bar's existing Maximum.
-                    if (this.HvmtsO4mWX.InvokeRequired)
+                    // The total is shown in the title only when running off the UI thread. There
+                    // the progress bar maximum becomes the entry count; on the UI thread it is
+                    // raised only when there are more than 100 entries.
+                    if (this.treeView1.InvokeRequired)
                     {
-                        System.Windows.Forms.TreeView tree = this.HvmtsO4mWX;
+                        System.Windows.Forms.TreeView tree = this.treeView1;
                         if (showCount == null)
                         {
                             showCount = delegate()
                             {
                                 this.Text = this.Text + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(14640) + notesViewCollection.Count.ToString() + ")";
+                                this.Status_Progress_Bar.Maximum = notesViewCollection.Count;
                             };
                         }
                         tree.Invoke(showCount);
@@ -144,7 +146,7 @@ namespace ObriDex
                         // This is reached only on the UI thread with more than 100 entries. For
                         // example, 250 entries set Maximum to 250, which covers rowCount values
                         // from 1 to 250.
-                        this.KOflfUj4k0.Maximum = notesViewCollection.Count;
+                        this.Status_Progress_Bar.Maximum = notesViewCollection.Count;
                     }
                     System.Windows.Forms.MethodInvoker addRow = null;
                     // Domino view collections are 1-based, so rowCount runs from 1 through Count
@@ -155,14 +157,14 @@ namespace ObriDex
                         attachmentNames = "";
                         Domino.NotesViewEntry entry = notesViewCollection.GetNthEntry(rowCount);
                         Domino.NotesDocument document = entry.Document;
-                        from = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2862)));
-                        location = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2874)));
-                        subject = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2894)));
-                        startDate = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2912)));
-                        endDate = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3084)));
-                        startTimeZone = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2968)));
-                        endTimeZone = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2998)));
-                        body = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024)));
+                        from = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2862)));
+                        location = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2874)));
+                        subject = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2894)));
+                        startDate = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2912)));
+                        endDate = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3084)));
+                        startTimeZone = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2968)));
+                        endTimeZone = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2998)));
+                        body = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024)));
                         // A new list per entry stops one entry's attachments from leaking into the
                         // next row's record.
                         attachments = new List<AttachmentList>();
@@ -182,11 +184,11 @@ namespace ObriDex
                                     string fileName = values[0].ToString();
                                     // Each entry's attachments go in their own folder named after
                                     // its 1-based position in the view. For example, row 7 uses
-                                    // XuZlJNBiSt + "7", so two entries with the same attachment
-                                    // file name do not overwrite each other. XuZlJNBiSt is
+                                    // tempPath + "7", so two entries with the same attachment
+                                    // file name do not overwrite each other. tempPath is
                                     // concatenated directly, so any separator has to be part of
                                     // its value.
-                                    string folder = this.XuZlJNBiSt + (rowCount).ToString();
+                                    string folder = this.tempPath + (rowCount).ToString();
                                     System.IO.Directory.CreateDirectory(folder);
                                     // Path.GetFileName keeps only the last path segment of the
                                     // stored attachment name. A name that carries directory parts
@@ -205,59 +207,59 @@ namespace ObriDex
                             }
                         }
                         itemNumber = itemNumber + 1;
-                        this.RFGluYbfWB = new MailLinkList();
-                        this.RFGluYbfWB.szNo = itemNumber;
-                        this.RFGluYbfWB.szFrom = from;
-                        this.RFGluYbfWB.locations = location;
-                        this.RFGluYbfWB.szSubject = subject;
-                        this.RFGluYbfWB.body = body;
-                        this.RFGluYbfWB.szDate = date;
-                        this.RFGluYbfWB.startdate = startDate;
-                        this.RFGluYbfWB.enddate = endDate;
-                        this.RFGluYbfWB.szTYPE = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(16278);
+                        this.currentMailLink = new MailLinkList();
+                        this.currentMailLink.szNo = itemNumber;
+                        this.currentMailLink.szFrom = from;
+                        this.currentMailLink.locations = location;
+                        this.currentMailLink.szSubject = subject;
+                        this.currentMailLink.body = body;
+                        this.currentMailLink.szDate = date;
+                        this.currentMailLink.startdate = startDate;
+                        this.currentMailLink.enddate = endDate;
+                        this.currentMailLink.szTYPE = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(16278);
                         // The attachment list is attached only when it has entries. Otherwise
                         // List_Attachment keeps whatever default MailLinkList gives it.
                         if (attachments.Count > 0)
                         {
-                            this.RFGluYbfWB.szATTSTAT = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22944);
-                            this.RFGluYbfWB.List_Attachment = attachments;
+                            this.currentMailLink.szATTSTAT = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22944);
+                            this.currentMailLink.List_Attachment = attachments;
                         }
                         else
                         {
-                            this.RFGluYbfWB.szATTSTAT = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17130);
+                            this.currentMailLink.szATTSTAT = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17130);
                         }
-                        this.RFGluYbfWB.startdate_timezone = startTimeZone;
-                        this.RFGluYbfWB.enddate_timezone = endTimeZone;
-                        this.FMK7IF2vyk.Add(this.RFGluYbfWB);
-                        if (this.YPItV31clT.InvokeRequired)
+                        this.currentMailLink.startdate_timezone = startTimeZone;
+                        this.currentMailLink.enddate_timezone = endTimeZone;
+                        this.mailLinkList.Add(this.currentMailLink);
+                        if (this.listView_mailer.InvokeRequired)
                         {
-                            Paravit.FastObjectListView listView = this.YPItV31clT;
+                            Paravit.FastObjectListView listView = this.listView_mailer;
                             if (addRow == null)
                             {
                                 addRow = delegate()
                                 {
-                                    // RFGluYbfWB is a form field, not a local, so the row added
+                                    // currentMailLink is a form field, not a local, so the row added
                                     // here is whatever object the field points to when the
                                     // delegate runs. Reassigning the field anywhere between the
                                     // Add above and this Invoke would show a different row.
-                                    this.YPItV31clT.AddObject(this.RFGluYbfWB);
-                                    this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                    this.listView_mailer.AddObject(this.currentMailLink);
+                                    this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                     // The delegate is built once and reused for every row, but it
-                                    // reads rowCount, RFGluYbfWB and subject when it runs, not
+                                    // reads rowCount, currentMailLink and subject when it runs, not
                                     // when it was built. Invoke blocks until the UI thread has run
                                     // it, so each call sees the current row's values; switching to
                                     // BeginInvoke would let later rows overwrite them before the
                                     // UI reads them.
-                                    this.KOflfUj4k0.Value = rowCount;
+                                    this.Status_Progress_Bar.Value = rowCount;
                                 };
                             }
                             listView.Invoke(addRow);
                         }
                         else
                         {
-                            this.YPItV31clT.AddObject(this.RFGluYbfWB);
-                            this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
-                            this.KOflfUj4k0.Value = rowCount;
+                            this.listView_mailer.AddObject(this.currentMailLink);
+                            this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                            this.Status_Progress_Bar.Value = rowCount;
                         }
                     }
                 }
@@ -277,11 +279,11 @@ namespace ObriDex
             {
                 // This clears rows left over from a previous load before contacts are appended.
                 // The calendar loader keeps appending to whatever list it finds.
-                if (this.FMK7IF2vyk.Count > 0)
+                if (this.mailLinkList.Count > 0)
                 {
-                    this.FMK7IF2vyk = new List<MailLinkList>();
+                    this.mailLinkList = new List<MailLinkList>();
                 }
-                if (this.d7l7RRdrcH != null)
+                if (this.notesDatabase != null)
                 {
                     Domino.NotesView view;
                     Domino.NotesViewEntryCollection notesViewCollection;
@@ -342,23 +344,24 @@ namespace ObriDex
                     string date;
                     string attachmentNames;
                     System.Windows.Forms.MethodInvoker showCount = null;
-                    view = this.d7l7RRdrcH.GetView(viewName);
+                    view = this.notesDatabase.GetView(viewName);
                     notesViewCollection = view.AllEntries;
-                    if (this.HvmtsO4mWX.InvokeRequired)
+                    if (this.treeView1.InvokeRequired)
                     {
-                        System.Windows.Forms.TreeView tree = this.HvmtsO4mWX;
+                        System.Windows.Forms.TreeView tree = this.treeView1;
                         if (showCount == null)
                         {
                             showCount = delegate()
                             {
                                 this.Text = this.Text + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(14640) + notesViewCollection.Count.ToString() + ")";
+                                this.Status_Progress_Bar.Maximum = notesViewCollection.Count;
                             };
                         }
                         tree.Invoke(showCount);
                     }
                     else if (notesViewCollection.Count > 100)
                     {
-                        this.KOflfUj4k0.Maximum = notesViewCollection.Count;
+                        this.Status_Progress_Bar.Maximum = notesViewCollection.Count;
                     }
                     // Each row is numbered from its 1-based view position.
                     for (int rowCount = 1; rowCount <= notesViewCollection.Count; rowCount = rowCount + 1)
@@ -440,60 +443,60 @@ namespace ObriDex
                                 try
                                 {
                                     Domino.NotesDocument document = entry.Document;
-                                    body = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024)));
-                                    shortName = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4598)));
-                                    companyName = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4620)));
-                                    jobTitle = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4646)));
-                                    department = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4666)));
-                                    location = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2874)));
-                                    comment = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4690)));
-                                    assistant = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4708)));
-                                    manager = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4730)));
-                                    spouse = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4748)));
-                                    children = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4764)));
-                                    officePhoneNumber = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4784)));
-                                    officeFaxPhoneNumber = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4822)));
-                                    cellPhoneNumber = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4866)));
-                                    phoneNumber6 = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4900)));
-                                    phoneNumber = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4930)));
-                                    homeFaxPhoneNumber = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4956)));
-                                    webSite = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4996)));
-                                    officeZip = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5014)));
-                                    officeCountry = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5036)));
-                                    zip = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5066)));
-                                    country = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5076)));
-                                    birthday = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5094)));
-                                    form = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5114)));
-                                    homeAddress = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5126)));
-                                    fullName = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5152)));
-                                    areaCodeFromLoc = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5172)));
-                                    miscPhone1 = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5206)));
-                                    miscPhone2 = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5230)));
-                                    miscPhone3 = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5254)));
-                                    persPager = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5278)));
-                                    anniversary = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5300)));
-                                    altFullNameSort = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5326)));
-                                    mailDomain = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5360)));
-                                    mailSystem = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5384)));
-                                    nameDisplayPref = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5408)));
-                                    title = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5442)));
-                                    suffix = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5456)));
-                                    categories = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5472)));
-                                    officeStreetAddress = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5496)));
-                                    officeCity = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5538)));
-                                    officeState = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5562)));
-                                    streetAddress = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5588)));
-                                    city = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5618)));
-                                    state = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5630)));
-                                    firstName = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5644)));
-                                    middleInitial = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5666)));
-                                    lastName = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5696)));
-                                    mailAddress = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5716)));
-                                    altFullName = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5742)));
-                                    altFullNameLanguage = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5768)));
-                                    internetAddress = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5810)));
-                                    businessAddress = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5844)));
-                                    date = this.WhIYw21n4Y(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5878)));
+                                    body = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024)));
+                                    shortName = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4598)));
+                                    companyName = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4620)));
+                                    jobTitle = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4646)));
+                                    department = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4666)));
+                                    location = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2874)));
+                                    comment = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4690)));
+                                    assistant = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4708)));
+                                    manager = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4730)));
+                                    spouse = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4748)));
+                                    children = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4764)));
+                                    officePhoneNumber = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4784)));
+                                    officeFaxPhoneNumber = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4822)));
+                                    cellPhoneNumber = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4866)));
+                                    phoneNumber6 = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4900)));
+                                    phoneNumber = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4930)));
+                                    homeFaxPhoneNumber = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4956)));
+                                    webSite = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(4996)));
+                                    officeZip = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5014)));
+                                    officeCountry = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5036)));
+                                    zip = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5066)));
+                                    country = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5076)));
+                                    birthday = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5094)));
+                                    form = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5114)));
+                                    homeAddress = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5126)));
+                                    fullName = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5152)));
+                                    areaCodeFromLoc = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5172)));
+                                    miscPhone1 = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5206)));
+                                    miscPhone2 = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5230)));
+                                    miscPhone3 = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5254)));
+                                    persPager = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5278)));
+                                    anniversary = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5300)));
+                                    altFullNameSort = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5326)));
+                                    mailDomain = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5360)));
+                                    mailSystem = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5384)));
+                                    nameDisplayPref = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5408)));
+                                    title = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5442)));
+                                    suffix = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5456)));
+                                    categories = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5472)));
+                                    officeStreetAddress = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5496)));
+                                    officeCity = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5538)));
+                                    officeState = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5562)));
+                                    streetAddress = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5588)));
+                                    city = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5618)));
+                                    state = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5630)));
+                                    firstName = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5644)));
+                                    middleInitial = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5666)));
+                                    lastName = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5696)));
+                                    mailAddress = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5716)));
+                                    altFullName = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5742)));
+                                    altFullNameLanguage = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5768)));
+                                    internetAddress = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5810)));
+                                    businessAddress = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5844)));
+                                    date = this.AddressArrayToString(document.GetItemValue(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5878)));
                                     attachmentNames = "";
                                     if (document.HasEmbedded)
                                     {
@@ -513,111 +516,111 @@ namespace ObriDex
                                 }
                             }
                             entry = null;
-                            this.RFGluYbfWB = new MailLinkList();
+                            this.currentMailLink = new MailLinkList();
                             // Contacts are numbered by view position, so skipped or failed rows
                             // still use up their number. Calendar rows instead use a separate
                             // counter that only advances for rows that are added.
-                            this.RFGluYbfWB.szNo = rowCount;
+                            this.currentMailLink.szNo = rowCount;
                             // The display name falls back to the first name when the full name is
                             // empty. For example, an empty full name with first name "Ann" shows
                             // "Ann".
                             if (fullName == "")
                             {
-                                this.RFGluYbfWB.szFrom = firstName;
+                                this.currentMailLink.szFrom = firstName;
                             }
                             else
                             {
-                                this.RFGluYbfWB.szFrom = fullName;
+                                this.currentMailLink.szFrom = fullName;
                             }
                             // The company name fills the subject column, so contacts and calendar
                             // entries can share the same list columns.
-                            this.RFGluYbfWB.szSubject = companyName;
-                            this.RFGluYbfWB.ShortName = shortName;
-                            this.RFGluYbfWB.CompanyName = companyName;
-                            this.RFGluYbfWB.JobTitle = jobTitle;
-                            this.RFGluYbfWB.Department = department;
-                            this.RFGluYbfWB.Location = location;
-                            this.RFGluYbfWB.Comment = comment;
-                            this.RFGluYbfWB.Assistant = assistant;
-                            this.RFGluYbfWB.Manager = manager;
-                            this.RFGluYbfWB.Spouse = spouse;
-                            this.RFGluYbfWB.Children = children;
-                            this.RFGluYbfWB.OfficePhoneNumber = officePhoneNumber;
-                            this.RFGluYbfWB.OfficeFAXPhoneNumber = officeFaxPhoneNumber;
-                            this.RFGluYbfWB.CellPhoneNumber = cellPhoneNumber;
-                            this.RFGluYbfWB.PhoneNumber_6 = phoneNumber6;
-                            this.RFGluYbfWB.PhoneNumber = phoneNumber;
-                            this.RFGluYbfWB.HomeFAXPhoneNumber = homeFaxPhoneNumber;
-                            this.RFGluYbfWB.WebSite = webSite;
-                            this.RFGluYbfWB.OfficeZIP = officeZip;
-                            this.RFGluYbfWB.OfficeCountry = officeCountry;
-                            this.RFGluYbfWB.Zip = zip;
-                            this.RFGluYbfWB.country = country;
-                            this.RFGluYbfWB.Birthday = birthday;
-                            this.RFGluYbfWB.Form = form;
-                            this.RFGluYbfWB.HomeAddress = homeAddress;
-                            this.RFGluYbfWB.FullName = fullName;
-                            this.RFGluYbfWB.AreaCodeFromLoc = areaCodeFromLoc;
-                            this.RFGluYbfWB.MiscPhone1 = miscPhone1;
-                            this.RFGluYbfWB.MiscPhone2 = miscPhone2;
-                            this.RFGluYbfWB.MiscPhone3 = miscPhone3;
-                            this.RFGluYbfWB.PersPager = persPager;
-                            this.RFGluYbfWB.Anniversary = anniversary;
-                            this.RFGluYbfWB.AltFullNameSort = altFullNameSort;
-                            this.RFGluYbfWB.MailDomain = mailDomain;
-                            this.RFGluYbfWB.MailSystem = mailSystem;
-                            this.RFGluYbfWB.NameDisplayPref = nameDisplayPref;
-                            this.RFGluYbfWB.Title = title;
-                            this.RFGluYbfWB.Suffix = suffix;
-                            this.RFGluYbfWB.Categories = categories;
-                            this.RFGluYbfWB.OfficeStreetAddress = officeStreetAddress;
-                            this.RFGluYbfWB.OfficeCity = officeCity;
-                            this.RFGluYbfWB.OfficeState = officeState;
-                            this.RFGluYbfWB.StreetAddress = streetAddress;
-                            this.RFGluYbfWB.City = city;
-                            this.RFGluYbfWB.State = state;
-                            this.RFGluYbfWB.FirstName = firstName;
-                            this.RFGluYbfWB.MiddleInitial = middleInitial;
-                            this.RFGluYbfWB.LastName = lastName;
-                            this.RFGluYbfWB.MailAddress = mailAddress;
-                            this.RFGluYbfWB.AltFullName = altFullName;
-                            this.RFGluYbfWB.AltFullNameLanguage = altFullNameLanguage;
-                            this.RFGluYbfWB.InternetAddress = internetAddress;
-                            this.RFGluYbfWB.BusinessAddress = businessAddress;
-                            this.RFGluYbfWB.body = body;
+                            this.currentMailLink.szSubject = companyName;
+                            this.currentMailLink.ShortName = shortName;
+                            this.currentMailLink.CompanyName = companyName;
+                            this.currentMailLink.JobTitle = jobTitle;
+                            this.currentMailLink.Department = department;
+                            this.currentMailLink.Location = location;
+                            this.currentMailLink.Comment = comment;
+                            this.currentMailLink.Assistant = assistant;
+                            this.currentMailLink.Manager = manager;
+                            this.currentMailLink.Spouse = spouse;
+                            this.currentMailLink.Children = children;
+                            this.currentMailLink.OfficePhoneNumber = officePhoneNumber;
+                            this.currentMailLink.OfficeFAXPhoneNumber = officeFaxPhoneNumber;
+                            this.currentMailLink.CellPhoneNumber = cellPhoneNumber;
+                            this.currentMailLink.PhoneNumber_6 = phoneNumber6;
+                            this.currentMailLink.PhoneNumber = phoneNumber;
+                            this.currentMailLink.HomeFAXPhoneNumber = homeFaxPhoneNumber;
+                            this.currentMailLink.WebSite = webSite;
+                            this.currentMailLink.OfficeZIP = officeZip;
+                            this.currentMailLink.OfficeCountry = officeCountry;
+                            this.currentMailLink.Zip = zip;
+                            this.currentMailLink.country = country;
+                            this.currentMailLink.Birthday = birthday;
+                            this.currentMailLink.Form = form;
+                            this.currentMailLink.HomeAddress = homeAddress;
+                            this.currentMailLink.FullName = fullName;
+                            this.currentMailLink.AreaCodeFromLoc = areaCodeFromLoc;
+                            this.currentMailLink.MiscPhone1 = miscPhone1;
+                            this.currentMailLink.MiscPhone2 = miscPhone2;
+                            this.currentMailLink.MiscPhone3 = miscPhone3;
+                            this.currentMailLink.PersPager = persPager;
+                            this.currentMailLink.Anniversary = anniversary;
+                            this.currentMailLink.AltFullNameSort = altFullNameSort;
+                            this.currentMailLink.MailDomain = mailDomain;
+                            this.currentMailLink.MailSystem = mailSystem;
+                            this.currentMailLink.NameDisplayPref = nameDisplayPref;
+                            this.currentMailLink.Title = title;
+                            this.currentMailLink.Suffix = suffix;
+                            this.currentMailLink.Categories = categories;
+                            this.currentMailLink.OfficeStreetAddress = officeStreetAddress;
+                            this.currentMailLink.OfficeCity = officeCity;
+                            this.currentMailLink.OfficeState = officeState;
+                            this.currentMailLink.StreetAddress = streetAddress;
+                            this.currentMailLink.City = city;
+                            this.currentMailLink.State = state;
+                            this.currentMailLink.FirstName = firstName;
+                            this.currentMailLink.MiddleInitial = middleInitial;
+                            this.currentMailLink.LastName = lastName;
+                            this.currentMailLink.MailAddress = mailAddress;
+                            this.currentMailLink.AltFullName = altFullName;
+                            this.currentMailLink.AltFullNameLanguage = altFullNameLanguage;
+                            this.currentMailLink.InternetAddress = internetAddress;
+                            this.currentMailLink.BusinessAddress = businessAddress;
+                            this.currentMailLink.body = body;
                             // plainBody is reset per row but never read from the document, so this
                             // property is always "" for contacts.
-                            this.RFGluYbfWB.plainbody = plainBody;
-                            this.RFGluYbfWB.szDate = date;
-                            this.RFGluYbfWB.szTYPE = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17196);
+                            this.currentMailLink.plainbody = plainBody;
+                            this.currentMailLink.szDate = date;
+                            this.currentMailLink.szTYPE = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17196);
                             // Contacts always get the no-attachment status, even when attachment
                             // names were collected above. Nothing is extracted for contacts.
-                            this.RFGluYbfWB.szATTSTAT = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17130);
-                            FMK7IF2vyk.Add(RFGluYbfWB);
-                            if (this.YPItV31clT.InvokeRequired)
+                            this.currentMailLink.szATTSTAT = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17130);
+                            mailLinkList.Add(currentMailLink);
+                            if (this.listView_mailer.InvokeRequired)
                             {
-                                Paravit.FastObjectListView listView = this.YPItV31clT;
+                                Paravit.FastObjectListView listView = this.listView_mailer;
                                 if (addRow == null)
                                 {
                                     addRow = delegate()
                                     {
-                                        this.YPItV31clT.AddObject(this.RFGluYbfWB);
-                                        this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                        this.listView_mailer.AddObject(this.currentMailLink);
+                                        this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                         // As in the calendar loader, this reusable delegate reads
-                                        // the shared loop variable rowCount, the RFGluYbfWB field
+                                        // the shared loop variable rowCount, the currentMailLink field
                                         // and fullName at run time. It gives the right row only
                                         // because Invoke waits for the UI thread before the loop
                                         // moves on.
-                                        this.KOflfUj4k0.Value = rowCount;
+                                        this.Status_Progress_Bar.Value = rowCount;
                                     };
                                 }
                                 listView.Invoke(addRow);
                             }
                             else
                             {
-                                this.YPItV31clT.AddObject(this.RFGluYbfWB);
-                                this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
-                                this.KOflfUj4k0.Value = rowCount;
+                                this.listView_mailer.AddObject(this.currentMailLink);
+                                this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                this.Status_Progress_Bar.Value = rowCount;
                             }
                         }
                         catch (Exception ex)

@@ -9,35 +9,28 @@ namespace ObriDex
             {
                 // A new list replaces the old one rather than clearing it, so any other holder of
                 // the previous list keeps its contents.
-                if (FMK7IF2vyk.Count > 0)
+                if (mailLinkList.Count > 0)
                 {
-                    FMK7IF2vyk = new System.Collections.Generic.List<MailLinkList>();
+                    mailLinkList = new System.Collections.Generic.List<MailLinkList>();
                 }
-                if (d7l7RRdrcH != null)
+                if (notesDatabase != null)
                 {
-                    Domino.NotesView n = d7l7RRdrcH.GetView(e);
+                    Domino.NotesView n = notesDatabase.GetView(e);
                     System.Collections.Generic.List<AttachmentList> alNoteAttach = new System.Collections.Generic.List<AttachmentList>();
                     Domino.NotesViewEntryCollection notesViewCollection = n.AllEntries;
                     // This method can run off the UI thread. Every control access is marshalled
                     // through Invoke, which blocks until the UI thread has run the delegate.
-                    if (this.HvmtsO4mWX.InvokeRequired)
+                    if (this.treeView1.InvokeRequired)
                     {
-                        this.HvmtsO4mWX.Invoke(new System.Windows.Forms.MethodInvoker(delegate
+                        this.treeView1.Invoke(new System.Windows.Forms.MethodInvoker(delegate
                         {
-                            // The maximum is raised only for views with more than 100 entries.
-                            // Smaller views keep whatever maximum the control already has.
-                            if (notesViewCollection.Count > 100)
-                            {
-                                this.KOflfUj4k0.Maximum = notesViewCollection.Count;
-                            }
+                            // The maximum is the view's entry count, so every row's value fits.
+                            this.Status_Progress_Bar.Maximum = notesViewCollection.Count;
                         }));
                     }
                     else
                     {
-                        if (notesViewCollection.Count > 100)
-                        {
-                            this.KOflfUj4k0.Maximum = notesViewCollection.Count;
-                        }
+                        this.Status_Progress_Bar.Maximum = notesViewCollection.Count;
                     }
                     int rowCount = 1;
                     // GetNthEntry is 1-based, so rowCount runs from 1 to Count inclusive. The same
@@ -46,9 +39,9 @@ namespace ObriDex
                     while (rowCount <= notesViewCollection.Count)
                     {
                         // The cancel flag is checked once per message, so listing stops between
-                        // messages. Messages already added remain in FMK7IF2vyk and in the list
+                        // messages. Messages already added remain in mailLinkList and in the list
                         // view.
-                        if (this.Ttolv9nO6t)
+                        if (this.stopRequested)
                         {
                             break;
                         }
@@ -214,12 +207,12 @@ namespace ObriDex
                             try
                             {
                                 Domino.NotesDocument tmp = tempview.Document;
-                                subject = WhIYw21n4Y(tmp.GetItemValue("Subject"));
-                                to = WhIYw21n4Y(tmp.GetItemValue("SendTo"));
-                                cc = WhIYw21n4Y(tmp.GetItemValue("CopyTo"));
-                                bcc = WhIYw21n4Y(tmp.GetItemValue("BlindCopyTo"));
-                                from = WhIYw21n4Y(tmp.GetItemValue("From"));
-                                date = WhIYw21n4Y(tmp.GetItemValue("PostedDate"));
+                                subject = AddressArrayToString(tmp.GetItemValue("Subject"));
+                                to = AddressArrayToString(tmp.GetItemValue("SendTo"));
+                                cc = AddressArrayToString(tmp.GetItemValue("CopyTo"));
+                                bcc = AddressArrayToString(tmp.GetItemValue("BlindCopyTo"));
+                                from = AddressArrayToString(tmp.GetItemValue("From"));
+                                date = AddressArrayToString(tmp.GetItemValue("PostedDate"));
                                 try
                                 {
                                     // For a value such as Name <x> only x is kept. Because .* is
@@ -244,7 +237,7 @@ namespace ObriDex
                                 // When PostedDate yields nothing, the $Date item is used instead.
                                 if (date == "" || date == null)
                                 {
-                                    date = WhIYw21n4Y(tmp.GetItemValue("$Date"));
+                                    date = AddressArrayToString(tmp.GetItemValue("$Date"));
                                 }
                                 szATTSTAT = "";
                                 // The attachment list is reset for each message whose entry was
@@ -254,7 +247,7 @@ namespace ObriDex
                                 {
                                     foreach (Domino.NotesItem t_attachitem in (object[])tmp.Items)
                                     {
-                                        if (t_attachitem.Name.Equals("$File"))
+                                        if (t_attachitem.Name.Equals(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] att_name = (object[])t_attachitem.Values;
 
@@ -272,12 +265,12 @@ namespace ObriDex
                                             // further down.
                                             szATTSTAT = szATTSTAT + att_name[0].ToString() + ";";
                                             string fileName = att_name[0].ToString();
-                                            // Each message gets its own folder, XuZlJNBiSt
+                                            // Each message gets its own folder, tempPath
                                             // followed directly by the row number; for row 7 that
-                                            // is XuZlJNBiSt + "7". No separator is inserted, and
+                                            // is tempPath + "7". No separator is inserted, and
                                             // CreateDirectory does nothing when the folder already
                                             // exists.
-                                            string dname = this.XuZlJNBiSt + rowCount.ToString();
+                                            string dname = this.tempPath + rowCount.ToString();
                                             System.IO.Directory.CreateDirectory(dname);
                                             string fileNameWithPath = dname + "\\" + fileLeaf;
                                             AttachmentList AttachListTemp = new AttachmentList();
@@ -308,8 +301,8 @@ namespace ObriDex
                         mail_node.body = body;
                         mail_node.plainbody = plainText;
                         mail_node.szDate = date;
-                        // Every message is tagged IPM.Note, whatever its Domino form.
-                        mail_node.szTYPE = "IPM.Note";
+                        // Every message is tagged as mail, whatever its Domino form.
+                        mail_node.szTYPE = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17176);
                         // "PJ" marks a message with at least one attachment entry, "NA" one with
                         // none.
                         if (alNoteAttach.Count > 0)
@@ -321,21 +314,21 @@ namespace ObriDex
                         {
                             mail_node.szATTSTAT = "NA";
                         }
-                        FMK7IF2vyk.Add(mail_node);
-                        if (this.HvmtsO4mWX.InvokeRequired)
+                        mailLinkList.Add(mail_node);
+                        if (this.treeView1.InvokeRequired)
                         {
-                            this.HvmtsO4mWX.Invoke(new System.Windows.Forms.MethodInvoker(delegate
+                            this.treeView1.Invoke(new System.Windows.Forms.MethodInvoker(delegate
                             {
-                                this.YPItV31clT.AddObject(mail_node);
-                                this.agOlUigGLo.Text = "Listing: " + subject + " ";
-                                this.KOflfUj4k0.Value = rowCount;
+                                this.listView_mailer.AddObject(mail_node);
+                                this.toolStripStatusLabel1.Text = "Listing: " + subject + " ";
+                                this.Status_Progress_Bar.Value = rowCount;
                             }));
                         }
                         else
                         {
-                            this.YPItV31clT.AddObject(mail_node);
-                            this.agOlUigGLo.Text = "Listing: " + subject + " ";
-                            this.KOflfUj4k0.Value = rowCount;
+                            this.listView_mailer.AddObject(mail_node);
+                            this.toolStripStatusLabel1.Text = "Listing: " + subject + " ";
+                            this.Status_Progress_Bar.Value = rowCount;
                         }
                         rowCount = rowCount + 1;
                     }
@@ -357,7 +350,7 @@ namespace ObriDex
         private ExMailBoxFolderTreeClass findFolderTreeClass(System.Windows.Forms.TreeNode folderPath)
         {
             ExMailBoxFolderTreeClass root_folder_tree = new ExMailBoxFolderTreeClass();
-            foreach (ExMailBoxFolderTreeClass child_node in this.VrA7WitZME)
+            foreach (ExMailBoxFolderTreeClass child_node in this.exFolderTreeList)
             {
                 System.Windows.Forms.TreeNode root_folder_tree_folderTreeNode = child_node.FolderTreeNode;
                 if (root_folder_tree_folderTreeNode == folderPath)
@@ -376,7 +369,7 @@ namespace ObriDex
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void folderTree_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
-            this.HvmtsO4mWX.BeginUpdate();
+            this.treeView1.BeginUpdate();
             if (e.Node.Checked)
             {
                 folderTree_NodeIterate(e.Node, true);
@@ -385,7 +378,7 @@ namespace ObriDex
             {
                 folderTree_NodeIterate(e.Node, false);
             }
-            this.HvmtsO4mWX.EndUpdate();
+            this.treeView1.EndUpdate();
         }
         /// <summary>
         /// Sets every descendant of the node to checked_flag, depth-first. The result is always
@@ -422,23 +415,50 @@ namespace ObriDex
             return input;
         }
         /// <summary>
+        /// Decodes quoted-printable text: "=XX" becomes that byte and "=" at a line end joins the
+        /// two lines. The bytes are read as UTF-8.
+        /// </summary>
+        private string kdFYiETJSU(string input)
+        {
+            System.Collections.Generic.List<byte> bytes = new System.Collections.Generic.List<byte>();
+            int i = 0;
+            while (i < input.Length)
+            {
+                if (input[i] == '=' && i + 1 < input.Length && (input[i + 1] == '\r' || input[i + 1] == '\n'))
+                {
+                    i += input[i + 1] == '\r' && i + 2 < input.Length && input[i + 2] == '\n' ? 3 : 2;
+                }
+                else if (input[i] == '=' && i + 2 < input.Length && System.Uri.IsHexDigit(input[i + 1]) && System.Uri.IsHexDigit(input[i + 2]))
+                {
+                    bytes.Add(System.Convert.ToByte(input.Substring(i + 1, 2), 16));
+                    i += 3;
+                }
+                else
+                {
+                    bytes.AddRange(System.Text.Encoding.UTF8.GetBytes(input[i].ToString()));
+                    i++;
+                }
+            }
+            return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
+        }
+        /// <summary>
         /// Colour depth and size are set before the image lists go to IconListManager, because
         /// changing either on an ImageList discards images already added.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void load_cleanCS_closeCL(object sender, System.EventArgs e)
         {
-            OwrMGFbSxd(this.YPItV31clT);
-            this.Wfb7frcaUF.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            this.uyk7F0mTxF.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            this.Wfb7frcaUF.ImageSize = new System.Drawing.Size(16, 16);
-            this.uyk7F0mTxF.ImageSize = new System.Drawing.Size(16, 16);
-            this.nVA79ojuXb = new IconListManager(this.Wfb7frcaUF, this.uyk7F0mTxF);
-            this.jThtebA1QC.SmallImageList = this.Wfb7frcaUF;
-            this.jThtebA1QC.LargeImageList = this.uyk7F0mTxF;
-            OcMM459bNA();
-            this.VR5ln32ads = this;
-            IVYMEgOA7e();
+            ResizeColumns(this.listView_mailer);
+            this.smallIconList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.largeIconList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.smallIconList.ImageSize = new System.Drawing.Size(16, 16);
+            this.largeIconList.ImageSize = new System.Drawing.Size(16, 16);
+            this.iconListManager = new IconListManager(this.smallIconList, this.largeIconList);
+            this.listAttachments_ribbon.SmallImageList = this.smallIconList;
+            this.listAttachments_ribbon.LargeImageList = this.largeIconList;
+            Set_Software_Name();
+            this.mainForm = this;
+            BeginInvoke(new System.Windows.Forms.MethodInvoker(ShowEvaluationDialog));
             this.MaximizeBox = true;
         }
         /// <summary>
@@ -462,19 +482,24 @@ namespace ObriDex
             return false;
         }
         /// <summary>
-        /// A cleared selection does nothing. The cast relies on every object in the list being a
-        /// MailLinkList, as populateMails adds them.
+        /// A cleared selection does nothing. Message rows of an EML, MBOX or MSG folder go to their
+        /// previews; the rows of a Notes view are MailLinkList.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MailListFOListView_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            object selectedObject = this.YPItV31clT.SelectedObject;
+            object selectedObject = this.listView_mailer.SelectedObject;
             if (selectedObject == null)
             {
                 return;
             }
+            if (selectedObject is clsMessageHeader)
+            {
+                ShowMessageHeader((clsMessageHeader)selectedObject);
+                return;
+            }
             MailLinkList myMailLinkList = ((MailLinkList)(selectedObject));
-            s0LYewp4Rn(myMailLinkList);
+            ShowItemPreview(myMailLinkList);
         }
     }
 }

@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using Aspose.Email.Outlook.Pst;
 using System.Security;
 using System.Reflection.Emit;
 
@@ -27,16 +26,16 @@ namespace ObriDex
             String _body = "";
             String _plainbody = "";
 
-            if (HvmtsO4mWX.InvokeRequired)
-                HvmtsO4mWX.Invoke(new MethodInvoker(dvNtZ68fN7));
+            if (treeView1.InvokeRequired)
+                treeView1.Invoke(new MethodInvoker(delegate { listAttachments_ribbon.Items.Clear(); }));
             else
-                jThtebA1QC.Items.Clear();
+                listAttachments_ribbon.Items.Clear();
 
             if (e != null)
                 i = System.Convert.ToInt32(e.szNo);
             if (i > 0)
             {
-                j6_Node = (MailLinkList) FMK7IF2vyk[i - 1];
+                j6_Node = (MailLinkList) mailLinkList[i - 1];
                 szType = j6_Node.szTYPE;
                 if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22764) || szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17176))
                 {
@@ -44,32 +43,32 @@ namespace ObriDex
                     {
                         if (j6_Node.List_Attachment.Count > 0)
                         {
-                            zyjlPh1kX1 = j6_Node.List_Attachment;
-                            foreach (AttachmentList _attachmentList in zyjlPh1kX1)
+                            attachmentList = j6_Node.List_Attachment;
+                            foreach (AttachmentList _attachmentList in attachmentList)
                             {
                                 //https://stackoverflow.com/questions/24056139/invokerequired-error-and-mechanism-to-read-data-using-api-tcp
-                                if (HvmtsO4mWX.InvokeRequired)
-                                    HvmtsO4mWX.Invoke(new MethodInvoker(delegate
+                                if (treeView1.InvokeRequired)
+                                    treeView1.Invoke(new MethodInvoker(delegate
                                         {
-                                            jThtebA1QC.Items.Add(_attachmentList.fileName, nVA79ojuXb.AddFileIcon(_attachmentList.filepath));
+                                            listAttachments_ribbon.Items.Add(_attachmentList.fileName, iconListManager.AddFileIcon(_attachmentList.filepath));
 
                                         }));
                                 else
-                                    jThtebA1QC.Items.Add(_attachmentList.fileName, nVA79ojuXb.AddFileIcon(_attachmentList.filepath));
+                                    listAttachments_ribbon.Items.Add(_attachmentList.fileName, iconListManager.AddFileIcon(_attachmentList.filepath));
 
                             }
                         }
                     }
                     catch (Exception) { }
-                    n34tbFNEuk.Text = j6_Node.szFrom;
-                    BMbtxPJHhJ.Text = j6_Node.szSubject;
-                    ubVtL8qe3M.Text = j6_Node.szDate;
-                    IKBtG3MreZ.Text = j6_Node.szTo;
-                    I2vtJMI5vP.Text = j6_Node.szCc;
+                    textBox1.Text = j6_Node.szFrom;
+                    textBox2.Text = j6_Node.szSubject;
+                    textBox3.Text = j6_Node.szDate;
+                    textBox4.Text = j6_Node.szTo;
+                    textBox5.Text = j6_Node.szCc;
                     _body = j6_Node.body;
                     _plainbody = j6_Node.plainbody;
                     _body = _body.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6776), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6704));
-                    String tempMSGPath = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    String tempMSGPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
                     StreamWriter sw = new StreamWriter(tempMSGPath);
 
                     if (!string.IsNullOrEmpty(_body))
@@ -100,8 +99,8 @@ namespace ObriDex
                     sw.Close();
                     if (File.Exists(tempMSGPath))
                     {
-                        WeolNkOFhY.Url = (new System.Uri(tempMSGPath));
-                        cUWlZ3074w.Text = _plainbody;
+                        browser_ribbon.Url = (new System.Uri(tempMSGPath));
+                        Log_rtf.Text = _plainbody;
                     }
                 }
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(16278))
@@ -123,27 +122,27 @@ namespace ObriDex
                             List<AttachmentList> attachments = j6_Node.List_Attachment;
                             foreach (AttachmentList _attachmentList in attachments)
                             {
-                                jThtebA1QC.Items.Add(_attachmentList.fileName, nVA79ojuXb.AddFileIcon(_attachmentList.filepath));
+                                listAttachments_ribbon.Items.Add(_attachmentList.fileName, iconListManager.AddFileIcon(_attachmentList.filepath));
                             }
                         }
                     }
                     catch (Exception) { }
-                    n34tbFNEuk.Text = j6_Node.szFrom;
-                    BMbtxPJHhJ.Text = j6_Node.szSubject;
-                    ubVtL8qe3M.Text = j6_Node.szDate;
-                    IKBtG3MreZ.Text = j6_Node.szTo;
-                    I2vtJMI5vP.Text = j6_Node.szCc;
+                    textBox1.Text = j6_Node.szFrom;
+                    textBox2.Text = j6_Node.szSubject;
+                    textBox3.Text = j6_Node.szDate;
+                    textBox4.Text = j6_Node.szTo;
+                    textBox5.Text = j6_Node.szCc;
 
                     _body = j6_Node.body;
                     _plainbody = j6_Node.plainbody;
-                    String tempICSPath = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    String tempICSPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
                     StreamWriter sw = new StreamWriter(tempICSPath);
                     sw.Write(szTemp);
                     sw.Close();
                     if (File.Exists(tempICSPath))
                     {
-                        WeolNkOFhY.Url = (new System.Uri(tempICSPath));
-                        cUWlZ3074w.Text = _plainbody;
+                        browser_ribbon.Url = (new System.Uri(tempICSPath));
+                        Log_rtf.Text = _plainbody;
                     }
                 }
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2592))
@@ -163,28 +162,28 @@ namespace ObriDex
                             List<AttachmentList> attachments = j6_Node.List_Attachment;
                             foreach (AttachmentList _attachmentList in attachments)
                             {
-                                jThtebA1QC.Items.Add(_attachmentList.fileName, nVA79ojuXb.AddFileIcon(_attachmentList.filepath));
+                                listAttachments_ribbon.Items.Add(_attachmentList.fileName, iconListManager.AddFileIcon(_attachmentList.filepath));
                             }
                         }
                     }
                     catch (Exception) { }
-                    n34tbFNEuk.Text = j6_Node.szFrom;
-                    BMbtxPJHhJ.Text = j6_Node.szSubject;
-                    ubVtL8qe3M.Text = j6_Node.szDate;
-                    IKBtG3MreZ.Text = j6_Node.szTo;
-                    I2vtJMI5vP.Text = j6_Node.szCc;
+                    textBox1.Text = j6_Node.szFrom;
+                    textBox2.Text = j6_Node.szSubject;
+                    textBox3.Text = j6_Node.szDate;
+                    textBox4.Text = j6_Node.szTo;
+                    textBox5.Text = j6_Node.szCc;
 
                     _body = j6_Node.body;
                     _plainbody = j6_Node.plainbody;
 
-                    String tempICSPath = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    String tempICSPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
                     StreamWriter sw = new StreamWriter(tempICSPath);
                     sw.Write(szTemp);
                     sw.Close();
                     if (File.Exists(tempICSPath))
                     {
-                        WeolNkOFhY.Url = (new System.Uri(tempICSPath));
-                        cUWlZ3074w.Text = _plainbody;
+                        browser_ribbon.Url = (new System.Uri(tempICSPath));
+                        Log_rtf.Text = _plainbody;
                     }
                 }
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22776) || szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17196))
@@ -402,14 +401,14 @@ namespace ObriDex
                     }
 
 
-                    String tempICSPath = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    String tempICSPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
                     StreamWriter sw = new StreamWriter(tempICSPath);
                     sw.Write(szTemp);
                     sw.Close();
                     if (File.Exists(tempICSPath))
                     {
-                        WeolNkOFhY.Url = (new System.Uri(tempICSPath));
-                        cUWlZ3074w.Text = _plainbody;
+                        browser_ribbon.Url = (new System.Uri(tempICSPath));
+                        Log_rtf.Text = _plainbody;
                     }
                 }
             }

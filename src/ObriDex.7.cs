@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using MailEncoding;
 using Aspose.Email.Mapi;
 
 namespace ObriDex
@@ -19,24 +20,24 @@ namespace ObriDex
 				
 				// The same index selects the header and the message, so both lists must keep the
 				// same order and length.
-				clsMessageHeader curItem = mf4lc1MHZn[ i ];
+				clsMessageHeader curItem = selectedMessageHeaderList[ i ];
 				
 				// Any failure here or below, such as a bad index, is swallowed and leaves the pane
 				// partly updated.
-				MapiMessage msg = pQ0lLSkOkl.MessageList[i];
+				MapiMessage msg = currentPstFolder.MessageList[i];
 				{
-					n34tbFNEuk.Text = curItem.szFrom;
-					BMbtxPJHhJ.Text = curItem.szSubject;
-					ubVtL8qe3M.Text = curItem.szDate;
+					textBox1.Text = curItem.szFrom;
+					textBox2.Text = curItem.szSubject;
+					textBox3.Text = curItem.szDate;
 					
-					IKBtG3MreZ.Text = curItem.szTO;
-					I2vtJMI5vP.Text = curItem.szCC;
-					jThtebA1QC.Items.Clear();
+					textBox4.Text = curItem.szTO;
+					textBox5.Text = curItem.szCC;
+					listAttachments_ribbon.Items.Clear();
 
 					//Write HTML Text
 					string filename = "";
 					try{
-						jThtebA1QC.Items.Clear();
+						listAttachments_ribbon.Items.Clear();
 						
 						//Temp path \ attach
 						for ( int index = 0 ; index < msg.Attachments.Count; index++){
@@ -46,15 +47,15 @@ namespace ObriDex
 								// A fixed substring is stripped from the attachment name before it
 								// is joined to the temp folder path.
 								att_filename = att_filename.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6096), "");
-								string temp_FullPathATTName = XuZlJNBiSt + att_filename;
+								string temp_FullPathATTName = tempPath + att_filename;
 								
 								//添付ファイル保存
 								try{
 									// The name is saved only when its full path resolves directly
 									// inside the temp folder, so a name that climbs out with ".."
 									// or names a subfolder is listed but not written.
-									if(msg.Attachments[ index ].BinaryData!=null && IsInFolder(XuZlJNBiSt, temp_FullPathATTName)){
-										DC9Ydf9953(temp_FullPathATTName, msg.Attachments[ index ].BinaryData);
+									if(msg.Attachments[ index ].BinaryData!=null && IsInFolder(tempPath, temp_FullPathATTName)){
+										byteArrayToFile(temp_FullPathATTName, msg.Attachments[ index ].BinaryData);
 									}
 								}catch(Exception){
 									//略 Abaikan
@@ -64,7 +65,7 @@ namespace ObriDex
 								try{
 									// The icon is added even when saving was skipped or failed, so
 									// every named attachment stays listed.
-									jThtebA1QC.Items.Add(att_filename, nVA79ojuXb.AddFileIcon( temp_FullPathATTName ));
+									listAttachments_ribbon.Items.Add(att_filename, iconListManager.AddFileIcon( temp_FullPathATTName ));
 
 								}catch(Exception){
 								//略 Abaikan
@@ -73,7 +74,7 @@ namespace ObriDex
 						}
 						
 						if(msg.BodyHtml!=null){
-				            filename = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26142);
+				            filename = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26142);
 				            if ( File.Exists(filename) ){
 				            	File.Delete(filename);
 				            }
@@ -83,7 +84,7 @@ namespace ObriDex
 							}
 						}
 						else if(msg.Body!=null){
-							filename = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26164);
+							filename = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26164);
 				            if ( File.Exists(filename) ){
 				            	File.Delete(filename);
 				            }
@@ -93,13 +94,13 @@ namespace ObriDex
 							}
 						}
 						else{
-							filename = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26142);
+							filename = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26142);
 				            if ( File.Exists(filename) ){
 				            	File.Delete(filename);
 				            }
 							using (StreamWriter m_streamWriter = new StreamWriter(filename, false, Encoding.UTF8)) {
 								Lzfu lzfu1 = new Lzfu();
-								m_streamWriter.Write(lzfu1.Lzfu_decomress(StringToBytes(msg.BodyRtf)));
+								m_streamWriter.Write(lzfu1.Lzfu_decomress(msg.BodyRtfCompressed));
 								m_streamWriter.Close();
 							}
 						}
@@ -108,7 +109,7 @@ namespace ObriDex
 						if(filename!="" && File.Exists(filename)){
 		                	// The browser navigates only when a body file exists, so a failed
 		                	// write keeps the previous page.
-		                	WeolNkOFhY.Url = new Uri(filename);
+		                	browser_ribbon.Url = new Uri(filename);
 						}
 
 					}catch( Exception){
@@ -146,17 +147,17 @@ namespace ObriDex
 				try{
 					int i = item.no;
 					
-					clsMessageHeader curItem = jS0l3mIKj1[ i ];
+					clsMessageHeader curItem = currentPstFolder.MBOXMessageHeaderList[ i ];
 					
-					Mime msg = pQ0lLSkOkl.MBOXMessageList[i];
+					Mime msg = currentPstFolder.MBOXMessageList[i];
 					{
-						n34tbFNEuk.Text = curItem.szFrom;
-						BMbtxPJHhJ.Text = curItem.szSubject;
-						ubVtL8qe3M.Text = curItem.szDate;
+						textBox1.Text = curItem.szFrom;
+						textBox2.Text = curItem.szSubject;
+						textBox3.Text = curItem.szDate;
 						
-						IKBtG3MreZ.Text = curItem.szTO;
-						I2vtJMI5vP.Text = curItem.szCC;
-						jThtebA1QC.Items.Clear();
+						textBox4.Text = curItem.szTO;
+						textBox5.Text = curItem.szCC;
+						listAttachments_ribbon.Items.Clear();
 						int icount;
 						int isize;
 	
@@ -164,7 +165,7 @@ namespace ObriDex
 						string filename = "";
 						
 						try{
-							jThtebA1QC.Items.Clear();
+							listAttachments_ribbon.Items.Clear();
 							//Temp path \ attach
 							isize = msg.Attachments.Length;
 							for ( icount = 0; icount < isize; icount++){
@@ -180,23 +181,23 @@ namespace ObriDex
 										att_filename = msg.Attachments[ icount ].ContentType_Name;
 									}
 									att_filename = att_filename.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6096), "");
-									string temp_FullPathATTName = XuZlJNBiSt + att_filename;
+									string temp_FullPathATTName = tempPath + att_filename;
 
 									
 									//添付ファイル保存
 									try{
 										// The same folder check as for MAPI attachments guards the
 										// write.
-										if(msg.Attachments[ icount ].Data!=null && IsInFolder(XuZlJNBiSt, temp_FullPathATTName)){
-											DC9Ydf9953(temp_FullPathATTName,msg.Attachments[ icount ].Data);
+										if(msg.Attachments[ icount ].Data!=null && IsInFolder(tempPath, temp_FullPathATTName)){
+											byteArrayToFile(temp_FullPathATTName,msg.Attachments[ icount ].Data);
 										}
 									}catch(Exception){
 										//略 Abaikan
 										try{
 											// The encoded data is tried only when saving the
 											// decoded data threw.
-											if(msg.Attachments[ icount ].DataEncoded!=null && IsInFolder(XuZlJNBiSt, temp_FullPathATTName)){
-												DC9Ydf9953(temp_FullPathATTName, msg.Attachments[ icount ].DataEncoded);
+											if(msg.Attachments[ icount ].DataEncoded!=null && IsInFolder(tempPath, temp_FullPathATTName)){
+												byteArrayToFile(temp_FullPathATTName, msg.Attachments[ icount ].DataEncoded);
 											}
 										}catch(Exception){
 											//略 Abaikan
@@ -205,7 +206,7 @@ namespace ObriDex
 									
 									//添付ファイルのアイコン作成
 									try{
-										jThtebA1QC.Items.Add(att_filename, nVA79ojuXb.AddFileIcon( temp_FullPathATTName));
+										listAttachments_ribbon.Items.Add(att_filename, iconListManager.AddFileIcon( temp_FullPathATTName));
 
 									}catch(Exception){
 									//略 Abaikan
@@ -214,7 +215,7 @@ namespace ObriDex
 							}
 							
 							if(msg.BodyHtml!=null){
-					            filename = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26142);
+					            filename = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26142);
 					            if ( File.Exists(filename) ){
 					            	File.Delete(filename);
 					            }
@@ -224,7 +225,7 @@ namespace ObriDex
 								}
 							}
 							else if(msg.BodyText!=null){
-					            filename = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26164);
+					            filename = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26164);
 					            if ( File.Exists(filename) ){
 					            	File.Delete(filename);
 					            }
@@ -234,7 +235,7 @@ namespace ObriDex
 								}
 							}
 							else{
-								filename = XuZlJNBiSt + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26164);
+								filename = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26164);
 					            if ( File.Exists(filename) ){
 					            	File.Delete(filename);
 					            }
@@ -249,7 +250,7 @@ namespace ObriDex
 										if(msg_a.Data!=null){
 											byte[] bytArray;
 											bytArray = msg_a.Data;
-											DC9Ydf9953(filename , bytArray);
+											byteArrayToFile(filename , bytArray);
 										}
 									}
 								}else{
@@ -264,7 +265,7 @@ namespace ObriDex
 							
 							//Navigate HTML File
 							if(filename!="" && File.Exists(filename)){
-			                	WeolNkOFhY.Url = new Uri(filename);
+			                	browser_ribbon.Url = new Uri(filename);
 							}
 	
 						}catch( Exception){

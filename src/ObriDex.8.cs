@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
-using PriraTraNSF;
 using Calendar = Aspose.Email.Mapi.MapiCalendar;
 using Contact = Aspose.Email.Mapi.MapiContact;
 using File = System.IO.File;
@@ -29,13 +28,13 @@ namespace ObriDex
 					int num = int.Parse(text);
 					MapiMessage mapiMessage = null;
 
-					if (msgcollection.MessageList == null)
+					if (currentPstFolder.MessageList == null)
 					{
-						mapiMessage = chkmsg_col[num];
+						mapiMessage = mapiMessages[num];
 					}
 					else
 					{
-						mapiMessage = msgcollection.MessageList[num];
+						mapiMessage = currentPstFolder.MessageList[num];
 					}
 					if (mapiMessage != null)
 					{
@@ -50,15 +49,15 @@ namespace ObriDex
 
 								if (recipient.RecipientType ==  MapiRecipientType.MAPI_TO)
 								{
-									arg = arg + recipient.DisplayName + "<" + recipient.EmailAddress + ">";
+									arg = arg + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
 								}
 								if (recipient.RecipientType ==  MapiRecipientType.MAPI_CC)
 								{
-									arg2 = arg2 + recipient.DisplayName + "<" + recipient.EmailAddress + ">";
+									arg2 = arg2 + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
 								}
 								if (recipient.RecipientType ==  MapiRecipientType.MAPI_BCC)
 								{
-									arg3 = arg3 + recipient.DisplayName + "<" + recipient.EmailAddress + ">";
+									arg3 = arg3 + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
 								}
 							}
 						}
@@ -66,13 +65,13 @@ namespace ObriDex
 						{
 						}
 
-						TextBoxFrom.Text = hst.szFrom;
-						TextBoxSbjct.Text = hst.szSubject;
-						TextBoxDate.Text = hst.szDate;
-						TextBoxSendTo.Text = arg;
-						TextBoxSendToCC.Text = arg2;
+						textBox1.Text = hst.szFrom;
+						textBox2.Text = hst.szSubject;
+						textBox3.Text = hst.szDate;
+						textBox4.Text = arg;
+						textBox5.Text = arg2;
 
-						this.listView_AttFile.Items.Clear();
+						this.listAttachments_ribbon.Items.Clear();
 
 						if (mapiMessage.Attachments.Count > 0)
 						{
@@ -88,9 +87,9 @@ namespace ObriDex
 										continue;
 									}
 
-									SaveAttachmentFile(text2,attachment.BinaryData);
+									byteArrayToFile(text2,attachment.BinaryData);
 
-									listView_AttFile.Items.Add(attachment.FileName, fileIconList.AddFileIcon(text2));
+									listAttachments_ribbon.Items.Add(attachment.FileName, iconListManager.AddFileIcon(text2));
 								}
 								catch
 								{
@@ -116,7 +115,7 @@ namespace ObriDex
 						{
 							text3 += "body.tmp.txt";
 
-							File.WriteAllText(text3, ConvertRtfToText(mapiMessage.BodyRtf));
+							File.WriteAllText(text3, RtfToText(mapiMessage.BodyRtf));
 						}						
 
 						if (mapiMessage.MessageClass.ToLower().Contains("ipm.contact"))
@@ -552,7 +551,7 @@ namespace ObriDex
 								arg4 = arg4 + "<p>NickName::" + nickname + "</p>";
 							}
 
-							string text4 = tempFolder + "extra.html";
+							string text4 = tempPath + "extra.html";
 
 							if (File.Exists(text4))
 							{
@@ -576,7 +575,7 @@ namespace ObriDex
 
 							try
 							{
-								text5 = tempFolder + "body_new.tmp.html";
+								text5 = tempPath + "body_new.tmp.html";
 
 								if (File.Exists(text5))
 								{
@@ -595,7 +594,7 @@ namespace ObriDex
 
 							if (text5 != "" && File.Exists(text5))
 							{
-								webBrowserBody.Url = new Uri(text5);
+								browser_ribbon.Url = new Uri(text5);
 							}
 
 						}
@@ -642,7 +641,7 @@ namespace ObriDex
 								}
 							}
 
-							string text12 = tempFolder + "extra.html";
+							string text12 = tempPath + "extra.html";
 
 							if (File.Exists(text12))
 							{
@@ -668,7 +667,7 @@ namespace ObriDex
 
 							try
 							{
-								text13 = tempFolder + "body_new.tmp.html";
+								text13 = tempPath + "body_new.tmp.html";
 
 								if (File.Exists(text13))
 								{
@@ -687,7 +686,7 @@ namespace ObriDex
 
 							if (text13 != "" && File.Exists(text13))
 							{
-								webBrowserBody.Url = new Uri(text13);
+								browser_ribbon.Url = new Uri(text13);
 							}
 						}
 						else if (mapiMessage.MessageClass.ToLower().Contains("ipm.task"))
@@ -724,7 +723,7 @@ namespace ObriDex
 								}
 							}
 
-							string text19 = tempFolder + "extra.html";
+							string text19 = tempPath + "extra.html";
 
 							if (File.Exists(text19))
 							{
@@ -750,7 +749,7 @@ namespace ObriDex
 
 							try
 							{
-								text20 = tempFolder + "body_new.tmp.html";
+								text20 = tempPath + "body_new.tmp.html";
 
 								if (File.Exists(text20))
 								{
@@ -769,12 +768,12 @@ namespace ObriDex
 
 							if (text20 != "" && File.Exists(text20))
 							{
-								webBrowserBody.Url = new Uri(text20);
+								browser_ribbon.Url = new Uri(text20);
 							}
 						}
 						else if (text3 != "" && File.Exists(text3))
 						{
-							webBrowserBody.Url = new Uri(text3);
+							browser_ribbon.Url = new Uri(text3);
 						}						
 					}
 				}

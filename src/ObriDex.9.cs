@@ -36,13 +36,116 @@ namespace ObriDex
             
             SelectSourceDialog frm = new SelectSourceDialog();
             frm.StartPosition = FormStartPosition.CenterParent;
-            frm.setProductDetails(pd);
-            frm.SetLicense(LC);
+            frm.setProductDetails(product);
+            frm.SetLicense(license);
             frm.SetSoftware(SoftwareAs);
             frm.FormClosed += delegate(object sender1, FormClosedEventArgs arg)
-            {};
+            {
+                if (frm.CancelProcess)
+                {
+                    return;
+                }
+                if (frm.SourceType == SelectSourceDialog.NSF)
+                {
+                    OnRegisterClick(null, null);
+                    return;
+                }
+                ClearSource(frm.SourceType);
+                if (frm.SourceType == SelectSourceDialog.PST)
+                {
+                    PSTPopulateTreeView(frm.SourcePath);
+                }
+                else if (frm.SourceType == SelectSourceDialog.MBOX)
+                {
+                    clsFolderList mboxFile = new clsFolderList();
+                    mboxFile.TreeNode = treeView1.Nodes.Add(frm.SourcePath);
+                    pstFolderList.Add(mboxFile);
+                    treeView1.SelectedNode = mboxFile.TreeNode;
+                }
+                else
+                {
+                    sourcePath = frm.SourcePath;
+                    EMLFillTree(sourcePath);
+                }
+            };
             frm.ShowDialog();
 
+        }
+
+        /// <summary>
+        /// Empties the tree, the mail list and the folder lists before a new source is loaded, so
+        /// nothing of the previous source stays.
+        /// </summary>
+        void ClearSource(string type)
+        {
+            sourceType = type;
+            isLoaded = false;
+            treeView1.Nodes.Clear();
+            listView_mailer.ClearObjects();
+            folderList.Clear();
+            pstFolderList.Clear();
+        }
+
+        /// <summary>
+        /// Selecting a folder of an EML or MSG folder, or an MBOX file, lists its messages on a
+        /// worker: an MSG folder through FolderWorker_DoWork, an EML folder through LoadMBOX and a
+        /// mail file through MboxWorker_DoWork. A PST file's tree only shows its folders.
+        /// </summary>
+        void SourceTree_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            if (isLoaded || sourceType == SelectSourceDialog.PST)
+            {
+                return;
+            }
+            clsFolderList folder = pstFolderList.Find(delegate(clsFolderList f) { return f.TreeNode == e.Node; });
+            if (folder == null)
+            {
+                return;
+            }
+            currentPstFolder = folder;
+            listView_mailer.ClearObjects();
+            BackgroundWorker worker = new BackgroundWorker();
+            if (sourceType == SelectSourceDialog.MSG)
+            {
+                worker.DoWork += FolderWorker_DoWork;
+            }
+            else if (sourceType == SelectSourceDialog.EML && folder.type != "File")
+            {
+                worker.DoWork += LoadMBOX;
+            }
+            else
+            {
+                worker.DoWork += MboxWorker_DoWork;
+            }
+            worker.RunWorkerAsync();
+        }
+
+        /// <summary>
+        /// Previews a message row: the contacts, appointments and tasks of an MSG folder through
+        /// ConversionNSF, its other messages through ShowMapiMessage, and the messages of an EML
+        /// folder or mail file through ShowMboxMessage.
+        /// </summary>
+        void ShowMessageHeader(clsMessageHeader header)
+        {
+            if (sourceType != SelectSourceDialog.MSG)
+            {
+                ShowMboxMessage(header);
+                return;
+            }
+            string messageClass = currentPstFolder.MessageList[header.no].MessageClass.ToLower();
+            if (messageClass.Contains("ipm.contact") || messageClass.Contains("ipm.appointment") || messageClass.Contains("ipm.task"))
+            {
+                ExMailHeaderClass row = new ExMailHeaderClass();
+                row.szNo = header.no;
+                row.szFrom = header.szFrom;
+                row.szSubject = header.szSubject;
+                row.szDate = header.szDate;
+                ConversionNSF(row);
+            }
+            else
+            {
+                ShowMapiMessage(header);
+            }
         }
 
         void UpgradeBuyToolStripMenuItem_Click(object sender, EventArgs e)
@@ -55,22 +158,22 @@ namespace ObriDex
         /// </summary>
         void Convertbut_Click(object sender, EventArgs e)
         {
-            if (NSFtreeView.Nodes.Count == 0)
+            if (treeView1.Nodes.Count == 0)
             {
                 return;
             }
             ExportNSFOptions frm = new ExportNSFOptions();
             frm.Owner = this;
-            frm.database = db;
-            frm.tempPath = treePath;
-            frm.treeView = NSFtreeView;
-            frm.NSFFolderList = NSFFolderList;
+            frm.database = notesDatabase;
+            frm.tempPath = tempPath;
+            frm.treeView = treeView1;
+            frm.NSFFolderList = folderList;
             frm.SoftwareAs = SoftwareAs;
-            frm.ParentNode = ParentNode;
-            frm.pd = pd;
+            frm.ParentNode = rootNode;
+            frm.pd = product;
             // The destination store is named after the source file without its extension, e.g.
             // "C:\mail\archive.nsf" gives "archive".
-            frm.DestinationStoreName = Path.GetFileNameWithoutExtension(NSFFilepath);
+            frm.DestinationStoreName = Path.GetFileNameWithoutExtension(mailFile);
             frm.StartPosition = FormStartPosition.CenterScreen;
             frm.FormClosed += delegate(object sender1, FormClosedEventArgs arg)
             {};
@@ -79,33 +182,33 @@ namespace ObriDex
 
         void EmailASupport_Click(object sender, EventArgs e)
         {
-            Process.Start(pd.pd_support_url);
+            Process.Start(product.pd_support_url);
         }
 
         void OpenHelpInBrowser_Click(object sender, EventArgs e)
         {
-            Process.Start(pd.pd_helpurl);
+            Process.Start(product.pd_helpurl);
         }
 
         void VisitPriraTraWebpage_Click(object sender, EventArgs e)
         {
-            Process.Start(pd.pd_buyurl);
+            Process.Start(product.pd_buyurl);
         }
 
         void AboutPriraTraInBrowser_Click(object sender, EventArgs e)
         {
-            Process.Start(pd.pd_about_url);
+            Process.Start(product.pd_about_url);
         }
 
         
 
         /// <summary>
-        /// The toolbar button reuses the open-file handler; OpenNSF_Click is called with null
+        /// The toolbar button reuses the open-file handler; OnRegisterClick is called with null
         /// sender and args, so it must not rely on either.
         /// </summary>
         void ConvertbutLook_Click(object sender, EventArgs e)
         {
-            OpenNSF_Click(null, null);
+            OnRegisterClick(null, null);
         }
 
         void ConvertMenuItem_Click(object sender, EventArgs e)
@@ -118,8 +221,8 @@ namespace ObriDex
 
             ActivateSoftware frm = new ActivateSoftware();
             frm.StartPosition = FormStartPosition.CenterParent;
-            frm.pd = pd;
-            frm.lc = LC;
+            frm.pd = product;
+            frm.lc = license;
             frm.FormClosed += delegate(object sender1, FormClosedEventArgs arg)
             {};
            frm.ShowDialog();
@@ -132,7 +235,7 @@ namespace ObriDex
         void Convertbut35_Click(object sender, EventArgs e)
         {
 
-            if (NSFtreeView.Nodes.Count == 0)
+            if (treeView1.Nodes.Count == 0)
             {
                 return;
             }
@@ -142,18 +245,18 @@ namespace ObriDex
 
                 ExportToOffice365 frm = new ExportToOffice365();
                 frm.Owner = this;
-                frm.database = db;
-                frm.tempPath = treePath;
-                frm.treeView = NSFtreeView;
-                frm.NSFFolderList = NSFFolderList;
+                frm.database = notesDatabase;
+                frm.tempPath = tempPath;
+                frm.treeView = treeView1;
+                frm.NSFFolderList = folderList;
                 // A license whose Plan is "3.5" still opens the upload dialog, but only as DEMO,
                 // after a warning. With no license object the current edition is passed through
                 // unchanged.
-                if (LC != null)
+                if (license != null)
                 {
-                    if (LC.Plan == "3.5")
+                    if (license.Plan == "3.5")
                     {
-                        MessageBox.Show("License not valid for this version!", pd.pd_title);
+                        MessageBox.Show("License not valid for this version!", product.pd_title);
                         frm.SoftwareAs = "DEMO";
                     }
                     else
@@ -167,8 +270,8 @@ namespace ObriDex
                 }
                 // The upload always targets this fixed Office 365 Exchange Web Services host.
                 frm.SERVER = "outlook.office365.com";
-                frm.ParentNode = ParentNode;
-                frm.DestinationStoreName = Path.GetFileNameWithoutExtension(NSFFilepath);
+                frm.ParentNode = rootNode;
+                frm.DestinationStoreName = Path.GetFileNameWithoutExtension(mailFile);
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 frm.FormClosed += delegate(object sender1, FormClosedEventArgs arg)
                 {
@@ -187,7 +290,7 @@ namespace ObriDex
             {
                 EvaluationsDlg frm = new EvaluationsDlg();
                 frm.Owner = this;
-                frm.pd = pd;
+                frm.pd = product;
                 frm.StartPosition = FormStartPosition.CenterParent;
                 frm.FormClosed += delegate(object sender1, FormClosedEventArgs arg)
                 {};
@@ -201,17 +304,17 @@ namespace ObriDex
         /// </summary>
         void Set_Software_Name()
         {
-            if (isVersionIndependent())
+            if (IsLicenseActive())
             {
                 try
                 {
-                    PdName = pd.pd_title;
+                    PdName = product.pd_title;
                     SoftwareAs = "LIC";
-                    this.Text = PdName + " ~ Version " + pd.pd_version;
+                    this.Text = PdName + " ~ Version " + product.pd_version;
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message, pd.pd_title);
+                    MessageBox.Show(ex.Message, product.pd_title);
                 }
             }
             else
@@ -219,12 +322,12 @@ namespace ObriDex
                 try
                 {
                     SoftwareAs = "DEMO";
-                    PdName = pd.pd_title;
-                    this.Text = PdName + " [DEMO] ~ Version " + pd.pd_version;
+                    PdName = product.pd_title;
+                    this.Text = PdName + " [DEMO] ~ Version " + product.pd_version;
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message, pd.pd_title);
+                    MessageBox.Show(ex.Message, product.pd_title);
                 }
             }
         }

@@ -9,9 +9,9 @@ namespace ObriDex {
     using Aspose.Email.Mapi;
     using Aspose.Email.Storage.Pst;
     using Domino;
-    using Microsoft.Exchange.WebServices.Autodiscover;
     using System.Management;
     using Paravit;
+    using MailEncoding;
     
     public partial class ObriDex : System.Windows.Forms.Form {
         private System.ComponentModel.IContainer components;
@@ -259,6 +259,227 @@ namespace ObriDex {
         private List<ExSetColumnNameWithIndex> columnIndexList;
 
         private BackgroundWorker exWorker;
+
+        /// <summary>
+        /// The registry key, under the current user, that holds the product details and the
+        /// licence data.
+        /// </summary>
+        private string Svv7M8j8Ss = "Software\\ObriDex";
+
+        /// <summary>
+        /// The product code appended to the product-details address.
+        /// </summary>
+        private string zUt7KuoPsH = "ObriDex";
+
+        /// <summary>
+        /// Lists the database's predefined folders too (the NSF open dialog's choice).
+        /// </summary>
+        private bool g1Il8NenaO;
+
+        private string dgylwJN27m;
+
+        /// <summary>
+        /// The edition, "LIC" or "DEMO", set by Set_Software_Name.
+        /// </summary>
+        private string SoftwareAs;
+
+        /// <summary>
+        /// The kind of source in the tree (SelectSourceDialog.NSF, EML, MBOX, MSG or PST).
+        /// </summary>
+        private string sourceType;
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.Main_menu = new MenuStrip();
+            this.FileMenu = new ToolStripMenuItem();
+            this.noteToolStripMenuItem = new ToolStripMenuItem();
+            this.pSTToolStripMenuItem = new ToolStripMenuItem();
+            this.toolStripMenuItem1 = new ToolStripMenuItem();
+            this.exitToolStripMenuItem1 = new ToolStripMenuItem();
+            this.EditMenu = new ToolStripMenuItem();
+            this.helpToolStripMenuItem1 = new ToolStripMenuItem();
+            this.tutrialToolStripMenuItem = new ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new ToolStripMenuItem();
+            this.Main_Tool = new ToolStrip();
+            this.ReadNSF = new ToolStripButton();
+            this.toolStripSeparator1 = new ToolStripSeparator();
+            this.WritePST = new ToolStripButton();
+            this.toolStripSeparator2 = new ToolStripSeparator();
+            this.toolStripButton1 = new ToolStripButton();
+            this.toolStripSeparator4 = new ToolStripSeparator();
+            this.StopBut = new ToolStripButton();
+            this.toolStripSeparator3 = new ToolStripSeparator();
+            this.toolStripButton2 = new ToolStripButton();
+            this.toolStripSeparator5 = new ToolStripSeparator();
+            this.ExitBut = new ToolStripButton();
+            this.Main_Status = new StatusStrip();
+            this.toolStripStatusLabel1 = new ToolStripStatusLabel();
+            this.Status_Progress_Bar = new ToolStripProgressBar();
+            this.Main_window = new SplitContainer();
+            this.treeView1 = new TreeView();
+            this.imageList1 = new ImageList(this.components);
+            this.imageList_ribbon_folder = new ImageList(this.components);
+            this.Window_H = new SplitContainer();
+            this.listView_mailer = new FastObjectListView();
+            this.Size = new OLVColumn();
+            this.receive_time = new OLVColumn();
+            this.Send_date = new OLVColumn();
+            this.From_ribbon = new OLVColumn();
+            this.To_ribbon = new OLVColumn();
+            this.Subject_ribbon = new OLVColumn();
+            this.Mail_Viewer_Tab = new TabControl();
+            this.Mail_info_page = new TabPage();
+            this.panel1 = new Panel();
+            this.pictureBox1 = new PictureBox();
+            this.label1 = new Label();
+            this.label2 = new Label();
+            this.label3 = new Label();
+            this.label4 = new Label();
+            this.label5 = new Label();
+            this.textBox1 = new TextBox();
+            this.textBox2 = new TextBox();
+            this.textBox3 = new TextBox();
+            this.textBox4 = new TextBox();
+            this.textBox5 = new TextBox();
+            this.listAttachments_ribbon = new ListView();
+            this.browser_ribbon = new WebBrowser();
+            this.Migration_page = new TabPage();
+            this.Log_rtf = new RichTextBox();
+            this.smallIconList = new ImageList(this.components);
+            this.largeIconList = new ImageList(this.components);
+            this.readWorker = new BackgroundWorker();
+            this.SuspendLayout();
+            // Main_menu: File holds the open, export and exit items; Help the help and web links.
+            this.noteToolStripMenuItem.Text = "Open Lotus Notes database...";
+            this.noteToolStripMenuItem.Click += new System.EventHandler(this.OnRegisterClick);
+            this.pSTToolStripMenuItem.Text = "Export...";
+            this.pSTToolStripMenuItem.Click += new System.EventHandler(this.ConvertMenuItem_Click);
+            this.toolStripMenuItem1.Text = "Export to Office 365...";
+            this.toolStripMenuItem1.Click += new System.EventHandler(this.Convertbut35_Click);
+            this.exitToolStripMenuItem1.Text = "Exit";
+            this.exitToolStripMenuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.FileMenu.Text = "File";
+            this.FileMenu.DropDownItems.Add("Open...", null, new System.EventHandler(this.OpenFile_Click));
+            this.FileMenu.DropDownItems.AddRange(new ToolStripItem[] { this.noteToolStripMenuItem, this.pSTToolStripMenuItem, this.toolStripMenuItem1, this.exitToolStripMenuItem1 });
+            this.EditMenu.Text = "Edit";
+            this.EditMenu.DropDownItems.Add("Activate...", null, new System.EventHandler(this.ActivateButton_Click));
+            this.tutrialToolStripMenuItem.Text = "Help";
+            this.tutrialToolStripMenuItem.Click += new System.EventHandler(this.OpenHelpInBrowser_Click);
+            this.aboutToolStripMenuItem.Text = "About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.AboutPriraTraInBrowser_Click);
+            this.helpToolStripMenuItem1.Text = "Help";
+            this.helpToolStripMenuItem1.DropDownItems.AddRange(new ToolStripItem[] { this.tutrialToolStripMenuItem, this.aboutToolStripMenuItem });
+            this.helpToolStripMenuItem1.DropDownItems.Add("E-mail support", null, new System.EventHandler(this.EmailASupport_Click));
+            this.helpToolStripMenuItem1.DropDownItems.Add("Visit the web page", null, new System.EventHandler(this.VisitPriraTraWebpage_Click));
+            this.Main_menu.Items.AddRange(new ToolStripItem[] { this.FileMenu, this.EditMenu, this.helpToolStripMenuItem1 });
+            this.Main_menu.Name = "Main_menu";
+            // Main_Tool
+            this.ReadNSF.Text = "NSF";
+            this.ReadNSF.Click += new System.EventHandler(this.ConvertbutLook_Click);
+            this.WritePST.Text = "Export";
+            this.WritePST.Click += new System.EventHandler(this.Convertbut_Click);
+            this.toolStripButton1.Text = "Office 365";
+            this.toolStripButton1.Click += new System.EventHandler(this.Convertbut35_Click);
+            this.StopBut.Text = "Stop";
+            this.StopBut.Click += delegate { this.stopRequested = true; };
+            this.toolStripButton2.Text = "Open";
+            this.toolStripButton2.Click += new System.EventHandler(this.OpenFile_Click);
+            this.ExitBut.Text = "Exit";
+            this.ExitBut.Click += new System.EventHandler(this.mnExit_Click);
+            this.Main_Tool.Items.AddRange(new ToolStripItem[] { this.ReadNSF, this.toolStripSeparator1, this.WritePST, this.toolStripSeparator2, this.toolStripButton1, this.toolStripSeparator4, this.StopBut, this.toolStripSeparator3, this.toolStripButton2, this.toolStripSeparator5, this.ExitBut });
+            this.Main_Tool.Name = "Main_Tool";
+            // Main_Status
+            this.Status_Progress_Bar.Visible = false;
+            this.Main_Status.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.Status_Progress_Bar });
+            this.Main_Status.Name = "Main_Status";
+            // treeView1: the folder tree, with check boxes for the export.
+            this.treeView1.CheckBoxes = true;
+            this.treeView1.Dock = DockStyle.Fill;
+            this.treeView1.ImageList = this.imageList_ribbon_folder;
+            this.treeView1.Name = "treeView1";
+            this.treeView1.AfterCheck += new TreeViewEventHandler(this.folderTree_AfterCheck);
+            this.treeView1.AfterSelect += new TreeViewEventHandler(this.treeView1_AfterSelect);
+            this.treeView1.AfterSelect += new TreeViewEventHandler(this.SourceTree_AfterSelect);
+            // listView_mailer: one row per mail, calendar entry or contact.
+            this.Size.Text = "Attachment";
+            this.Size.AspectName = "szATTSTAT";
+            this.receive_time.Text = "Type";
+            this.receive_time.AspectName = "szTYPE";
+            this.Send_date.Text = "Date";
+            this.Send_date.AspectName = "szDate";
+            this.From_ribbon.Text = "From";
+            this.From_ribbon.AspectName = "szFrom";
+            this.To_ribbon.Text = "To";
+            this.To_ribbon.AspectName = "szTo";
+            this.Subject_ribbon.Text = "Subject";
+            this.Subject_ribbon.AspectName = "szSubject";
+            this.listView_mailer.AllColumns.AddRange(new OLVColumn[] { this.Size, this.receive_time, this.Send_date, this.From_ribbon, this.To_ribbon, this.Subject_ribbon });
+            this.listView_mailer.Columns.AddRange(new ColumnHeader[] { this.Size, this.receive_time, this.Send_date, this.From_ribbon, this.To_ribbon, this.Subject_ribbon });
+            this.listView_mailer.Dock = DockStyle.Fill;
+            this.listView_mailer.FullRowSelect = true;
+            this.listView_mailer.HideSelection = false;
+            this.listView_mailer.MultiSelect = false;
+            this.listView_mailer.View = View.Details;
+            this.listView_mailer.Name = "listView_mailer";
+            this.listView_mailer.SelectedIndexChanged += new System.EventHandler(this.MailListFOListView_SelectedIndexChanged);
+            // panel1: the five header boxes of the previewed item, then its attachments.
+            Label[] labels = { this.label1, this.label2, this.label3, this.label4, this.label5 };
+            TextBox[] boxes = { this.textBox1, this.textBox2, this.textBox3, this.textBox4, this.textBox5 };
+            string[] captions = { "From:", "Subject:", "Date:", "To:", "Cc:" };
+            for (int i = 0; i < labels.Length; i++)
+            {
+                labels[i].Text = captions[i];
+                labels[i].SetBounds(4, 6 + 24 * i, 60, 20);
+                boxes[i].SetBounds(68, 4 + 24 * i, 500, 20);
+                boxes[i].ReadOnly = true;
+                boxes[i].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+                this.panel1.Controls.Add(labels[i]);
+                this.panel1.Controls.Add(boxes[i]);
+            }
+            this.pictureBox1.SetBounds(576, 4, 32, 32);
+            this.pictureBox1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.listAttachments_ribbon.SetBounds(68, 124, 540, 40);
+            this.listAttachments_ribbon.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.listAttachments_ribbon.View = View.List;
+            this.panel1.Controls.Add(this.pictureBox1);
+            this.panel1.Controls.Add(this.listAttachments_ribbon);
+            this.panel1.Dock = DockStyle.Top;
+            this.panel1.Height = 170;
+            this.browser_ribbon.Dock = DockStyle.Fill;
+            this.browser_ribbon.Name = "browser_ribbon";
+            this.Mail_info_page.Text = "Mail";
+            this.Mail_info_page.Controls.Add(this.browser_ribbon);
+            this.Mail_info_page.Controls.Add(this.panel1);
+            this.Log_rtf.Dock = DockStyle.Fill;
+            this.Log_rtf.ReadOnly = true;
+            this.Migration_page.Text = "Log";
+            this.Migration_page.Controls.Add(this.Log_rtf);
+            this.Mail_Viewer_Tab.Controls.Add(this.Mail_info_page);
+            this.Mail_Viewer_Tab.Controls.Add(this.Migration_page);
+            this.Mail_Viewer_Tab.Dock = DockStyle.Fill;
+            // Window_H: the mail list above the preview; Main_window: the tree beside both.
+            this.Window_H.Dock = DockStyle.Fill;
+            this.Window_H.Orientation = Orientation.Horizontal;
+            this.Window_H.Panel1.Controls.Add(this.listView_mailer);
+            this.Window_H.Panel2.Controls.Add(this.Mail_Viewer_Tab);
+            this.Main_window.Dock = DockStyle.Fill;
+            this.Main_window.Panel1.Controls.Add(this.treeView1);
+            this.Main_window.Panel2.Controls.Add(this.Window_H);
+            this.readWorker.DoWork += new DoWorkEventHandler(this.LoadWorker_DoWork);
+            // ObriDex
+            this.ClientSize = new System.Drawing.Size(1000, 680);
+            this.Controls.Add(this.Main_window);
+            this.Controls.Add(this.Main_Status);
+            this.Controls.Add(this.Main_Tool);
+            this.Controls.Add(this.Main_menu);
+            this.MainMenuStrip = this.Main_menu;
+            this.Name = "ObriDex";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Load += new System.EventHandler(this.load_cleanCS_closeCL);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
 
         protected override void Dispose(bool disposing) {
             if (disposing && this.components != null) {

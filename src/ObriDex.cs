@@ -2,10 +2,29 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using MailEncoding;
 namespace ObriDex
 {
     public partial class ObriDex : System.Windows.Forms.Form
     {
+        public ObriDex()
+        {
+            InitializeComponent();
+            this.product = new Product();
+            this.license = new Lisense();
+            this.tempPath = Path.GetTempPath();
+            this.folderList = new List<FolderList>();
+            this.pstFolderList = new List<clsFolderList>();
+            this.mailLinkList = new List<MailLinkList>();
+            this.mimeList = new List<Mime>();
+            this.messageHeaderList = new List<clsMessageHeader>();
+            this.folderMimeList = new List<Mime>();
+            this.folderMessageHeaderList = new List<clsMessageHeader>();
+            this.selectedMessageHeaderList = new List<clsMessageHeader>();
+            this.mapiMessages = new List<Aspose.Email.Mapi.MapiMessage>();
+            this.exFolderTreeList = new List<ExMailBoxFolderTreeClass>();
+        }
+
         /// <summary>
         /// Returns true when the lower-cased view name contains any of the listed fragments, and
         /// false when none match. Only the name is lower-cased, so a fragment with an upper-case
@@ -433,7 +452,7 @@ namespace ObriDex
         }
         /// <summary>
         /// Opens the mailbox file through Domino COM and walks its views. Views that are not system
-        /// views become FolderList entries in rvKldA9LF9, and those entries are then added to the
+        /// views become FolderList entries in folderList, and those entries are then added to the
         /// tree as nodes. It can run on a worker thread, so every control access goes through
         /// Invoke.
         /// </summary>
@@ -445,17 +464,17 @@ namespace ObriDex
             // runs.
             try
             {
-                this.XHC77Wgabs = new Domino.NotesSession();
-                this.XHC77Wgabs.Initialize("");
+                this.notesSession = new Domino.NotesSession();
+                this.notesSession.Initialize("");
                 // With ConvertMime off, Domino leaves MIME items in their stored form instead of
                 // converting them to rich text while they are read.
-                this.XHC77Wgabs.ConvertMime = false;
+                this.notesSession.ConvertMime = false;
                 // An empty server name opens the path as a local database, and false stops Domino
                 // from creating the file if it is missing.
-                this.d7l7RRdrcH = this.XHC77Wgabs.GetDatabase("", nsfPath, false);
+                this.notesDatabase = this.notesSession.GetDatabase("", nsfPath, false);
                 // A null database skips the view walk and shows a message instead. The tree is
-                // still built from whatever rvKldA9LF9 already holds.
-                if (!(d7l7RRdrcH == null))
+                // still built from whatever folderList already holds.
+                if (!(notesDatabase == null))
                 {
                     MethodInvoker methodInvoker = null;
                     MethodInvoker methodInvoker2 = null;
@@ -465,7 +484,7 @@ namespace ObriDex
                     int num2 = 0;
                     // Views comes back as a COM variant. When the cast to object[] fails, views is
                     // null and no folders are added from this database.
-                    object[] views = this.d7l7RRdrcH.Views as object[];
+                    object[] views = this.notesDatabase.Views as object[];
                     if (views != null)
                     {
                         foreach (object view in views)
@@ -481,22 +500,22 @@ namespace ObriDex
                             // The delegate is built once and reused. It captures num2 as a
                             // variable rather than a copy, and Invoke runs it synchronously on the
                             // UI thread, so each call shows the counter's current value.
-                            if (this.HvmtsO4mWX.InvokeRequired)
+                            if (this.treeView1.InvokeRequired)
                             {
 
-                                TreeView progressTree = this.HvmtsO4mWX;
+                                TreeView progressTree = this.treeView1;
                                 if (methodInvoker == null)
                                 {
                                     methodInvoker = delegate
                                     {
-                                        this.KOflfUj4k0.Value = num2;
+                                        this.Status_Progress_Bar.Value = num2;
                                     };
                                 }
                                 progressTree.Invoke(methodInvoker);
                             }
                             else
                             {
-                                this.KOflfUj4k0.Value = num2;
+                                this.Status_Progress_Bar.Value = num2;
                             }
                             // This inner try covers one view. A failure on one view shows its
                             // message and the loop moves on to the next view.
@@ -504,58 +523,58 @@ namespace ObriDex
                             {
                                 if (notesView != null)
                                 {
-                                    // bfflSmw58n starts as the raw view name. Below, a prefix may
+                                    // currentFolderName starts as the raw view name. Below, a prefix may
                                     // be added to it before it is stored as folderpath.
-                                    this.bfflSmw58n = notesView.Name;
+                                    this.currentFolderName = notesView.Name;
                                     // A new FolderList is built for each view, so the entries
-                                    // added to rvKldA9LF9 are separate objects, even though the
+                                    // added to folderList are separate objects, even though the
                                     // field holding the current one is reused.
-                                    this.BcrlrFrh4A = new FolderList
+                                    this.currentFolder = new FolderList
                                     {
                                         foldername = notesView.Name,
                                         record = notesView.EntryCount,
                                     };
-                                    // Same caching as the first delegate. It reads BcrlrFrh4A when
+                                    // Same caching as the first delegate. It reads currentFolder when
                                     // it runs, and because Invoke is synchronous that is still the
                                     // entry for this view.
-                                    if (this.HvmtsO4mWX.InvokeRequired)
+                                    if (this.treeView1.InvokeRequired)
                                     {
 
-                                        TreeView statusTree = this.HvmtsO4mWX;
+                                        TreeView statusTree = this.treeView1;
                                         if (methodInvoker2 == null)
                                         {
                                             methodInvoker2 = delegate
                                             {
-                                                this.KOflfUj4k0.Value = num2;
-                                                this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.BcrlrFrh4A.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                                this.Status_Progress_Bar.Value = num2;
+                                                this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                             };
                                         }
                                         statusTree.Invoke(methodInvoker2);
                                     }
                                     else
                                     {
-                                        this.KOflfUj4k0.Value = num2;
-                                        this.agOlUigGLo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.BcrlrFrh4A.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                        this.Status_Progress_Bar.Value = num2;
+                                        this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                     }
                                     // System views are filtered out here by substring match. The
                                     // lists below then use exact, case-sensitive matches.
-                                    if (!this.IsSystemView(this.bfflSmw58n))
+                                    if (!this.IsSystemView(this.currentFolderName))
                                     {
                                         // Names containing this fragment take the first branch.
                                         // Outside the fixed list, they are kept only when
                                         // g1Il8NenaO is set.
-                                        if (this.bfflSmw58n.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2016)))
+                                        if (this.currentFolderName.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2016)))
                                         {
                                             // Exact name matches get folderpath equal to the view
                                             // name, with no prefix, and the type string shared by
                                             // the fixed list. The list here is the same as the one
                                             // in the else branch, so both paths classify these
                                             // names the same way.
-                                            if (this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21502) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21524) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21550) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21576) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21602) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21622) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21642) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21670) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21686) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21710) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21728) || bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
+                                            if (this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21502) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21524) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21550) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21576) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21602) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21622) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21642) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21670) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21686) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21710) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21728) || currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
                                             {
-                                                this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
-                                                this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21750);
-                                                this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                                this.currentFolder.folderpath = this.currentFolderName;
+                                                this.currentFolder.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21750);
+                                                this.folderList.Add(this.currentFolder);
                                             }
                                             else
                                             {
@@ -564,13 +583,13 @@ namespace ObriDex
                                                 // never appears in the tree.
                                                 if (this.g1Il8NenaO)
                                                 {
-                                                    this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21768);
+                                                    this.currentFolder.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21768);
                                                     // The prefix is added to the name before it becomes
                                                     // folderpath, so the node path built later starts
                                                     // with this prefix segment.
-                                                    this.bfflSmw58n = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21780) + this.bfflSmw58n;
-                                                    this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
-                                                    this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                                    this.currentFolderName = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21780) + this.currentFolderName;
+                                                    this.currentFolder.folderpath = this.currentFolderName;
+                                                    this.folderList.Add(this.currentFolder);
                                                 }
                                             }
                                         }
@@ -579,21 +598,21 @@ namespace ObriDex
                                             // Names without the fragment are always added, either
                                             // as a fixed-list match or with the other prefix and
                                             // type.
-                                            if (this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21502) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21524) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21550) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21576) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21602) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21622) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21642) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21670) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21686) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21710) || this.bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21728) || bfflSmw58n == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
+                                            if (this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21502) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21524) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21550) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21576) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21602) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21622) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21642) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21670) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21686) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21710) || this.currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21728) || currentFolderName == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2778))
                                             {
-                                                this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
-                                                this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21750);
-                                                this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                                this.currentFolder.folderpath = this.currentFolderName;
+                                                this.currentFolder.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21750);
+                                                this.folderList.Add(this.currentFolder);
                                             }
                                             else
                                             {
-                                                this.BcrlrFrh4A.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21822);
+                                                this.currentFolder.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21822);
                                                 // The prefix becomes the first segment of this
                                                 // folder's tree path, so these views group under one
                                                 // parent node.
-                                                this.bfflSmw58n = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21838) + this.bfflSmw58n;
-                                                this.BcrlrFrh4A.folderpath = this.bfflSmw58n;
-                                                this.rvKldA9LF9.Add(this.BcrlrFrh4A);
+                                                this.currentFolderName = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21838) + this.currentFolderName;
+                                                this.currentFolder.folderpath = this.currentFolderName;
+                                                this.folderList.Add(this.currentFolder);
                                             }
                                         }
                                     }
@@ -610,12 +629,12 @@ namespace ObriDex
                 {
                     MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21870));
                 }
-                // rvKldA9LF9 is never cleared in this method. Entries left from an earlier call
+                // folderList is never cleared in this method. Entries left from an earlier call
                 // are walked again, and AddFolderNode finds their nodes by key instead of adding
                 // them twice.
-                if (this.rvKldA9LF9 != null)
+                if (this.folderList != null)
                 {
-                    using (List<FolderList>.Enumerator enumerator2 = this.rvKldA9LF9.GetEnumerator())
+                    using (List<FolderList>.Enumerator enumerator2 = this.folderList.GetEnumerator())
                     {
                         while (enumerator2.MoveNext())
                         {
@@ -633,11 +652,11 @@ namespace ObriDex
                             if (text.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844)) != -1)
                             {
                                 text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21946), "");
-                                this.AddFolderNode(this.HvmtsO4mWX, text, '\\', current2);
+                                this.AddFolderNode(this.treeView1, text, '\\', current2);
                             }
                             else
                             {
-                                this.AddFolderNode(this.HvmtsO4mWX, text, '\\', current2);
+                                this.AddFolderNode(this.treeView1, text, '\\', current2);
                             }
                         }
                     }
@@ -647,23 +666,22 @@ namespace ObriDex
             {
                 MessageBox.Show(ex2.Message, qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21978));
             }
-            // Off the UI thread, the finishing work goes to ligt0c07uF through Invoke and the
-            // method returns, so the Sort and ExpandAll below run only when already on the UI
-            // thread.
-            if (this.HvmtsO4mWX.InvokeRequired)
+            // Off the UI thread, the same Sort and ExpandAll run through Invoke and the method
+            // returns.
+            if (this.treeView1.InvokeRequired)
             {
                 MethodInvoker methodInvoker3 = null;
 
-                TreeView finishTree = this.HvmtsO4mWX;
+                TreeView finishTree = this.treeView1;
                 if (methodInvoker3 == null)
                 {
-                    methodInvoker3 = new MethodInvoker(this.ligt0c07uF);
+                    methodInvoker3 = delegate { this.treeView1.Sort(); this.treeView1.ExpandAll(); };
                 }
                 finishTree.Invoke(methodInvoker3);
                 return;
             }
-            this.HvmtsO4mWX.Sort();
-            this.HvmtsO4mWX.ExpandAll();
+            this.treeView1.Sort();
+            this.treeView1.ExpandAll();
         }
         /// <summary>
         /// Adds one node for each backslash-separated segment of path, creating only the segments
@@ -833,9 +851,9 @@ namespace ObriDex
                     // captures lastNode, subPath, subPathAgg and imageIndex as variables, so each
                     // synchronous Invoke uses the current segment's values and updates lastNode
                     // for the next one.
-                    if (this.HvmtsO4mWX.InvokeRequired)
+                    if (this.treeView1.InvokeRequired)
                     {
-                        TreeView invokeTree = this.HvmtsO4mWX;
+                        TreeView invokeTree = this.treeView1;
                         if (methodInvoker == null)
                         {
                             methodInvoker = delegate
@@ -904,22 +922,22 @@ namespace ObriDex
 
             try
             {
-                // Ah4tWPJSmJ does the clearing when called off the UI thread. The direct branch
-                // clears the nodes and re-enables the tree.
-                if (this.HvmtsO4mWX.InvokeRequired)
+                // Off the UI thread the clearing runs through Invoke. Both branches clear the nodes
+                // and re-enable the tree.
+                if (this.treeView1.InvokeRequired)
                 {
 
-                    TreeView clearTree = this.HvmtsO4mWX;
+                    TreeView clearTree = this.treeView1;
                     if (methodInvoker == null)
                     {
-                        methodInvoker = new MethodInvoker(this.Ah4tWPJSmJ);
+                        methodInvoker = delegate { this.treeView1.Nodes.Clear(); this.treeView1.Enabled = true; };
                     }
                     clearTree.Invoke(methodInvoker);
                 }
                 else
                 {
-                    this.HvmtsO4mWX.Nodes.Clear();
-                    this.HvmtsO4mWX.Enabled = true;
+                    this.treeView1.Nodes.Clear();
+                    this.treeView1.Enabled = true;
                 }
                 this.LoadFolderTree();
             }
@@ -930,7 +948,7 @@ namespace ObriDex
         }
         /// <summary>
         /// Builds the local folder tree under a single root node named after the folder path. It
-        /// picks g3QlXGEk5L or T9OloL9CIQ depending on dgylwJN27m, then resets progress to 0 and
+        /// picks sourcePath or sourcePath depending on dgylwJN27m, then resets progress to 0 and
         /// expands the root.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -940,43 +958,43 @@ namespace ObriDex
             MethodInvoker methodInvoker2 = null;
 
             // node is captured by the delegates below. Invoke is synchronous, so it is assigned
-            // before o4dMCCXTyo reads it.
+            // before PopulateTreeView reads it.
             TreeNode node = null;
-            // An exact, case-sensitive match selects g3QlXGEk5L. Any other value, including null,
-            // uses T9OloL9CIQ.
+            // An exact, case-sensitive match selects sourcePath. Any other value, including null,
+            // uses sourcePath.
             if (this.dgylwJN27m == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17156))
             {
                 // A missing folder adds no root, so node stays null and only the progress reset
                 // below runs.
-                if (Directory.Exists(this.g3QlXGEk5L))
+                if (Directory.Exists(this.sourcePath))
                 {
                     MethodInvoker methodInvoker3 = null;
 
                     int imageIndex = 0;
-                    if (this.HvmtsO4mWX.InvokeRequired)
+                    if (this.treeView1.InvokeRequired)
                     {
 
-                        TreeView addTree = this.HvmtsO4mWX;
+                        TreeView addTree = this.treeView1;
                         if (methodInvoker3 == null)
                         {
                             methodInvoker3 = delegate
                             {
-                                node = this.HvmtsO4mWX.Nodes.Add(this.g3QlXGEk5L);
+                                node = this.treeView1.Nodes.Add(this.sourcePath);
                             };
                         }
                         addTree.Invoke(methodInvoker3);
                     }
                     else
                     {
-                        node = this.HvmtsO4mWX.Nodes.Add(this.g3QlXGEk5L);
+                        node = this.treeView1.Nodes.Add(this.sourcePath);
                     }
                     // A failure while filling the tree shows a message, but the reset and expand
                     // below still run. That leaves whatever nodes were added before the failure.
                     try
                     {
-                        // qxuYlto13A runs before the children are added under node.
-                        this.qxuYlto13A();
-                        this.o4dMCCXTyo(this.g3QlXGEk5L, node);
+                        // SetEmailLicense runs before the children are added under node.
+                        this.SetEmailLicense();
+                        this.PopulateTreeView(this.sourcePath, node);
                     }
                     catch (Exception ex)
                     {
@@ -985,15 +1003,15 @@ namespace ObriDex
                 }
                 // The progress bar is reset and the root expanded in one UI-thread call. The null
                 // check covers the missing-folder case.
-                if (this.HvmtsO4mWX.InvokeRequired)
+                if (this.treeView1.InvokeRequired)
                 {
 
-                    TreeView expandTree = this.HvmtsO4mWX;
+                    TreeView expandTree = this.treeView1;
                     if (methodInvoker == null)
                     {
                         methodInvoker = delegate
                         {
-                            this.KOflfUj4k0.Value = 0;
+                            this.Status_Progress_Bar.Value = 0;
                             if (node != null)
                             {
                                 node.Expand();
@@ -1003,7 +1021,7 @@ namespace ObriDex
                     expandTree.Invoke(methodInvoker);
                     return;
                 }
-                this.KOflfUj4k0.Value = 0;
+                this.Status_Progress_Bar.Value = 0;
                 if (node != null)
                 {
                     node.Expand();
@@ -1012,35 +1030,35 @@ namespace ObriDex
             }
             else
             {
-                // Same steps as the branch above, rooted at T9OloL9CIQ.
-                if (Directory.Exists(this.T9OloL9CIQ))
+                // Same steps as the branch above, rooted at sourcePath.
+                if (Directory.Exists(this.sourcePath))
                 {
                     MethodInvoker methodInvoker4 = null;
 
                     int imageIndex = 0;
-                    if (this.HvmtsO4mWX.InvokeRequired)
+                    if (this.treeView1.InvokeRequired)
                     {
 
-                        TreeView addTree = this.HvmtsO4mWX;
+                        TreeView addTree = this.treeView1;
                         if (methodInvoker4 == null)
                         {
                             methodInvoker4 = delegate
                             {
-                                node = this.HvmtsO4mWX.Nodes.Add(this.T9OloL9CIQ);
+                                node = this.treeView1.Nodes.Add(this.sourcePath);
                             };
                         }
                         addTree.Invoke(methodInvoker4);
                     }
                     else
                     {
-                        node = this.HvmtsO4mWX.Nodes.Add(this.T9OloL9CIQ);
+                        node = this.treeView1.Nodes.Add(this.sourcePath);
                     }
                     // As above, a failure here leaves the partly filled tree in place and still
                     // allows the reset and expand.
                     try
                     {
-                        this.qxuYlto13A();
-                        this.o4dMCCXTyo(this.T9OloL9CIQ, node);
+                        this.SetEmailLicense();
+                        this.PopulateTreeView(this.sourcePath, node);
                     }
                     catch (Exception ex2)
                     {
@@ -1049,15 +1067,15 @@ namespace ObriDex
                 }
                 // Same finishing step as above: progress back to 0, then expand the root if one
                 // was added.
-                if (this.HvmtsO4mWX.InvokeRequired)
+                if (this.treeView1.InvokeRequired)
                 {
 
-                    TreeView expandTree = this.HvmtsO4mWX;
+                    TreeView expandTree = this.treeView1;
                     if (methodInvoker2 == null)
                     {
                         methodInvoker2 = delegate
                         {
-                            this.KOflfUj4k0.Value = 0;
+                            this.Status_Progress_Bar.Value = 0;
                             if (node != null)
                             {
                                 node.Expand();
@@ -1067,7 +1085,7 @@ namespace ObriDex
                     expandTree.Invoke(methodInvoker2);
                     return;
                 }
-                this.KOflfUj4k0.Value = 0;
+                this.Status_Progress_Bar.Value = 0;
                 if (node != null)
                 {
                     node.Expand();

@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
 using MailEncoding;
-using Welbelix;
+using Paravit;
 using ObriDex.Properties;
 
 namespace ObriDex
@@ -19,6 +19,8 @@ namespace ObriDex
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void LoadMsgFolder(clsFolderList cFolderInfo)
         {
+            mapiMessages = new List<MapiMessage>();
+            selectedMessageHeaderList = new List<clsMessageHeader>();
             try
             {
                 System.IO.DirectoryInfo folder = new System.IO.DirectoryInfo(cFolderInfo.TreeNode.FullPath);
@@ -29,9 +31,9 @@ namespace ObriDex
 
                     if (countfile > 0)
                     {
-                        if (XuxtrJnFiP.InvokeRequired)
+                        if (label1.InvokeRequired)
                         {
-                            Label statusLabel = XuxtrJnFiP;
+                            Label statusLabel = label1;
                             if (folderInvoker == null)
                             {
                                 folderInvoker = delegate
@@ -41,16 +43,16 @@ namespace ObriDex
                                     // incremented. Value therefore stays at most countfile - 1,
                                     // below Maximum. With 10 .msg files, Maximum is 11 and the
                                     // last Value set is 9.
-                                    KOflfUj4k0.Maximum = countfile + 1;
-                                    agOlUigGLo.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
+                                    Status_Progress_Bar.Maximum = countfile + 1;
+                                    toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                                 };
                             }
                             statusLabel.Invoke(folderInvoker);
                         }
                         else
                         {
-                            KOflfUj4k0.Maximum = countfile + 1;
-                            agOlUigGLo.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
+                            Status_Progress_Bar.Maximum = countfile + 1;
+                            toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                         }
                         if (countfile > 0)
                         {
@@ -86,7 +88,7 @@ namespace ObriDex
 
                                         // When SenderName is null only the address is shown.
                                         if (message_.SenderName != null)
-                                            sender = message_.SenderName + "<" + message_.SenderEmailAddress + ">)";
+                                            sender = message_.SenderName + "<" + message_.SenderEmailAddress + ">";
                                         else
                                             sender = message_.SenderEmailAddress;
 
@@ -98,13 +100,13 @@ namespace ObriDex
 
                                         foreach (MapiRecipient r in message_.Recipients)
                                         {
-                                            if (r.RecipientType == MapiRecipientType.MAPI_TO)
+                                            if (r.RecipientType == MapiRecipientType.MAPI_CC)
                                                 ccList += r.DisplayName + "<" + r.EmailAddress + ">;";
                                         }
 
                                         foreach (MapiRecipient r in message_.Recipients)
                                         {
-                                            if (r.RecipientType == MapiRecipientType.MAPI_TO)
+                                            if (r.RecipientType == MapiRecipientType.MAPI_BCC)
                                                 bccList += r.DisplayName + "<" + r.EmailAddress + ">;";
                                         }
 
@@ -129,10 +131,13 @@ namespace ObriDex
                                         tempheader.szDate = dateText.ToString();
                                         tempheader.szFrom = sender;
                                         tempheader.szSubject = subject;
+                                        tempheader.szTO = toList;
+                                        tempheader.szCC = ccList;
+                                        tempheader.szBCC = bccList;
 
-                                        if (YPItV31clT.InvokeRequired)
+                                        if (listView_mailer.InvokeRequired)
                                         {
-                                            FastObjectListView listView = YPItV31clT;
+                                            FastObjectListView listView = listView_mailer;
                                             if (addRowInvoker == null)
                                             {
                                                 // The delegate reads countj and tempheader when it
@@ -141,29 +146,27 @@ namespace ObriDex
                                                 // before countj is incremented below.
                                                 addRowInvoker = delegate
                                                 {
-                                                    KOflfUj4k0.Value = countj;
-                                                    YPItV31clT.AddObject(tempheader);
+                                                    Status_Progress_Bar.Value = countj;
+                                                    listView_mailer.AddObject(tempheader);
                                                 };
                                             }
                                             listView.Invoke(addRowInvoker);
                                         }
                                         else
                                         {
-                                            KOflfUj4k0.Value = countj;
-                                            YPItV31clT.AddObject(tempheader);
+                                            Status_Progress_Bar.Value = countj;
+                                            listView_mailer.AddObject(tempheader);
                                         }
 
-                                        // TYWlbOQ3y1 and mf4lc1MHZn are only appended to here and
-                                        // never cleared, so items from an earlier call stay in
-                                        // front of these. Each message and its header are added
-                                        // together, which keeps the two lists the same length.
-                                        TYWlbOQ3y1.Add(message_);
-                                        mf4lc1MHZn.Add(tempheader);
+                                        // Each message and its header are added together, which
+                                        // keeps the two lists the same length.
+                                        mapiMessages.Add(message_);
+                                        selectedMessageHeaderList.Add(tempheader);
                                         countj += 1;
 
-                                        if (XuxtrJnFiP.InvokeRequired)
+                                        if (label1.InvokeRequired)
                                         {
-                                            Label statusLabel = XuxtrJnFiP;
+                                            Label statusLabel = label1;
                                             if (progressInvoker == null)
                                             {
                                                 progressInvoker = delegate
@@ -174,7 +177,7 @@ namespace ObriDex
                                                         // swallowed here, so they cannot propagate back
                                                         // through Invoke into the per-file catch once the
                                                         // message is already stored.
-                                                        agOlUigGLo.Text = "Message Converting.. " + countj + "/" + countfile + ":" + subject + "?좄E]휅U?";
+                                                        toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + countfile + ":" + subject + "?좄E]휅U?";
                                                     }
                                                     catch
                                                     {
@@ -190,7 +193,7 @@ namespace ObriDex
                                             // unchanged.
                                             if (subject != null)
                                             {
-                                                agOlUigGLo.Text = "Message Converting.. " + countj + "/" + counter + ":" + subject.ToString() + "?좄E]휅U?";
+                                                toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + counter + ":" + subject.ToString() + "?좄E]휅U?";
                                             }
                                         }
                                     }
@@ -201,8 +204,8 @@ namespace ObriDex
                     }
                     // Reached only when the folder holds at least one file of any extension. For
                     // an empty folder cFolderInfo keeps its previous lists.
-                    cFolderInfo.MessageList = TYWlbOQ3y1;
-                    cFolderInfo.MBOXMessageHeaderList = mf4lc1MHZn;
+                    cFolderInfo.MessageList = mapiMessages;
+                    cFolderInfo.MBOXMessageHeaderList = selectedMessageHeaderList;
                 }
             }
             catch (Exception ex)
@@ -220,51 +223,51 @@ namespace ObriDex
 
             // This runs on the background worker's thread, so InvokeRequired is normally true. The
             // else branch covers a direct call on the UI thread, where only the tree is disabled.
-            if (HvmtsO4mWX.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                TreeView treeView = HvmtsO4mWX;
+                TreeView treeView = treeView1;
                 if (disableInvoker == null)
                 {
                     disableInvoker = delegate
                     {
                         // The tree is disabled before loading so another folder cannot be selected
-                        // while pQ0lLSkOkl is being loaded.
-                        HvmtsO4mWX.Enabled = false;
+                        // while currentPstFolder is being loaded.
+                        treeView1.Enabled = false;
 
                         //설정
-                        KOflfUj4k0.Visible = true;
-                        KOflfUj4k0.Style = ProgressBarStyle.Blocks;
+                        Status_Progress_Bar.Visible = true;
+                        Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
                     };
                 }
                 treeView.Invoke(disableInvoker);
             }
             else
             {
-                HvmtsO4mWX.Enabled = false;
+                treeView1.Enabled = false;
             }
 
-            // pQ0lLSkOkl is read here on the worker thread, so it has to be set before the worker
+            // currentPstFolder is read here on the worker thread, so it has to be set before the worker
             // starts. LoadMboxFolder catches its own exceptions, so the re-enable below still runs
             // when loading fails.
-            LoadMboxFolder(pQ0lLSkOkl);
+            LoadMboxFolder(currentPstFolder);
 
             // Unlike FolderWorker_DoWork, this leaves the status text and the progress bar as
             // loading left them.
-            if (HvmtsO4mWX.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                TreeView treeView = HvmtsO4mWX;
+                TreeView treeView = treeView1;
                 if (enableInvoker == null)
                 {
                     enableInvoker = delegate
                     {
-                        HvmtsO4mWX.Enabled = true;
+                        treeView1.Enabled = true;
                     };
                 }
                 treeView.Invoke(enableInvoker);
             }
             else
             {
-                HvmtsO4mWX.Enabled = true;
+                treeView1.Enabled = true;
             }
         }
 
@@ -273,6 +276,8 @@ namespace ObriDex
             clsFolderList cFolderInfo
         )
         {
+            mimeList = new List<Mime>();
+            messageHeaderList = new List<clsMessageHeader>();
             try
             {
                 //사용자 pop/smtp/imap eml 형식
@@ -286,23 +291,23 @@ namespace ObriDex
                         int countfile = Enumerable.Count(folder.GetFiles());
                         if (countfile > 0)
                         {
-                            if (XuxtrJnFiP.InvokeRequired)
+                            if (label1.InvokeRequired)
                             {
-                                Label statusLabel = XuxtrJnFiP;
+                                Label statusLabel = label1;
                                 if (folderInvoker == null)
                                 {
                                     folderInvoker = delegate
                                     {
-                                        KOflfUj4k0.Maximum = countfile + 1;
-                                        agOlUigGLo.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
+                                        Status_Progress_Bar.Maximum = countfile + 1;
+                                        toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                                     };
                                 }
                                 statusLabel.Invoke(folderInvoker);
                             }
                             else
                             {
-                                KOflfUj4k0.Maximum = countfile + 1;
-                                agOlUigGLo.Text = "Open [" + cFolderInfo.TreeNode.FullPath + "].";
+                                Status_Progress_Bar.Maximum = countfile + 1;
+                                toolStripStatusLabel1.Text = "Open [" + cFolderInfo.TreeNode.FullPath + "].";
                             }
                             if (countfile > 0)
                             {
@@ -326,8 +331,8 @@ namespace ObriDex
                                             message = Mime.Parse(item.FullName);
                                             // The parsed message is stored before its header is
                                             // built, so an exception further down leaves it in
-                                            // m46l4SPqSg without a matching entry in jS0l3mIKj1.
-                                            m46l4SPqSg.Add(message);
+                                            // mimeList without a matching entry in messageHeaderList.
+                                            mimeList.Add(message);
                                             clsMessageHeader tempheader = new clsMessageHeader();
 
                                             string sender = "";
@@ -506,31 +511,31 @@ namespace ObriDex
                                             tempheader.szCC = ccList;
                                             tempheader.szSubject = subject;
 
-                                            if (YPItV31clT.InvokeRequired)
+                                            if (listView_mailer.InvokeRequired)
                                             {
-                                                FastObjectListView listView = YPItV31clT;
+                                                FastObjectListView listView = listView_mailer;
                                                 if (addRowInvoker == null)
                                                 {
                                                     addRowInvoker = delegate
                                                     {
-                                                        KOflfUj4k0.Value = countj;
-                                                        YPItV31clT.AddObject(tempheader);
+                                                        Status_Progress_Bar.Value = countj;
+                                                        listView_mailer.AddObject(tempheader);
                                                     };
                                                 }
                                                 listView.Invoke(addRowInvoker);
                                             }
                                             else
                                             {
-                                                KOflfUj4k0.Value = countj;
-                                                YPItV31clT.AddObject(tempheader);
+                                                Status_Progress_Bar.Value = countj;
+                                                listView_mailer.AddObject(tempheader);
                                             }
 
-                                            jS0l3mIKj1.Add(tempheader);
+                                            messageHeaderList.Add(tempheader);
                                             countj += 1;
 
-                                            if (XuxtrJnFiP.InvokeRequired)
+                                            if (label1.InvokeRequired)
                                             {
-                                                Label statusLabel = XuxtrJnFiP;
+                                                Label statusLabel = label1;
                                                 if (progressInvoker == null)
                                                 {
                                                     progressInvoker = delegate
@@ -539,14 +544,14 @@ namespace ObriDex
                                                         // Invoke into the per-file catch after the row and
                                                         // header have been stored. The file then counts as
                                                         // loaded, but the status text is not updated for it.
-                                                        agOlUigGLo.Text = "Message Converting.. " + countj + "/" + countfile + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
+                                                        toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + countfile + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
                                                     };
                                                 }
                                                 statusLabel.Invoke(progressInvoker);
                                             }
                                             else
                                             {
-                                                agOlUigGLo.Text = "Message Converting.. " + countj + "/" + counter + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
+                                                toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + counter + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
                                             }
                                         }
                                         catch { }
@@ -554,8 +559,8 @@ namespace ObriDex
                                 }
                             }
                         }
-                        cFolderInfo.MBOXMessageList = m46l4SPqSg;
-                        cFolderInfo.MBOXMessageHeaderList = jS0l3mIKj1;
+                        cFolderInfo.MBOXMessageList = mimeList;
+                        cFolderInfo.MBOXMessageHeaderList = messageHeaderList;
                     }
                 }
                 else
@@ -618,7 +623,7 @@ namespace ObriDex
 
                             Mime mime = new Mime();
                             mime = Mime.Parse(emlPath);
-                            m46l4SPqSg.Add(mime);
+                            mimeList.Add(mime);
 
                             tempheader = new clsMessageHeader();
 
@@ -813,9 +818,9 @@ namespace ObriDex
                             tempheader.szCC = ccList;
 
 
-                            if (YPItV31clT.InvokeRequired)
+                            if (listView_mailer.InvokeRequired)
                             {
-                                FastObjectListView listView = YPItV31clT;
+                                FastObjectListView listView = listView_mailer;
                                 if (addRowInvoker == null)
                                 {
                                     // addRowInvoker is created once and reads tempheader, which is
@@ -825,17 +830,17 @@ namespace ObriDex
                                     // header built for a later message.
                                     addRowInvoker = delegate
                                     {
-                                        YPItV31clT.AddObject(tempheader);
+                                        listView_mailer.AddObject(tempheader);
                                     };
                                 }
                                 listView.Invoke(addRowInvoker);
                             }
                             else
                             {
-                                YPItV31clT.AddObject(tempheader);
+                                listView_mailer.AddObject(tempheader);
                             }
 
-                            jS0l3mIKj1.Add(tempheader);
+                            messageHeaderList.Add(tempheader);
 
                             // Empties sb for the next message; the separator line that closed this
                             // one is not kept.
@@ -849,8 +854,8 @@ namespace ObriDex
                         flag = false;
                     }
 
-                    cFolderInfo.MBOXMessageList = m46l4SPqSg;
-                    cFolderInfo.MBOXMessageHeaderList = jS0l3mIKj1;
+                    cFolderInfo.MBOXMessageList = mimeList;
+                    cFolderInfo.MBOXMessageHeaderList = messageHeaderList;
                 }
             }
             catch (Exception x)
@@ -940,7 +945,7 @@ namespace ObriDex
 
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private static string AddressArrayToString(object obj)
+        private string AddressArrayToString(object obj)
         {
             string addr = "";
             if (obj == null) return "";
@@ -997,64 +1002,64 @@ namespace ObriDex
             MethodInvoker disableInvoker, enableInvoker;
             disableInvoker = null;
             enableInvoker = null;
-            if (HvmtsO4mWX.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                TreeView treeView = HvmtsO4mWX;
+                TreeView treeView = treeView1;
                 if (disableInvoker == null)
                 {
                     disableInvoker = delegate
                     {
-                        HvmtsO4mWX.Enabled = false;
+                        treeView1.Enabled = false;
 
                         //설정
-                        KOflfUj4k0.Visible = true;
-                        KOflfUj4k0.Style = ProgressBarStyle.Blocks;
+                        Status_Progress_Bar.Visible = true;
+                        Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
                     };
                 }
                 treeView.Invoke(disableInvoker);
             }
             else
             {
-                HvmtsO4mWX.Enabled = false;
+                treeView1.Enabled = false;
 
                 //설정
-                KOflfUj4k0.Visible = true;
-                KOflfUj4k0.Style = ProgressBarStyle.Blocks;
+                Status_Progress_Bar.Visible = true;
+                Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
             }
 
-            // pQ0lLSkOkl is read here on the worker thread, so it has to be set before the worker
+            // currentPstFolder is read here on the worker thread, so it has to be set before the worker
             // starts.
-            x0nYAnc0Tx(pQ0lLSkOkl);
+            LoadMsgFolder(currentPstFolder);
 
-            if (HvmtsO4mWX.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                TreeView treeView = HvmtsO4mWX;
+                TreeView treeView = treeView1;
                 if (enableInvoker == null)
                 {
                     enableInvoker = delegate
                     {
                         // The status text and Value are reset before the bar goes back to Marquee
                         // and is hidden, so the next load starts from 0.
-                        agOlUigGLo.Text = "";
-                        KOflfUj4k0.Value = 0;
+                        toolStripStatusLabel1.Text = "";
+                        Status_Progress_Bar.Value = 0;
 
-                        HvmtsO4mWX.Enabled = true;
+                        treeView1.Enabled = true;
                         //설정
-                        KOflfUj4k0.Style = ProgressBarStyle.Marquee;
-                        KOflfUj4k0.Visible = false;
+                        Status_Progress_Bar.Style = ProgressBarStyle.Marquee;
+                        Status_Progress_Bar.Visible = false;
                     };
                 }
                 treeView.Invoke(enableInvoker);
             }
             else
             {
-                agOlUigGLo.Text = "";
-                KOflfUj4k0.Value = 0;
+                toolStripStatusLabel1.Text = "";
+                Status_Progress_Bar.Value = 0;
 
-                HvmtsO4mWX.Enabled = true;
+                treeView1.Enabled = true;
                 //설정
-                KOflfUj4k0.Style = ProgressBarStyle.Marquee;
-                KOflfUj4k0.Visible = false;
+                Status_Progress_Bar.Style = ProgressBarStyle.Marquee;
+                Status_Progress_Bar.Visible = false;
             }
         }
     }

@@ -91,16 +91,16 @@ namespace ObriDex
                             // Read product details
                             foreach (XElement element in doc.Elements(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19218)))
                             {
-                                YL77tsnxnx.pd_title = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19236)).Value.ToString();
-                                YL77tsnxnx.pd_version = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19256)).Value.ToString();
-                                YL77tsnxnx.pd_buyurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19280)).Value.ToString();
-                                YL77tsnxnx.pd_sales = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19302)).Value.ToString();
-                                YL77tsnxnx.pd_support = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19322)).Value.ToString();
-                                YL77tsnxnx.pd_helpurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19346)).Value.ToString();
-                                YL77tsnxnx.pd_support_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19370)).Value.ToString();
-                                YL77tsnxnx.pd_about_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19402)).Value.ToString();
-                                YL77tsnxnx.pd_contact_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19430)).Value.ToString();
-                                YL77tsnxnx.pd_demo_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19462)).Value.ToString();
+                                product.pd_title = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19236)).Value.ToString();
+                                product.pd_version = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19256)).Value.ToString();
+                                product.pd_buyurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19280)).Value.ToString();
+                                product.pd_sales = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19302)).Value.ToString();
+                                product.pd_support = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19322)).Value.ToString();
+                                product.pd_helpurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19346)).Value.ToString();
+                                product.pd_support_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19370)).Value.ToString();
+                                product.pd_about_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19402)).Value.ToString();
+                                product.pd_contact_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19430)).Value.ToString();
+                                product.pd_demo_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19462)).Value.ToString();
 
                             }
                         }
@@ -121,7 +121,7 @@ namespace ObriDex
 
                 if (valueName == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19488))
                 {
-                    bKdlAJN46j = value.ToString();
+                    this.licenseKey = value.ToString();
                 }
 
                 if (valueName == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19504))
@@ -133,8 +133,8 @@ namespace ObriDex
 
             try
             {
-                xml = bKdlAJN46j;
-                xml = vPDMPEy7DQ(k1fMQMCB8Z(xml));
+                xml = this.licenseKey;
+                xml = ExportNSFOptions.DecompressString(ExportNSFOptions.DecryptString(xml));
             }
             catch
             {
@@ -195,16 +195,16 @@ namespace ObriDex
                         // Read product details
                         foreach (XElement element in doc.Elements(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19218)))
                         {
-                            YL77tsnxnx.pd_title = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19236)).Value.ToString();
-                            YL77tsnxnx.pd_version = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19256)).Value.ToString();
-                            YL77tsnxnx.pd_buyurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19280)).Value.ToString();
-                            YL77tsnxnx.pd_sales = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19302)).Value.ToString();
-                            YL77tsnxnx.pd_support = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19322)).Value.ToString();
-                            YL77tsnxnx.pd_helpurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19346)).Value.ToString();
-                            YL77tsnxnx.pd_support_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19370)).Value.ToString();
-                            YL77tsnxnx.pd_about_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19402)).Value.ToString();
-                            YL77tsnxnx.pd_contact_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19430)).Value.ToString();
-                            YL77tsnxnx.pd_demo_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19462)).Value.ToString();
+                            product.pd_title = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19236)).Value.ToString();
+                            product.pd_version = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19256)).Value.ToString();
+                            product.pd_buyurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19280)).Value.ToString();
+                            product.pd_sales = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19302)).Value.ToString();
+                            product.pd_support = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19322)).Value.ToString();
+                            product.pd_helpurl = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19346)).Value.ToString();
+                            product.pd_support_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19370)).Value.ToString();
+                            product.pd_about_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19402)).Value.ToString();
+                            product.pd_contact_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19430)).Value.ToString();
+                            product.pd_demo_url = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19462)).Value.ToString();
 
                         }
                     }
@@ -228,27 +228,27 @@ namespace ObriDex
                         {
                             foreach (XElement element in doc.Root.Elements(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19530)))
                             {
-                                this.iGu7YmBSmj.Product = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19548)).Value.ToString();
-                                this.iGu7YmBSmj.Plan = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19566)).Value.ToString();
-                                this.iGu7YmBSmj.email_id = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19578)).Value.ToString();
-                                this.iGu7YmBSmj.machine_id = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19598)).Value.ToString();
-                                this.iGu7YmBSmj.serial_no = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19622)).Value.ToString();
-                                this.iGu7YmBSmj.start_date = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19644)).Value.ToString();
-                                this.iGu7YmBSmj.expire_date = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19668)).Value.ToString();
-                                this.iGu7YmBSmj.STATUS = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19694)).Value.ToString();
-                                this.iGu7YmBSmj.signature = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19710)).Value.ToString();
+                                this.license.Product = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19548)).Value.ToString();
+                                this.license.Plan = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19566)).Value.ToString();
+                                this.license.email_id = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19578)).Value.ToString();
+                                this.license.machine_id = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19598)).Value.ToString();
+                                this.license.serial_no = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19622)).Value.ToString();
+                                this.license.start_date = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19644)).Value.ToString();
+                                this.license.expire_date = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19668)).Value.ToString();
+                                this.license.STATUS = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19694)).Value.ToString();
+                                this.license.signature = element.Element(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19710)).Value.ToString();
 
 
-                                expectedSignature = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19732) + this.iGu7YmBSmj.Product + this.iGu7YmBSmj.serial_no +
-                                this.iGu7YmBSmj.start_date + this.iGu7YmBSmj.expire_date + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19732);
+                                expectedSignature = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19732) + this.license.Product + this.license.serial_no +
+                                this.license.start_date + this.license.expire_date + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19732);
 
                                 expectedSignature = expectedSignature.ToLower();
                                 expectedSignature = GetMd5Hex(expectedSignature);
                                 expectedSignature = expectedSignature.ToUpper();
 
-                                if (iGu7YmBSmj.STATUS == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19738))
+                                if (license.STATUS == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19738))
                                 {
-                                    signatureValid = string.Equals(iGu7YmBSmj.signature, expectedSignature, StringComparison.Ordinal);
+                                    signatureValid = string.Equals(license.signature, expectedSignature, StringComparison.Ordinal);
                                 }
 
                             }
@@ -262,7 +262,7 @@ namespace ObriDex
                 }
 
                 {
-                    if (iGu7YmBSmj.STATUS == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19738) && signatureValid)
+                    if (license.STATUS == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19738) && signatureValid)
                     {
                         return true;
                     }
@@ -321,11 +321,20 @@ namespace ObriDex
             System.Windows.Forms.Form frm = this;
             BrowseLoadDialog frmA = new BrowseLoadDialog();
             frmA.Owner = frm;
-            frmA.pd = YL77tsnxnx;
+            frmA.pd = product;
             frmA.StartPosition = FormStartPosition.CenterScreen;
 
             frmA.FormClosed += delegate (object closedSender, FormClosedEventArgs args)
             {
+                if (frmA.CancelProcess)
+                {
+                    return;
+                }
+                ClearSource(LoadDialogs.SelectSourceDialog.NSF);
+                mailFile = frmA.NSFFilePath;
+                tempPath = frmA.EDBTempPath;
+                g1Il8NenaO = frmA.showpredefinefolder;
+                readWorker.RunWorkerAsync();
             };
 
             frmA.ShowDialog();
@@ -337,50 +346,50 @@ namespace ObriDex
         {
             MethodInvoker disableTree = delegate
             {
-                zKClkZKqua = false;
-                HvmtsO4mWX.Enabled = false;
-                this.KOflfUj4k0.Visible = true;
+                isLoaded = false;
+                treeView1.Enabled = false;
+                this.Status_Progress_Bar.Visible = true;
             };
 
-            if (HvmtsO4mWX.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                HvmtsO4mWX.Invoke(disableTree);
+                treeView1.Invoke(disableTree);
             }
             else
             {
-                zKClkZKqua = false;
-                HvmtsO4mWX.Enabled = false;
-                this.KOflfUj4k0.Visible = true;
+                isLoaded = false;
+                treeView1.Enabled = false;
+                this.Status_Progress_Bar.Visible = true;
             }
 
 
             TreeNode NSE_NODE = null;
-            if (File.Exists(nPol56Yny9))
+            if (File.Exists(mailFile))
             {
                 MethodInvoker addRootNode = delegate
                 {
-                    NSE_NODE = HvmtsO4mWX.Nodes.Add(nPol56Yny9);
+                    NSE_NODE = treeView1.Nodes.Add(mailFile);
                     NSE_NODE.Checked = true;
-                    blwl1QIgbI = NSE_NODE;
+                    rootNode = NSE_NODE;
                 };
 
-                if (HvmtsO4mWX.InvokeRequired)
+                if (treeView1.InvokeRequired)
                 {
-                    HvmtsO4mWX.Invoke(addRootNode);
+                    treeView1.Invoke(addRootNode);
                 }
                 else
                 {
-                    NSE_NODE = HvmtsO4mWX.Nodes.Add(nPol56Yny9);
+                    NSE_NODE = treeView1.Nodes.Add(mailFile);
                     NSE_NODE.Checked = true;
-                    blwl1QIgbI = NSE_NODE;
+                    rootNode = NSE_NODE;
                 }
 
 
                 try
                 {
-                    qxuYlto13A();              
+                    SetEmailLicense();              
 
-                    FhMMngbplN(nPol56Yny9, NSE_NODE);
+                    LoadNsfViews(mailFile, NSE_NODE);
 
                 }
                 catch (Exception ex)
@@ -391,25 +400,25 @@ namespace ObriDex
 
             MethodInvoker enableTree = delegate
             {
-                HvmtsO4mWX.Enabled = true;
-                this.KOflfUj4k0.Value = 0;
-                this.agOlUigGLo.Text = "";
-                zKClkZKqua = true;
+                treeView1.Enabled = true;
+                this.Status_Progress_Bar.Value = 0;
+                this.toolStripStatusLabel1.Text = "";
+                isLoaded = true;
             };
 
-            if (HvmtsO4mWX.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                HvmtsO4mWX.Invoke(enableTree);
+                treeView1.Invoke(enableTree);
             }
             else
             {
-                HvmtsO4mWX.Enabled = true;
-                this.KOflfUj4k0.Value = 0;
-                this.agOlUigGLo.Text = "";
-                zKClkZKqua = true;
+                treeView1.Enabled = true;
+                this.Status_Progress_Bar.Value = 0;
+                this.toolStripStatusLabel1.Text = "";
+                isLoaded = true;
             }
 
-            MessageBox.Show(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19762), YL77tsnxnx.pd_title);
+            MessageBox.Show(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19762), product.pd_title);
         }
     }
 }

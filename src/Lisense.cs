@@ -1,0 +1,19 @@
+namespace ObriDex
+{
+    /// <summary>
+    /// The licence record read from the stored licence XML; IsLicenseActive checks its STATUS and
+    /// signature.
+    /// </summary>
+    public class Lisense
+    {
+        public string Product { get; set; }
+        public string Plan { get; set; }
+        public string email_id { get; set; }
+        public string machine_id { get; set; }
+        public string serial_no { get; set; }
+        public string start_date { get; set; }
+        public string expire_date { get; set; }
+        public string STATUS { get; set; }
+        public string signature { get; set; }
+    }
+}
