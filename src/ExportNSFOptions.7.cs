@@ -523,9 +523,10 @@ namespace ObriDex
 
 				try
 				{
-					// ThreadState is read before the null check, so a null thread throws a
-					// NullReferenceException that the catch absorbs.
-					if (exportThread.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && exportThread is object)
+					// IsAlive is read before the null check, so a null thread throws a
+					// NullReferenceException that the catch absorbs. A worker waiting on the UI
+					// thread is suspended as well as a running one.
+					if (exportThread.IsAlive && exportThread is object)
 					{
 						exportThread.Suspend();
 						exportThreadStart = null;
@@ -545,7 +546,7 @@ namespace ObriDex
 		{
 			try
 			{
-				if (exportThread.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && exportThread is object)
+				if (exportThread.IsAlive && exportThread is object)
 				{
 					exportThread.Suspend();
 					exportThreadStart = null;

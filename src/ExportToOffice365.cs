@@ -754,9 +754,10 @@ namespace ObriDex
                                 catch
                                 {
                                 }
-                                // Every $FILE item is extracted to a per-row folder and then read
-                                // back into the attachment list. The folder uses the row number,
-                                // so the same folder is reused for the same row in every view.
+                                // Every attachment item (named by entry 3036) is extracted to a
+                                // per-row folder and then read back into the attachment list. The
+                                // folder uses the row number, so the same folder is reused for the
+                                // same row in every view.
                                 if (doc.HasEmbedded)
                                 {
                                     object[] itemvaluess = (object[])doc.Items;
@@ -2449,7 +2450,7 @@ namespace ObriDex
             {
                 string[] pathToFolderParts = pathToFolder.Split(new char[]
                 {
-                    Path.DirectorySeparatorChar
+                    '\\'
                 });
                 // The listed names are mapped and an IPF.* class string is kept. Any other value
                 // becomes IPF.Note.
@@ -3428,7 +3429,8 @@ namespace ObriDex
 
         /// <summary>
         /// Shows the Exchange option when SERVER is "Exchange" and the Office 365 option otherwise.
-        /// Setting Checked raises the CheckedChanged handlers, which write SERVER again.
+        /// Checking optWebException raises both CheckedChanged handlers and SERVER ends as
+        /// "Exchange"; optExchange is already checked, so on that path SERVER stays as set.
         /// </summary>
         private void ExportToOffice365_Load(object sender, EventArgs e)
         {

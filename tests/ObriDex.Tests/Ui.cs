@@ -40,7 +40,7 @@ internal sealed class Ui : IDisposable
 
     public static string Data(string name)
     {
-        return Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "Data", name);
+        return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);
     }
 
     public static string NewFolder()
