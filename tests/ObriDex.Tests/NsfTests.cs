@@ -72,7 +72,7 @@ public class NsfTests
             ObriDex.ObriDex form = Open(ui, Ui.Data("sample.nsf.xml"), Ui.NewFolder());
             TreeNode root = Ui.Get<TreeView>(form, "treeView1").Nodes.Cast<TreeNode>().Single();
             Assert.Equal(Ui.Data("sample.nsf.xml"), root.Text);
-            Assert.Equal(new[] { "21838Calendar2058", "21838Contacts2682", "21838Inbox" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+            Assert.Equal(new[] { "21838Calendar2058", "21838Contacts2682", "21838Inbox", "21838Tasks" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
             Assert.True(Ui.Get<bool>(form, "isLoaded"));
         }
     }
