@@ -75,7 +75,7 @@ namespace ObriDex
 							// The folder name is the text after the last backslash, e.g.
 							// "C:\Mail\Inbox" gives "Inbox"; a path with no backslash yields the
 							// whole string.
-							string dirName = subDir.Substring(subDir.LastIndexOf('\\') + 1, subDir.Length - subDir.LastIndexOf('\\') - 1);
+							string dirName = subDir.Substring(subDir.LastIndexOf(Path.DirectorySeparatorChar) + 1, subDir.Length - subDir.LastIndexOf(Path.DirectorySeparatorChar) - 1);
 							TreeNode myNode = new TreeNode(dirName);
 							myNode.ImageIndex = 0;
 							myNode.StateImageIndex = 0;
@@ -270,7 +270,7 @@ namespace ObriDex
 						{
 							//create the subdirectory node
 							MethodInvoker myMethod = null;
-							string dirName = subDir.Substring(subDir.LastIndexOf('\\') + 1, subDir.Length - subDir.LastIndexOf('\\') - 1);
+							string dirName = subDir.Substring(subDir.LastIndexOf(Path.DirectorySeparatorChar) + 1, subDir.Length - subDir.LastIndexOf(Path.DirectorySeparatorChar) - 1);
 							TreeNode myNode = new TreeNode(dirName);
 							myNode.ImageIndex = 0;
 							myNode.StateImageIndex = 0;
