@@ -49,9 +49,6 @@ namespace ObriDex
                         // once.
                         exportThreadStart = new ThreadStart(CallToChildThread);
                         exportThread = new Thread(exportThreadStart);
-                        // A worker suspended by Cancel or by closing the form must not keep the
-                        // program alive after it exits.
-                        exportThread.IsBackground = true;
                         exportThread.Start();
                     }
                     catch (Exception)

@@ -518,24 +518,9 @@ namespace ObriDex
 			DialogResult result = MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7982), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8030), MessageBoxButtons.YesNo);
 			if ((result == System.Windows.Forms.DialogResult.Yes))
 			{
-				// Sets the cancel flag before the worker thread is suspended and the form closes.
+				// Sets the cancel flag before the form closes. A running export stops before its
+				// next item and then closes the form itself (see OnFormClosing).
 				stopRequested = 1;
-
-				try
-				{
-					// IsAlive is read before the null check, so a null thread throws a
-					// NullReferenceException that the catch absorbs. A worker waiting on the UI
-					// thread is suspended as well as a running one.
-					if (exportThread.IsAlive && exportThread is object)
-					{
-						exportThread.Suspend();
-						exportThreadStart = null;
-					}
-				}
-				catch
-				{
-
-				}
 
 				Close();
 			}
@@ -546,10 +531,14 @@ namespace ObriDex
 		{
 			try
 			{
-				if (exportThread.IsAlive && exportThread is object)
+				// While an export runs (the button reads 13568) the close is held back and the
+				// worker is asked to stop before its next item; once stopped it restores the
+				// button text and closes the form. A null thread throws here and the catch
+				// absorbs it.
+				if (exportThread.IsAlive && btnStart.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568))
 				{
-					exportThread.Suspend();
-					exportThreadStart = null;
+					stopRequested = 1;
+					i.Cancel = true;
 				}
 			}
 			catch

@@ -375,6 +375,15 @@ namespace ObriDex
 			base.Controls.Add(this.btnStart);
 			base.Controls.Add(this.linkSelectFile);
 			base.Controls.Add(this.groupBox1);
+			// The format options beside the split box: a click sets the export mode its handler names.
+			EventHandler[] formatOptions = { this.OnPstOptionChanged, this.OnSecondFormatOptionChanged, this.OnThirdFormatOptionChanged, this.OnFourthFormatOptionChanged, this.OnFifthFormatOptionChanged, this.OnSixthFormatOptionChanged, this.OnSeventhFormatOptionChanged };
+			string[] formatNames = { "PST", "Log", "MSG", "Text", "vCard", "HTML", "EMLX" };
+			for (int option = 0; option < formatOptions.Length; option++)
+			{
+				RadioButton formatOption = new RadioButton { Text = formatNames[option], Location = new Point(190 + 60 * option, 144), Size = new Size(58, 20) };
+				formatOption.Click += formatOptions[option];
+				base.Controls.Add(formatOption);
+			}
 			base.FormBorderStyle = FormBorderStyle.FixedDialog;
 			base.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
 			base.MaximizeBox = false;

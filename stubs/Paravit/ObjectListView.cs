@@ -31,7 +31,7 @@ namespace Paravit
         }
     }
 
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, System.ComponentModel.ISupportInitialize
     {
         public enum ColumnSelectBehaviour
         {
@@ -41,6 +41,14 @@ namespace Paravit
         public ObjectListView()
         {
             AllColumns = new List<OLVColumn>();
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
 
         public List<OLVColumn> AllColumns { get; private set; }

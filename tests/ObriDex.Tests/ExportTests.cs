@@ -1,0 +1,244 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Aspose.Email.Storage.Pst;
+using MimeKit;
+using ObriDex;
+using Xunit;
+
+/// <summary>
+/// Exporting the ticked views through the main window's Export button and ExportNSFOptions, one
+/// test per format, then the split rule, the demo limit, a missing destination and Cancel.
+/// </summary>
+public class ExportTests
+{
+    private readonly string destination = Ui.NewFolder().TrimEnd(Path.DirectorySeparatorChar);
+
+    /// <summary>
+    /// Opens the database, opens the export dialog with the Export button, lets choose pick the
+    /// format, sets the destination as Browse does and starts the export; returns once the worker
+    /// is done.
+    /// </summary>
+    private void Export(Ui ui, string database, Action<ExportNSFOptions> choose, Action<ExportNSFOptions> whileRunning = null)
+    {
+        ObriDex.ObriDex form = NsfTests.Open(ui, database, Ui.NewFolder());
+        ui.Answer = form2 =>
+        {
+            ExportNSFOptions dialog = (ExportNSFOptions)form2;
+            choose(dialog);
+            Ui.Set(dialog, "ePwMHe3G2S", destination);
+            Ui.Get<TextBox>(dialog, "txtNSFFileName").Text = destination;
+            if (whileRunning != null)
+            {
+                whileRunning(dialog);
+            }
+            Ui.Call(dialog, "Implementation", null, EventArgs.Empty);
+            System.Threading.Thread worker = Ui.Get<System.Threading.Thread>(dialog, "exportThread");
+            ui.Pump(() => worker == null || !worker.IsAlive);
+            ui.Wait(300);
+        };
+        Ui.Get<ToolStripButton>(form, "WritePST").PerformClick();
+        ui.Pump(() => ui.Dialogs.OfType<ExportNSFOptions>().Any() && Application.OpenForms.OfType<ExportNSFOptions>().Count() == 0);
+    }
+
+    private static Action<ExportNSFOptions> Combo(int id)
+    {
+        return dialog =>
+        {
+            ComboBox formats = Ui.Get<ComboBox>(dialog, "selectDestinationType");
+            formats.SelectedIndex = formats.Items.IndexOf(id.ToString());
+        };
+    }
+
+    private static Action<ExportNSFOptions> Option(string name)
+    {
+        return dialog => dialog.Controls.OfType<RadioButton>().Single(r => r.Text == name).PerformClick();
+    }
+
+    private string[] Written(string ending)
+    {
+        return Directory.GetFiles(destination, "*", SearchOption.AllDirectories).Where(f => f.EndsWith(ending)).ToArray();
+    }
+
+    private static string Mails(int count, int attachmentBytes = 0)
+    {
+        StringBuilder xml = new StringBuilder("<database><view name=\"Inbox\">");
+        for (int i = 1; i <= count; i++)
+        {
+            xml.Append("<document><item name=\"7366\"><value>Mail " + i + "</value></item>");
+            if (attachmentBytes > 0)
+            {
+                xml.Append("<attachment name=\"big.bin\" item=\"3036\">" + Convert.ToBase64String(new byte[attachmentBytes]) + "</attachment>");
+            }
+            xml.Append("</document>");
+        }
+        xml.Append("</view><view name=\"Archive\"><document><item name=\"7366\"><value>Old</value></item></document></view></database>");
+        string path = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(path, xml.ToString());
+        return path;
+    }
+
+    [Fact]
+    public void PstHoldsAFolderPerViewAndOpensAgain()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Ui.Data("sample.nsf.xml"), Combo(456));
+            Assert.Contains("Export was successful!", ui.Messages);
+            using (PersonalStorage pst = PersonalStorage.FromFile(Written(".pst").Single()))
+            {
+                FolderInfo[] folders = pst.RootFolder.GetSubFolders().Cast<FolderInfo>().ToArray();
+                Assert.Subset(folders.Select(f => f.DisplayName).ToHashSet(), new[] { "Calendar", "Contacts", "Inbox", "Outbox", "Sent Items", "Drafts" }.ToHashSet());
+                Assert.Equal(2, folders.Single(f => f.DisplayName == "Inbox").ContentCount);
+                Assert.Equal(1, folders.Single(f => f.DisplayName == "Contacts2682").ContentCount);
+                Assert.Equal(1, folders.Single(f => f.DisplayName == "Calendar2058").ContentCount);
+                Assert.Equal(1, folders.Single(f => f.DisplayName == "Tasks").ContentCount);
+            }
+        }
+    }
+
+    [Fact]
+    public void MsgFilesCarryTheMailsContactsAppointmentsAndTasks()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Ui.Data("sample.nsf.xml"), Option("MSG"));
+            MsgReader.Outlook.Storage.Message[] items = Written("3072").Concat(Written(".msg")).Select(f => new MsgReader.Outlook.Storage.Message(f)).ToArray();
+            MsgReader.Outlook.Storage.Message report = items.Single(m => m.Subject == "Quarterly report");
+            Assert.Equal("bob@example.com", report.Recipients.First(r => r.Type == MsgReader.Outlook.RecipientType.To).Email);
+            Assert.Contains("report.txt", report.Attachments.OfType<MsgReader.Outlook.Storage.Attachment>().Single().FileName);
+            Assert.Contains(items, m => m.Contact != null && m.Contact.Company == "Example Corp");
+            Assert.Contains(items, m => m.Subject == "Planning meeting");
+            Assert.Contains(items, m => m.Subject == "Send invoices");
+        }
+    }
+
+    [Fact]
+    public void EmlFilesHoldTheMimeBuiltFromTheMails()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Ui.Data("sample.nsf.xml"), Combo(510));
+            MimeMessage report = Written("7662").Select(f => MimeMessage.Load(f)).Single(m => m.Subject == "Quarterly report");
+            Assert.Equal("bob@example.com", report.To.Mailboxes.Single().Address);
+            Assert.Equal("carol@example.com", report.Cc.Mailboxes.Single().Address);
+            Assert.Contains("<b>report</b>", report.HtmlBody);
+            Assert.Contains("report.txt", report.Attachments.OfType<MimePart>().Single().FileName);
+        }
+    }
+
+    [Fact]
+    public void EmlxFilesHoldTheMessageLengthTheMessageAndItsFlags()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Ui.Data("sample.nsf.xml"), Combo(590));
+            byte[] emlx = File.ReadAllBytes(Written("7726").Single(f => File.ReadAllText(f).Contains("Quarterly report")));
+            int newline = Array.IndexOf(emlx, (byte)'\n');
+            int length = int.Parse(Encoding.ASCII.GetString(emlx, 0, newline));
+            MimeMessage message = MimeMessage.Load(new MemoryStream(emlx, newline + 1, length));
+            Assert.Equal("Quarterly report", message.Subject);
+            Assert.Contains("<plist", Encoding.UTF8.GetString(emlx, newline + 1 + length, emlx.Length - newline - 1 - length));
+        }
+    }
+
+    [Fact]
+    public void HtmlFilesShowTheHeadersAndTheBody()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Ui.Data("sample.nsf.xml"), Option("HTML"));
+            string html = Written("7756").Select(File.ReadAllText).Single(f => f.Contains("Quarterly report"));
+            Assert.Contains("bob@example.com", html);
+            Assert.Contains("<b>report</b>", html);
+        }
+    }
+
+    [Fact]
+    public void VCardsCarryTheContacts()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Ui.Data("sample.nsf.xml"), Combo(618));
+            string card = File.ReadAllText(Written("5934").Single());
+            Assert.StartsWith("BEGIN:VCARD", card);
+            Assert.Contains("Carol", card);
+            Assert.Contains("ORG:Example Corp", card);
+        }
+    }
+
+    [Fact]
+    public void TheTextFileListsTheContactsFields()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Ui.Data("sample.nsf.xml"), Combo(648));
+            string text = File.ReadAllText(Written("3110").Single());
+            Assert.Contains("Carol Contact", text);
+            Assert.Contains("Example Corp", text);
+        }
+    }
+
+    [Fact]
+    public void SplitStartsANewPstOnceTheSizeIsPassed()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Mails(1, 1536 * 1024), dialog =>
+            {
+                Combo(456)(dialog);
+                Ui.Get<CheckBox>(dialog, "chkExcludeLogEntry").Checked = true;
+                Ui.Get<TextBox>(dialog, "txtExcludeLogNo").Text = "1";
+            });
+            Assert.Equal(2, Written(".pst").Length);
+        }
+    }
+
+    [Fact]
+    public void DemoExportsNoMoreThanThirtyMailsAView()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Mails(35), Combo(510));
+            Assert.Equal(30, Written("7662").Count(f => !File.ReadAllText(f).Contains("Subject: Old")));
+        }
+    }
+
+    [Fact]
+    public void WithoutADestinationTheCodesMessageShowsAndNothingIsWritten()
+    {
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = NsfTests.Open(ui, Ui.Data("sample.nsf.xml"), Ui.NewFolder());
+            ui.Answer = dialog => Ui.Call(dialog, "Implementation", null, EventArgs.Empty);
+            Ui.Get<ToolStripButton>(form, "WritePST").PerformClick();
+            Assert.Equal("Please select either PST or mailbox as import option", ui.Messages.Last());
+            Assert.Null(Ui.Get<System.Threading.Thread>(ui.Dialogs.Last(), "exportThread"));
+        }
+    }
+
+    [Fact]
+    public void CancelStopsTheRunBeforeTheNextItemAndCloses()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Mails(30), Combo(510), dialog =>
+            {
+                Button cancel = Ui.Get<Button>(dialog, "btnCancel");
+                bool clicked = false;
+                Ui.Get<Label>(dialog, "MigrationStatus").TextChanged += delegate
+                {
+                    if (!clicked)
+                    {
+                        clicked = true;
+                        cancel.PerformClick();
+                    }
+                };
+            });
+            Assert.Contains("Export has been stopped! All the messages were not exported.", ui.Messages);
+            Assert.InRange(Written("7662").Length, 0, 2);
+        }
+    }
+}
