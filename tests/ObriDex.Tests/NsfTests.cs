@@ -120,6 +120,27 @@ public class NsfTests
     }
 
     [Fact]
+    public void ConvertWithoutAFileShowsTheDialogsMessageAndCancelLoadsNothing()
+    {
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = new ObriDex.ObriDex();
+            form.Show();
+            ui.Pump(() => ui.Dialogs.Any());
+            ui.Answer = dialog =>
+            {
+                Ui.Call(dialog, "btnConvert_Click", null, null);
+                Ui.Call(dialog, "btnCancel_Click", null, null);
+            };
+            Ui.Get<ToolStripButton>(form, "ReadNSF").PerformClick();
+            ui.Wait(500);
+            Assert.Equal(new[] { "" }, ui.Messages);
+            Assert.False(Ui.Get<System.ComponentModel.BackgroundWorker>(form, "readWorker").IsBusy);
+            Assert.Empty(Ui.Get<TreeView>(form, "treeView1").Nodes);
+        }
+    }
+
+    [Fact]
     public void StopHaltsALongView()
     {
         using (Ui ui = new Ui())
