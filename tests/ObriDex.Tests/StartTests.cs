@@ -12,12 +12,14 @@ public class StartTests
         using (Ui ui = new Ui())
         {
             ObriDex.ObriDex form = new ObriDex.ObriDex();
+            bool overTheMainWindow = false;
+            ui.Answer = dialog => overTheMainWindow = dialog.Owner == form && form.Visible;
             form.Show();
             ui.Pump(() => ui.Dialogs.Any());
             Assert.Contains("[DEMO]", form.Text);
             Assert.Equal("DEMO", Ui.Get<string>(form, "SoftwareAs"));
             Assert.IsType<EvaluationsDlg>(ui.Dialogs.Single());
-            Assert.True(form.Visible);
+            Assert.True(overTheMainWindow);
         }
     }
 
