@@ -130,13 +130,6 @@ namespace ObriDex
 				&& !string.IsNullOrEmpty(Path.GetFileName(Path.GetFullPath(path)));
 		}
 	
-		static byte[] StringToBytes(string text){
-			// Each char becomes its two UTF-16 bytes in memory order. For example, "AB" gives 4
-			// bytes: 41 00 42 00.
-			byte[] bytText = new byte[text.Length * 2];
-			System.Buffer.BlockCopy(text.ToCharArray(), 0, bytText, 0, bytText.Length);
-			return bytText;
-		}
 		
 		
 		
