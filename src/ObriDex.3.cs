@@ -541,6 +541,9 @@ namespace ObriDex
                                         tempheader.szDate = installdateTimeAsString.ToString();
                                         tempheader.szFrom = sFrom;
                                         tempheader.szSubject = subject;
+                                        tempheader.szTO = sTo;
+                                        tempheader.szCC = sCC;
+                                        tempheader.szBCC = sBCC;
                                         // Grid and progress updates are marshalled to the UI
                                         // thread because this runs on a background worker.
                                         if (listView_mailer.InvokeRequired)

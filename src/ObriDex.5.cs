@@ -78,7 +78,7 @@ namespace ObriDex
                                             // reaches them.
                                             for (Domino.NotesMIMEEntity mimeAttach = obj.GetFirstChildEntity(); mimeAttach != null; mimeAttach = tempSibling)
                                             {
-                                                if (mimeAttach.Encoding.ToString() == "quoted-printable")
+                                                if (mimeAttach.Encoding == Domino.MIME_ENCODING.ENC_QUOTED_PRINTABLE)
                                                 {
                                                     if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
                                                     {
@@ -126,7 +126,7 @@ namespace ObriDex
                                         }
                                         else
                                         {
-                                            if (obj.Encoding.ToString() == "quoted-printable")
+                                            if (obj.Encoding == Domino.MIME_ENCODING.ENC_QUOTED_PRINTABLE)
                                             {
                                                 try
                                                 {

@@ -508,6 +508,7 @@ namespace ObriDex
                                 {
                                     methodInvoker = delegate
                                     {
+                                        this.Status_Progress_Bar.Maximum = 100;
                                         this.Status_Progress_Bar.Value = num2;
                                     };
                                 }
@@ -515,6 +516,7 @@ namespace ObriDex
                             }
                             else
                             {
+                                this.Status_Progress_Bar.Maximum = 100;
                                 this.Status_Progress_Bar.Value = num2;
                             }
                             // This inner try covers one view. A failure on one view shows its

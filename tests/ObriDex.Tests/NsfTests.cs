@@ -21,6 +21,11 @@ public class NsfTests
         ObriDex.ObriDex form = new ObriDex.ObriDex();
         form.Show();
         ui.Pump(() => ui.Dialogs.Any());
+        return Open(ui, form, database, tempFolder);
+    }
+
+    private static ObriDex.ObriDex Open(Ui ui, ObriDex.ObriDex form, string database, string tempFolder)
+    {
         ui.Answer = dialog =>
         {
             BrowseLoadDialog open = (BrowseLoadDialog)dialog;
@@ -28,8 +33,9 @@ public class NsfTests
             open.EDBTempPath = tempFolder;
             Ui.Call(open, "btnConvert_Click", null, null);
         };
+        int finished = ui.Messages.Count(m => m == "19762");
         Ui.Get<ToolStripButton>(form, "ReadNSF").PerformClick();
-        ui.Pump(() => ui.Messages.Contains("19762"));
+        ui.Pump(() => ui.Messages.Count(m => m == "19762") > finished);
         return form;
     }
 
@@ -52,15 +58,20 @@ public class NsfTests
         return Ui.Get<FastObjectListView>(form, "listView_mailer");
     }
 
-    private static string Database(int mails, string viewName)
+    private static string Database(int mails, params string[] viewNames)
     {
-        StringBuilder xml = new StringBuilder("<database><view name=\"" + viewName + "\">");
-        for (int i = 1; i <= mails; i++)
+        StringBuilder xml = new StringBuilder("<database>");
+        foreach (string viewName in viewNames)
         {
-            xml.Append("<document><item name=\"Subject\"><value>Mail " + i + "</value></item></document>");
+            xml.Append("<view name=\"" + viewName + "\">");
+            for (int i = 1; i <= mails; i++)
+            {
+                xml.Append("<document><item name=\"Subject\"><value>Mail " + i + "</value></item></document>");
+            }
+            xml.Append("</view>");
         }
         string path = Ui.NewFolder() + "db.xml";
-        File.WriteAllText(path, xml.Append("</view></database>").ToString());
+        File.WriteAllText(path, xml.Append("</database>").ToString());
         return path;
     }
 
@@ -116,6 +127,34 @@ public class NsfTests
             Assert.Contains("<b>report</b>", File.ReadAllText(temp + "23278"));
             Assert.Equal("report.txt", Ui.Get<ListView>(form, "listAttachments_ribbon").Items.Cast<ListViewItem>().Single().Text);
             Assert.Equal("Revenue up 12%", File.ReadAllText(Path.Combine(temp + "1", "report.txt")));
+        }
+    }
+
+    [Fact]
+    public void AQuotedPrintableBodyPreviewsDecoded()
+    {
+        string database = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(database, "<database><view name=\"Inbox\"><document><item name=\"Body\" type=\"mime\"><entity type=\"multipart\" subtype=\"alternative\">"
+            + "<entity type=\"text\" subtype=\"html\" encoding=\"quoted-printable\">&lt;p class=3D\"x\"&gt;caf=C3=A9=\r\n au lait&lt;/p&gt;</entity></entity></item></document></view></database>");
+        using (Ui ui = new Ui())
+        {
+            string temp = Ui.NewFolder();
+            ObriDex.ObriDex form = Open(ui, database, temp);
+            Select(ui, form, View(form, "Inbox")).Items[0].Selected = true;
+            Assert.Contains("<p class=\"x\">café au lait</p>", File.ReadAllText(temp + "23278"));
+        }
+    }
+
+    [Fact]
+    public void ASecondDatabaseListsAllItsViewsAfterAShortViewWasListed()
+    {
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = Open(ui, Database(2, "Inbox"), Ui.NewFolder());
+            Select(ui, form, View(form, "Inbox"));
+            Open(ui, form, Database(1, "A", "B", "C", "D", "E"), Ui.NewFolder());
+            Assert.Equal(new[] { "21838A", "21838B", "21838C", "21838D", "21838E" }, Ui.Get<TreeView>(form, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "19762", "19762" }, ui.Messages);
         }
     }
 

@@ -77,8 +77,10 @@ public class SourceTests
             ui.Pump(() => Rows<clsMessageHeader>(form).Length == 2 && tree.Enabled);
             clsMessageHeader budget = Rows<clsMessageHeader>(form).Single(h => h.szSubject == "Budget");
             Assert.Contains("bob@example.com", budget.szFrom);
+            Assert.Equal(("alice@example.com;", "carol@example.com;"), (budget.szTO, budget.szCC));
             Preview(form, Rows<clsMessageHeader>(form).ToList().IndexOf(budget));
             Assert.Equal("Budget", Ui.Get<TextBox>(form, "textBox2").Text);
+            Assert.Equal(("alice@example.com;", "carol@example.com;"), (Ui.Get<TextBox>(form, "textBox4").Text, Ui.Get<TextBox>(form, "textBox5").Text));
             Assert.Contains("<p>numbers</p>", File.ReadAllText(temp + "26142"));
             Assert.Equal("budget.txt", Ui.Get<ListView>(form, "listAttachments_ribbon").Items.Cast<ListViewItem>().Single().Text);
             Assert.Equal("notes", File.ReadAllText(temp + "budget.txt").Trim());
