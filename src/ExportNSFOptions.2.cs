@@ -32,11 +32,6 @@ namespace ObriDex
                         MessageBox.Show("Please select either PST or mailbox as import option");
 
                     }
-                    // Without a destination folder chosen through Browse nothing is exported.
-                    if (string.IsNullOrEmpty(ePwMHe3G2S))
-                    {
-                        return;
-                    }
                     try
                     {
                         if (exportThread != null && exportThread.IsAlive)

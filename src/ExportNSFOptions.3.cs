@@ -69,6 +69,7 @@ namespace ObriDex
                     }
 
 
+                    currentLogProgress.loaded_message_count = notesViewEntryCollection.Count;
                     // Controls may only be touched on the thread that created them. Off that
                     // thread the work is handed to cCxGVTvMd through Invoke instead of running the
                     // list calls below directly.
@@ -347,6 +348,7 @@ namespace ObriDex
                             });
                         }
 
+                        currentLogProgress.saved_message_count = rowCount;
                         // Both branches set the progress value and refresh the row for
                         // currentLogProgress.
                         if (MigrationPB.InvokeRequired)
@@ -432,6 +434,7 @@ namespace ObriDex
                         documentVal = notesViewEntryCollection.Count;
                     }
 
+                    currentLogProgress.loaded_message_count = notesViewEntryCollection.Count;
                     // Off the control's thread the list update goes through cCxGVTvMd via Invoke.
                     // On that thread the row is added and scrolled to directly.
                     if (MigrationPB.InvokeRequired)
@@ -463,8 +466,7 @@ namespace ObriDex
                         locationText = JoinValues(notesDocument.GetItemValue("Comments"));
                         subject = JoinValues(notesDocument.GetItemValue("Subject"));
                         startDateText = JoinValues(notesDocument.GetItemValue("StartDate"));
-                        // The end date for the appointment is taken from the "StartDateTime" item.
-                        dueDateText = JoinValues(notesDocument.GetItemValue("StartDateTime"));
+                        dueDateText = JoinValues(notesDocument.GetItemValue("EndDateTime"));
                         JoinValues(notesDocument.GetItemValue("Body"));
                         JoinValues(notesDocument.GetItemValue("AppendText"));
 
@@ -656,6 +658,7 @@ namespace ObriDex
                             });
                         }
 
+                        currentLogProgress.saved_message_count = rowCount;
                         // The progress value equals the 1-based rowCount, so after the last entry
                         // it reads documentVal.
                         if (MigrationPB.InvokeRequired)

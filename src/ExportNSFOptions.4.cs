@@ -71,6 +71,7 @@ namespace ObriDex
                     {
                         count = notesViewCollection.Count;
                     }
+                    currentLogProgress.loaded_message_count = notesViewCollection.Count;
                     // This method can run off the UI thread. In that case the row is added to the
                     // list through Invoke; on the UI thread it is added directly.
                     if (MigrationPB.InvokeRequired == true)
@@ -530,6 +531,7 @@ namespace ObriDex
                                 contact.Save(msgpath, ContactSaveFormat.VCard);
                                 MigrationStatus.Invoke(new MethodInvoker(() => MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgpath));
                             }
+                            currentLogProgress.saved_message_count = rowCount;
                             // The progress value is rowCount. That stays within the bar's range
                             // only when the range was set above or already covers count.
                             if (MigrationPB.InvokeRequired == true)

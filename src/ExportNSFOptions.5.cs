@@ -394,7 +394,7 @@ namespace ObriDex
                         // Attachment paths are separated by entry 3050, the separator the caller
                         // joins them with. Empty pieces from leading or trailing separators are
                         // skipped.
-                        ary = Regex.Split(AttachFile, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050)); // ":" 구분자
+                        ary = Regex.Split(AttachFile, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050));
                         foreach (String AttFileName in ary)
                         {
                             if (AttFileName != "")

@@ -74,6 +74,7 @@ namespace ObriDex
 											// With several From addresses, the last one processed
 											// becomes the sender.
 											msg.SenderName = obj.DisplayName;
+											msg.SenderEmailAddress = obj.EmailAddress;
 											msg.SentRepresentingName = obj.DisplayName;
 										}
 									}

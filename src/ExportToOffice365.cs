@@ -952,10 +952,6 @@ namespace ObriDex
             }
         }
 
-        /// <summary>
-        /// The contact cap depends on SoftwareAs == "Demo", unlike the other converters. Any other
-        /// value exports every entry.
-        /// </summary>
         private void contact_convertExchage(string path)
         {
             try
@@ -974,7 +970,7 @@ namespace ObriDex
                             this.pB.Maximum = nsfViewEntry.Count;
                         }));
                     }
-                    if (this.SoftwareAs == "Demo")
+                    if (this.SoftwareAs == "DEMO")
                     {
                         if (nsfViewEntry.Count > 30)
                         {
@@ -1426,6 +1422,7 @@ namespace ObriDex
                                                 from3.EmailAddress = from3.DisplayName;
                                             }
                                             msg.SenderName = from3.DisplayName;
+                                            msg.SenderEmailAddress = from3.EmailAddress;
                                             msg.SentRepresentingName = from3.DisplayName;
                                         }
                                     }

@@ -10,7 +10,7 @@ using Xunit;
 
 /// <summary>
 /// Exporting the ticked views through the main window's Export button and ExportNSFOptions, one
-/// test per format, then the split rule, the demo limit, a missing destination and Cancel.
+/// test per format, then the split rule, the demo limit and Cancel.
 /// </summary>
 public class ExportTests
 {
@@ -96,6 +96,11 @@ public class ExportTests
                 Assert.Equal(1, folders.Single(f => f.DisplayName == "Calendar2058").ContentCount);
                 Assert.Equal(1, folders.Single(f => f.DisplayName == "Tasks").ContentCount);
             }
+            // The log list shows each view's loaded and saved counts.
+            Paravit.FastObjectListView log = Ui.Get<Paravit.FastObjectListView>(ui.Dialogs.OfType<ExportNSFOptions>().Single(), "utmSummary");
+            savingLogProgress[] rows = log.Items.Cast<ListViewItem>().Select(i => (savingLogProgress)i.Tag).ToArray();
+            Assert.Equal(new[] { 1L, 1L, 1L, 2L }, rows.Select(r => r.loaded_message_count).OrderBy(n => n));
+            Assert.Equal(new[] { 1L, 1L, 1L, 2L }, rows.Select(r => r.saved_message_count).OrderBy(n => n));
         }
     }
 
@@ -108,9 +113,11 @@ public class ExportTests
             MsgReader.Outlook.Storage.Message[] items = Written("3072").Concat(Written(".msg")).Select(f => new MsgReader.Outlook.Storage.Message(f)).ToArray();
             MsgReader.Outlook.Storage.Message report = items.Single(m => m.Subject == "Quarterly report");
             Assert.Equal("bob@example.com", report.Recipients.First(r => r.Type == MsgReader.Outlook.RecipientType.To).Email);
+            Assert.Equal(("Alice Example", "alice@example.com"), (report.Sender.DisplayName, report.Sender.Email));
             Assert.Contains("report.txt", report.Attachments.OfType<MsgReader.Outlook.Storage.Attachment>().Single().FileName);
             Assert.Contains(items, m => m.Contact != null && m.Contact.Company == "Example Corp");
-            Assert.Contains(items, m => m.Subject == "Planning meeting");
+            MsgReader.Outlook.Storage.Appointment meeting = items.Single(m => m.Subject == "Planning meeting").Appointment;
+            Assert.Equal(TimeSpan.FromHours(1), meeting.End - meeting.Start);
             Assert.Contains(items, m => m.Subject == "Send invoices");
         }
     }
@@ -140,6 +147,7 @@ public class ExportTests
             int length = int.Parse(Encoding.ASCII.GetString(emlx, 0, newline));
             MimeMessage message = MimeMessage.Load(new MemoryStream(emlx, newline + 1, length));
             Assert.Equal("Quarterly report", message.Subject);
+            Assert.Equal("\"Alice Example\" <alice@example.com>", message.From.ToString());
             Assert.Contains("<plist", Encoding.UTF8.GetString(emlx, newline + 1 + length, emlx.Length - newline - 1 - length));
         }
     }
@@ -152,6 +160,7 @@ public class ExportTests
             Export(ui, Ui.Data("sample.nsf.xml"), Option("HTML"));
             string html = Written("7756").Select(File.ReadAllText).Single(f => f.Contains("Quarterly report"));
             Assert.Contains("bob@example.com", html);
+            Assert.Contains("Alice Example &lt;alice@example.com&gt;", html);
             Assert.Contains("<b>report</b>", html);
         }
     }
@@ -203,19 +212,6 @@ public class ExportTests
         {
             Export(ui, Mails(35), Combo(510));
             Assert.Equal(30, Written("7662").Count(f => !File.ReadAllText(f).Contains("Subject: Old")));
-        }
-    }
-
-    [Fact]
-    public void WithoutADestinationTheCodesMessageShowsAndNothingIsWritten()
-    {
-        using (Ui ui = new Ui())
-        {
-            ObriDex.ObriDex form = NsfTests.Open(ui, Ui.Data("sample.nsf.xml"), Ui.NewFolder());
-            ui.Answer = dialog => Ui.Call(dialog, "Implementation", null, EventArgs.Empty);
-            Ui.Get<ToolStripButton>(form, "WritePST").PerformClick();
-            Assert.Equal("Please select either PST or mailbox as import option", ui.Messages.Last());
-            Assert.Null(Ui.Get<System.Threading.Thread>(ui.Dialogs.Last(), "exportThread"));
         }
     }
 

@@ -78,6 +78,7 @@ public class Office365Tests
             MimeMessage[] mails = Items("21838Inbox", ".eml").Select(f => MimeMessage.Load(f)).ToArray();
             MimeMessage report = mails.Single(m => m.Subject == "Quarterly report");
             Assert.Equal(2, mails.Length);
+            Assert.Equal("\"Alice Example\" <alice@example.com>", report.From.ToString());
             Assert.Equal("bob@example.com", report.To.Mailboxes.Single().Address);
             Assert.Equal("carol@example.com", report.Cc.Mailboxes.Single().Address);
             Assert.Contains("report is attached.", report.HtmlBody);
@@ -117,6 +118,19 @@ public class Office365Tests
             Assert.Contains("<GivenName>Carol</GivenName>", contact);
             Assert.Contains("<CompanyName>Example Corp</CompanyName>", contact);
             Assert.Contains("carol@example.com", contact);
+        }
+    }
+
+    [Fact]
+    public void DemoUploadsNoMoreThanThirtyContactsAView()
+    {
+        string database = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(database, "<database><view name=\"Contacts2682\">" + string.Concat(Enumerable.Range(1, 31).Select(i => "<document><item name=\"FirstName\"><value>C" + i + "</value></item></document>")) + "</view></database>");
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = NsfTests.Open(ui, database, Ui.NewFolder());
+            Upload(ui, form, "Contacts2682", "alice@example.com", "secret");
+            Assert.Equal(30, Items("21838Contacts2682", ".xml").Length);
         }
     }
 
