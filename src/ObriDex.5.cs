@@ -84,8 +84,6 @@ namespace ObriDex
                                                     {
                                                         temp2 = mimeAttach.ContentAsText;
                                                         temp2 = kdFYiETJSU(temp2);
-                                                        temp2 = temp2.Replace(",", "");
-                                                        temp2 = temp2.Replace(",\r\n", "");
                                                         temp1 = temp1 + temp2;
                                                     }
                                                     else if (mimeAttach.ContentSubType.ToLower().ToString() == "plain")
@@ -97,8 +95,6 @@ namespace ObriDex
                                                 else if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
                                                 {
                                                     temp2 = mimeAttach.ContentAsText;
-                                                    temp2 = temp2.Replace(",", "");
-                                                    temp2 = temp2.Replace(",\r\n", "");
                                                     temp1 = temp1 + temp2;
                                                 }
                                                 else if (mimeAttach.ContentSubType.ToLower().ToString() == "plain")
@@ -134,8 +130,6 @@ namespace ObriDex
                                                     {
                                                         temp2 = obj.ContentAsText;
                                                         temp2 = kdFYiETJSU(temp2);
-                                                        temp2 = temp2.Replace(",", "");
-                                                        temp2 = temp2.Replace(",\r\n", "");
                                                         temp1 = temp1 + temp2;
                                                     }
                                                     else if (obj.ContentSubType.ToLower().ToString() == "plain")
@@ -173,11 +167,11 @@ namespace ObriDex
                                     }
                                     else
                                     {
-                                        // Without a MIME entity, plainbody takes the string form
-                                        // of item.Values and the HTML body stays empty.
+                                        // Without a MIME entity, plainbody takes the item's text
+                                        // and the HTML body stays empty.
                                         try
                                         {
-                                            plainbody = item.Values.ToString();
+                                            plainbody = item.Text;
                                         }
                                         catch
                                         {

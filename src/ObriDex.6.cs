@@ -113,7 +113,7 @@ namespace ObriDex
                     szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23572) + System.Net.WebUtility.HtmlEncode(j6_Node.locations) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
                     szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23610) + System.Net.WebUtility.HtmlEncode(j6_Node.startdate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
                     szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23652) + System.Net.WebUtility.HtmlEncode(j6_Node.enddate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23690) + j6_Node.body + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23690) + System.Net.WebUtility.HtmlEncode(j6_Node.body) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
 
                     try
                     {

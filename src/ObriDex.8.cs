@@ -128,427 +128,427 @@ namespace ObriDex
 
 							if (!string.IsNullOrEmpty(displayName))
 							{
-								arg4 = arg4 + "<p><strong>" + displayName + "</strong></p>";
+								arg4 = arg4 + "<p><strong>" + System.Net.WebUtility.HtmlEncode(displayName) + "</strong></p>";
 							}
 
 							string companyName = contact.ProfessionalInfo.CompanyName;
 
 							if (!string.IsNullOrEmpty(companyName))
 							{
-								arg4 = arg4 + "<p>OrganizationName::" + companyName + "</p>";
+								arg4 = arg4 + "<p>OrganizationName::" + System.Net.WebUtility.HtmlEncode(companyName) + "</p>";
 							}
 
 							string departmentName = contact.ProfessionalInfo.DepartmentName;
 
 							if (!string.IsNullOrEmpty(departmentName))
 							{
-								arg4 = arg4 + "<p>Department::" + departmentName + "</p>";
+								arg4 = arg4 + "<p>Department::" + System.Net.WebUtility.HtmlEncode(departmentName) + "</p>";
 							}
 
 							string managerName = contact.ProfessionalInfo.ManagerName;
 
 							if (!string.IsNullOrEmpty(managerName))
 							{
-								arg4 = arg4 + "<p>ManagerName::" + managerName + "</p>";
+								arg4 = arg4 + "<p>ManagerName::" + System.Net.WebUtility.HtmlEncode(managerName) + "</p>";
 							}
 
 							string officeLocation = contact.ProfessionalInfo.OfficeLocation;
 
 							if (!string.IsNullOrEmpty(officeLocation))
 							{
-								arg4 = arg4 + "<p>OfficeLocation::" + officeLocation + "</p>";
+								arg4 = arg4 + "<p>OfficeLocation::" + System.Net.WebUtility.HtmlEncode(officeLocation) + "</p>";
 							}
 
 							string profession = contact.ProfessionalInfo.Profession;
 
 							if (!string.IsNullOrEmpty(profession))
 							{
-								arg4 = arg4 + "<p>Profession::" + profession + "</p>";
+								arg4 = arg4 + "<p>Profession::" + System.Net.WebUtility.HtmlEncode(profession) + "</p>";
 							}
 
 							string title = contact.ProfessionalInfo.Title;
 
 							if (!string.IsNullOrEmpty(title))
 							{
-								arg4 = arg4 + "<p>Title::" + title + "</p>";
+								arg4 = arg4 + "<p>Title::" + System.Net.WebUtility.HtmlEncode(title) + "</p>";
 							}
 
 							string assistant = contact.ProfessionalInfo.Assistant;
 
 							if (!string.IsNullOrEmpty(assistant))
 							{
-								arg4 = arg4 + "<p>Assistant::" + assistant + "</p>";
+								arg4 = arg4 + "<p>Assistant::" + System.Net.WebUtility.HtmlEncode(assistant) + "</p>";
 							}
 
 							string personalHomePage = contact.PersonalInfo.PersonalHomePage;
 
 							if (!string.IsNullOrEmpty(personalHomePage))
 							{
-								arg4 = arg4 + "<p>PersonalPageURL::" + personalHomePage + "</p>";
+								arg4 = arg4 + "<p>PersonalPageURL::" + System.Net.WebUtility.HtmlEncode(personalHomePage) + "</p>";
 							}
 
 							string businessHomePage = contact.PersonalInfo.BusinessHomePage;
 
 							if (!string.IsNullOrEmpty(businessHomePage))
 							{
-								arg4 = arg4 + "<p>BusinessWebPageURL::" + businessHomePage + "</p>";
+								arg4 = arg4 + "<p>BusinessWebPageURL::" + System.Net.WebUtility.HtmlEncode(businessHomePage) + "</p>";
 							}
 
 							string spouseName = contact.PersonalInfo.SpouseName;
 
 							if (!string.IsNullOrEmpty(spouseName))
 							{
-								arg4 = arg4 + "<p>SpouseOrPartnerName::" + spouseName + "</p>";
+								arg4 = arg4 + "<p>SpouseOrPartnerName::" + System.Net.WebUtility.HtmlEncode(spouseName) + "</p>";
 							}
 
 							string address = contact.PhysicalAddresses.HomeAddress.Address;
 
 							if (!string.IsNullOrEmpty(address))
 							{
-								arg4 = arg4 + "<p>HomeAddress::" + address + "</p>";
+								arg4 = arg4 + "<p>HomeAddress::" + System.Net.WebUtility.HtmlEncode(address) + "</p>";
 							}
 
 							string city = contact.PhysicalAddresses.HomeAddress.City;
 
 							if (!string.IsNullOrEmpty(city))
 							{
-								arg4 = arg4 + "<p>HomeCity::" + city + "</p>";
+								arg4 = arg4 + "<p>HomeCity::" + System.Net.WebUtility.HtmlEncode(city) + "</p>";
 							}
 
 							string country = contact.PhysicalAddresses.HomeAddress.Country;
 
 							if (!string.IsNullOrEmpty(country))
 							{
-								arg4 = arg4 + "<p>HomeCountry::" + country + "</p>";
+								arg4 = arg4 + "<p>HomeCountry::" + System.Net.WebUtility.HtmlEncode(country) + "</p>";
 							}
 
 							string countryCode = contact.PhysicalAddresses.HomeAddress.CountryCode;
 
 							if (!string.IsNullOrEmpty(countryCode))
 							{
-								arg4 = arg4 + "<p>HomeCountryCode::" + countryCode + "</p>";
+								arg4 = arg4 + "<p>HomeCountryCode::" + System.Net.WebUtility.HtmlEncode(countryCode) + "</p>";
 							}
 
 							string postalCode = contact.PhysicalAddresses.HomeAddress.PostalCode;
 
 							if (!string.IsNullOrEmpty(postalCode))
 							{
-								arg4 = arg4 + "<p>HomePostCode::" + postalCode + "</p>";
+								arg4 = arg4 + "<p>HomePostCode::" + System.Net.WebUtility.HtmlEncode(postalCode) + "</p>";
 							}
 
 							string postOfficeBox = contact.PhysicalAddresses.HomeAddress.PostOfficeBox;
 
 							if (!string.IsNullOrEmpty(postOfficeBox))
 							{
-								arg4 = arg4 + "<p>HomePostOfficeBox::" + postOfficeBox + "</p>";
+								arg4 = arg4 + "<p>HomePostOfficeBox::" + System.Net.WebUtility.HtmlEncode(postOfficeBox) + "</p>";
 							}
 
 							string stateOrProvince = contact.PhysicalAddresses.HomeAddress.StateOrProvince;
 
 							if (!string.IsNullOrEmpty(stateOrProvince))
 							{
-								arg4 = arg4 + "<p>HomeState::" + stateOrProvince + "</p>";
+								arg4 = arg4 + "<p>HomeState::" + System.Net.WebUtility.HtmlEncode(stateOrProvince) + "</p>";
 							}
 
 							string street = contact.PhysicalAddresses.HomeAddress.Street;
 
 							if (!string.IsNullOrEmpty(street))
 							{
-								arg4 = arg4 + "<p>HomeStreet::" + street + "</p>";
+								arg4 = arg4 + "<p>HomeStreet::" + System.Net.WebUtility.HtmlEncode(street) + "</p>";
 							}						
 
 							string address2 = contact.PhysicalAddresses.WorkAddress.Address;
 
 							if (!string.IsNullOrEmpty(address2))
 							{
-								arg4 = arg4 + "<p>BusinessAddress::" + address2 + "</p>";
+								arg4 = arg4 + "<p>BusinessAddress::" + System.Net.WebUtility.HtmlEncode(address2) + "</p>";
 							}
 
 							string city2 = contact.PhysicalAddresses.WorkAddress.City;
 
 							if (!string.IsNullOrEmpty(city2))
 							{
-								arg4 = arg4 + "<p>BusinessCity::" + city2 + "</p>";
+								arg4 = arg4 + "<p>BusinessCity::" + System.Net.WebUtility.HtmlEncode(city2) + "</p>";
 							}
 
 							string country2 = contact.PhysicalAddresses.WorkAddress.Country;
 
 							if (!string.IsNullOrEmpty(country2))
 							{
-								arg4 = arg4 + "<p>BusinessCountry::" + country2 + "</p>";
+								arg4 = arg4 + "<p>BusinessCountry::" + System.Net.WebUtility.HtmlEncode(country2) + "</p>";
 							}
 
 							string countryCode2 = contact.PhysicalAddresses.WorkAddress.CountryCode;
 
 							if (!string.IsNullOrEmpty(countryCode2))
 							{
-								arg4 = arg4 + "<p>BusinessCountryCode::" + countryCode2 + "</p>";
+								arg4 = arg4 + "<p>BusinessCountryCode::" + System.Net.WebUtility.HtmlEncode(countryCode2) + "</p>";
 							}
 
 							string postalCode2 = contact.PhysicalAddresses.WorkAddress.PostalCode;
 
 							if (!string.IsNullOrEmpty(postalCode2))
 							{
-								arg4 = arg4 + "<p>BusinessPostCode::" + postalCode2 + "</p>";
+								arg4 = arg4 + "<p>BusinessPostCode::" + System.Net.WebUtility.HtmlEncode(postalCode2) + "</p>";
 							}
 
 							string postOfficeBox2 = contact.PhysicalAddresses.WorkAddress.PostOfficeBox;
 
 							if (!string.IsNullOrEmpty(postOfficeBox2))
 							{
-								arg4 = arg4 + "<p>BusinessPostOfficeBox::" + postOfficeBox2 + "</p>";
+								arg4 = arg4 + "<p>BusinessPostOfficeBox::" + System.Net.WebUtility.HtmlEncode(postOfficeBox2) + "</p>";
 							}
 
 							string stateOrProvince2 = contact.PhysicalAddresses.WorkAddress.StateOrProvince;
 
 							if (!string.IsNullOrEmpty(stateOrProvince2))
 							{
-								arg4 = arg4 + "<p>BusinessState::" + stateOrProvince2 + "</p>";
+								arg4 = arg4 + "<p>BusinessState::" + System.Net.WebUtility.HtmlEncode(stateOrProvince2) + "</p>";
 							}
 
 							string street2 = contact.PhysicalAddresses.WorkAddress.Street;
 
 							if (!string.IsNullOrEmpty(street2))
 							{
-								arg4 = arg4 + "<p>BusinessStreet::" + street2 + "</p>";
+								arg4 = arg4 + "<p>BusinessStreet::" + System.Net.WebUtility.HtmlEncode(street2) + "</p>";
 							}
 
 							string address3 = contact.PhysicalAddresses.OtherAddress.Address;
 
 							if (!string.IsNullOrEmpty(address3))
 							{
-								arg4 = arg4 + "<p>OtherAddress::" + address3 + "</p>";
+								arg4 = arg4 + "<p>OtherAddress::" + System.Net.WebUtility.HtmlEncode(address3) + "</p>";
 							}
 
 							string city3 = contact.PhysicalAddresses.OtherAddress.City;
 
 							if (!string.IsNullOrEmpty(city3))
 							{
-								arg4 = arg4 + "<p>OtherCity::" + city3 + "</p>";
+								arg4 = arg4 + "<p>OtherCity::" + System.Net.WebUtility.HtmlEncode(city3) + "</p>";
 							}
 
 							string country3 = contact.PhysicalAddresses.OtherAddress.Country;
 
 							if (!string.IsNullOrEmpty(country3))
 							{
-								arg4 = arg4 + "<p>OtherCountry::" + country3 + "</p>";
+								arg4 = arg4 + "<p>OtherCountry::" + System.Net.WebUtility.HtmlEncode(country3) + "</p>";
 							}
 
 							string countryCode3 = contact.PhysicalAddresses.OtherAddress.CountryCode;
 
 							if (!string.IsNullOrEmpty(countryCode3))
 							{
-								arg4 = arg4 + "<p>OtherCountryCode::" + countryCode3 + "</p>";
+								arg4 = arg4 + "<p>OtherCountryCode::" + System.Net.WebUtility.HtmlEncode(countryCode3) + "</p>";
 							}
 
 							string postalCode3 = contact.PhysicalAddresses.OtherAddress.PostalCode;
 
 							if (!string.IsNullOrEmpty(postalCode3))
 							{
-								arg4 = arg4 + "<p>OtherPostCode::" + postalCode3 + "</p>";
+								arg4 = arg4 + "<p>OtherPostCode::" + System.Net.WebUtility.HtmlEncode(postalCode3) + "</p>";
 							}
 
 							string postOfficeBox3 = contact.PhysicalAddresses.OtherAddress.PostOfficeBox;
 
 							if (!string.IsNullOrEmpty(postOfficeBox3))
 							{
-								arg4 = arg4 + "<p>OtherPostOfficeBox::" + postOfficeBox3 + "</p>";
+								arg4 = arg4 + "<p>OtherPostOfficeBox::" + System.Net.WebUtility.HtmlEncode(postOfficeBox3) + "</p>";
 							}
 
 							string stateOrProvince3 = contact.PhysicalAddresses.OtherAddress.StateOrProvince;
 
 							if (!string.IsNullOrEmpty(stateOrProvince3))
 							{
-								arg4 = arg4 + "<p>OtherState::" + stateOrProvince3 + "</p>";
+								arg4 = arg4 + "<p>OtherState::" + System.Net.WebUtility.HtmlEncode(stateOrProvince3) + "</p>";
 							}
 
 							string street3 = contact.PhysicalAddresses.OtherAddress.Street;
 
 							if (!string.IsNullOrEmpty(street3))
 							{
-								arg4 = arg4 + "<p>OtherStreet::" + street3 + "</p>";
+								arg4 = arg4 + "<p>OtherStreet::" + System.Net.WebUtility.HtmlEncode(street3) + "</p>";
 							}
 
 							string displayName2 = contact.ElectronicAddresses.Email1.DisplayName;
 
 							if (!string.IsNullOrEmpty(displayName2))
 							{
-								arg4 = arg4 + "<p>Email1DisplayName::" + displayName2 + "</p>";
+								arg4 = arg4 + "<p>Email1DisplayName::" + System.Net.WebUtility.HtmlEncode(displayName2) + "</p>";
 							}
 
 							string emailAddress = contact.ElectronicAddresses.Email1.EmailAddress;
 
 							if (!string.IsNullOrEmpty(emailAddress))
 							{
-								arg4 = arg4 + "<p>Email1Address::" + emailAddress + "</p>";
+								arg4 = arg4 + "<p>Email1Address::" + System.Net.WebUtility.HtmlEncode(emailAddress) + "</p>";
 							}
 
 							string displayName3 = contact.ElectronicAddresses.Email2.DisplayName;
 
 							if (!string.IsNullOrEmpty(displayName3))
 							{
-								arg4 = arg4 + "<p>Email2DisplayName::" + displayName3 + "</p>";
+								arg4 = arg4 + "<p>Email2DisplayName::" + System.Net.WebUtility.HtmlEncode(displayName3) + "</p>";
 							}
 
 							string emailAddress2 = contact.ElectronicAddresses.Email2.EmailAddress;
 
 							if (!string.IsNullOrEmpty(emailAddress2))
 							{
-								arg4 = arg4 + "<p>Email2Address::" + emailAddress2 + "</p>";
+								arg4 = arg4 + "<p>Email2Address::" + System.Net.WebUtility.HtmlEncode(emailAddress2) + "</p>";
 							}
 
 							string displayName4 = contact.ElectronicAddresses.Email3.DisplayName;
 
 							if (!string.IsNullOrEmpty(displayName4))
 							{
-								arg4 = arg4 + "<p>Email3DisplayName::" + displayName4 + "</p>";
+								arg4 = arg4 + "<p>Email3DisplayName::" + System.Net.WebUtility.HtmlEncode(displayName4) + "</p>";
 							}
 
 							string emailAddress3 = contact.ElectronicAddresses.Email3.EmailAddress;
 
 							if (!string.IsNullOrEmpty(emailAddress3))
 							{
-								arg4 = arg4 + "<p>Email3Address::" + emailAddress3 + "</p>";
+								arg4 = arg4 + "<p>Email3Address::" + System.Net.WebUtility.HtmlEncode(emailAddress3) + "</p>";
 							}
 
 							string assistantTelephoneNumber = contact.Telephones.AssistantTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(assistantTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>AssistantPhone::" + assistantTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>AssistantPhone::" + System.Net.WebUtility.HtmlEncode(assistantTelephoneNumber) + "</p>";
 							}
 
 							string business2TelephoneNumber = contact.Telephones.Business2TelephoneNumber;
 
 							if (!string.IsNullOrEmpty(business2TelephoneNumber))
 							{
-								arg4 = arg4 + "<p>Business2Phone::" + business2TelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>Business2Phone::" + System.Net.WebUtility.HtmlEncode(business2TelephoneNumber) + "</p>";
 							}
 
 							string businessTelephoneNumber = contact.Telephones.BusinessTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(businessTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>BusinessPhone::" + businessTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>BusinessPhone::" + System.Net.WebUtility.HtmlEncode(businessTelephoneNumber) + "</p>";
 							}
 
 							string callbackTelephoneNumber = contact.Telephones.CallbackTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(callbackTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>CallbackPhone::" + callbackTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>CallbackPhone::" + System.Net.WebUtility.HtmlEncode(callbackTelephoneNumber) + "</p>";
 							}
 
 							string faxNumber = contact.ElectronicAddresses.HomeFax.FaxNumber;
 
 							if (!string.IsNullOrEmpty(faxNumber))
 							{
-								arg4 = arg4 + "<p>HomeFaxPhone::" + faxNumber + "</p>";
+								arg4 = arg4 + "<p>HomeFaxPhone::" + System.Net.WebUtility.HtmlEncode(faxNumber) + "</p>";
 							}
 
 							string faxNumber2 = contact.ElectronicAddresses.BusinessFax.FaxNumber;
 
 							if (!string.IsNullOrEmpty(faxNumber2))
 							{
-								arg4 = arg4 + "<p>BusinessFaxPhone::" + faxNumber2 + "</p>";
+								arg4 = arg4 + "<p>BusinessFaxPhone::" + System.Net.WebUtility.HtmlEncode(faxNumber2) + "</p>";
 							}
 
 							string carTelephoneNumber = contact.Telephones.CarTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(carTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>CarPhone::" + carTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>CarPhone::" + System.Net.WebUtility.HtmlEncode(carTelephoneNumber) + "</p>";
 							}
 
 							string companyMainTelephoneNumber = contact.Telephones.CompanyMainTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(companyMainTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>CompanyPhone::" + companyMainTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>CompanyPhone::" + System.Net.WebUtility.HtmlEncode(companyMainTelephoneNumber) + "</p>";
 							}
 
 							string home2TelephoneNumber = contact.Telephones.Home2TelephoneNumber;
 
 							if (!string.IsNullOrEmpty(home2TelephoneNumber))
 							{
-								arg4 = arg4 + "<p>Home2Phone::" + home2TelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>Home2Phone::" + System.Net.WebUtility.HtmlEncode(home2TelephoneNumber) + "</p>";
 							}
 
 							string homeTelephoneNumber = contact.Telephones.HomeTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(homeTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>HomePhone::" + homeTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>HomePhone::" + System.Net.WebUtility.HtmlEncode(homeTelephoneNumber) + "</p>";
 							}
 
 							string isdnNumber = contact.Telephones.IsdnNumber;
 
 							if (!string.IsNullOrEmpty(isdnNumber))
 							{
-								arg4 = arg4 + "<p>ISDNPhone::" + isdnNumber + "</p>";
+								arg4 = arg4 + "<p>ISDNPhone::" + System.Net.WebUtility.HtmlEncode(isdnNumber) + "</p>";
 							}
 
 							string mobileTelephoneNumber = contact.Telephones.MobileTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(mobileTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>MobilePhone::" + mobileTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>MobilePhone::" + System.Net.WebUtility.HtmlEncode(mobileTelephoneNumber) + "</p>";
 							}
 
 							string otherTelephoneNumber = contact.Telephones.OtherTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(otherTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>OtherPhone::" + otherTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>OtherPhone::" + System.Net.WebUtility.HtmlEncode(otherTelephoneNumber) + "</p>";
 							}
 
 							string pagerTelephoneNumber = contact.Telephones.PagerTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(pagerTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>PagerPhone::" + pagerTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>PagerPhone::" + System.Net.WebUtility.HtmlEncode(pagerTelephoneNumber) + "</p>";
 							}
 
 							string primaryTelephoneNumber = contact.Telephones.PrimaryTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(primaryTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>PrimaryPhone::" + primaryTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>PrimaryPhone::" + System.Net.WebUtility.HtmlEncode(primaryTelephoneNumber) + "</p>";
 							}
 
 							string radioTelephoneNumber = contact.Telephones.RadioTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(radioTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>RadioPhone::" + radioTelephoneNumber + "</p>";
+								arg4 = arg4 + "<p>RadioPhone::" + System.Net.WebUtility.HtmlEncode(radioTelephoneNumber) + "</p>";
 							}
 
 							string telexNumber = contact.Telephones.TelexNumber;
 
 							if (!string.IsNullOrEmpty(telexNumber))
 							{
-								arg4 = arg4 + "<p>TelexPhone::" + telexNumber + "</p>";
+								arg4 = arg4 + "<p>TelexPhone::" + System.Net.WebUtility.HtmlEncode(telexNumber) + "</p>";
 							}
 
 							string ttyTddPhoneNumber = contact.Telephones.TtyTddPhoneNumber;
 
 							if (!string.IsNullOrEmpty(ttyTddPhoneNumber))
 							{
-								arg4 = arg4 + "<p>TTYTDDPhone::" + ttyTddPhoneNumber + "</p>";
+								arg4 = arg4 + "<p>TTYTDDPhone::" + System.Net.WebUtility.HtmlEncode(ttyTddPhoneNumber) + "</p>";
 							}
 
 							string initials = contact.NameInfo.Initials;
 
 							if (!string.IsNullOrEmpty(initials))
 							{
-								arg4 = arg4 + "<p>Initals::" + initials + "</p>";
+								arg4 = arg4 + "<p>Initals::" + System.Net.WebUtility.HtmlEncode(initials) + "</p>";
 							}
 
 							string nickname = contact.NameInfo.Nickname;
 
 							if (!string.IsNullOrEmpty(nickname))
 							{
-								arg4 = arg4 + "<p>NickName::" + nickname + "</p>";
+								arg4 = arg4 + "<p>NickName::" + System.Net.WebUtility.HtmlEncode(nickname) + "</p>";
 							}
 
 							string text4 = tempPath + "extra.html";
@@ -628,7 +628,7 @@ namespace ObriDex
 								string text10 = calendar.Location;
 								if (!string.IsNullOrEmpty(text10))
 								{
-									text7 = text7 + "<p>Location::" + text10 + "</p>";
+									text7 = text7 + "<p>Location::" + System.Net.WebUtility.HtmlEncode(text10) + "</p>";
 								}
 							}
 
@@ -637,7 +637,7 @@ namespace ObriDex
 								string text11 = calendar.Subject;
 								if (!string.IsNullOrEmpty(text11))
 								{
-									text7 = text7 + "<p>Subject::" + text11 + "</p>";
+									text7 = text7 + "<p>Subject::" + System.Net.WebUtility.HtmlEncode(text11) + "</p>";
 								}
 							}
 
@@ -719,7 +719,7 @@ namespace ObriDex
 								string text18 = task.Subject;
 								if (!string.IsNullOrEmpty(text18))
 								{
-									text15 = text15 + "<p>Subject::" + text18 + "</p>";
+									text15 = text15 + "<p>Subject::" + System.Net.WebUtility.HtmlEncode(text18) + "</p>";
 								}
 							}
 

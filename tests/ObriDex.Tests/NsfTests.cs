@@ -146,6 +146,28 @@ public class NsfTests
     }
 
     [Fact]
+    public void APreviewShowsEachKindOfBodyAsWritten()
+    {
+        string database = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(database, "<database><view name=\"Inbox\"><document><item name=\"Body\" type=\"mime\"><entity type=\"multipart\" subtype=\"alternative\">"
+            + "<entity type=\"text\" subtype=\"html\">&lt;p&gt;Hello, Bob&lt;/p&gt;</entity></entity></item></document>"
+            + "<document><item name=\"Body\"><value>See you, Bob</value></item></document></view>"
+            + "<view name=\"Calendar2058\"><document><item name=\"3024\"><value>Agenda: R&amp;D &lt;draft&gt;</value></item></document></view></database>");
+        using (Ui ui = new Ui())
+        {
+            string temp = Ui.NewFolder();
+            ObriDex.ObriDex form = Open(ui, database, temp);
+            FastObjectListView list = Select(ui, form, View(form, "Inbox"));
+            list.Items[0].Selected = true;
+            Assert.Contains("<p>Hello, Bob</p>", File.ReadAllText(temp + "23278"));
+            list.Items[1].Selected = true;
+            Assert.Equal("See you, Bob", Ui.Get<RichTextBox>(form, "Log_rtf").Text);
+            Select(ui, form, View(form, "Calendar2058")).Items[0].Selected = true;
+            Assert.Contains("Agenda: R&amp;D &lt;draft&gt;", File.ReadAllText(temp + "23278"));
+        }
+    }
+
+    [Fact]
     public void ASecondDatabaseListsAllItsViewsAfterAShortViewWasListed()
     {
         using (Ui ui = new Ui())

@@ -120,6 +120,7 @@ public class SourceTests
         contact.NameInfo.GivenName = "Frank";
         contact.NameInfo.Surname = "Friend";
         contact.ProfessionalInfo.CompanyName = "Friends Ltd";
+        contact.ProfessionalInfo.DepartmentName = "R&D <EMEA>";
         contact.Save(folder + "frank.msg", ContactSaveFormat.Msg);
         using (Ui ui = new Ui())
         {
@@ -135,6 +136,30 @@ public class SourceTests
             Assert.Contains("Please pay", File.ReadAllText(temp + "26142"));
             Preview(form, 1 - invoice);
             Assert.Contains("Friends Ltd", File.ReadAllText(temp + "extra.html"));
+            Assert.Contains("Department::R&amp;D &lt;EMEA&gt;", File.ReadAllText(temp + "extra.html"));
+        }
+    }
+
+    [Fact]
+    public void AnMsgFolderPreviewsAnAppointmentAndATaskWithTheirTextAsWritten()
+    {
+        string folder = Ui.NewFolder();
+        MapiCalendar appointment = new MapiCalendar();
+        appointment.Subject = "Q&A <draft>";
+        appointment.Location = "Room <4> & 5";
+        appointment.Save(folder + "meeting.msg", Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+        MapiTask task = new MapiTask();
+        task.Subject = "Fix <br> & test";
+        task.Save(folder + "task.msg", TaskSaveFormat.Msg);
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = Open(ui, SelectSourceDialog.MSG, folder);
+            ui.Pump(() => Rows<clsMessageHeader>(form).Length == 2);
+            int meeting = Rows<clsMessageHeader>(form).ToList().FindIndex(h => h.szSubject == "Q&A <draft>");
+            Preview(form, meeting);
+            Assert.Contains("<p>Location::Room &lt;4&gt; &amp; 5</p><p>Subject::Q&amp;A &lt;draft&gt;</p>", File.ReadAllText(temp + "extra.html"));
+            Preview(form, 1 - meeting);
+            Assert.Contains("<p>Subject::Fix &lt;br&gt; &amp; test</p>", File.ReadAllText(temp + "extra.html"));
         }
     }
 
