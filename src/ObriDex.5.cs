@@ -103,19 +103,15 @@ namespace ObriDex
                                                 }
                                                 // The walk is depth-first: a part's first child
                                                 // comes before its next sibling, and when a branch
-                                                // ends it climbs to the parent's next sibling. When
-                                                // that is null as well, the loop ends.
+                                                // ends it climbs to the nearest ancestor that has a
+                                                // next sibling. When none has, the loop ends.
                                                 tempSibling = mimeAttach.GetFirstChildEntity();
                                                 if (tempSibling == null)
                                                 {
                                                     tempSibling = mimeAttach.GetNextSibling();
-                                                    if (tempSibling == null)
+                                                    for (Domino.NotesMIMEEntity parent = mimeAttach.GetParentEntity(); tempSibling == null && parent != null; parent = parent.GetParentEntity())
                                                     {
-                                                        tempSibling = mimeAttach.GetParentEntity();
-                                                        if (tempSibling != null)
-                                                        {
-                                                            tempSibling = tempSibling.GetNextSibling();
-                                                        }
+                                                        tempSibling = parent.GetNextSibling();
                                                     }
                                                 }
                                             }
@@ -464,9 +460,11 @@ namespace ObriDex
         {
             try
             {
-                System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
-                _FileStream.Close();
+                using (System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                {
+                    _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
+                    _FileStream.Close();
+                }
                 return true;
             }
             catch (System.Exception _Exception)

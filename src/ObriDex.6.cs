@@ -189,6 +189,12 @@ namespace ObriDex
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22776) || szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17196))
                 {
                     szTemp = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(0);
+                    textBox1.Text = j6_Node.szFrom;
+                    textBox2.Text = j6_Node.szSubject;
+                    textBox3.Text = j6_Node.szDate;
+                    textBox4.Text = j6_Node.szTo;
+                    textBox5.Text = j6_Node.szCc;
+                    _plainbody = j6_Node.plainbody;
 
                     if (j6_Node.ShortName != "")
                     {

@@ -107,12 +107,13 @@ namespace ObriDex
 						
 						//Navigate HTML File
 						if(filename!="" && File.Exists(filename)){
-		                	// The browser navigates only when a body file exists, so a failed
-		                	// write keeps the previous page.
+		                	// The browser navigates only when a body file exists; a failed
+		                	// write clears the page in the catch below.
 		                	browser_ribbon.Url = new Uri(filename);
 						}
 
 					}catch( Exception){
+						browser_ribbon.Navigate("about:blank");
 					}
 				}
 			}catch{ }
@@ -262,7 +263,7 @@ namespace ObriDex
 							}
 	
 						}catch( Exception){
-							
+							browser_ribbon.Navigate("about:blank");
 						}
 					}
 				}catch{ }
@@ -273,9 +274,11 @@ namespace ObriDex
     		string szResult = "";
     		// The RichTextBox parses the RTF, and its Text property returns the plain text without
     		// formatting.
-    		szResult = (new RichTextBox {
+    		using (RichTextBox richTextBox = new RichTextBox {
     		    Rtf = rtfTextOrRtfFile
-    		}).Text;
+    		}) {
+    		    szResult = richTextBox.Text;
+    		}
     		return szResult;
 		}
 
