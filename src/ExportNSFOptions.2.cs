@@ -250,6 +250,21 @@ namespace ObriDex
 
 
             }
+            catch (Exception ex)
+            {
+                // Any other failure, such as a folder that cannot be created, ends the run as a
+                // stop: the error is shown and the open text file and PST are released.
+                MessageBox.Show(ex.Message);
+                if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186) && logWriter != null)
+                {
+                    logWriter.Close();
+                }
+                if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
+                {
+                    Closing_pst_file();
+                }
+                stopRequested = 1;
+            }
             // A stopped run closes the dialog, so the controls disabled at the start are not
             // enabled again.
             if (stopRequested == 1)
@@ -257,7 +272,7 @@ namespace ObriDex
                 btnStart.Invoke(new MethodInvoker(delegate { btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592); }));
                 MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
                 MessageBox.Show("Export has been stopped! All the messages were not exported.", "Task Stopped", MessageBoxButtons.OK);
-                this.Close();
+                this.Invoke(new MethodInvoker(delegate { this.Close(); }));
             }
             else
             {

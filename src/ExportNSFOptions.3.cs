@@ -98,10 +98,12 @@ namespace ObriDex
                     // and folder names apart.
                     for (int rowCount = 1; rowCount <= documentVal; rowCount++)
                     {
-                        // Only bodyText is cleared per entry. subject and the two date strings
-                        // keep the previous entry's text when a document lacks those items,
-                        // because the loop below assigns them only when the item is found.
+                        // The loop below assigns a field only when its item is found, so every
+                        // field is cleared per entry and a document lacking one keeps it empty.
                         bodyText = "";
+                        subject = "";
+                        startDateText = "";
+                        dueDateText = "";
                         NotesViewEntry notesViewEntry = notesViewEntryCollection.GetNthEntry(rowCount);
                         NotesDocument notesDocument = notesViewEntry.Document;
                         object items = notesDocument.Items;
@@ -236,9 +238,10 @@ namespace ObriDex
 
 
                                     // Any failure before or during this call drops only the
-                                    // current entry. The loop then moves on and the progress value
-                                    // still advances.
+                                    // current entry, which is then not counted as saved. The loop
+                                    // moves on and the progress value still advances.
                                     currentFolderInfo.AddMapiMessageItem(calendar);
+                                    currentLogProgress.saved_message_count++;
                                 }
                                 catch
                                 {
@@ -263,11 +266,11 @@ namespace ObriDex
                             // The _rowCount suffix keeps files apart when several entries share a
                             // subject, e.g. "Review_3.msg" and "Review_4.msg".
                             string msgPath = outputFolder + "\\" + text + "_" + rowCount.ToString() + ".msg";
-                            // Past 250 characters the subject part is cut to its first 50
+                            // Past 250 characters the subject part is cut to at most its first 50
                             // characters. The folder and the suffix are kept as they are.
                             if (msgPath.Length > 250)
                             {
-                                msgPath = outputFolder + "\\" + text.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                                msgPath = outputFolder + "\\" + text.Substring(0, Math.Min(50, text.Length)) + "_" + rowCount.ToString() + ".msg";
                             }
 
 
@@ -332,8 +335,9 @@ namespace ObriDex
                                         }
                                     }
                                     // A failed save is swallowed like a failed PST add. That entry
-                                    // produces no file and the export continues.
+                                    // produces no file, is not counted, and the export continues.
                                     task.Save(msgPath, Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                                    currentLogProgress.saved_message_count++;
                                 }
                                 catch
                                 {
@@ -348,7 +352,6 @@ namespace ObriDex
                             });
                         }
 
-                        currentLogProgress.saved_message_count = rowCount;
                         // Both branches set the progress value and refresh the row for
                         // currentLogProgress.
                         if (MigrationPB.InvokeRequired)
@@ -547,8 +550,9 @@ namespace ObriDex
                                 }
 
                                 // Failures while building or adding the appointment are swallowed.
-                                // Only this entry is lost, and the loop continues.
+                                // Only this entry is lost and left uncounted, and the loop continues.
                                 currentFolderInfo.AddMapiMessageItem(calendar);
+                                currentLogProgress.saved_message_count++;
 
 
                             }
@@ -572,12 +576,12 @@ namespace ObriDex
 
                             text7 = RemoveSpecialCharacters(text7);
                             // The rowCount suffix separates entries with equal subjects. Paths
-                            // over 250 characters keep only the first 50 characters of the
+                            // over 250 characters keep at most the first 50 characters of the
                             // subject.
                             string msgPath = outputFolder + "\\" + text7 + "_" + rowCount.ToString() + ".msg";
                             if (msgPath.Length > 250)
                             {
-                                msgPath = outputFolder + "\\" + text7.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                                msgPath = outputFolder + "\\" + text7.Substring(0, Math.Min(50, text7.Length)) + "_" + rowCount.ToString() + ".msg";
                             }
 
                             Aspose.Email.Mapi.MapiCalendar calendar2 = new Aspose.Email.Mapi.MapiCalendar();
@@ -645,6 +649,7 @@ namespace ObriDex
                                 // Appointments are saved with AppointmentSaveFormat.Msg, unlike
                                 // the tasks in writeMails, which use TaskSaveFormat.Msg.
                                 calendar2.Save(msgPath, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                                currentLogProgress.saved_message_count++;
 
                             }
                             catch
@@ -658,7 +663,6 @@ namespace ObriDex
                             });
                         }
 
-                        currentLogProgress.saved_message_count = rowCount;
                         // The progress value equals the 1-based rowCount, so after the last entry
                         // it reads documentVal.
                         if (MigrationPB.InvokeRequired)

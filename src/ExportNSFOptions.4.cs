@@ -276,10 +276,9 @@ namespace ObriDex
                                 if (workCountry != "") contact.PhysicalAddresses.WorkAddress.Country = workCountry;
                                 if (homePostalCode != "") contact.PhysicalAddresses.HomeAddress.PostalCode = homePostalCode;
                                 if (homeCountry != "") contact.PhysicalAddresses.HomeAddress.Country = homeCountry;
-                                // DateTime.Parse uses the current culture and throws on text it
-                                // cannot read. The whole entry then goes to the per-entry catch
-                                // and no contact is added for it.
-                                if (birthday != "") contact.Events.Birthday = DateTime.Parse(birthday);
+                                // DateTime.TryParse uses the current culture. Text it cannot read
+                                // leaves that date unset and the contact is still added.
+                                if (birthday != "" && DateTime.TryParse(birthday, out DateTime birthdayDate)) contact.Events.Birthday = birthdayDate;
                                 if (emailDisplayName != "") contact.ElectronicAddresses.Email1.DisplayName = emailDisplayName;
                                 if (emailAddress != "") contact.ElectronicAddresses.Email1.EmailAddress = emailAddress;
                                 // This value is overwritten further down when firstName is
@@ -288,7 +287,7 @@ namespace ObriDex
                                 if (FullName != "") contact.NameInfo.GivenName = FullName;
                                 if (ttyPhone != "") contact.Telephones.TtyTddPhoneNumber = ttyPhone;
                                 if (pager != "") contact.Telephones.PagerTelephoneNumber = pager;
-                                if (anniversary != "") contact.Events.WeddingAnniversary = DateTime.Parse(anniversary);
+                                if (anniversary != "" && DateTime.TryParse(anniversary, out DateTime anniversaryDate)) contact.Events.WeddingAnniversary = anniversaryDate;
                                 if (initials != "") contact.NameInfo.Initials = initials;
                                 if (surname != "") contact.NameInfo.Surname = surname;
                                 if (workStreet != "") contact.PhysicalAddresses.WorkAddress.Street = workStreet;
@@ -365,11 +364,11 @@ namespace ObriDex
                                 // overwriting each other. Two "Ann Lee" entries at rows 3 and 9
                                 // get different files.
                                 string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
-                                // Over 250 characters, only the first 50 characters of the cleaned
-                                // name are kept and the rest of the path is rebuilt unchanged.
+                                // Over 250 characters, at most the first 50 characters of the
+                                // cleaned name are kept and the rest of the path is rebuilt unchanged.
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, 50) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
+                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, Math.Min(50, nameining.Length)) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                                 }
                                 // The field mapping and attachment handling match the PST branch,
                                 // including the order in which later fields overwrite earlier
@@ -394,13 +393,13 @@ namespace ObriDex
                                 if (workCountry != "") contact.PhysicalAddresses.WorkAddress.Country = workCountry;
                                 if (homePostalCode != "") contact.PhysicalAddresses.HomeAddress.PostalCode = homePostalCode;
                                 if (homeCountry != "") contact.PhysicalAddresses.HomeAddress.Country = homeCountry;
-                                if (birthday != "") contact.Events.Birthday = DateTime.Parse(birthday);
+                                if (birthday != "" && DateTime.TryParse(birthday, out DateTime birthdayDate)) contact.Events.Birthday = birthdayDate;
                                 if (emailDisplayName != "") contact.ElectronicAddresses.Email1.DisplayName = emailDisplayName;
                                 if (emailAddress != "") contact.ElectronicAddresses.Email1.EmailAddress = emailAddress;
                                 if (FullName != "") contact.NameInfo.GivenName = FullName;
                                 if (ttyPhone != "") contact.Telephones.TtyTddPhoneNumber = ttyPhone;
                                 if (pager != "") contact.Telephones.PagerTelephoneNumber = pager;
-                                if (anniversary != "") contact.Events.WeddingAnniversary = DateTime.Parse(anniversary);
+                                if (anniversary != "" && DateTime.TryParse(anniversary, out DateTime anniversaryDate)) contact.Events.WeddingAnniversary = anniversaryDate;
                                 if (initials != "") contact.NameInfo.Initials = initials;
                                 if (surname != "") contact.NameInfo.Surname = surname;
                                 if (workStreet != "") contact.PhysicalAddresses.WorkAddress.Street = workStreet;
@@ -457,7 +456,7 @@ namespace ObriDex
                                 string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, 50) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
+                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, Math.Min(50, nameining.Length)) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
                                 }
                                 // The mapping repeats the PST branch, so changes to the field
                                 // rules belong in all three contact branches.
@@ -481,13 +480,13 @@ namespace ObriDex
                                 if (workCountry != "") contact.PhysicalAddresses.WorkAddress.Country = workCountry;
                                 if (homePostalCode != "") contact.PhysicalAddresses.HomeAddress.PostalCode = homePostalCode;
                                 if (homeCountry != "") contact.PhysicalAddresses.HomeAddress.Country = homeCountry;
-                                if (birthday != "") contact.Events.Birthday = DateTime.Parse(birthday);
+                                if (birthday != "" && DateTime.TryParse(birthday, out DateTime birthdayDate)) contact.Events.Birthday = birthdayDate;
                                 if (emailDisplayName != "") contact.ElectronicAddresses.Email1.DisplayName = emailDisplayName;
                                 if (emailAddress != "") contact.ElectronicAddresses.Email1.EmailAddress = emailAddress;
                                 if (FullName != "") contact.NameInfo.GivenName = FullName;
                                 if (ttyPhone != "") contact.Telephones.TtyTddPhoneNumber = ttyPhone;
                                 if (pager != "") contact.Telephones.PagerTelephoneNumber = pager;
-                                if (anniversary != "") contact.Events.WeddingAnniversary = DateTime.Parse(anniversary);
+                                if (anniversary != "" && DateTime.TryParse(anniversary, out DateTime anniversaryDate)) contact.Events.WeddingAnniversary = anniversaryDate;
                                 if (initials != "") contact.NameInfo.Initials = initials;
                                 if (surname != "") contact.NameInfo.Surname = surname;
                                 if (workStreet != "") contact.PhysicalAddresses.WorkAddress.Street = workStreet;
@@ -531,7 +530,7 @@ namespace ObriDex
                                 contact.Save(msgpath, ContactSaveFormat.VCard);
                                 MigrationStatus.Invoke(new MethodInvoker(() => MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + msgpath));
                             }
-                            currentLogProgress.saved_message_count = rowCount;
+                            currentLogProgress.saved_message_count++;
                             // The progress value is rowCount. That stays within the bar's range
                             // only when the range was set above or already covers count.
                             if (MigrationPB.InvokeRequired == true)

@@ -21,7 +21,7 @@ namespace ObriDex
         /// <summary>
         /// Builds one e-mail file at EMLDST from flat strings. Every stage has its own empty catch,
         /// so a bad recipient list, date, header, attachment or body leaves that part out and the
-        /// rest is still written.
+        /// rest is still written. Returns null when the file could not be written.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string CreateMimeFromLotus111(string EMLDST, string MessageID, string CONTENTS, string CONTENTTYPE, string AttachFile, string FROM, string To, string CC, string BCC, string Date, string Subject, object HEADER)
@@ -39,7 +39,7 @@ namespace ObriDex
                 // 받는 사람 등록
                 me.To = new AddressList();
 
-                To.Trim();
+                To = To.Trim();
                 if (To != "")
                 {
                     try
@@ -90,7 +90,7 @@ namespace ObriDex
 
                                         temp2 = temp[1];
                                         String tempAddress2;
-                                        tempAddress2 = temp2.Replace(">", " ");
+                                        tempAddress2 = temp2.Split('>')[0].Trim();
                                         temp2 = tempAddress2;
                                     }
                                     // 이름이 없는 경우는 이메일 만 입력한다.
@@ -119,7 +119,7 @@ namespace ObriDex
 
                 //CC
                 me.Cc = new AddressList();
-                CC.Trim();
+                CC = CC.Trim();
                 if (CC != "")
                 {
                     try
@@ -167,7 +167,7 @@ namespace ObriDex
 
                                         temp2 = temp[1];
                                         String tempAddress2;
-                                        tempAddress2 = temp2.Replace(">", " ");
+                                        tempAddress2 = temp2.Split('>')[0].Trim();
                                         temp2 = tempAddress2;
                                     }
                                     // 이름이 없는 경우는 이메일 만 입력한다.
@@ -195,7 +195,7 @@ namespace ObriDex
 
                 //BCC
                 me.Bcc = new AddressList();
-                BCC.Trim();
+                BCC = BCC.Trim();
                 if (BCC != "")
                 {
                     try
@@ -241,7 +241,7 @@ namespace ObriDex
 
                                         temp2 = temp[1];
                                         String tempAddress2;
-                                        tempAddress2 = temp2.Replace(">", " ");
+                                        tempAddress2 = temp2.Split('>')[0].Trim();
                                         temp2 = tempAddress2;
                                     }
                                     // 이름이 없는 경우는 이메일 만 입력한다.
@@ -277,7 +277,7 @@ namespace ObriDex
                         // The From list is created only when FROM is non-empty. With an empty FROM
                         // the header is never set.
                         me.From = new AddressList();
-                        FROM.Trim();
+                        FROM = FROM.Trim();
                         String[] token;
                         token = FROM.Split(';');
                         foreach (String itemf in token)
@@ -314,7 +314,7 @@ namespace ObriDex
 
                                         temp2 = temp[1];
                                         String tempAddress2;
-                                        tempAddress2 = temp2.Replace(">", " ");
+                                        tempAddress2 = temp2.Split('>')[0].Trim();
                                         temp2 = tempAddress2;
                                     }
                                     // 이름과 이메일이 동일한 경우는 이메일 만 입력한다.
@@ -352,20 +352,20 @@ namespace ObriDex
                     }
                 }
 
-                //메시지ID 등록
+                //Received 등록
                 try
                 {
                     List<String> list = new List<string>();
                     if (HEADER != null)
                     {
-                        // HEADER must be an object array. Each element becomes its own Message-ID
+                        // HEADER must be an object array. Each element becomes its own Received
                         // header, in array order, so an array with two values writes two
-                        // Message-ID lines.
+                        // Received lines.
                         list = ParseChangeableAttributeArray(HEADER);
 
                         foreach(string item in list)
                         {
-                            me.Header.Add("Message-ID", item);
+                            me.Header.Add("Received", item);
                         }
                     }
                 }
@@ -445,10 +445,17 @@ namespace ObriDex
                                 interface_attach.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
 
                                 interface_attach.ContentDisposition_FileName = strFileName;
-                                // The file is read at this point. A missing or locked file throws,
-                                // and the shared catch skips that attachment and every one listed
-                                // after it.
-                                interface_attach.DataFromFile(AttFileName);
+                                // The file is read at this point. A missing or locked file throws;
+                                // its empty part is taken out again and the attachments listed
+                                // after it are still added.
+                                try
+                                {
+                                    interface_attach.DataFromFile(AttFileName);
+                                }
+                                catch
+                                {
+                                    me.ChildEntities.Remove(interface_attach);
+                                }
                                 
                             }
                         }
@@ -493,11 +500,11 @@ namespace ObriDex
                 ////파일저장
                 mm.ToFile(EMLDST);
             }
-            catch { ;}
+            catch { EMLDST = null; }
 
 
-            // The destination path is returned whether or not the file was written, because every
-            // failure above, including the final save, is swallowed.
+            // The destination path is returned once the file is written. A failure outside the
+            // per-part catches, such as the final save, returns null instead.
             return EMLDST;
         }
         
@@ -515,7 +522,7 @@ namespace ObriDex
                 return null;
             Type type1 = data.GetType();
             // Anything that is not an object array throws InvalidCastException here. A null
-            // element throws at ToString. The caller catches both and adds no Message-ID.
+            // element throws at ToString. The caller catches both and adds no Received header.
             object[] objs = (object[])data;
             foreach(object obj in objs)
             {
@@ -540,7 +547,7 @@ namespace ObriDex
 
             // Reads one character at a time until end of stream, so the whole file is held as a
             // single string.
-            do
+            while (!(filestreamMIME.EndOfStream == true))
             {
                 custByte = (char)filestreamMIME.Read();
                 // NUL characters are dropped so that padded or UTF-16-like content does not carry
@@ -551,7 +558,7 @@ namespace ObriDex
                 }
                 i83 = i83 + 1;
 
-            } while (!(filestreamMIME.EndOfStream == true));
+            }
 
             filestreamMIME.Close();
             filestreamMIME.Dispose();
@@ -652,14 +659,14 @@ namespace ObriDex
             // replace over 2 breaks with 2 and over 4 tabs with 4. 
             // Prepare first to remove any whitespaces in between
             // the escaped characters and remove redundant tabs in between line breaks
-            result = Regex.Replace(result, "(\t)", @"\t", RegexOptions.IgnoreCase);
-            result = Regex.Replace(result, @"(\n)", @"\n", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, "(\t)", "\t", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"(\n)", "\n", RegexOptions.IgnoreCase);
             // A blank line that holds only spaces or tabs is collapsed to one double break before
             // the runs are trimmed.
-            result = Regex.Replace(result, @"(\n( |\t)*\n)", @"\n\n", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"(\n( |\t)*\n)", "\n\n", RegexOptions.IgnoreCase);
             result = Regex.Replace(result, @"(\t *\n)", "\n", RegexOptions.IgnoreCase);
             // Three or more breaks in a row are reduced to exactly two.
-            result = Regex.Replace(result, @"\n\n\n*", @"\n\n", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"\n\n\n*", "\n\n", RegexOptions.IgnoreCase);
 
             string mystring = @"\t\t\t*";
             string rstring = @"\t\t";

@@ -384,26 +384,26 @@ namespace ObriDex
                             contentType = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6062);
                             wirtersBlock = cc;
                         }
-                        // The saved count is set before the file is written, so it also counts
-                        // rows whose save failed inside the swallowed catch blocks.
-                        currentLogProgress.saved_message_count = rowCount;
                         if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1310))
                         {
                             var safeSubject = subject;
                             safeSubject = RemoveSpecialCharacters(safeSubject);
                             string emlpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject +
                                                  PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
-                            // Paths over 250 characters are rebuilt from the first 50 characters
-                            // of the cleaned subject. Substring(0, 50) needs the subject to be at
-                            // least 50 characters long, and the row-number suffix keeps names
-                            // distinct when subjects repeat.
+                            // Paths over 250 characters are rebuilt from at most the first 50
+                            // characters of the cleaned subject, and the row-number suffix keeps
+                            // names distinct when subjects repeat.
                             if (emlpath.Length > 250)
                             {
-                                emlpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, 50)
+                                emlpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
-                            CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
+                            // A row counts as saved only once its file is written.
+                            if (CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt) != null)
+                            {
+                                currentLogProgress.saved_message_count++;
+                            }
                             MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + emlpath; });
                         }
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186))
@@ -417,7 +417,7 @@ namespace ObriDex
 
                             if (attachName.Length > 250)
                             {
-                                attachName = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, 50)
+                                attachName = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
                             CreateMimeFromLotus111(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
@@ -432,6 +432,7 @@ namespace ObriDex
                             logWriter.WriteLine();
                             logWriter.Write(Addr);
                             logWriter.WriteLine();
+                            currentLogProgress.saved_message_count++;
                             if (File.Exists(attachName))
                             {
                                 File.Delete(attachName);
@@ -441,11 +442,16 @@ namespace ObriDex
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                         {
                             // The mailbox branch reuses one fixed temp file name for every row.
-                            // AddMail must finish reading it before the next row overwrites it.
+                            // AddMail must finish reading it before the next row overwrites it, and
+                            // a row whose file was not written adds nothing, so the file left by
+                            // the row before is never added twice.
                             string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
-                            AddMail(emlpath);
+                            if (CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt) != null)
+                            {
+                                AddMail(emlpath);
+                                currentLogProgress.saved_message_count++;
+                            }
                             MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + subject; });
                         }
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714))
@@ -453,9 +459,10 @@ namespace ObriDex
                             // The next three branches share one pattern. Each writes the message
                             // to a fixed temp file, parses it back with Aspose Mime, copies the
                             // headers, attachments and body into a MapiMessage, and saves it in
-                            // the target format.
+                            // the target format. When the temp file was not written its path is
+                            // null, so the parse fails rather than reading the row before's file.
                             string attachName = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            CreateMimeFromLotus111(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            attachName = CreateMimeFromLotus111(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var internetFormat = subject;
                             internetFormat = RemoveSpecialCharacters(internetFormat);
@@ -463,7 +470,7 @@ namespace ObriDex
                                                       PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7726);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + internetFormat.Substring(0, 50)
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + internetFormat.Substring(0, Math.Min(50, internetFormat.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7726);
 
                             }
@@ -555,9 +562,10 @@ namespace ObriDex
                                     }
                                 }
                                 // Any failure in parsing or saving is swallowed. The row then
-                                // produces no output file, but the loop and the progress updates
-                                // still go on.
+                                // produces no output file and is not counted as saved, but the
+                                // loop and the progress updates still go on.
                                 MimeMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                currentLogProgress.saved_message_count++;
                             }
                             catch
                             {
@@ -567,7 +575,7 @@ namespace ObriDex
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                         {
                             string htmlFormat = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            CreateMimeFromLotus111(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            htmlFormat = CreateMimeFromLotus111(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var assparam = subject;
                             assparam = RemoveSpecialCharacters(assparam);
@@ -575,7 +583,7 @@ namespace ObriDex
                                                       PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7756);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + assparam.Substring(0, 50)
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + assparam.Substring(0, Math.Min(50, assparam.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7756);
                             }
                             try
@@ -654,6 +662,7 @@ namespace ObriDex
                                     }
                                 }
                                 MimeMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                currentLogProgress.saved_message_count++;
                             }
                             catch
                             {
@@ -663,7 +672,7 @@ namespace ObriDex
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
                             string mailPostedSucessMessage = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            CreateMimeFromLotus111(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            mailPostedSucessMessage = CreateMimeFromLotus111(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var lockCount = subject;
                             lockCount = RemoveSpecialCharacters(lockCount);
@@ -671,7 +680,7 @@ namespace ObriDex
                                                       PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + lockCount.Substring(0, 50)
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + lockCount.Substring(0, Math.Min(50, lockCount.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                             }
                             try
@@ -753,6 +762,7 @@ namespace ObriDex
                                 // This saves in Unicode MSG format, which differs from the EMLX
                                 // and HTML save types used in the two branches above.
                                 MimeMessage.Save(msgpath, SaveOptions.DefaultMsgUnicode);
+                                currentLogProgress.saved_message_count++;
                             }
                             catch
                             {

@@ -747,8 +747,9 @@ namespace ObriDex
 		private void ComputeSplitSizeBytes()
 		{
 			// The box holds megabytes. For example, 100 gives 100 * 1024 * 1024 = 104857600 bytes.
-			// Values of 2048 or more overflow Int32, and non-numeric text throws.
-			jp4M5MvRjE = Convert.ToInt32(txtExcludeLogNo.Text) * 1024 * 1024;
+			// The bytes are worked out as a long, so 2048 or more does not wrap; non-numeric text
+			// throws.
+			jp4M5MvRjE = Convert.ToInt32(txtExcludeLogNo.Text) * 1024L * 1024;
 		}
 	}
 }

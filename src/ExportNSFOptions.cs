@@ -515,7 +515,7 @@ namespace ObriDex
 
 		private int p5kMZ5TUTw;
 
-		private int jp4M5MvRjE;
+		private long jp4M5MvRjE;
 
 		private StreamWriter writer;
 	}

@@ -356,6 +356,11 @@ namespace MailEncoding
             Items.Add(e);
             return e;
         }
+
+        public void Remove(MimeEntity entity)
+        {
+            Items.Remove(entity);
+        }
     }
 
     public class HeaderFieldCollection

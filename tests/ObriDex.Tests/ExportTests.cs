@@ -203,6 +203,21 @@ public class ExportTests
             });
             Assert.Equal(2, Written(".pst").Length);
         }
+        // 4097 MB is past what an int holds in bytes; the size must not wrap to 1 MB.
+        foreach (string pst in Written(".pst"))
+        {
+            File.Delete(pst);
+        }
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Mails(1, 1536 * 1024), dialog =>
+            {
+                Combo(456)(dialog);
+                Ui.Get<CheckBox>(dialog, "chkExcludeLogEntry").Checked = true;
+                Ui.Get<TextBox>(dialog, "txtExcludeLogNo").Text = "4097";
+            });
+            Assert.Single(Written(".pst"));
+        }
     }
 
     [Fact]
@@ -235,6 +250,76 @@ public class ExportTests
             });
             Assert.Contains("Export has been stopped! All the messages were not exported.", ui.Messages);
             Assert.InRange(Written("7662").Length, 0, 2);
+        }
+    }
+
+    private static string Database(string views)
+    {
+        string path = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(path, "<database>" + views + "</database>");
+        return path;
+    }
+
+    [Fact]
+    public void ATaskTakesNoSubjectOrDateFromTheTaskBefore()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Database("<view name=\"Tasks\"><document><item name=\"Subject\"><value>Send invoices</value></item>"
+                + "<item name=\"DueDateText\" type=\"datetime\"><value>2024-05-03T17:00:00</value></item></document>"
+                + "<document><item name=\"Body\"><value>No subject</value></item></document></view>"), Option("MSG"));
+            Assert.Single(Written(".msg").Select(f => new MsgReader.Outlook.Storage.Message(f)), m => m.Subject == "Send invoices");
+        }
+    }
+
+    [Fact]
+    public void APathPast250CharactersKeepsAShortContactNameWhole()
+    {
+        using (Ui ui = new Ui())
+        {
+            // The view's folder alone takes the path close to 250 characters.
+            Export(ui, Database("<view name=\"Contacts" + new string('x', 175) + "\"><document><item name=\"5152\"><value>Carol Contact</value></item></document></view>"), Option("MSG"));
+            Assert.Single(Written("3072"));
+        }
+    }
+
+    [Fact]
+    public void EmlFilesKeepTheReceivedHeaders()
+    {
+        using (Ui ui = new Ui())
+        {
+            Export(ui, Database("<view name=\"Inbox\"><document><item name=\"7366\"><value>Hello</value></item>"
+                + "<item name=\"Received\"><value>from a.example by b.example</value></item></document></view>"), Combo(510));
+            Assert.Equal("from a.example by b.example", MimeMessage.Load(Written("7662").Single()).Headers[HeaderId.Received]);
+        }
+    }
+
+    [Fact]
+    public void AMessageThatCannotBeWrittenIsNotCountedAsSaved()
+    {
+        foreach ((int format, string ending) in new[] { (510, "7662"), (590, "7726") })
+        {
+            // A folder already holds the second mail's file name.
+            Directory.CreateDirectory(Path.Combine(destination, "21838Inbox2040Mail 230662" + ending));
+            using (Ui ui = new Ui())
+            {
+                Export(ui, Mails(2), Combo(format));
+                Paravit.FastObjectListView log = Ui.Get<Paravit.FastObjectListView>(ui.Dialogs.OfType<ExportNSFOptions>().Single(), "utmSummary");
+                Assert.Equal(1, log.Items.Cast<ListViewItem>().Select(i => (savingLogProgress)i.Tag).Single(r => r.loaded_message_count == 2).saved_message_count);
+            }
+        }
+    }
+
+    [Fact]
+    public void AFolderThatCannotBeMadeStopsTheRun()
+    {
+        using (Ui ui = new Ui())
+        {
+            // A file already holds the name of the view's output folder.
+            File.WriteAllText(Path.Combine(destination, "21838Inbox"), "");
+            Export(ui, Mails(1), Combo(510));
+            Assert.Contains("Export has been stopped! All the messages were not exported.", ui.Messages);
+            Assert.DoesNotContain("Export was successful!", ui.Messages);
         }
     }
 }
