@@ -66,7 +66,8 @@ namespace ObriDex
         private string baglayicistring = "NSF Export";
         private string Target_Path;
         /// <summary>
-        /// The export loops test this for 1: once per folder and once per mail row.
+        /// The export loops test this for 1: once per folder and once per row. Close in the
+        /// progress group sets it.
         /// </summary>
         private int stopflag;
         private string softwareAs;
@@ -554,6 +555,7 @@ namespace ObriDex
 
         private void martcmdUploadMailbox_Click(object sender, EventArgs e)
         {
+            this.stopflag = 1;
             this.Close();
         }
 
@@ -715,6 +717,10 @@ namespace ObriDex
                     int rowCount = 1;
                     while (rowCount <= num)
                     {
+                        if (this.stopflag == 1)
+                        {
+                            return;
+                        }
                         try
                         {
                             strAppCat = "";
@@ -852,15 +858,21 @@ namespace ObriDex
                     int rowCount = 1;
                     while (rowCount <= num)
                     {
+                        if (this.stopflag == 1)
+                        {
+                            return;
+                        }
                         try
                         {
                             strAppCat = "";
+                            // Reset per row, so a document without one of these items does not
+                            // keep the previous row's value.
+                            strSubject = "";
+                            strStartDate = "";
+                            strDueDate = "";
                             var entry = nsfViewEntry.GetNthEntry(rowCount);
                             var doc = entry.Document;
                             object[] docItems = (object[])doc.Items;
-                            // The three strings are declared outside the loop and not reset per
-                            // row. A document without one of these items keeps the previous row's
-                            // value.
                             foreach (NotesItem docItem in docItems)
                             {
                                 if (docItem.Name == "Subject")
@@ -988,6 +1000,10 @@ namespace ObriDex
                     int rowCount = 1;
                     while (rowCount <= num)
                     {
+                        if (this.stopflag == 1)
+                        {
+                            return;
+                        }
                         string strBody = "";
                         try
                         {
@@ -1148,8 +1164,7 @@ namespace ObriDex
                             }
                             if (strCellPhone != "")
                             {
-                                // The cell phone number is stored as the car telephone number.
-                                objGenericMessage.Telephones.CarTelephoneNumber = strCellPhone;
+                                objGenericMessage.Telephones.MobileTelephoneNumber = strCellPhone;
                             }
                             if (strOfficePhone2 != "")
                             {
@@ -1304,7 +1319,7 @@ namespace ObriDex
                                 }
                             }
                             // The contact is saved before the progress label is updated. A save
-                            // failure is swallowed inside CreateItem.
+                            // failure is shown by NSF_TO_EXCHAGE.
                             this.CreateItem(objGenericMessage.MessageClass, objGenericMessage);
                             this.label40.Invoke(new MethodInvoker(delegate
                             {
@@ -2671,14 +2686,15 @@ namespace ObriDex
                 }
                 // Property tag 3591 is 0x0E07, the message flags. A value of 1 marks the item as
                 // read.
-                ExtendedPropertyDefinition PidTagMessageFlags = new ExtendedPropertyDefinition(3591, Microsoft.Exchange.WebServices.Data.MapiPropertyType.IntegerArray);
+                ExtendedPropertyDefinition PidTagMessageFlags = new ExtendedPropertyDefinition(3591, Microsoft.Exchange.WebServices.Data.MapiPropertyType.Integer);
                 email.SetExtendedProperty(PidTagMessageFlags, 1);
                 try
                 {
                     email.Save(fid);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
                 email = null;
             }
@@ -3064,8 +3080,9 @@ namespace ObriDex
                 {
                     contact.Save(fid);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
@@ -3113,8 +3130,9 @@ namespace ObriDex
                 {
                     appointment.Save(fid);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception)
@@ -3140,8 +3158,9 @@ namespace ObriDex
                 {
                     message.Save(fid);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception)
@@ -3188,8 +3207,9 @@ namespace ObriDex
                 {
                     objExchangeTask.Save(fid);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception)
@@ -3231,8 +3251,9 @@ namespace ObriDex
                 {
                     task.Save(fid);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception)

@@ -75,7 +75,7 @@ namespace Aspose.Email.Mapi
         public string HomeTelephoneNumber { get; set; }
         public string Home2TelephoneNumber { get; internal set; }
         public string IsdnNumber { get; internal set; }
-        public string MobileTelephoneNumber { get; internal set; }
+        public string MobileTelephoneNumber { get; set; }
         public string OtherTelephoneNumber { get; internal set; }
         public string PagerTelephoneNumber { get; set; }
         public string PrimaryTelephoneNumber { get; internal set; }

@@ -24,9 +24,9 @@ public class Office365Tests
     /// <summary>
     /// Ticks only the given view, opens the upload dialog with the Office 365 button and connects
     /// with the user and password; returns the dialog's connection text once the upload is done or
-    /// the login was refused.
+    /// the login was refused. Prepare, if given, gets the dialog before the connect click.
     /// </summary>
-    private static string Upload(Ui ui, ObriDex.ObriDex form, string view, string user, string password)
+    private static string Upload(Ui ui, ObriDex.ObriDex form, string view, string user, string password, Action<Form> prepare = null)
     {
         TreeNode root = Ui.Get<TreeView>(form, "treeView1").Nodes[0];
         root.Checked = false;
@@ -36,6 +36,7 @@ public class Office365Tests
         {
             Ui.Get<TextBox>(dialog, "txtUserNameA2O").Text = user;
             Ui.Get<TextBox>(dialog, "txtPassA2O").Text = password;
+            prepare?.Invoke(dialog);
             Ui.Get<Button>(dialog, "cmd_Connect_Title").PerformClick();
             connection = Ui.Get<Label>(dialog, "label1").Text;
             if (connection == "Connected successfully")
@@ -81,6 +82,7 @@ public class Office365Tests
             Assert.Equal("\"Alice Example\" <alice@example.com>", report.From.ToString());
             Assert.Equal("bob@example.com", report.To.Mailboxes.Single().Address);
             Assert.Equal("carol@example.com", report.Cc.Mailboxes.Single().Address);
+            Assert.Equal("0x0E07 Integer 1", report.Headers["X-EWS-Property"]);
             Assert.Contains("report is attached.", report.HtmlBody);
             MimePart attachment = (MimePart)report.Attachments.Single();
             Assert.Equal("report.txt", attachment.FileName);
@@ -145,6 +147,64 @@ public class Office365Tests
             string task = File.ReadAllText(Items("21838Tasks", ".xml").Single());
             Assert.Contains("<Subject>Send invoices</Subject>", task);
             Assert.Contains("2024-05-03T17:00:00", task);
+        }
+        string database = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(database, "<database><view name=\"Tasks\"><document><item name=\"Subject\"><value>Pay rent</value></item><item name=\"DueDateTime\"><value>2024-06-01 09:00</value></item></document><document><item name=\"StartDateTime\"><value>2024-06-02 08:00</value></item></document></view></database>");
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = NsfTests.Open(ui, database, Ui.NewFolder());
+            Upload(ui, form, "Tasks", "alice@example.com", "secret");
+            string[] tasks = Items("21838Tasks", ".xml").Select(File.ReadAllText).ToArray();
+            Assert.Single(tasks, t => t.Contains("Pay rent"));
+            Assert.Single(tasks, t => t.Contains("2024-06-01T09:00:00"));
+        }
+    }
+
+    private const string TwoItemsAView = "<database><view name=\"Inbox\"><document/><document/></view><view name=\"Calendar\"><document/><document/></view><view name=\"Tasks\"><document/><document/></view><view name=\"Contacts\"><document/><document/></view></database>";
+
+    [Fact]
+    public void AnItemTheServerRejectsIsReported()
+    {
+        string database = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(database, TwoItemsAView);
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = NsfTests.Open(ui, database, Ui.NewFolder());
+            foreach (string view in new[] { "Inbox", "Calendar", "Tasks", "Contacts" })
+            {
+                // The target folder is gone from the first progress line on, so the next item is refused.
+                string folder = Path.Combine(mailbox, "21838" + view);
+                int shown = ui.Messages.Count;
+                Upload(ui, form, view, "alice@example.com", "secret", dialog => Ui.Get<Label>(dialog, "label40").TextChanged += delegate
+                {
+                    if (Directory.Exists(folder))
+                    {
+                        Directory.Delete(folder, true);
+                    }
+                });
+                NsfTests.View(form, view).Checked = false;
+                Assert.Contains("The specified folder could not be found in the store.", ui.Messages.Skip(shown));
+            }
+        }
+    }
+
+    [Fact]
+    public void CloseDuringTheUploadStopsIt()
+    {
+        string database = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(database, TwoItemsAView);
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = NsfTests.Open(ui, database, Ui.NewFolder());
+            foreach (string view in new[] { "Inbox", "Calendar", "Tasks", "Contacts" })
+            {
+                Upload(ui, form, view, "alice@example.com", "secret", dialog => Ui.Get<Label>(dialog, "label40").TextChanged += delegate
+                {
+                    Ui.Get<Button>(dialog, "martcmdUploadMailbox").PerformClick();
+                });
+                NsfTests.View(form, view).Checked = false;
+                Assert.Single(Directory.GetFiles(Path.Combine(mailbox, "21838" + view)), f => !f.EndsWith(".folderclass"));
+            }
         }
     }
 
