@@ -114,14 +114,14 @@ namespace ObriDex
 						{
 							// Access denial is shown as a child node in place of the folder's
 							// contents rather than aborting the walk.
-							parentNode.Nodes.Add("访问被拒绝。");
+							treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 						}
 					}
 				}
 			}
 			catch (UnauthorizedAccessException)
 			{
-				parentNode.Nodes.Add("访问被拒绝。");
+				treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 			}
 		}
 		// EMLFillTree
@@ -258,6 +258,43 @@ namespace ObriDex
 		{
 			try
 			{
+				// The folder's own mail files are listed under its node before its subfolders,
+				// the chosen root's included.
+				DirectoryInfo objInfor1 = new DirectoryInfo(directoryValue);
+
+				foreach (System.IO.FileInfo theFile in objInfor1.GetFiles())
+				{
+					//Getting the file extension 
+					string extension = theFile.Extension;
+					//Adding only mail files 
+					if (IsEMLFile(theFile.FullName) == true)
+					{
+						if (treeView1.InvokeRequired)
+						{
+							treeView1.Invoke(new MethodInvoker(delegate
+							{
+								// Mail files use image 14 for both normal and selected
+								// state, and the file name is both key and text.
+								TreeNode node = parentNode.Nodes.Add(theFile.Name, theFile.Name, 14, 14);
+								clsFolderList temp = new clsFolderList();
+								temp.TreeNode = node;
+								temp.type = "File";
+								this.pstFolderList.Add(temp);
+							}));
+						}
+						else
+						{
+							TreeNode node = parentNode.Nodes.Add(theFile.Name, theFile.Name, 14, 14);
+							clsFolderList temp = new clsFolderList();
+							temp.TreeNode = node;
+							temp.type = "File";
+							this.pstFolderList.Add(temp);
+						}
+					}
+
+
+				}
+
 				// Get the sub directories only from the selected directory
 				string[] Dir = Directory.GetDirectories(directoryValue);
 				//If the length is greater then 0 
@@ -292,49 +329,11 @@ namespace ObriDex
 								parentNode.Nodes.Add(myNode);
 							}
 
-							// Files are listed after the folder node is added, so mail files land
-							// under their own folder node.
-							DirectoryInfo objInfor1 = new DirectoryInfo(subDir);
-
-							myMethod = null;
-							foreach (System.IO.FileInfo theFile in objInfor1.GetFiles())
-							{
-								//Getting the file extension 
-								string extension = theFile.Extension;
-								//Adding only mail files 
-								if (IsEMLFile(theFile.FullName) == true)
-								{
-									if (treeView1.InvokeRequired)
-									{
-										treeView1.Invoke(myMethod = new MethodInvoker(delegate
-										{
-											// Mail files use image 14 for both normal and selected
-											// state, and the file name is both key and text.
-											TreeNode node = myNode.Nodes.Add(theFile.Name, theFile.Name, 14, 14);
-											temp = new clsFolderList();
-											temp.TreeNode = node;
-											temp.type = "File";
-											this.pstFolderList.Add(temp);
-										}));
-									}
-									else
-									{
-										TreeNode node = myNode.Nodes.Add(theFile.Name, theFile.Name, 14, 14);
-										temp = new clsFolderList();
-										temp.TreeNode = node;
-										temp.type = "File";
-										this.pstFolderList.Add(temp);
-									}
-								}
-
-
-							}
-
 							//Recursive call for the Sub directories 
 							try
 							{
-								// Recursion happens after the files of this level are listed, so
-								// each folder shows its files before its subfolders.
+								// The call lists the subfolder's files before its subfolders, so
+								// each folder shows its files first.
 								PopulateFolderTreeView(subDir, myNode);
 							}
 							catch (Exception exp)
@@ -346,7 +345,7 @@ namespace ObriDex
 						}
 						catch (UnauthorizedAccessException)
 						{
-							parentNode.Nodes.Add("访问被拒绝。");
+							treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 						}
 					}
 				}
@@ -354,7 +353,7 @@ namespace ObriDex
 			}
 			catch (UnauthorizedAccessException)
 			{
-				parentNode.Nodes.Add("访问被拒绝。");
+				treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 			}
 		}
 		// IsEMLFile
@@ -365,7 +364,7 @@ namespace ObriDex
 			{
 				// Any open or read failure falls to the catch and reports the file as not mail, so
 				// unreadable files are left out of the tree.
-				System.IO.StreamReader readerValue = File.OpenText(filePath);
+				using System.IO.StreamReader readerValue = File.OpenText(filePath);
 				if (readerValue != null)
 				{
 					while (!readerValue.EndOfStream)
@@ -384,8 +383,6 @@ namespace ObriDex
 							}
 						}
 					}
-					// The reader is closed only on a match; on a false result it is left for the
-					// runtime to release.
 					return false;
 				}
 				return false;
@@ -653,9 +650,9 @@ namespace ObriDex
 
 
 				}
-				catch
+				catch (Exception exp)
 				{
-
+					MessageBox.Show(exp.Message);
 				}
 			}
 			if (this.treeView1.InvokeRequired)

@@ -213,13 +213,7 @@ namespace ObriDex
                                 // output; later duplicates are skipped.
                                 if (s.ToLower().Contains("main="))
                                 {
-                                    // Substring(0, 6) takes six characters, while "main=" has
-                                    // five, so this comparison is true only when the token is
-                                    // exactly five characters long. Any token shorter than six
-                                    // characters that still contains "main=" does not get this far
-                                    // because Substring throws, and the outer catch then ends the
-                                    // whole parse.
-                                    var main = s.Substring(0, 6);
+                                    var main = s.Substring(0, 5);
                                     if (main == "main=" && string.IsNullOrEmpty(a))
                                         a = s.Replace("main=", "").Trim();
                                     continue;
@@ -251,15 +245,13 @@ namespace ObriDex
         {
             var recognizeAs = "STAFF";
             // Checks run in this order and stop at the first hit, so a string containing "4" maps
-            // to "2" even if it also says "STAFF MANAGER". "13" and "14" also contain "3" and "1",
-            // so the "3" branch catches "13" before its own check. The "13" and "14" branches are
-            // reached only when the string contains neither "4" nor "5" nor "3", which makes "13"
-            // unreachable.
-            if (j.Contains("4") || j.Contains("staff"))
+            // to "2" even if it also says "STAFF MANAGER". The "4" and "3" checks pass over "14"
+            // and "13", which have their own branches below.
+            if ((j.Contains("4") && !j.Contains("14")) || j.Contains("staff"))
                 recognizeAs = "2";
             else if (j.Contains("5") || j.Contains("STAFF MANAGER"))
                 recognizeAs = "5";
-            else if (j.Contains("3") || j.Contains("LEGAL STAFF"))
+            else if ((j.Contains("3") && !j.Contains("13")) || j.Contains("LEGAL STAFF"))
                 recognizeAs = "3";
             else if (j.Contains("13") || j.Contains("STAFF EXECUTIVE"))
                 recognizeAs = "13";
@@ -403,19 +395,14 @@ namespace ObriDex
                             foreach (var fi in newfolder.GetFiles())
                             {
                                 var ext = fi.Extension;
-                                // The extension comparison is case-sensitive, so ".EML" files are
-                                // skipped. Files with other extensions are skipped too, but they
-                                // still count toward the progress total.
-                                if (ext == ".eml")
+                                // The extension is compared in lower case, so ".EML" files load
+                                // too. Files with other extensions are skipped, but they still
+                                // count toward the progress total.
+                                if (ext.ToLower() == ".eml")
                                     try
                                     {
                                         var mailmsg = new Mime();
                                         mailmsg = Mime.Parse(fi.FullName);
-                                        // The parsed message is added before its header is built.
-                                        // If header building throws, the message stays in this
-                                        // list with no matching header, so the two lists can
-                                        // differ in length.
-                                        folderMimeList.Add(mailmsg);
                                         var tempheader = new clsMessageHeader();
                                         var sFrom = "";
                                         var sCC = "";
@@ -559,6 +546,9 @@ namespace ObriDex
                                             Status_Progress_Bar.Value = countj;
                                             listView_mailer.AddObject(tempheader);
                                         }
+                                        // The message and its header are added together, so the
+                                        // two lists stay the same length.
+                                        folderMimeList.Add(mailmsg);
                                         folderMessageHeaderList.Add(tempheader);
                                         countj += 1;
                                         if (label1.InvokeRequired)

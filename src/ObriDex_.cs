@@ -63,10 +63,10 @@ namespace ObriDex
                             {
                                 string extension;
                                 extension = item.Extension;
-                                // The comparison is case-sensitive, so a file ending in ".MSG" is
-                                // skipped. Skipped files still count in countfile and in the total
-                                // shown in the status text.
-                                if (extension == ".msg")
+                                // The comparison is in lower case, so a file ending in ".MSG"
+                                // loads too. Skipped files still count in countfile and in the
+                                // total shown in the status text.
+                                if (extension.ToLower() == ".msg")
                                 {
                                     // Any exception for this file, including one from
                                     // MapiMessage.FromFile, is swallowed. The file gets no row, is
@@ -317,9 +317,9 @@ namespace ObriDex
                                 {
                                     string extension;
                                     extension = item.Extension;
-                                    // Only ".eml" in exactly that case is parsed; other files
-                                    // still count in countfile.
-                                    if (extension == ".eml")
+                                    // Only ".eml", in any case, is parsed; other files still
+                                    // count in countfile.
+                                    if (extension.ToLower() == ".eml")
                                     {
 
                                         try
@@ -329,10 +329,6 @@ namespace ObriDex
                                             Mime message = new Mime();
 
                                             message = Mime.Parse(item.FullName);
-                                            // The parsed message is stored before its header is
-                                            // built, so an exception further down leaves it in
-                                            // mimeList without a matching entry in messageHeaderList.
-                                            mimeList.Add(message);
                                             clsMessageHeader tempheader = new clsMessageHeader();
 
                                             string sender = "";
@@ -530,6 +526,9 @@ namespace ObriDex
                                                 listView_mailer.AddObject(tempheader);
                                             }
 
+                                            // The message and its header are stored together, so
+                                            // the two lists stay the same length.
+                                            mimeList.Add(message);
                                             messageHeaderList.Add(tempheader);
                                             countj += 1;
 
@@ -570,7 +569,7 @@ namespace ObriDex
                     MethodInvoker addRowInvoker = null;
                     clsMessageHeader tempheader = null;
 
-                    StreamReader text_file = File.OpenText(cFolderInfo.TreeNode.FullPath);
+                    using StreamReader text_file = File.OpenText(cFolderInfo.TreeNode.FullPath);
                     string line = null;
                     bool flag = true;
 

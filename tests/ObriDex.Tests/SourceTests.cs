@@ -68,10 +68,14 @@ public class SourceTests
         File.WriteAllText(folder + "a.eml", Mail("Alice <alice@example.com>", "bob@example.com", "Root mail", "hello"));
         File.WriteAllText(Path.Combine(folder + "Sub", "b.eml"), Mail("Bob <bob@example.com>", "alice@example.com", "Budget", "numbers", "budget.txt"));
         File.WriteAllText(Path.Combine(folder + "Sub", "c.eml"), Mail("Carol <carol@example.com>", "alice@example.com", "Trip", "tickets"));
+        File.WriteAllText(Path.Combine(folder + "Sub", "notes.txt"), "no mail here\r\n");
         using (Ui ui = new Ui())
         {
             ObriDex.ObriDex form = Open(ui, SelectSourceDialog.EML, folder);
             TreeView tree = Ui.Get<TreeView>(form, "treeView1");
+            // The root's mail files are listed as the subfolders' are, and the scan lets go of the files it read.
+            Assert.Contains("a.eml", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            File.Open(Path.Combine(folder + "Sub", "notes.txt"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             Assert.Equal("Root mail", Rows<clsMessageHeader>(form).Single().szSubject);
             tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Sub");
             ui.Pump(() => Rows<clsMessageHeader>(form).Length == 2 && tree.Enabled);
@@ -101,6 +105,8 @@ public class SourceTests
             Assert.Equal("Two", Ui.Get<TextBox>(form, "textBox2").Text);
             Assert.Contains("carol@example.com", Ui.Get<TextBox>(form, "textBox5").Text);
             Assert.Contains("body Two", File.ReadAllText(temp + "26164"));
+            ui.Pump(() => Ui.Get<TreeView>(form, "treeView1").Enabled);
+            File.Open(mbox, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
     }
 
