@@ -232,6 +232,18 @@ public class NsfTests
     }
 
     [Fact]
+    public void CalendarAndContactViewsLongerThanTheProgressBarsDefaultMaximumListEveryRow()
+    {
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = Open(ui, Database(101, "Calendar2058", "Contacts2682"), Ui.NewFolder());
+            Assert.Equal(101, Select(ui, form, View(form, "Calendar2058")).GetItemCount());
+            Assert.Equal(101, Select(ui, form, View(form, "Contacts2682")).GetItemCount());
+            Assert.Equal(new[] { "19762" }, ui.Messages);
+        }
+    }
+
+    [Fact]
     public void ANewViewReplacesTheRowsAndItsPreviewShowsItsOwnDocument()
     {
         using (Ui ui = new Ui())
