@@ -162,17 +162,15 @@ namespace ObriDex
                                                 }
                                                 // This is a depth-first walk over the MIME tree. It
                                                 // tries the first child, then the next sibling, then
-                                                // the parent's next sibling. It climbs only one
-                                                // level, so after the last leaf of a nested part the
-                                                // walk ends unless the parent has a sibling.
+                                                // the next sibling of the nearest ancestor that has
+                                                // one. When none has, the walk ends.
                                                 var nextEntity = notesmimeentity1.GetFirstChildEntity();
                                                 if (nextEntity == null)
                                                 {
                                                     nextEntity = notesmimeentity1.GetNextSibling();
-                                                    if (nextEntity == null)
+                                                    for (var parent = notesmimeentity1.GetParentEntity(); nextEntity == null && parent != null; parent = parent.GetParentEntity())
                                                     {
-                                                        nextEntity = notesmimeentity1.GetParentEntity();
-                                                        if (nextEntity != null) nextEntity = nextEntity.GetNextSibling();
+                                                        nextEntity = parent.GetNextSibling();
                                                     }
                                                 }
                                                 notesmimeentity1 = nextEntity;
@@ -249,9 +247,9 @@ namespace ObriDex
                                         try
                                         {
                                             // This applies when the body item has no MIME entity.
-                                            // Item values are stringified into the plain-text
-                                            // slot, and any failure leaves contentString empty.
-                                            contentString = notesItem.Values.ToString();
+                                            // The item's text goes into the plain-text slot, and
+                                            // any failure leaves contentString empty.
+                                            contentString = notesItem.Text;
                                         }
                                         catch
                                         {

@@ -2031,9 +2031,8 @@ namespace ObriDex
                                         {
                                             Domino.NotesMIMEEntity nextEntity = null;
                                             // Walks the MIME tree depth-first: child first, then
-                                            // sibling, then the parent's next sibling. It climbs
-                                            // only one level, so a deeper subtree ends the walk
-                                            // early.
+                                            // sibling, then the next sibling of the nearest
+                                            // ancestor that has one.
                                             for (Domino.NotesMIMEEntity subEntity = item_mime.GetFirstChildEntity(); subEntity != null; subEntity = nextEntity)
                                             {
                                                 // Base64 parts are decoded as UTF-8 text. Other
@@ -2070,13 +2069,9 @@ namespace ObriDex
                                                 if (nextEntity == null)
                                                 {
                                                     nextEntity = subEntity.GetNextSibling();
-                                                    if (nextEntity == null)
+                                                    for (Domino.NotesMIMEEntity parent = subEntity.GetParentEntity(); nextEntity == null && parent != null; parent = parent.GetParentEntity())
                                                     {
-                                                        nextEntity = subEntity.GetParentEntity();
-                                                        if (nextEntity != null)
-                                                        {
-                                                            nextEntity = nextEntity.GetNextSibling();
-                                                        }
+                                                        nextEntity = parent.GetNextSibling();
                                                     }
                                                 }
                                             }
@@ -2132,9 +2127,8 @@ namespace ObriDex
                                     {
                                         try
                                         {
-                                            // A body without MIME falls back to the string form of
-                                            // its Values.
-                                            emailmsgbody = objBodySave.Values.ToString();
+                                            // A body without MIME falls back to the item's text.
+                                            emailmsgbody = objBodySave.Text;
                                         }
                                         catch
                                         {

@@ -3,8 +3,8 @@
 // - EmailMessage: <guid>.eml holding the MimeContent bytes as given (without MimeContent, a
 //   text/plain MIME message of Subject and Body written by MimeKit), preceded by the header line
 //   "X-EWS-ItemClass: <class>" when ItemClass is set and one line per extended property,
-//   "X-EWS-Property: 0x<tag, 4 hex digits> <MapiPropertyType> <value>". As in the EWS Managed API,
-//   SetExtendedProperty throws ArgumentException when an array type is given a value that is not an array.
+//   "X-EWS-Property: 0x<tag, 4 hex digits> <MapiPropertyType> <value>". SetExtendedProperty throws
+//   ArgumentException when an array type is given a value that is not an array.
 // - Appointment, Contact, Task: <guid>.xml whose root element is the type name, holding one
 //   element per field set (Subject, Start, Location, GivenName, ...; dates in XML round-trip
 //   form; <Body BodyType="Text">), then <PhysicalAddress Key="Home"> (Street, City, State,
@@ -213,7 +213,7 @@ namespace Microsoft.Exchange.WebServices.Data
         {
             if (extendedPropertyDefinition.Type == MapiPropertyType.IntegerArray && !(value is int[]))
             {
-                throw new ArgumentException(string.Format("Type {0} can't be used as an array of type {1}.", value.GetType(), typeof(int)));
+                throw new ArgumentException("The property " + extendedPropertyDefinition.Type + " needs an array value.");
             }
             properties[extendedPropertyDefinition.Tag] = extendedPropertyDefinition.Type + " " + Convert.ToString(value, CultureInfo.InvariantCulture);
         }

@@ -284,13 +284,15 @@ public class ExportTests
     }
 
     [Fact]
-    public void EmlFilesKeepTheReceivedHeaders()
+    public void EmlFilesKeepTheReceivedHeadersAndAPlainTextBody()
     {
         using (Ui ui = new Ui())
         {
-            Export(ui, Database("<view name=\"Inbox\"><document><item name=\"7366\"><value>Hello</value></item>"
+            Export(ui, Database("<view name=\"Inbox\"><document><item name=\"7366\"><value>Hello</value></item><item name=\"3024\"><value>Plain words</value></item>"
                 + "<item name=\"Received\"><value>from a.example by b.example</value></item></document></view>"), Combo(510));
-            Assert.Equal("from a.example by b.example", MimeMessage.Load(Written("7662").Single()).Headers[HeaderId.Received]);
+            MimeMessage hello = MimeMessage.Load(Written("7662").Single());
+            Assert.Equal("from a.example by b.example", hello.Headers[HeaderId.Received]);
+            Assert.Contains("Plain words", hello.ToString());
         }
     }
 

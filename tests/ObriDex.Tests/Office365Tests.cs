@@ -92,6 +92,14 @@ public class Office365Tests
                 Assert.Equal("Revenue up 12%", System.Text.Encoding.UTF8.GetString(bytes.ToArray()));
             }
         }
+        string database = Ui.NewFolder() + "db.xml";
+        File.WriteAllText(database, "<database><view name=\"Notes\"><document><item name=\"Subject\"><value>Plain</value></item><item name=\"Body\"><value>Plain words</value></item></document></view></database>");
+        using (Ui ui = new Ui())
+        {
+            ObriDex.ObriDex form = NsfTests.Open(ui, database, Ui.NewFolder());
+            Upload(ui, form, "Notes", "alice@example.com", "secret");
+            Assert.Contains("Plain words", MimeMessage.Load(Items("21838Notes", ".eml").Single()).ToString());
+        }
     }
 
     [Fact]
