@@ -35,7 +35,8 @@ public class NsfTests
         };
         int finished = ui.Messages.Count(m => m == "19762");
         Ui.Get<ToolStripButton>(form, "ReadNSF").PerformClick();
-        ui.Pump(() => ui.Messages.Count(m => m == "19762") > finished);
+        // The message is the load's last step; the next open waits until its worker is free.
+        ui.Pump(() => ui.Messages.Count(m => m == "19762") > finished && !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "readWorker").IsBusy);
         return form;
     }
 

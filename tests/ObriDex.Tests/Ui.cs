@@ -34,6 +34,10 @@ internal sealed class Ui : IDisposable
 
     public Ui()
     {
+        // The program's background workers have no completion handlers. Their end is posted to
+        // the thread pool, so a worker is free again whichever thread a test runs on.
+        WindowsFormsSynchronizationContext.AutoInstall = false;
+        SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
         timer.Tick += delegate { AnswerDialogs(); };
         timer.Start();
     }
@@ -136,6 +140,8 @@ internal sealed class Ui : IDisposable
 
     public void Dispose()
     {
+        // Message boxes belong to the workers that show them: they close on those threads first.
+        Pump(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().GetField("msgbox_text", Members) != null));
         timer.Dispose();
         foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
         {
