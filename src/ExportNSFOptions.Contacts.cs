@@ -8,7 +8,6 @@ using Aspose.Email.Mapi;
 using Microsoft.Exchange.WebServices.Data;
 using System.Security.Cryptography;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using qDx5nZQrl3oSyQkEEo;
 
 
@@ -22,7 +21,6 @@ namespace ObriDex
         /// or vCard file per entry. Failures are reported in a message box and never rethrown, so
         /// callers get no error signal.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportNSFoption(string viewname)
         {
             try

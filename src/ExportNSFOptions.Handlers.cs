@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using MailEncoding;
 
@@ -9,7 +8,6 @@ namespace ObriDex
 
 	public partial class ExportNSFOptions : System.Windows.Forms.Form
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static string ReadBytesAsString(byte[] e)
 		{
 			using (System.IO.MemoryStream i = new System.IO.MemoryStream(e))
@@ -21,7 +19,6 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void GetMessageHeader(Mime tempmime, Aspose.Email.Mapi.MapiMessage msg)
 		{
 
@@ -228,7 +225,6 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddMail(string emlPath)
 		{
 			if (currentFolderInfo is object)
@@ -349,20 +345,17 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RemoveSpecialCharacters(string str)
 		{
 			return System.Text.RegularExpressions.Regex.Replace(str, qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7770), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964), System.Text.RegularExpressions.RegexOptions.Compiled);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		string DecodeBase64(string e)
 		{
 			byte[] encodedDataAsBytes = System.Convert.FromBase64String(e);
 			return System.Text.ASCIIEncoding.UTF8.GetString(encodedDataAsBytes);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static string JoinValues(object e)
 		{
 			string i;
@@ -417,7 +410,6 @@ namespace ObriDex
 			return i;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNode GetNodeFromPath(TreeNodeCollection nodes, string path)
 		{
 			// tNode is kept across loop iterations, but it is only assigned from a recursive call,
@@ -452,7 +444,6 @@ namespace ObriDex
 			return null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSplitSizeChanged(object e, EventArgs i)
 		{
 			try
@@ -474,7 +465,6 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnBrowseClick(object e, EventArgs i)
 		{
 			DialogResult result;
@@ -489,31 +479,26 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnPstOptionChanged(object e, EventArgs i)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSecondFormatOptionChanged(object e, EventArgs i)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnThirdFormatOptionChanged(object e, EventArgs i)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFourthFormatOptionChanged(object e, EventArgs i)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCancelClick(object e, EventArgs i)
 		{
 			DialogResult result = MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7982), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8030), MessageBoxButtons.YesNo);
@@ -527,7 +512,6 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormClosing(object e, FormClosingEventArgs i)
 		{
 			try
@@ -548,7 +532,6 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static string DecompressString(string e)
 		{
 			byte[] compressedDataAsBytes = System.Convert.FromBase64String(e);
@@ -572,7 +555,6 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormLoad(object e, EventArgs i)
 		{
 			ApplyLicense();
@@ -582,7 +564,6 @@ namespace ObriDex
 			lblStatus.Text = lblStatus.Text + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964) + SoftwareAs + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8058);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static string DecryptString(string e)
 		{
 			string defaultKey = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8078);
@@ -617,7 +598,6 @@ namespace ObriDex
 			return e;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ApplyLicense()
 		{
 			try
@@ -658,25 +638,21 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFifthFormatOptionChanged(object e, EventArgs i)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSixthFormatOptionChanged(object e, EventArgs i)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSeventhFormatOptionChanged(object e, EventArgs i)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormatSelectedIndexChanged(object e, EventArgs i)
 		{
 			// SelectedIndex is -1 while the list is being cleared or refilled. No format is
@@ -737,13 +713,11 @@ namespace ObriDex
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnControlClick(object e, EventArgs i)
 		{
 
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ComputeSplitSizeBytes()
 		{
 			// The box holds megabytes. For example, 100 gives 100 * 1024 * 1024 = 104857600 bytes.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using MailEncoding;
@@ -14,7 +13,6 @@ namespace ObriDex
 {
     public partial class ExportNSFOptions : Form
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportViewMessages(string viewName)
         {
             string blankField = "";

@@ -11,7 +11,6 @@ using Microsoft.Exchange.WebServices.Data;
 using Aspose.Email;
 using System.Management;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex
@@ -23,7 +22,6 @@ namespace ObriDex
         /// so a bad recipient list, date, header, attachment or body leaves that part out and the
         /// rest is still written. Returns null when the file could not be written.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string CreateMimeFromLotus111(string EMLDST, string MessageID, string CONTENTS, string CONTENTTYPE, string AttachFile, string FROM, string To, string CC, string BCC, string Date, string Subject, object HEADER)
         {
             string strFileName = "";
@@ -514,7 +512,6 @@ namespace ObriDex
         /// Turns an object array into its elements' ToString values, keeping the order. Returns
         /// null for null input.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<string> ParseChangeableAttributeArray(object data)
         {
             List<string> retList = new List<string>();
@@ -533,7 +530,6 @@ namespace ObriDex
 
         #region Import MBOX - MIME를 추출한다.
         //---- 파일에서 읽어들여 텍스트로 반환한다.
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static String ImportMIME(String Source)
         {
             String MIMETEXT = "";
@@ -568,7 +564,6 @@ namespace ObriDex
 
 
         //---- HTML 을 텍스트를 변경한다
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ConvertHtmlToText(string source)
         {
             // Remove new lines since they are not visible in HTML

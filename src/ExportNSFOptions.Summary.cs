@@ -4,7 +4,6 @@ using Domino;
 using Paravit;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.Win32;
-using System.Runtime.CompilerServices;
 using Aspose.Email.Mapi;
 #pragma warning disable IDE1006 // Naming Styles
 #pragma warning disable IDE0059 // Unnecessary assignment of a value
@@ -13,11 +12,10 @@ namespace ObriDex
     public partial class ExportNSFOptions : System.Windows.Forms.Form 
     {
         /// <summary>
-        /// NoInlining keeps this method a separate call frame. It writes form controls, so a
-        /// caller on another thread must marshal it to the thread that owns the form. The three
+        /// It writes form controls, so a caller on another thread must marshal it to the thread
+        /// that owns the form. The three
         /// exporters add their view's row to the list through it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void cCxGVTvMd() 
         {
             // With no current row set, nothing is added, refreshed or scrolled.

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Aspose.Email;
 using Domino;
@@ -17,7 +16,6 @@ namespace ObriDex
         /// on whether outputformat is the PST mode (1990) or the MSG mode (3056). Any other
         /// value of outputformat reads every entry but writes nothing.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void writeMails(string viewName)
         {
             NotesView notesView = null;
@@ -391,7 +389,6 @@ namespace ObriDex
         /// Same flow as writeMails, but writes MapiCalendar appointments. The fields are read
         /// directly by item name through JoinValues instead of by scanning all items.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void writeMails23(string viewName)
         {
             NotesView notesView = null;

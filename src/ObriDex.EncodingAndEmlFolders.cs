@@ -7,7 +7,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
 using System.Data.SqlClient;
-using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using System.Linq;
 using System.Xml.Linq;
@@ -21,7 +20,6 @@ namespace ObriDex
 {
     public partial class ObriDex : Form
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string BytestoInt64(byte[] bytes)
         {
             if (bytes != null)
@@ -42,7 +40,6 @@ namespace ObriDex
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string BytestoUNICODE(byte[] bytes)
         {
             if (bytes != null)
@@ -50,7 +47,6 @@ namespace ObriDex
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string BytestoUTF8(byte[] bytes)
         {
             try
@@ -65,7 +61,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string hexstrconverting(string j)
         {
             try
@@ -88,7 +83,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool IsDigit(string j)
         {
             // An empty string has no non-digit characters and so returns true. Callers check for
@@ -102,7 +96,6 @@ namespace ObriDex
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool IsSystemFolder(string j)
         {
             if (!string.IsNullOrEmpty(j))
@@ -117,7 +110,6 @@ namespace ObriDex
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Encoding getEncoding(string j)
         {
             // The fallback is the system ANSI code page. This applies to empty input, an unknown
@@ -146,7 +138,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Encoding detectEncode(string j, Encoding encoding)
         {
             try
@@ -165,7 +156,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string getEmailFromSmtp(string j, ref string username, ref string domain)
         {
             var result = "";
@@ -189,7 +179,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void getEmail(string j, ref string a,
         ref string b, ref string c)
         {
@@ -240,7 +229,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string getRecognizeAs(string j)
         {
             var recognizeAs = "STAFF";
@@ -266,7 +254,6 @@ namespace ObriDex
             return recognizeAs;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SafeDelete(string j)
         {
             try
@@ -280,7 +267,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void treeView1_AfterSelect(object j, TreeViewEventArgs e)
         {
             try
@@ -332,7 +318,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadMBOX(object j, DoWorkEventArgs e)
         {
             // The tree is disabled for the whole scan so the user cannot start a second load while
@@ -356,7 +341,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void recursiveMBOX(clsFolderList cFolderInfo)
         {
             folderMimeList = new System.Collections.Generic.List<Mime>();
@@ -583,7 +567,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void worker_DoWork(object j, DoWorkEventArgs e)
         {
             // Same pattern as the MBOX load: the tree stays disabled while recursiveMBOX runs.

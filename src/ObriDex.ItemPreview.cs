@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;
 using System.Runtime.Remoting;
-using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 using System.Security.AccessControl;
 using System.Security.Principal;
@@ -16,7 +15,6 @@ namespace ObriDex
 {
 	public partial class ObriDex : System.Windows.Forms.Form
 	{
-        [MethodImpl(MethodImplOptions.NoInlining)]
 		private void ShowItemPreview( MailLinkList e )
 		{
             int i = 0;

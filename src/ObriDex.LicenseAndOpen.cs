@@ -9,7 +9,6 @@ using System.Text;
 using System.Xml.Linq;
 using Microsoft.Win32;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using Paravit;
 using qDx5nZQrl3oSyQkEEo;
 
@@ -341,7 +340,6 @@ namespace ObriDex
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             MethodInvoker disableTree = delegate

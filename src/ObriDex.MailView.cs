@@ -2,7 +2,6 @@ namespace ObriDex
 {
     public partial class ObriDex : System.Windows.Forms.Form
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void populateMails(string e)
         {
             try
@@ -336,7 +335,6 @@ namespace ObriDex
         /// Nodes are matched by TreeNode reference, not by text. When nothing matches, a new empty
         /// ExMailBoxFolderTreeClass is returned, never null.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private ExMailBoxFolderTreeClass findFolderTreeClass(System.Windows.Forms.TreeNode folderPath)
         {
             ExMailBoxFolderTreeClass root_folder_tree = new ExMailBoxFolderTreeClass();
@@ -356,7 +354,6 @@ namespace ObriDex
         /// re-enters this handler. TreeView update calls nest, so the display refreshes only after
         /// the outermost EndUpdate.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void folderTree_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
             this.treeView1.BeginUpdate();
@@ -374,7 +371,6 @@ namespace ObriDex
         /// Sets every descendant of the node to checked_flag, depth-first. The result is always
         /// false, so the loop never stops early; a node without children returns at once.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool folderTree_NodeIterate(System.Windows.Forms.TreeNode TN_children, bool checked_flag)
         {
             if (TN_children.Nodes.Count == 0)
@@ -398,7 +394,6 @@ namespace ObriDex
         /// pattern is a regular expression, not literal text, so characters such as . or ( match
         /// specially unless escaped by the caller.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string replaceIgnoreCase(string input, string pattern, string replacement)
         {
             input = System.Text.RegularExpressions.Regex.Replace(input, pattern, replacement, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -435,7 +430,6 @@ namespace ObriDex
         /// Colour depth and size are set before the image lists go to IconListManager, because
         /// changing either on an ImageList discards images already added.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void load_cleanCS_closeCL(object sender, System.EventArgs e)
         {
             ResizeColumns(this.listView_mailer);
@@ -455,7 +449,6 @@ namespace ObriDex
         /// FileMode.Create replaces an existing file. Any failure returns false and is written only
         /// to the console.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool byteArrayToFile(string _FileName, byte[] _ByteArray)
         {
             try
@@ -477,7 +470,6 @@ namespace ObriDex
         /// A cleared selection does nothing. Message rows of an EML, MBOX or MSG folder go to their
         /// previews; the rows of a Notes view are MailLinkList.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MailListFOListView_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             object selectedObject = this.listView_mailer.SelectedObject;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
@@ -14,7 +13,6 @@ namespace ObriDex
 {
 	public partial class ObriDex : Form
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ConversionNSF(ExMailHeaderClass hst)
 		{			
 			string text = "";

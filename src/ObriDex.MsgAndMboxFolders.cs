@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -16,7 +15,6 @@ namespace ObriDex
 {
     public partial class ObriDex : Form
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void LoadMsgFolder(clsFolderList cFolderInfo)
         {
             mapiMessages = new List<MapiMessage>();
@@ -214,7 +212,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void MboxWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             MethodInvoker disableInvoker, enableInvoker;
@@ -271,7 +268,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void LoadMboxFolder(
             clsFolderList cFolderInfo
         )
@@ -863,7 +859,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private DateTime ReadFromDate(string filedate)
         {
             // Matches up to four digits, '-', up to two digits, '-', up to two digits, any one
@@ -896,7 +891,6 @@ namespace ObriDex
 
 
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void ClearFolder(string FolderName)
         {
             try
@@ -923,7 +917,6 @@ namespace ObriDex
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private string DecodeBase64(
             string base64String
         )
@@ -934,7 +927,6 @@ namespace ObriDex
             return Encoding.UTF8.GetString(tmpConvert_);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private string ResolvRFC2047(
             string text)
         {
@@ -943,7 +935,6 @@ namespace ObriDex
         }
 
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private string AddressArrayToString(object obj)
         {
             string addr = "";
@@ -995,7 +986,6 @@ namespace ObriDex
             return addr;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void FolderWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             MethodInvoker disableInvoker, enableInvoker;

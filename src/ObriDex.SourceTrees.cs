@@ -16,7 +16,6 @@ namespace ObriDex
 	{
 		#region Event Handling
 		// EMLPopulateTreeView
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void EMLPopulateTreeView(string directoryPath, TreeNode node)
 		{
 			// The root node is recorded in the folder list before its children, so the list holds
@@ -56,7 +55,6 @@ namespace ObriDex
 			}
 		}
 		// EMLPopulateFolderTreeView
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void EMLPopulateFolderTreeView(string directoryValue, TreeNode parentNode)
 		{
 			try
@@ -125,7 +123,6 @@ namespace ObriDex
 			}
 		}
 		// EMLFillTree
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void EMLFillTree(string path)
 		{
 			MethodInvoker myMethod = null;
@@ -156,7 +153,6 @@ namespace ObriDex
 			}
 		}
 		// EMLThread
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void EMLThread()
 		{
 			MethodInvoker myMethod = null;
@@ -213,7 +209,6 @@ namespace ObriDex
 			}
 		}
 		// PopulateTreeView
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void PopulateTreeView(string directoryPath, TreeNode node)
 		{
 			clsFolderList folderItem = null;
@@ -253,7 +248,6 @@ namespace ObriDex
 		}
 
 		// PopulateFolderTreeView
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void PopulateFolderTreeView(string directoryValue, TreeNode parentNode)
 		{
 			try
@@ -357,7 +351,6 @@ namespace ObriDex
 			}
 		}
 		// IsEMLFile
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool IsEMLFile(string filePath)
 		{
 			try
@@ -390,7 +383,6 @@ namespace ObriDex
 			catch (Exception) { return false; }
 		}
 		// AppendNode
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AppendNode(TreeView treeView, string path, char separator)
 		{
 			TreeNode[] findNodes;
@@ -522,7 +514,6 @@ namespace ObriDex
 			lastNode = null;
 		}
 		// SetEmailLicense
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SetEmailLicense()
 		{
 			try
@@ -559,7 +550,6 @@ namespace ObriDex
 			}
 		}
 		// PSTPopulateTreeView
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void PSTPopulateTreeView(string pstPath)
 		{
 			MethodInvoker myMethod = null;
@@ -673,7 +663,6 @@ namespace ObriDex
 			}
 		}
 		// GetImageIndex
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private int GetImageIndex(string displayName, string containerClass)
 		{
 			int imageIndex = 0;
@@ -750,7 +739,6 @@ namespace ObriDex
 			return imageIndex;
 		}
 		// ListFolderSubFolder
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ListFolderSubFolder(Aspose.Email.Storage.Pst.PersonalStorage pst, Aspose.Email.Storage.Pst.FolderInfo folder, TreeNode Node)
 		{
 			try
@@ -809,7 +797,6 @@ namespace ObriDex
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static string ToHexString(byte[] byteValue)
 		{
 			if (byteValue == null)

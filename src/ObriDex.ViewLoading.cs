@@ -8,7 +8,6 @@ namespace ObriDex
     public partial class ObriDex : Form
     {
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadSelectedFolder(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             System.Windows.Forms.MethodInvoker disableTree = null;
@@ -88,7 +87,6 @@ namespace ObriDex
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadCalendarView(string viewName)
         {
             try
@@ -272,7 +270,6 @@ namespace ObriDex
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadContactView(string viewName)
         {
             try

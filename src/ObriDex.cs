@@ -30,7 +30,6 @@ namespace ObriDex
         /// false when none match. Only the name is lower-cased, so a fragment with an upper-case
         /// letter could never match. A null name throws before any check runs.
         /// </summary>
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool IsSystemView(string name)
         {
             bool flag = false;
@@ -456,7 +455,6 @@ namespace ObriDex
         /// tree as nodes. It can run on a worker thread, so every control access goes through
         /// Invoke.
         /// </summary>
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadNsfViews(string nsfPath, TreeNode rootNode)
         {
             // This outer catch covers opening the session and database and building the tree. A
@@ -690,7 +688,6 @@ namespace ObriDex
         /// that do not exist yet. New nodes start checked, and the entry's currentNode points at
         /// the last node this call created.
         /// </summary>
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddFolderNode(TreeView treeView, string path, char separator, FolderList folder)
         {
             // The tree must already hold at least one root node. Nodes[0] throws
@@ -917,7 +914,6 @@ namespace ObriDex
         /// from clearing or loading is shown in a message box instead of propagating. The path
         /// argument is not read.
         /// </summary>
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RefreshFolderTree(string path)
         {
             MethodInvoker methodInvoker = null;
@@ -953,7 +949,6 @@ namespace ObriDex
         /// picks sourcePath or sourcePath depending on dgylwJN27m, then resets progress to 0 and
         /// expands the root.
         /// </summary>
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadFolderTree()
         {
             MethodInvoker methodInvoker = null;
