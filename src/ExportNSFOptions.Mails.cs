@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using MailEncoding;
+using LumiSoft.Net.Mime;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using Domino;

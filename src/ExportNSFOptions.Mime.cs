@@ -1,4 +1,4 @@
-using MailEncoding;
+using LumiSoft.Net.Mime;
 using Aspose.Email.Mapi;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Management;
 using Domino;
-using Paravit;
+using BrightIdeasSoftware;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.Win32;
 using Aspose.Email.Mapi;

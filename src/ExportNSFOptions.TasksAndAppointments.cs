@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Aspose.Email;
 using Domino;
-using Paravit;
+using BrightIdeasSoftware;
 using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex

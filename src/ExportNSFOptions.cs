@@ -9,8 +9,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Storage.Pst;
 using Domino;
-using MailEncoding;
-using Paravit;
+using LumiSoft.Net.Mime;
+using BrightIdeasSoftware;
 using qDx5nZQrl3oSyQkEEo;
 
 

@@ -12,7 +12,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using MailEncoding;
+using LumiSoft.Net.Mime;
 using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex

@@ -10,8 +10,8 @@ namespace ObriDex {
     using Aspose.Email.Storage.Pst;
     using Domino;
     using System.Management;
-    using Paravit;
-    using MailEncoding;
+    using BrightIdeasSoftware;
+    using LumiSoft.Net.Mime;
     
     public partial class ObriDex : System.Windows.Forms.Form {
         private System.ComponentModel.IContainer components;

@@ -12,7 +12,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using MailEncoding;
+using LumiSoft.Net.Mime;
 
 #endregion
 

@@ -9,7 +9,7 @@ using System.Text;
 using System.Xml.Linq;
 using Microsoft.Win32;
 using System.ComponentModel;
-using Paravit;
+using BrightIdeasSoftware;
 using qDx5nZQrl3oSyQkEEo;
 
 namespace ObriDex

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using MailEncoding;
+using LumiSoft.Net.Mime;
 using Aspose.Email.Mapi;
 
 namespace ObriDex

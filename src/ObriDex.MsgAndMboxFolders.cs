@@ -7,8 +7,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
-using MailEncoding;
-using Paravit;
+using LumiSoft.Net.Mime;
+using BrightIdeasSoftware;
 using ObriDex.Properties;
 
 namespace ObriDex

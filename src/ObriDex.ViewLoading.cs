@@ -231,7 +231,7 @@ namespace ObriDex
                         this.mailLinkList.Add(this.currentMailLink);
                         if (this.listView_mailer.InvokeRequired)
                         {
-                            Paravit.FastObjectListView listView = this.listView_mailer;
+                            BrightIdeasSoftware.FastObjectListView listView = this.listView_mailer;
                             if (addRow == null)
                             {
                                 addRow = delegate()
@@ -596,7 +596,7 @@ namespace ObriDex
                             mailLinkList.Add(currentMailLink);
                             if (this.listView_mailer.InvokeRequired)
                             {
-                                Paravit.FastObjectListView listView = this.listView_mailer;
+                                BrightIdeasSoftware.FastObjectListView listView = this.listView_mailer;
                                 if (addRow == null)
                                 {
                                     addRow = delegate()

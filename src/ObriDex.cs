@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using MailEncoding;
+using LumiSoft.Net.Mime;
 namespace ObriDex
 {
     public partial class ObriDex : System.Windows.Forms.Form

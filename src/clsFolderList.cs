@@ -19,7 +19,7 @@ namespace ObriDex
 
         public System.Collections.Generic.List<Aspose.Email.Mapi.MapiMessage> MessageList;
 
-        public System.Collections.Generic.List<MailEncoding.Mime> MBOXMessageList;
+        public System.Collections.Generic.List<LumiSoft.Net.Mime.Mime> MBOXMessageList;
 
         public System.Collections.Generic.List<clsMessageHeader> MBOXMessageHeaderList;
 

@@ -97,7 +97,7 @@ public class ExportTests
                 Assert.Equal(1, folders.Single(f => f.DisplayName == "Tasks").ContentCount);
             }
             // The log list shows each view's loaded and saved counts.
-            Paravit.FastObjectListView log = Ui.Get<Paravit.FastObjectListView>(ui.Dialogs.OfType<ExportNSFOptions>().Single(), "utmSummary");
+            BrightIdeasSoftware.FastObjectListView log = Ui.Get<BrightIdeasSoftware.FastObjectListView>(ui.Dialogs.OfType<ExportNSFOptions>().Single(), "utmSummary");
             savingLogProgress[] rows = log.Items.Cast<ListViewItem>().Select(i => (savingLogProgress)i.Tag).ToArray();
             Assert.Equal(new[] { 1L, 1L, 1L, 2L }, rows.Select(r => r.loaded_message_count).OrderBy(n => n));
             Assert.Equal(new[] { 1L, 1L, 1L, 2L }, rows.Select(r => r.saved_message_count).OrderBy(n => n));
@@ -306,7 +306,7 @@ public class ExportTests
             using (Ui ui = new Ui())
             {
                 Export(ui, Mails(2), Combo(format));
-                Paravit.FastObjectListView log = Ui.Get<Paravit.FastObjectListView>(ui.Dialogs.OfType<ExportNSFOptions>().Single(), "utmSummary");
+                BrightIdeasSoftware.FastObjectListView log = Ui.Get<BrightIdeasSoftware.FastObjectListView>(ui.Dialogs.OfType<ExportNSFOptions>().Single(), "utmSummary");
                 Assert.Equal(1, log.Items.Cast<ListViewItem>().Select(i => (savingLogProgress)i.Tag).Single(r => r.loaded_message_count == 2).saved_message_count);
             }
         }

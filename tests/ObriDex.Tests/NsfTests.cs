@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ObriDex;
-using Paravit;
+using BrightIdeasSoftware;
 using Xunit;
 
 /// <summary>

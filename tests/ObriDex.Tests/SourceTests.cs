@@ -7,7 +7,7 @@ using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using LoadDialogs;
 using ObriDex;
-using Paravit;
+using BrightIdeasSoftware;
 using Xunit;
 
 /// <summary>

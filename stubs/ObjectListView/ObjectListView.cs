@@ -8,7 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace Paravit
+namespace BrightIdeasSoftware
 {
     public class OLVColumn : ColumnHeader
     {

@@ -1,6 +1,6 @@
-// Stand-in for the old MIME library the code calls (Mime, MimeEntity, AddressList, MailboxAddress and
-// the enums): keeps its own entity tree and parses / writes MIME through MimeKit, written from the
-// calls in src/.
+// Stand-in for the old MIME classes of LumiSoft.Net that the code calls (Mime, MimeEntity,
+// AddressList, MailboxAddress and the enums): keeps its own entity tree and parses / writes MIME
+// through MimeKit, written from the calls in src/.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,7 +8,7 @@ using System.Linq;
 using System.Text;
 using MK = MimeKit;
 
-namespace MailEncoding
+namespace LumiSoft.Net.Mime
 {
     public enum MediaType_enum { Multipart_mixed = 1, Application_octet_stream, Image, Image_jpeg, Image_gif, Image_tiff, Text_plain, Text_html }
 
