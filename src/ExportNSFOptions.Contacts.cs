@@ -74,7 +74,7 @@ namespace ObriDex
                     // list through Invoke; on the UI thread it is added directly.
                     if (MigrationPB.InvokeRequired == true)
                     {
-                        MigrationPB.Invoke(new MethodInvoker(cCxGVTvMd));
+                        MigrationPB.Invoke(new MethodInvoker(AddSummaryRow));
                     }
                     else
                     {

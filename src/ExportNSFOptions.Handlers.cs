@@ -471,10 +471,10 @@ namespace ObriDex
 			result = folderBrowserDialog.ShowDialog();
 			if (result == DialogResult.OK)
 			{
-				ePwMHe3G2S = folderBrowserDialog.SelectedPath.ToString();
-				if (ePwMHe3G2S != "")
+				destinationFolder = folderBrowserDialog.SelectedPath.ToString();
+				if (destinationFolder != "")
 				{
-					txtNSFFileName.Text = ePwMHe3G2S;
+					txtNSFFileName.Text = destinationFolder;
 				}
 			}
 		}
@@ -723,7 +723,7 @@ namespace ObriDex
 			// The box holds megabytes. For example, 100 gives 100 * 1024 * 1024 = 104857600 bytes.
 			// The bytes are worked out as a long, so 2048 or more does not wrap; non-numeric text
 			// throws.
-			jp4M5MvRjE = Convert.ToInt32(txtExcludeLogNo.Text) * 1024L * 1024;
+			splitSizeBytes = Convert.ToInt32(txtExcludeLogNo.Text) * 1024L * 1024;
 		}
 	}
 }

@@ -61,7 +61,7 @@ namespace ObriDex
                     // that thread, the list is updated inline and scrolled to the new row.
                     if (MigrationPB.InvokeRequired)
                     {
-                        MigrationPB.Invoke(new MethodInvoker(cCxGVTvMd));
+                        MigrationPB.Invoke(new MethodInvoker(AddSummaryRow));
                     }
                     else if (currentLogProgress != null)
                     {

@@ -82,36 +82,36 @@ namespace ObriDex
             {
                 if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                 {
-                    KE0MhM6nn1 = "Imported PST : Time of Creation-" + DateTime.Now.ToString();
+                    pstDisplayName = "Imported PST : Time of Creation-" + DateTime.Now.ToString();
                     if (chkExcludeLogEntry.Checked)
                     {
                         // When splitting is on, a running counter is added to the name. Files
                         // created within the same second then get distinct names.
-                        KE0MhM6nn1 = KE0MhM6nn1 + " " + p5kMZ5TUTw.ToString() + "";
-                        p5kMZ5TUTw++;
+                        pstDisplayName = pstDisplayName + " " + pstFileNumber.ToString() + "";
+                        pstFileNumber++;
                     }
                     // The name and the date text contain "/" and ":", which are not allowed in a
                     // file name.
-                    KE0MhM6nn1 = KE0MhM6nn1.Replace("/", "");
-                    KE0MhM6nn1 = KE0MhM6nn1.Replace(":", "");
-                    CcPMDl7hic = ePwMHe3G2S + @"\" + KE0MhM6nn1 + ".pst";
+                    pstDisplayName = pstDisplayName.Replace("/", "");
+                    pstDisplayName = pstDisplayName.Replace(":", "");
+                    pstFilePath = destinationFolder + @"\" + pstDisplayName + ".pst";
                     // The current store is disposed before the next file is opened, so only one
                     // PST is held open at a time.
                     if (personalStorage != null)
                         Closing_pst_file();
                     // A file with the same name is reopened for writing rather than overwritten.
-                    if (!File.Exists(CcPMDl7hic))
+                    if (!File.Exists(pstFilePath))
                     {
-                        personalStorage = PersonalStorage.Create(CcPMDl7hic, FileFormatVersion.Unicode);
+                        personalStorage = PersonalStorage.Create(pstFilePath, FileFormatVersion.Unicode);
 
                     }
                     else
                     {
-                        personalStorage = PersonalStorage.FromFile(CcPMDl7hic, true);
+                        personalStorage = PersonalStorage.FromFile(pstFilePath, true);
                     }
-                    if (KE0MhM6nn1 != "")
+                    if (pstDisplayName != "")
                     {
-                        personalStorage.Store.ChangeDisplayName(KE0MhM6nn1);
+                        personalStorage.Store.ChangeDisplayName(pstDisplayName);
                         // Any failure while adding the standard folders is ignored so the store
                         // stays usable for the export.
                         try
@@ -150,13 +150,13 @@ namespace ObriDex
                 btnStart.Invoke(new MethodInvoker(delegate { btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568); }));
                 // A new progress log list is started for each run.
                 logProgressList = new List<savingLogProgress>();
-                KE0MhM6nn1 = "";
+                pstDisplayName = "";
                 if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                 {
                     // A split size of zero means "no split". It stays zero unless
                     // ComputeSplitSizeBytes sets a positive value, which happens only when
                     // splitting is ticked and a size is entered.
-                    jp4M5MvRjE = 0;
+                    splitSizeBytes = 0;
                     if (!chkExcludeLogEntry.Checked)
                     {
                         CreatePST();
@@ -176,7 +176,7 @@ namespace ObriDex
                 }
                 if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186))
                 {
-                    string file = ePwMHe3G2S + "\\temp.txt";
+                    string file = destinationFolder + "\\temp.txt";
                     // In text mode every folder is written through this one writer, which is
                     // closed after the loop.
                     logWriter = new StreamWriter(file);
@@ -209,11 +209,11 @@ namespace ObriDex
                                     // file's length on disk. A file can therefore grow past the
                                     // limit by up to one folder's worth before the next file is
                                     // started.
-                                    if (jp4M5MvRjE > 0)
+                                    if (splitSizeBytes > 0)
                                     {
-                                        var pstFile = new FileInfo(CcPMDl7hic);
+                                        var pstFile = new FileInfo(pstFilePath);
                                         long length = pstFile.Length;
-                                        if (length >= jp4M5MvRjE)
+                                        if (length >= splitSizeBytes)
                                         {
                                             CreatePST();
                                         }
@@ -223,13 +223,13 @@ namespace ObriDex
                             catch (Exception)
                             {
                             }
-                            outputFolder = ePwMHe3G2S + "\\" + folderpath;
+                            outputFolder = destinationFolder + "\\" + folderpath;
                             outputFolder = outputFolder.Replace("\\:", "");
                             Export_Data(item1.foldername);
                         }
                         else
                         {
-                            outputFolder = ePwMHe3G2S + "\\" + folderpath;
+                            outputFolder = destinationFolder + "\\" + folderpath;
                             outputFolder = outputFolder.Replace("\\:", "");
                             Export_Data(item1.foldername);
                         }

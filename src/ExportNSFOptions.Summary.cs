@@ -16,7 +16,7 @@ namespace ObriDex
         /// that owns the form. The three
         /// exporters add their view's row to the list through it.
         /// </summary>
-        private void cCxGVTvMd() 
+        private void AddSummaryRow() 
         {
             // With no current row set, nothing is added, refreshed or scrolled.
             if (currentLogProgress != null)

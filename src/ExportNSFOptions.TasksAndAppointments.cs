@@ -69,11 +69,11 @@ namespace ObriDex
 
                     currentLogProgress.loaded_message_count = notesViewEntryCollection.Count;
                     // Controls may only be touched on the thread that created them. Off that
-                    // thread the work is handed to cCxGVTvMd through Invoke instead of running the
+                    // thread the work is handed to AddSummaryRow through Invoke instead of running the
                     // list calls below directly.
                     if (MigrationPB.InvokeRequired)
                     {
-                        MethodInvoker v = cCxGVTvMd;
+                        MethodInvoker v = AddSummaryRow;
 
                         MigrationPB.Invoke(v);
                     }
@@ -435,11 +435,11 @@ namespace ObriDex
                     }
 
                     currentLogProgress.loaded_message_count = notesViewEntryCollection.Count;
-                    // Off the control's thread the list update goes through cCxGVTvMd via Invoke.
+                    // Off the control's thread the list update goes through AddSummaryRow via Invoke.
                     // On that thread the row is added and scrolled to directly.
                     if (MigrationPB.InvokeRequired)
                     {
-                        MethodInvoker v = cCxGVTvMd;
+                        MethodInvoker v = AddSummaryRow;
 
                         MigrationPB.Invoke(v);
                     }

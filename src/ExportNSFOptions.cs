@@ -505,17 +505,17 @@ namespace ObriDex
 
 		private int stopRequested;
 
-		private string ePwMHe3G2S;
+		private string destinationFolder;
 
 		private string outputFolder;
 
-		private string CcPMDl7hic;
+		private string pstFilePath;
 
-		private string KE0MhM6nn1;
+		private string pstDisplayName;
 
-		private int p5kMZ5TUTw;
+		private int pstFileNumber;
 
-		private long jp4M5MvRjE;
+		private long splitSizeBytes;
 
 		private StreamWriter writer;
 	}

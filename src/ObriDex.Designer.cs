@@ -274,9 +274,9 @@ namespace ObriDex {
         /// <summary>
         /// Lists the database's predefined folders too (the NSF open dialog's choice).
         /// </summary>
-        private bool g1Il8NenaO;
+        private bool showPredefinedFolders;
 
-        private string dgylwJN27m;
+        private string folderTreeMode;
 
         /// <summary>
         /// The edition, "LIC" or "DEMO", set by Set_Software_Name.

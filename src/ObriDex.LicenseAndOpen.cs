@@ -332,7 +332,7 @@ namespace ObriDex
                 ClearSource(LoadDialogs.SelectSourceDialog.NSF);
                 mailFile = frmA.NSFFilePath;
                 tempPath = frmA.EDBTempPath;
-                g1Il8NenaO = frmA.showpredefinefolder;
+                showPredefinedFolders = frmA.showpredefinefolder;
                 readWorker.RunWorkerAsync();
             };
 

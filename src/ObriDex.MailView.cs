@@ -82,13 +82,13 @@ namespace ObriDex
                                                     if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
                                                     {
                                                         temp2 = mimeAttach.ContentAsText;
-                                                        temp2 = kdFYiETJSU(temp2);
+                                                        temp2 = DecodeQuotedPrintable(temp2);
                                                         temp1 = temp1 + temp2;
                                                     }
                                                     else if (mimeAttach.ContentSubType.ToLower().ToString() == "plain")
                                                     {
                                                         temp2 = mimeAttach.ContentAsText;
-                                                        plainbody = plainbody + kdFYiETJSU(temp2);
+                                                        plainbody = plainbody + DecodeQuotedPrintable(temp2);
                                                     }
                                                 }
                                                 else if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
@@ -124,13 +124,13 @@ namespace ObriDex
                                                     if (obj.ContentSubType.ToLower().ToString() == "html")
                                                     {
                                                         temp2 = obj.ContentAsText;
-                                                        temp2 = kdFYiETJSU(temp2);
+                                                        temp2 = DecodeQuotedPrintable(temp2);
                                                         temp1 = temp1 + temp2;
                                                     }
                                                     else if (obj.ContentSubType.ToLower().ToString() == "plain")
                                                     {
                                                         temp2 = obj.ContentAsText;
-                                                        plainbody = plainbody + kdFYiETJSU(temp2);
+                                                        plainbody = plainbody + DecodeQuotedPrintable(temp2);
                                                     }
                                                 }
                                                 catch (System.Exception)
@@ -403,7 +403,7 @@ namespace ObriDex
         /// Decodes quoted-printable text: "=XX" becomes that byte and "=" at a line end joins the
         /// two lines. The bytes are read as UTF-8.
         /// </summary>
-        private string kdFYiETJSU(string input)
+        private string DecodeQuotedPrintable(string input)
         {
             System.Collections.Generic.List<byte> bytes = new System.Collections.Generic.List<byte>();
             int i = 0;

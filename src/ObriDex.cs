@@ -562,7 +562,7 @@ namespace ObriDex
                                     {
                                         // Names containing this fragment take the first branch.
                                         // Outside the fixed list, they are kept only when
-                                        // g1Il8NenaO is set.
+                                        // showPredefinedFolders is set.
                                         if (this.currentFolderName.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2016)))
                                         {
                                             // Exact name matches get folderpath equal to the view
@@ -578,10 +578,10 @@ namespace ObriDex
                                             }
                                             else
                                             {
-                                                // When g1Il8NenaO is false, a matching name that is
+                                                // When showPredefinedFolders is false, a matching name that is
                                                 // not in the fixed list adds no entry at all and
                                                 // never appears in the tree.
-                                                if (this.g1Il8NenaO)
+                                                if (this.showPredefinedFolders)
                                                 {
                                                     this.currentFolder.type = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21768);
                                                     // The prefix is added to the name before it becomes
@@ -946,8 +946,8 @@ namespace ObriDex
         }
         /// <summary>
         /// Builds the local folder tree under a single root node named after the folder path. It
-        /// picks sourcePath or sourcePath depending on dgylwJN27m, then resets progress to 0 and
-        /// expands the root.
+        /// roots the tree at sourcePath in both branches of folderTreeMode, then resets progress to 0
+        /// and expands the root.
         /// </summary>
         private void LoadFolderTree()
         {
@@ -957,9 +957,9 @@ namespace ObriDex
             // node is captured by the delegates below. Invoke is synchronous, so it is assigned
             // before PopulateTreeView reads it.
             TreeNode node = null;
-            // An exact, case-sensitive match selects sourcePath. Any other value, including null,
-            // uses sourcePath.
-            if (this.dgylwJN27m == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17156))
+            // An exact, case-sensitive match takes the first branch; any other value, including
+            // null, takes the second, which does the same.
+            if (this.folderTreeMode == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17156))
             {
                 // A missing folder adds no root, so node stays null and only the progress reset
                 // below runs.

@@ -28,7 +28,7 @@ public class ExportTests
         {
             ExportNSFOptions dialog = (ExportNSFOptions)form2;
             choose(dialog);
-            Ui.Set(dialog, "ePwMHe3G2S", destination);
+            Ui.Set(dialog, "destinationFolder", destination);
             Ui.Get<TextBox>(dialog, "txtNSFFileName").Text = destination;
             if (whileRunning != null)
             {
