@@ -48,9 +48,9 @@ namespace ObriDex
         private string ErrorLoginMessage = "";
         private string Email = "";
         private string password = "";
-        private string exversition = "";
+        private string exchangeVersion = "";
         private string Exchangeurl = "";
-        private bool loginUP;
+        private bool loggedIn;
         private string M2SERVER = "";
         private string hwp_B2M = "";
         private string hwp_C2M = "";
@@ -63,7 +63,7 @@ namespace ObriDex
         /// </summary>
         private ExchangeService SERVICE_EWS = new ExchangeService();
         private Folder TargetFolder;
-        private string baglayicistring = "NSF Export";
+        private string messageCaption = "NSF Export";
         private string Target_Path;
         /// <summary>
         /// The export loops test this for 1: once per folder and once per row. Close in the
@@ -71,12 +71,12 @@ namespace ObriDex
         /// </summary>
         private int stopflag;
         private string softwareAs;
-        private string SERVER1;
+        private string server;
         private TreeView treeView1;
         private string TempPath;
-        private string destinationStoreName1;
         private string destinationStoreName;
-        private NotesDatabase notesDocument;
+        private string sourceOSTPath;
+        private NotesDatabase notesDatabase;
         private List<FolderList> notesFolderlist;
         private TreeNode parentNode;
 
@@ -312,11 +312,11 @@ namespace ObriDex
         {
             get
             {
-                return this.SERVER1;
+                return this.server;
             }
             set
             {
-                this.SERVER1 = value;
+                this.server = value;
             }
         }
 
@@ -352,22 +352,6 @@ namespace ObriDex
         {
             get
             {
-                return this.destinationStoreName1;
-            }
-            set
-            {
-                this.destinationStoreName1 = value;
-            }
-        }
-
-        /// <summary>
-        /// Reads and writes the field named destinationStoreName. DestinationStoreName uses the
-        /// field destinationStoreName1.
-        /// </summary>
-        public string SourceOSTPath
-        {
-            get
-            {
                 return this.destinationStoreName;
             }
             set
@@ -376,15 +360,30 @@ namespace ObriDex
             }
         }
 
+        /// <summary>
+        /// Has its own field, apart from DestinationStoreName's. Nothing in the dialog reads it.
+        /// </summary>
+        public string SourceOSTPath
+        {
+            get
+            {
+                return this.sourceOSTPath;
+            }
+            set
+            {
+                this.sourceOSTPath = value;
+            }
+        }
+
         public NotesDatabase database
         {
             get
             {
-                return this.notesDocument;
+                return this.notesDatabase;
             }
             set
             {
-                this.notesDocument = value;
+                this.notesDatabase = value;
             }
         }
 
@@ -419,15 +418,15 @@ namespace ObriDex
         /// <summary>
         /// Runs the login on a worker thread and pumps the message loop every 100 ms until that
         /// thread ends, so the dialog keeps repainting. Input events are also processed during the
-        /// wait. loginUP is final only after this method returns.
+        /// wait. loggedIn is final only after this method returns.
         /// </summary>
-        private void ConnectExchange(string Email, string password, string exversition, string ExchangeUrl)
+        private void ConnectExchange(string Email, string password, string exchangeVersion, string ExchangeUrl)
         {
             this.Email = Email;
             this.password = password;
-            this.exversition = exversition;
+            this.exchangeVersion = exchangeVersion;
             this.Exchangeurl = ExchangeUrl;
-            this.loginUP = false;
+            this.loggedIn = false;
             this.ErrorLoginMessage = "";
             System.Threading.Thread thread = new System.Threading.Thread(new ThreadStart(this.LoginThread));
             thread.Start();
@@ -439,14 +438,14 @@ namespace ObriDex
         }
 
         /// <summary>
-        /// Exceptions are swallowed here. A failed login just leaves loginUP false.
+        /// Exceptions are swallowed here. A failed login just leaves loggedIn false.
         /// </summary>
         private void LoginThread()
         {
             try
             {
                 this.SERVICE_EWS = null;
-                this.loginUP = this.LoginExchange(this.Email, this.password, this.Exchangeurl);
+                this.loggedIn = this.LoginExchange(this.Email, this.password, this.Exchangeurl);
             }
             catch
             {
@@ -459,7 +458,7 @@ namespace ObriDex
         /// </summary>
         private bool LoginExchange(string strUserName, string strPassword, string ExchangeUrl)
         {
-            this.loginUP = false;
+            this.loggedIn = false;
             try
             {
                 // The fixed Office 365 endpoint, for every SERVER but "Exchange" (the caller's
@@ -473,17 +472,17 @@ namespace ObriDex
                     {
                         FolderView view1 = new FolderView(int.MaxValue);
                         this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view1);
-                        this.loginUP = true;
+                        this.loggedIn = true;
                     }
                     catch (System.Exception ex2)
                     {
                         MessageBox.Show(ex2.Message);
-                        this.loginUP = false;
+                        this.loggedIn = false;
                     }
                 }
                 if (this.SERVER == "Exchange")
                 {
-                    var versionvs = this.SwitchExchangeVersion(this.exversition);
+                    var versionvs = this.SwitchExchangeVersion(this.exchangeVersion);
                     this.SERVICE_EWS = new ExchangeService(versionvs);
                     this.SERVICE_EWS.UseDefaultCredentials = false;
                     this.SERVICE_EWS.Credentials = new WebCredentials(strUserName, strPassword);
@@ -492,21 +491,21 @@ namespace ObriDex
                     {
                         FolderView view1 = new FolderView(int.MaxValue);
                         this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view1);
-                        this.loginUP = true;
+                        this.loggedIn = true;
                     }
                     catch (System.Exception ex2)
                     {
                         MessageBox.Show(ex2.Message);
-                        this.loginUP = false;
+                        this.loggedIn = false;
                     }
                 }
             }
             catch (System.Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                this.loginUP = false;
+                this.loggedIn = false;
             }
-            return this.loginUP;
+            return this.loggedIn;
         }
 
         /// <summary>
@@ -3312,25 +3311,25 @@ namespace ObriDex
             {
                 if (string.IsNullOrEmpty(this.txtUserNameA2O.Text))
                 {
-                    MessageBox.Show("Please eneter username.", this.baglayicistring);
+                    MessageBox.Show("Please eneter username.", this.messageCaption);
                     this.txtUserNameA2O.Focus();
                     return;
                 }
                 if (string.IsNullOrEmpty(this.txtPassA2O.Text))
                 {
-                    MessageBox.Show("Please eneter password.", this.baglayicistring);
+                    MessageBox.Show("Please eneter password.", this.messageCaption);
                     this.txtPassA2O.Focus();
                     return;
                 }
                 if (!this.IsValidEmail(this.txtUserNameA2O.Text))
                 {
-                    MessageBox.Show("Please eneter valid email address.", this.baglayicistring);
+                    MessageBox.Show("Please eneter valid email address.", this.messageCaption);
                     this.txtUserNameA2O.Focus();
                     return;
                 }
                 this.label1.Visible = true;
                 this.ConnectExchange(this.txtUserNameA2O.Text, this.txtPassA2O.Text, this.cmbExchangeVersion.Text, "");
-                if (this.loginUP)
+                if (this.loggedIn)
                 {
                     this.label1.Text = "Connected successfully";
                     // The login group is disabled so a second export cannot be started while the
@@ -3351,7 +3350,7 @@ namespace ObriDex
                     return;
                 }
                 this.label1.Text = "Not Connected";
-                MessageBox.Show("Username or password are incorrect.\r\n" + this.ErrorLoginMessage + "\r\nPlease check your Username/Password.", this.baglayicistring);
+                MessageBox.Show("Username or password are incorrect.\r\n" + this.ErrorLoginMessage + "\r\nPlease check your Username/Password.", this.messageCaption);
                 return;
             }
             if (string.IsNullOrEmpty(this.txtUrl.Text))
@@ -3362,24 +3361,24 @@ namespace ObriDex
             }
             if (string.IsNullOrEmpty(this.cmbExchangeVersion.Text))
             {
-                MessageBox.Show("Please eneter Exchange Version.", this.baglayicistring);
+                MessageBox.Show("Please eneter Exchange Version.", this.messageCaption);
                 this.cmbExchangeVersion.Focus();
                 return;
             }
             if (string.IsNullOrEmpty(this.txtUserNameA2O.Text))
             {
-                MessageBox.Show("Please eneter username.", this.baglayicistring);
+                MessageBox.Show("Please eneter username.", this.messageCaption);
                 this.txtUserNameA2O.Focus();
                 return;
             }
             if (string.IsNullOrEmpty(this.txtPassA2O.Text))
             {
-                MessageBox.Show("Please eneter password.", this.baglayicistring);
+                MessageBox.Show("Please eneter password.", this.messageCaption);
                 this.txtPassA2O.Focus();
                 return;
             }
             this.ConnectExchange(this.txtUserNameA2O.Text, this.txtPassA2O.Text, this.cmbExchangeVersion.Text, this.txtUrl.Text);
-            if (this.loginUP)
+            if (this.loggedIn)
             {
                 this.label1.Text = "Connected successfully";
                 this.groupBox2.Enabled = false;
@@ -3395,7 +3394,7 @@ namespace ObriDex
                 }
                 return;
             }
-            MessageBox.Show("Username or password are incorrect.\r\n" + this.ErrorLoginMessage + "\r\nPlease check your Username/Password.", this.baglayicistring);
+            MessageBox.Show("Username or password are incorrect.\r\n" + this.ErrorLoginMessage + "\r\nPlease check your Username/Password.", this.messageCaption);
         }
 
         /// <summary>
