@@ -25,25 +25,25 @@ namespace ObriDex
     public class ExportToOffice365 : Form
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblConnectionStatus;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.Label label17;
+        private System.Windows.Forms.GroupBox grpLogin;
+        private System.Windows.Forms.Label lblExchangeVersion;
         private System.Windows.Forms.ComboBox cmbExchangeVersion;
         private System.Windows.Forms.TextBox txtUrl;
-        private System.Windows.Forms.Label label34;
-        private System.Windows.Forms.RadioButton optWebException;
+        private System.Windows.Forms.Label lblUrl;
+        private System.Windows.Forms.RadioButton optWebExchange;
         private System.Windows.Forms.RadioButton optExchange;
         private System.Windows.Forms.TextBox txtPassA2O;
         private System.Windows.Forms.TextBox txtUserNameA2O;
         private System.Windows.Forms.Label label37;
         private System.Windows.Forms.Label label35;
         private System.Windows.Forms.Button cmdCancel;
-        private System.Windows.Forms.Button cmd_Connect_Title;
-        private System.Windows.Forms.GroupBox groupBox4;
-        private System.Windows.Forms.Button martcmdUploadMailbox;
-        private System.Windows.Forms.Label label40;
-        private System.Windows.Forms.ProgressBar pB;
+        private System.Windows.Forms.Button cmdConnect;
+        private System.Windows.Forms.GroupBox grpProgress;
+        private System.Windows.Forms.Button cmdStopAndClose;
+        private System.Windows.Forms.Label lblProgress;
+        private System.Windows.Forms.ProgressBar progressBar;
 
         private string ErrorLoginMessage = "";
         private string Email = "";
@@ -97,36 +97,36 @@ namespace ObriDex
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ExportToOffice365));
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblConnectionStatus = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.label17 = new System.Windows.Forms.Label();
+            this.grpLogin = new System.Windows.Forms.GroupBox();
+            this.lblExchangeVersion = new System.Windows.Forms.Label();
             this.cmbExchangeVersion = new System.Windows.Forms.ComboBox();
             this.txtUrl = new System.Windows.Forms.TextBox();
-            this.label34 = new System.Windows.Forms.Label();
-            this.optWebException = new System.Windows.Forms.RadioButton();
+            this.lblUrl = new System.Windows.Forms.Label();
+            this.optWebExchange = new System.Windows.Forms.RadioButton();
             this.optExchange = new System.Windows.Forms.RadioButton();
             this.txtPassA2O = new System.Windows.Forms.TextBox();
             this.txtUserNameA2O = new System.Windows.Forms.TextBox();
             this.label37 = new System.Windows.Forms.Label();
             this.label35 = new System.Windows.Forms.Label();
             this.cmdCancel = new System.Windows.Forms.Button();
-            this.cmd_Connect_Title = new System.Windows.Forms.Button();
-            this.groupBox4 = new System.Windows.Forms.GroupBox();
-            this.martcmdUploadMailbox = new System.Windows.Forms.Button();
-            this.label40 = new System.Windows.Forms.Label();
-            this.pB = new System.Windows.Forms.ProgressBar();
-            this.groupBox2.SuspendLayout();
-            this.groupBox4.SuspendLayout();
+            this.cmdConnect = new System.Windows.Forms.Button();
+            this.grpProgress = new System.Windows.Forms.GroupBox();
+            this.cmdStopAndClose = new System.Windows.Forms.Button();
+            this.lblProgress = new System.Windows.Forms.Label();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.grpLogin.SuspendLayout();
+            this.grpProgress.SuspendLayout();
             base.SuspendLayout();
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
-            this.label1.ForeColor = System.Drawing.Color.Green;
-            this.label1.Location = new System.Drawing.Point(307, 20);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(92, 13);
-            this.label1.TabIndex = 7;
-            this.label1.Text = "Not Connected";
+            this.lblConnectionStatus.AutoSize = true;
+            this.lblConnectionStatus.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
+            this.lblConnectionStatus.ForeColor = System.Drawing.Color.Green;
+            this.lblConnectionStatus.Location = new System.Drawing.Point(307, 20);
+            this.lblConnectionStatus.Name = "lblConnectionStatus";
+            this.lblConnectionStatus.Size = new System.Drawing.Size(92, 13);
+            this.lblConnectionStatus.TabIndex = 7;
+            this.lblConnectionStatus.Text = "Not Connected";
             this.label3.AutoSize = true;
             this.label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
             this.label3.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
@@ -135,31 +135,31 @@ namespace ObriDex
             this.label3.Size = new System.Drawing.Size(90, 13);
             this.label3.TabIndex = 6;
             this.label3.Text = "Connection :";
-            this.groupBox2.Controls.Add(this.label17);
-            this.groupBox2.Controls.Add(this.cmbExchangeVersion);
-            this.groupBox2.Controls.Add(this.txtUrl);
-            this.groupBox2.Controls.Add(this.label34);
-            this.groupBox2.Controls.Add(this.optWebException);
-            this.groupBox2.Controls.Add(this.optExchange);
-            this.groupBox2.Controls.Add(this.txtPassA2O);
-            this.groupBox2.Controls.Add(this.txtUserNameA2O);
-            this.groupBox2.Controls.Add(this.label37);
-            this.groupBox2.Controls.Add(this.label35);
-            this.groupBox2.Controls.Add(this.cmdCancel);
-            this.groupBox2.Controls.Add(this.cmd_Connect_Title);
-            this.groupBox2.Location = new System.Drawing.Point(4, 46);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(417, 228);
-            this.groupBox2.TabIndex = 5;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Import Provider";
-            this.label17.AutoSize = true;
-            this.label17.Enabled = false;
-            this.label17.Location = new System.Drawing.Point(20, 98);
-            this.label17.Name = "label17";
-            this.label17.Size = new System.Drawing.Size(93, 13);
-            this.label17.TabIndex = 12;
-            this.label17.Text = "Exchange Version :";
+            this.grpLogin.Controls.Add(this.lblExchangeVersion);
+            this.grpLogin.Controls.Add(this.cmbExchangeVersion);
+            this.grpLogin.Controls.Add(this.txtUrl);
+            this.grpLogin.Controls.Add(this.lblUrl);
+            this.grpLogin.Controls.Add(this.optWebExchange);
+            this.grpLogin.Controls.Add(this.optExchange);
+            this.grpLogin.Controls.Add(this.txtPassA2O);
+            this.grpLogin.Controls.Add(this.txtUserNameA2O);
+            this.grpLogin.Controls.Add(this.label37);
+            this.grpLogin.Controls.Add(this.label35);
+            this.grpLogin.Controls.Add(this.cmdCancel);
+            this.grpLogin.Controls.Add(this.cmdConnect);
+            this.grpLogin.Location = new System.Drawing.Point(4, 46);
+            this.grpLogin.Name = "grpLogin";
+            this.grpLogin.Size = new System.Drawing.Size(417, 228);
+            this.grpLogin.TabIndex = 5;
+            this.grpLogin.TabStop = false;
+            this.grpLogin.Text = "Import Provider";
+            this.lblExchangeVersion.AutoSize = true;
+            this.lblExchangeVersion.Enabled = false;
+            this.lblExchangeVersion.Location = new System.Drawing.Point(20, 98);
+            this.lblExchangeVersion.Name = "lblExchangeVersion";
+            this.lblExchangeVersion.Size = new System.Drawing.Size(93, 13);
+            this.lblExchangeVersion.TabIndex = 12;
+            this.lblExchangeVersion.Text = "Exchange Version :";
             this.cmbExchangeVersion.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbExchangeVersion.Enabled = false;
             this.cmbExchangeVersion.FormattingEnabled = true;
@@ -181,22 +181,22 @@ namespace ObriDex
             this.txtUrl.Name = "txtUrl";
             this.txtUrl.Size = new System.Drawing.Size(258, 20);
             this.txtUrl.TabIndex = 10;
-            this.label34.AutoSize = true;
-            this.label34.Enabled = false;
-            this.label34.Location = new System.Drawing.Point(20, 65);
-            this.label34.Name = "label34";
-            this.label34.Size = new System.Drawing.Size(98, 13);
-            this.label34.TabIndex = 9;
-            this.label34.Text = "Exchange WebEx :";
-            this.optWebException.AutoSize = true;
-            this.optWebException.Location = new System.Drawing.Point(231, 29);
-            this.optWebException.Name = "optWebException";
-            this.optWebException.Size = new System.Drawing.Size(107, 17);
-            this.optWebException.TabIndex = 7;
-            this.optWebException.Text = "Web";
-            this.optWebException.UseVisualStyleBackColor = true;
-            this.optWebException.Visible = false;
-            this.optWebException.CheckedChanged += new System.EventHandler(this.optWebException_CheckedChanged);
+            this.lblUrl.AutoSize = true;
+            this.lblUrl.Enabled = false;
+            this.lblUrl.Location = new System.Drawing.Point(20, 65);
+            this.lblUrl.Name = "lblUrl";
+            this.lblUrl.Size = new System.Drawing.Size(98, 13);
+            this.lblUrl.TabIndex = 9;
+            this.lblUrl.Text = "Exchange WebEx :";
+            this.optWebExchange.AutoSize = true;
+            this.optWebExchange.Location = new System.Drawing.Point(231, 29);
+            this.optWebExchange.Name = "optWebExchange";
+            this.optWebExchange.Size = new System.Drawing.Size(107, 17);
+            this.optWebExchange.TabIndex = 7;
+            this.optWebExchange.Text = "Web";
+            this.optWebExchange.UseVisualStyleBackColor = true;
+            this.optWebExchange.Visible = false;
+            this.optWebExchange.CheckedChanged += new System.EventHandler(this.optWebExchange_CheckedChanged);
             this.optExchange.AutoSize = true;
             this.optExchange.Checked = true;
             this.optExchange.Location = new System.Drawing.Point(34, 29);
@@ -236,47 +236,47 @@ namespace ObriDex
             this.cmdCancel.Text = "Close";
             this.cmdCancel.UseVisualStyleBackColor = true;
             this.cmdCancel.Click += new System.EventHandler(this.cmdCancel_Click);
-            this.cmd_Connect_Title.Location = new System.Drawing.Point(151, 184);
-            this.cmd_Connect_Title.Name = "cmd_Connect_Title";
-            this.cmd_Connect_Title.Size = new System.Drawing.Size(176, 28);
-            this.cmd_Connect_Title.TabIndex = 0;
-            this.cmd_Connect_Title.Text = "Export Mailbox";
-            this.cmd_Connect_Title.UseVisualStyleBackColor = true;
-            this.cmd_Connect_Title.Click += new System.EventHandler(this.cmd_Connect_Title_Click);
-            this.groupBox4.Controls.Add(this.martcmdUploadMailbox);
-            this.groupBox4.Controls.Add(this.label40);
-            this.groupBox4.Controls.Add(this.pB);
-            this.groupBox4.Enabled = false;
-            this.groupBox4.Location = new System.Drawing.Point(4, 279);
-            this.groupBox4.Name = "groupBox4";
-            this.groupBox4.Size = new System.Drawing.Size(417, 117);
-            this.groupBox4.TabIndex = 8;
-            this.groupBox4.TabStop = false;
-            this.groupBox4.Text = "Progress";
-            this.martcmdUploadMailbox.Location = new System.Drawing.Point(306, 75);
-            this.martcmdUploadMailbox.Name = "martcmdUploadMailbox";
-            this.martcmdUploadMailbox.Size = new System.Drawing.Size(101, 29);
-            this.martcmdUploadMailbox.TabIndex = 2;
-            this.martcmdUploadMailbox.Text = "Close";
-            this.martcmdUploadMailbox.UseVisualStyleBackColor = true;
-            this.martcmdUploadMailbox.Click += new System.EventHandler(this.martcmdUploadMailbox_Click);
-            this.label40.AutoSize = true;
-            this.label40.Location = new System.Drawing.Point(6, 28);
-            this.label40.Name = "label40";
-            this.label40.Size = new System.Drawing.Size(52, 13);
-            this.label40.TabIndex = 1;
-            this.label40.Text = "Progress :";
-            this.pB.Location = new System.Drawing.Point(6, 49);
-            this.pB.Name = "pB";
-            this.pB.Size = new System.Drawing.Size(403, 20);
-            this.pB.TabIndex = 0;
+            this.cmdConnect.Location = new System.Drawing.Point(151, 184);
+            this.cmdConnect.Name = "cmdConnect";
+            this.cmdConnect.Size = new System.Drawing.Size(176, 28);
+            this.cmdConnect.TabIndex = 0;
+            this.cmdConnect.Text = "Export Mailbox";
+            this.cmdConnect.UseVisualStyleBackColor = true;
+            this.cmdConnect.Click += new System.EventHandler(this.cmdConnect_Click);
+            this.grpProgress.Controls.Add(this.cmdStopAndClose);
+            this.grpProgress.Controls.Add(this.lblProgress);
+            this.grpProgress.Controls.Add(this.progressBar);
+            this.grpProgress.Enabled = false;
+            this.grpProgress.Location = new System.Drawing.Point(4, 279);
+            this.grpProgress.Name = "grpProgress";
+            this.grpProgress.Size = new System.Drawing.Size(417, 117);
+            this.grpProgress.TabIndex = 8;
+            this.grpProgress.TabStop = false;
+            this.grpProgress.Text = "Progress";
+            this.cmdStopAndClose.Location = new System.Drawing.Point(306, 75);
+            this.cmdStopAndClose.Name = "cmdStopAndClose";
+            this.cmdStopAndClose.Size = new System.Drawing.Size(101, 29);
+            this.cmdStopAndClose.TabIndex = 2;
+            this.cmdStopAndClose.Text = "Close";
+            this.cmdStopAndClose.UseVisualStyleBackColor = true;
+            this.cmdStopAndClose.Click += new System.EventHandler(this.cmdStopAndClose_Click);
+            this.lblProgress.AutoSize = true;
+            this.lblProgress.Location = new System.Drawing.Point(6, 28);
+            this.lblProgress.Name = "lblProgress";
+            this.lblProgress.Size = new System.Drawing.Size(52, 13);
+            this.lblProgress.TabIndex = 1;
+            this.lblProgress.Text = "Progress :";
+            this.progressBar.Location = new System.Drawing.Point(6, 49);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(403, 20);
+            this.progressBar.TabIndex = 0;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(425, 403);
-            this.Controls.Add(this.groupBox4);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.grpProgress);
+            this.Controls.Add(this.lblConnectionStatus);
             this.Controls.Add(this.label3);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.grpLogin);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             this.MaximizeBox = false;
@@ -284,10 +284,10 @@ namespace ObriDex
             this.Name = "ExportToOffice365";
             this.Text = "Export NSF to  Office365";
             this.Load += new System.EventHandler(this.ExportToOffice365_Load);
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
-            this.groupBox4.ResumeLayout(false);
-            this.groupBox4.PerformLayout();
+            this.grpLogin.ResumeLayout(false);
+            this.grpLogin.PerformLayout();
+            this.grpProgress.ResumeLayout(false);
+            this.grpProgress.PerformLayout();
             base.ResumeLayout(false);
             base.PerformLayout();
         }
@@ -552,7 +552,7 @@ namespace ObriDex
             this.Close();
         }
 
-        private void martcmdUploadMailbox_Click(object sender, EventArgs e)
+        private void cmdStopAndClose_Click(object sender, EventArgs e)
         {
             this.stopflag = 1;
             this.Close();
@@ -792,21 +792,21 @@ namespace ObriDex
                                 }
                                 // This runs on the BackgroundWorker thread, so UI controls are
                                 // only touched through Invoke.
-                                this.label40.Invoke(new MethodInvoker(delegate
+                                this.lblProgress.Invoke(new MethodInvoker(delegate
                                 {
-                                    this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                                    this.lblProgress.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
                                 }));
                                 this.CreateItem(objNoteMessage.MessageClass, objNoteMessage);
                             }
                             catch
                             {
                             }
-                            // pB.Value must stay within Minimum..Maximum, or ProgressBar throws.
+                            // progressBar.Value must stay within Minimum..Maximum, or ProgressBar throws.
                             // Here Maximum is never raised, and any exception is dropped by the
                             // row's catch.
-                            this.pB.Invoke(new MethodInvoker(delegate
+                            this.progressBar.Invoke(new MethodInvoker(delegate
                             {
-                                this.pB.Value = rowCount;
+                                this.progressBar.Value = rowCount;
                             }));
                         }
                         catch
@@ -936,18 +936,18 @@ namespace ObriDex
                                         }
                                     }
                                 }
-                                this.label40.Invoke(new MethodInvoker(delegate
+                                this.lblProgress.Invoke(new MethodInvoker(delegate
                                 {
-                                    this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                                    this.lblProgress.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
                                 }));
                                 this.CreateItem(objTask.MessageClass, objTask);
                             }
                             catch
                             {
                             }
-                            this.pB.Invoke(new MethodInvoker(delegate
+                            this.progressBar.Invoke(new MethodInvoker(delegate
                             {
-                                this.pB.Value = rowCount;
+                                this.progressBar.Value = rowCount;
                             }));
                         }
                         catch
@@ -976,9 +976,9 @@ namespace ObriDex
                     // entries than that, so Value = rowCount stays in range.
                     if (nsfViewEntry.Count > 100)
                     {
-                        this.pB.Invoke(new MethodInvoker(delegate
+                        this.progressBar.Invoke(new MethodInvoker(delegate
                         {
-                            this.pB.Maximum = nsfViewEntry.Count;
+                            this.progressBar.Maximum = nsfViewEntry.Count;
                         }));
                     }
                     if (this.SoftwareAs == "DEMO")
@@ -1320,13 +1320,13 @@ namespace ObriDex
                             // The contact is saved before the progress label is updated. A save
                             // failure is shown by NSF_TO_EXCHAGE.
                             this.CreateItem(objGenericMessage.MessageClass, objGenericMessage);
-                            this.label40.Invoke(new MethodInvoker(delegate
+                            this.lblProgress.Invoke(new MethodInvoker(delegate
                             {
-                                this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                                this.lblProgress.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
                             }));
-                            this.pB.Invoke(new MethodInvoker(delegate
+                            this.progressBar.Invoke(new MethodInvoker(delegate
                             {
-                                this.pB.Value = rowCount;
+                                this.progressBar.Value = rowCount;
                             }));
                         }
                         catch (System.Exception ex)
@@ -1979,9 +1979,9 @@ namespace ObriDex
                     NotesViewEntryCollection nsfViewEntry = nsfView.AllEntries;
                     if (nsfViewEntry.Count > 100)
                     {
-                        this.pB.Invoke(new MethodInvoker(delegate
+                        this.progressBar.Invoke(new MethodInvoker(delegate
                         {
-                            this.pB.Maximum = nsfViewEntry.Count;
+                            this.progressBar.Maximum = nsfViewEntry.Count;
                         }));
                     }
                     if (this.SoftwareAs != "Outlook")
@@ -2360,13 +2360,13 @@ namespace ObriDex
                         // Runs even when parsing failed, so a blank MapiMessage can still be
                         // uploaded.
                         this.CreateItem(mssg.MessageClass, mssg);
-                        this.label40.Invoke(new MethodInvoker(delegate
+                        this.lblProgress.Invoke(new MethodInvoker(delegate
                         {
-                            this.label40.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
+                            this.lblProgress.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
                         }));
-                        this.pB.Invoke(new MethodInvoker(delegate
+                        this.progressBar.Invoke(new MethodInvoker(delegate
                         {
-                            this.pB.Value = rowCount;
+                            this.progressBar.Value = rowCount;
                         }));
                         rowCount++;
                     }
@@ -2439,9 +2439,9 @@ namespace ObriDex
                 return;
             }
             this.cmdCancel.Enabled = true;
-            this.pB.Value = 0;
-            this.martcmdUploadMailbox.Text = "Close";
-            this.label40.Text = "Export to office365 is complete!";
+            this.progressBar.Value = 0;
+            this.cmdStopAndClose.Text = "Close";
+            this.lblProgress.Text = "Export to office365 is complete!";
         }
 
         /// <summary>
@@ -3305,7 +3305,7 @@ namespace ObriDex
         /// URL. The other path needs a URL and a version. Both start the export only after a
         /// successful login.
         /// </summary>
-        private void cmd_Connect_Title_Click(object sender, EventArgs e)
+        private void cmdConnect_Click(object sender, EventArgs e)
         {
             if (this.optExchange.Checked)
             {
@@ -3327,15 +3327,15 @@ namespace ObriDex
                     this.txtUserNameA2O.Focus();
                     return;
                 }
-                this.label1.Visible = true;
+                this.lblConnectionStatus.Visible = true;
                 this.ConnectExchange(this.txtUserNameA2O.Text, this.txtPassA2O.Text, this.cmbExchangeVersion.Text, "");
                 if (this.loggedIn)
                 {
-                    this.label1.Text = "Connected successfully";
+                    this.lblConnectionStatus.Text = "Connected successfully";
                     // The login group is disabled so a second export cannot be started while the
                     // worker runs.
-                    this.groupBox2.Enabled = false;
-                    this.groupBox4.Enabled = true;
+                    this.grpLogin.Enabled = false;
+                    this.grpProgress.Enabled = true;
                     try
                     {
                         // Started from the UI thread. DoWork itself then talks to the controls
@@ -3349,7 +3349,7 @@ namespace ObriDex
                     }
                     return;
                 }
-                this.label1.Text = "Not Connected";
+                this.lblConnectionStatus.Text = "Not Connected";
                 MessageBox.Show("Username or password are incorrect.\r\n" + this.ErrorLoginMessage + "\r\nPlease check your Username/Password.", this.messageCaption);
                 return;
             }
@@ -3380,9 +3380,9 @@ namespace ObriDex
             this.ConnectExchange(this.txtUserNameA2O.Text, this.txtPassA2O.Text, this.cmbExchangeVersion.Text, this.txtUrl.Text);
             if (this.loggedIn)
             {
-                this.label1.Text = "Connected successfully";
-                this.groupBox2.Enabled = false;
-                this.groupBox4.Enabled = true;
+                this.lblConnectionStatus.Text = "Connected successfully";
+                this.grpLogin.Enabled = false;
+                this.grpProgress.Enabled = true;
                 try
                 {
                     BackgroundWorker objWork = new System.ComponentModel.BackgroundWorker();
@@ -3404,35 +3404,35 @@ namespace ObriDex
         {
             if (this.optExchange.Checked)
             {
-                this.label34.Enabled = false;
+                this.lblUrl.Enabled = false;
                 this.txtUrl.Enabled = false;
-                this.label17.Enabled = false;
+                this.lblExchangeVersion.Enabled = false;
                 this.cmbExchangeVersion.Enabled = false;
             }
             else
             {
-                this.label34.Enabled = true;
+                this.lblUrl.Enabled = true;
                 this.txtUrl.Enabled = true;
-                this.label17.Enabled = true;
+                this.lblExchangeVersion.Enabled = true;
                 this.cmbExchangeVersion.Enabled = true;
             }
             this.SERVER = "Exchange2013";
         }
 
-        private void optWebException_CheckedChanged(object sender, EventArgs e)
+        private void optWebExchange_CheckedChanged(object sender, EventArgs e)
         {
             if (this.optExchange.Checked)
             {
-                this.label34.Enabled = false;
+                this.lblUrl.Enabled = false;
                 this.txtUrl.Enabled = false;
-                this.label17.Enabled = false;
+                this.lblExchangeVersion.Enabled = false;
                 this.cmbExchangeVersion.Enabled = false;
             }
             else
             {
-                this.label34.Enabled = true;
+                this.lblUrl.Enabled = true;
                 this.txtUrl.Enabled = true;
-                this.label17.Enabled = true;
+                this.lblExchangeVersion.Enabled = true;
                 this.cmbExchangeVersion.Enabled = true;
             }
             this.SERVER = "Exchange";
@@ -3440,14 +3440,14 @@ namespace ObriDex
 
         /// <summary>
         /// Shows the Exchange option when SERVER is "Exchange" and the Office 365 option otherwise.
-        /// Checking optWebException raises both CheckedChanged handlers and SERVER ends as
+        /// Checking optWebExchange raises both CheckedChanged handlers and SERVER ends as
         /// "Exchange"; optExchange is already checked, so on that path SERVER stays as set.
         /// </summary>
         private void ExportToOffice365_Load(object sender, EventArgs e)
         {
             if (this.SERVER == "Exchange")
             {
-                this.optWebException.Checked = true;
+                this.optWebExchange.Checked = true;
                 this.Text = "Export NSF to Exchange";
                 return;
             }
@@ -3462,9 +3462,9 @@ namespace ObriDex
         private void ExportCompleted()
         {
             this.cmdCancel.Enabled = true;
-            this.pB.Value = 0;
-            this.martcmdUploadMailbox.Text = "Close";
-            this.label40.Text = "Export to office365 is complete!";
+            this.progressBar.Value = 0;
+            this.cmdStopAndClose.Text = "Close";
+            this.lblProgress.Text = "Export to office365 is complete!";
         }
     }
 }

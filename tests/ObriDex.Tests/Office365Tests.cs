@@ -37,11 +37,11 @@ public class Office365Tests
             Ui.Get<TextBox>(dialog, "txtUserNameA2O").Text = user;
             Ui.Get<TextBox>(dialog, "txtPassA2O").Text = password;
             prepare?.Invoke(dialog);
-            Ui.Get<Button>(dialog, "cmd_Connect_Title").PerformClick();
-            connection = Ui.Get<Label>(dialog, "label1").Text;
+            Ui.Get<Button>(dialog, "cmdConnect").PerformClick();
+            connection = Ui.Get<Label>(dialog, "lblConnectionStatus").Text;
             if (connection == "Connected successfully")
             {
-                ui.Pump(() => Ui.Get<Label>(dialog, "label40").Text == "Export to office365 is complete!");
+                ui.Pump(() => Ui.Get<Label>(dialog, "lblProgress").Text == "Export to office365 is complete!");
             }
         };
         Ui.Get<ToolStripButton>(form, "toolStripButton1").PerformClick();
@@ -183,7 +183,7 @@ public class Office365Tests
                 // The target folder is gone from the first progress line on, so the next item is refused.
                 string folder = Path.Combine(mailbox, "21838" + view);
                 int shown = ui.Messages.Count;
-                Upload(ui, form, view, "alice@example.com", "secret", dialog => Ui.Get<Label>(dialog, "label40").TextChanged += delegate
+                Upload(ui, form, view, "alice@example.com", "secret", dialog => Ui.Get<Label>(dialog, "lblProgress").TextChanged += delegate
                 {
                     if (Directory.Exists(folder))
                     {
@@ -206,9 +206,9 @@ public class Office365Tests
             ObriDex.ObriDex form = NsfTests.Open(ui, database, Ui.NewFolder());
             foreach (string view in new[] { "Inbox", "Calendar", "Tasks", "Contacts" })
             {
-                Upload(ui, form, view, "alice@example.com", "secret", dialog => Ui.Get<Label>(dialog, "label40").TextChanged += delegate
+                Upload(ui, form, view, "alice@example.com", "secret", dialog => Ui.Get<Label>(dialog, "lblProgress").TextChanged += delegate
                 {
-                    Ui.Get<Button>(dialog, "martcmdUploadMailbox").PerformClick();
+                    Ui.Get<Button>(dialog, "cmdStopAndClose").PerformClick();
                 });
                 NsfTests.View(form, view).Checked = false;
                 Assert.Single(Directory.GetFiles(Path.Combine(mailbox, "21838" + view)), f => !f.EndsWith(".folderclass"));
@@ -230,8 +230,8 @@ public class Office365Tests
             Ui.Get<ComboBox>(dialog, "cmbExchangeVersion").SelectedIndex = 1;
             Ui.Get<TextBox>(dialog, "txtUserNameA2O").Text = "alice@example.com";
             Ui.Get<TextBox>(dialog, "txtPassA2O").Text = "secret";
-            Ui.Get<Button>(dialog, "cmd_Connect_Title").PerformClick();
-            Assert.Equal("Connected successfully", Ui.Get<Label>(dialog, "label1").Text);
+            Ui.Get<Button>(dialog, "cmdConnect").PerformClick();
+            Assert.Equal("Connected successfully", Ui.Get<Label>(dialog, "lblConnectionStatus").Text);
             Assert.Equal(new Uri("https://contoso.outlook.com/EWS/Exchange.asmx"), Ui.Get<Microsoft.Exchange.WebServices.Data.ExchangeService>(dialog, "SERVICE_EWS").Url);
         }
     }
