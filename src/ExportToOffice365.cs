@@ -694,7 +694,7 @@ namespace ObriDex
                     string strEndDate = "";
                     string strSubject = "";
                     string strLocation = "";
-                    string strAppCat = "";
+                    string strAttachmentNames = "";
                     // When SoftwareAs is anything but "Outlook", at most the first 30 entries are
                     // exported.
                     if (this.SoftwareAs != "Outlook")
@@ -722,7 +722,7 @@ namespace ObriDex
                         }
                         try
                         {
-                            strAppCat = "";
+                            strAttachmentNames = "";
                             var entry = nsfViewEntry.GetNthEntry(rowCount);
                             var doc = entry.Document;
                             // Missing items come back as "" through Array_To_String. An empty date
@@ -732,18 +732,18 @@ namespace ObriDex
                             strStartDate = Array_To_String(doc.GetItemValue("StartDateTime"));
                             strEndDate = Array_To_String(doc.GetItemValue("EndDateTime"));
                             string subject = this.RemoveSpecialCharacters(strSubject);
-                            MapiCalendar objNoteMessage = new MapiCalendar();
+                            MapiCalendar appointment = new MapiCalendar();
                             try
                             {
-                                objNoteMessage.Subject = strSubject;
-                                objNoteMessage.Location = strLocation;
+                                appointment.Subject = strSubject;
+                                appointment.Location = strLocation;
                                 try
                                 {
                                     // An unparseable date is ignored and leaves the property at
                                     // its default.
                                     if (strStartDate != "")
                                     {
-                                        objNoteMessage.StartDate = DateTime.Parse(strStartDate);
+                                        appointment.StartDate = DateTime.Parse(strStartDate);
                                     }
                                 }
                                 catch
@@ -753,7 +753,7 @@ namespace ObriDex
                                 {
                                     if (strEndDate != "")
                                     {
-                                        objNoteMessage.EndDate = DateTime.Parse(strEndDate);
+                                        appointment.EndDate = DateTime.Parse(strEndDate);
                                     }
                                 }
                                 catch
@@ -765,24 +765,24 @@ namespace ObriDex
                                 // same row in every view.
                                 if (doc.HasEmbedded)
                                 {
-                                    object[] itemvaluess = (object[])doc.Items;
-                                    foreach (NotesItem itemas in itemvaluess)
+                                    object[] items = (object[])doc.Items;
+                                    foreach (NotesItem item in items)
                                     {
-                                        if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
+                                        if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
-                                            object[] attach_fn = (object[])itemas.Values;
-                                            strAppCat = strAppCat + attach_fn[0].ToString() + ";";
-                                            string cera2TempPath = this.tempPath + rowCount.ToString();
-                                            Directory.CreateDirectory(cera2TempPath);
+                                            object[] attach_fn = (object[])item.Values;
+                                            strAttachmentNames = strAttachmentNames + attach_fn[0].ToString() + ";";
+                                            string attachmentFolder = this.tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(attachmentFolder);
                                             // Throws for a name that leaves the folder. That
                                             // aborts the whole entry through the outer catch, not
                                             // just this attachment.
-                                            string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                            string attachmentPath = GetExtractPath(attachmentFolder, attach_fn[0].ToString());
                                             var embed = doc.GetAttachment(attach_fn[0].ToString());
-                                            embed.ExtractFile(cera2TempAssetFullfn);
+                                            embed.ExtractFile(attachmentPath);
                                             try
                                             {
-                                                objNoteMessage.Attachments.Add(Path.GetFileName(cera2TempAssetFullfn), File.ReadAllBytes(cera2TempAssetFullfn));
+                                                appointment.Attachments.Add(Path.GetFileName(attachmentPath), File.ReadAllBytes(attachmentPath));
                                             }
                                             catch
                                             {
@@ -796,7 +796,7 @@ namespace ObriDex
                                 {
                                     this.lblProgress.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
                                 }));
-                                this.CreateItem(objNoteMessage.MessageClass, objNoteMessage);
+                                this.CreateItem(appointment.MessageClass, appointment);
                             }
                             catch
                             {
@@ -838,7 +838,7 @@ namespace ObriDex
                     string strStartDate = "";
                     string strDueDate = "";
                     string strSubject = "";
-                    string strAppCat = "";
+                    string strAttachmentNames = "";
                     if (this.SoftwareAs != "Outlook")
                     {
                         if (nsfViewEntry.Count > 30)
@@ -863,7 +863,7 @@ namespace ObriDex
                         }
                         try
                         {
-                            strAppCat = "";
+                            strAttachmentNames = "";
                             // Reset per row, so a document without one of these items does not
                             // keep the previous row's value.
                             strSubject = "";
@@ -914,21 +914,21 @@ namespace ObriDex
                                 }
                                 if (doc.HasEmbedded)
                                 {
-                                    object[] itemvaluess = (object[])doc.Items;
-                                    foreach (NotesItem itemas in itemvaluess)
+                                    object[] items = (object[])doc.Items;
+                                    foreach (NotesItem item in items)
                                     {
-                                        if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
+                                        if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
-                                            object[] attach_fn = (object[])itemas.Values;
-                                            strAppCat = strAppCat + attach_fn[0].ToString() + ";";
-                                            string cera2TempPath = this.tempPath + rowCount.ToString();
-                                            Directory.CreateDirectory(cera2TempPath);
-                                            string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                            object[] attach_fn = (object[])item.Values;
+                                            strAttachmentNames = strAttachmentNames + attach_fn[0].ToString() + ";";
+                                            string attachmentFolder = this.tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(attachmentFolder);
+                                            string attachmentPath = GetExtractPath(attachmentFolder, attach_fn[0].ToString());
                                             var embed = doc.GetAttachment(attach_fn[0].ToString());
-                                            embed.ExtractFile(cera2TempAssetFullfn);
+                                            embed.ExtractFile(attachmentPath);
                                             try
                                             {
-                                                objTask.Attachments.Add(Path.GetFileName(cera2TempAssetFullfn), File.ReadAllBytes(cera2TempAssetFullfn));
+                                                objTask.Attachments.Add(Path.GetFileName(attachmentPath), File.ReadAllBytes(attachmentPath));
                                             }
                                             catch
                                             {
@@ -1047,7 +1047,7 @@ namespace ObriDex
                             string strHomeAddress = "";
                             string strOtherAddress = "";
                             string strOfficeAddress = "";
-                            string strAppCat = "";
+                            string strAttachmentNames = "";
                             var doc = entry.Document;
                             if (entry != null)
                             {
@@ -1100,7 +1100,7 @@ namespace ObriDex
                                     strHomeAddress = Array_To_String(doc.GetItemValue("HomeAddress"));
                                     strOtherAddress = Array_To_String(doc.GetItemValue("OTHERADDRESS"));
                                     strOfficeAddress = Array_To_String(doc.GetItemValue("BusinessAddress"));
-                                    strAppCat = "";
+                                    strAttachmentNames = "";
                                 }
                                 catch (System.Exception)
                                 {
@@ -1114,202 +1114,202 @@ namespace ObriDex
                                 subject = strFullName;
                             }
                             subject = this.RemoveSpecialCharacters(subject);
-                            MapiContact objGenericMessage = new MapiContact();
+                            MapiContact contact = new MapiContact();
                             if (strNickname != "")
                             {
-                                objGenericMessage.NameInfo.Nickname = strNickname;
+                                contact.NameInfo.Nickname = strNickname;
                             }
                             if (strCompanyName != "")
                             {
-                                objGenericMessage.ProfessionalInfo.CompanyName = strCompanyName;
+                                contact.ProfessionalInfo.CompanyName = strCompanyName;
                             }
                             if (strJobTitle != "")
                             {
-                                objGenericMessage.ProfessionalInfo.Title = strJobTitle;
+                                contact.ProfessionalInfo.Title = strJobTitle;
                             }
                             if (strDepartment != "")
                             {
-                                objGenericMessage.ProfessionalInfo.DepartmentName = strDepartment;
+                                contact.ProfessionalInfo.DepartmentName = strDepartment;
                             }
                             // Location is written to the home address. A non-empty HomeAddress set
                             // further down replaces it.
                             if (strLocation != "")
                             {
-                                objGenericMessage.PhysicalAddresses.HomeAddress.Address = strLocation;
+                                contact.PhysicalAddresses.HomeAddress.Address = strLocation;
                             }
                             if (strComment != "")
                             {
                                 // Comment becomes the body unless Body is non-empty. Body is
                                 // assigned later and wins.
-                                objGenericMessage.Body = strComment;
+                                contact.Body = strComment;
                             }
                             if (strSpouse != "")
                             {
-                                objGenericMessage.PersonalInfo.SpouseName = strSpouse;
+                                contact.PersonalInfo.SpouseName = strSpouse;
                             }
                             if (strChildren != "")
                             {
                                 // Split on commas without trimming. For example, "Ann, Bob" gives
                                 // "Ann" and " Bob".
-                                objGenericMessage.PersonalInfo.Children = strChildren.Split(new char[] { ',' });
+                                contact.PersonalInfo.Children = strChildren.Split(new char[] { ',' });
                             }
                             if (strOfficePhone != "")
                             {
-                                objGenericMessage.Telephones.BusinessTelephoneNumber = strOfficePhone;
+                                contact.Telephones.BusinessTelephoneNumber = strOfficePhone;
                             }
                             if (strOfficeFax != "")
                             {
-                                objGenericMessage.ElectronicAddresses.BusinessFax.FaxNumber = strOfficeFax;
+                                contact.ElectronicAddresses.BusinessFax.FaxNumber = strOfficeFax;
                             }
                             if (strCellPhone != "")
                             {
-                                objGenericMessage.Telephones.MobileTelephoneNumber = strCellPhone;
+                                contact.Telephones.MobileTelephoneNumber = strCellPhone;
                             }
                             if (strOfficePhone2 != "")
                             {
-                                objGenericMessage.Telephones.Business2TelephoneNumber = strOfficePhone2;
+                                contact.Telephones.Business2TelephoneNumber = strOfficePhone2;
                             }
                             if (strHomePhone != "")
                             {
-                                objGenericMessage.Telephones.HomeTelephoneNumber = strHomePhone;
+                                contact.Telephones.HomeTelephoneNumber = strHomePhone;
                             }
                             if (strHomeFax != "")
                             {
-                                objGenericMessage.ElectronicAddresses.HomeFax.FaxNumber = strHomeFax;
+                                contact.ElectronicAddresses.HomeFax.FaxNumber = strHomeFax;
                             }
                             if (strWebSite != "")
                             {
-                                objGenericMessage.PersonalInfo.PersonalHomePage = strWebSite;
+                                contact.PersonalInfo.PersonalHomePage = strWebSite;
                             }
                             if (strOfficeZip != "")
                             {
-                                objGenericMessage.PhysicalAddresses.WorkAddress.PostalCode = strOfficeZip;
+                                contact.PhysicalAddresses.WorkAddress.PostalCode = strOfficeZip;
                             }
                             if (strOfficeCountry != "")
                             {
-                                objGenericMessage.PhysicalAddresses.WorkAddress.Country = strOfficeCountry;
+                                contact.PhysicalAddresses.WorkAddress.Country = strOfficeCountry;
                             }
                             if (strHomeZip != "")
                             {
-                                objGenericMessage.PhysicalAddresses.HomeAddress.PostalCode = strHomeZip;
+                                contact.PhysicalAddresses.HomeAddress.PostalCode = strHomeZip;
                             }
                             if (strHomeCountry != "")
                             {
-                                objGenericMessage.PhysicalAddresses.HomeAddress.Country = strHomeCountry;
+                                contact.PhysicalAddresses.HomeAddress.Country = strHomeCountry;
                             }
                             if (strBirthday != "")
                             {
                                 // DateTime.Parse throws for an unparseable birthday. The catch
                                 // below then shows a message box and skips the whole contact.
-                                objGenericMessage.Events.Birthday = DateTime.Parse(strBirthday);
+                                contact.Events.Birthday = DateTime.Parse(strBirthday);
                             }
                             if (strEmailDisplayName1 != "")
                             {
-                                objGenericMessage.ElectronicAddresses.Email1.DisplayName = strEmailDisplayName1;
+                                contact.ElectronicAddresses.Email1.DisplayName = strEmailDisplayName1;
                             }
                             if (strPrimaryEmailAddress != "")
                             {
-                                objGenericMessage.ElectronicAddresses.Email1.EmailAddress = strPrimaryEmailAddress;
+                                contact.ElectronicAddresses.Email1.EmailAddress = strPrimaryEmailAddress;
                             }
                             if (strFirstName != "")
                             {
-                                objGenericMessage.NameInfo.GivenName = strFirstName;
+                                contact.NameInfo.GivenName = strFirstName;
                             }
                             if (strTtyPhone != "")
                             {
-                                objGenericMessage.Telephones.TtyTddPhoneNumber = strTtyPhone;
+                                contact.Telephones.TtyTddPhoneNumber = strTtyPhone;
                             }
                             if (strPager != "")
                             {
-                                objGenericMessage.Telephones.PagerTelephoneNumber = strPager;
+                                contact.Telephones.PagerTelephoneNumber = strPager;
                             }
                             if (strAnniversary != "")
                             {
-                                objGenericMessage.Events.WeddingAnniversary = DateTime.Parse(strAnniversary);
+                                contact.Events.WeddingAnniversary = DateTime.Parse(strAnniversary);
                             }
                             if (strMiddleInitial != "")
                             {
-                                objGenericMessage.NameInfo.Initials = strMiddleInitial;
+                                contact.NameInfo.Initials = strMiddleInitial;
                             }
                             if (strLastName != "")
                             {
-                                objGenericMessage.NameInfo.Surname = strLastName;
+                                contact.NameInfo.Surname = strLastName;
                             }
                             if (strOfficeStreet != "")
                             {
-                                objGenericMessage.PhysicalAddresses.WorkAddress.Street = strOfficeStreet;
+                                contact.PhysicalAddresses.WorkAddress.Street = strOfficeStreet;
                             }
                             if (strOfficeCity != "")
                             {
-                                objGenericMessage.PhysicalAddresses.WorkAddress.City = strOfficeCity;
+                                contact.PhysicalAddresses.WorkAddress.City = strOfficeCity;
                             }
                             if (strOfficeState != "")
                             {
-                                objGenericMessage.PhysicalAddresses.WorkAddress.StateOrProvince = strOfficeState;
+                                contact.PhysicalAddresses.WorkAddress.StateOrProvince = strOfficeState;
                             }
                             if (strHomeStreet != "")
                             {
-                                objGenericMessage.PhysicalAddresses.HomeAddress.Street = strHomeStreet;
+                                contact.PhysicalAddresses.HomeAddress.Street = strHomeStreet;
                             }
                             if (strHomeCity != "")
                             {
-                                objGenericMessage.PhysicalAddresses.HomeAddress.City = strHomeCity;
+                                contact.PhysicalAddresses.HomeAddress.City = strHomeCity;
                             }
                             if (strHomeState != "")
                             {
-                                objGenericMessage.PhysicalAddresses.HomeAddress.StateOrProvince = strHomeState;
+                                contact.PhysicalAddresses.HomeAddress.StateOrProvince = strHomeState;
                             }
                             if (strFullName != "")
                             {
                                 // This runs after FirstName, so a non-empty FULLNAME replaces
                                 // GivenName. FMI and DEPHOLDER below replace Initials and Surname
                                 // the same way.
-                                objGenericMessage.NameInfo.GivenName = strFullName;
+                                contact.NameInfo.GivenName = strFullName;
                             }
                             if (strInitials != "")
                             {
-                                objGenericMessage.NameInfo.Initials = strInitials;
+                                contact.NameInfo.Initials = strInitials;
                             }
                             if (strSurname != "")
                             {
-                                objGenericMessage.NameInfo.Surname = strSurname;
+                                contact.NameInfo.Surname = strSurname;
                             }
                             if (strHomeAddress != "")
                             {
-                                objGenericMessage.PhysicalAddresses.HomeAddress.Address = strHomeAddress;
+                                contact.PhysicalAddresses.HomeAddress.Address = strHomeAddress;
                             }
                             if (strOtherAddress != "")
                             {
-                                objGenericMessage.PhysicalAddresses.OtherAddress.Address = strOtherAddress;
+                                contact.PhysicalAddresses.OtherAddress.Address = strOtherAddress;
                             }
                             if (strOfficeAddress != "")
                             {
-                                objGenericMessage.PhysicalAddresses.WorkAddress.Address = strOfficeAddress;
+                                contact.PhysicalAddresses.WorkAddress.Address = strOfficeAddress;
                             }
                             if (strBody != "")
                             {
-                                objGenericMessage.Body = strBody;
+                                contact.Body = strBody;
                             }
                             // Attachment extraction here is outside any per-attachment catch. A
                             // failing extract is reported by the row's message box and the contact
                             // is not saved.
                             if (doc.HasEmbedded)
                             {
-                                object[] itemvaluess = (object[])doc.Items;
-                                foreach (NotesItem itemas in itemvaluess)
+                                object[] items = (object[])doc.Items;
+                                foreach (NotesItem item in items)
                                 {
-                                    if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
+                                    if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                     {
-                                        object[] attach_fn = (object[])itemas.Values;
-                                        strAppCat = strAppCat + attach_fn[0].ToString() + ";";
-                                        string cera2TempPath = this.tempPath + rowCount.ToString();
-                                        Directory.CreateDirectory(cera2TempPath);
-                                        string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                        object[] attach_fn = (object[])item.Values;
+                                        strAttachmentNames = strAttachmentNames + attach_fn[0].ToString() + ";";
+                                        string attachmentFolder = this.tempPath + rowCount.ToString();
+                                        Directory.CreateDirectory(attachmentFolder);
+                                        string attachmentPath = GetExtractPath(attachmentFolder, attach_fn[0].ToString());
                                         var embed = doc.GetAttachment(attach_fn[0].ToString());
-                                        embed.ExtractFile(cera2TempAssetFullfn);
+                                        embed.ExtractFile(attachmentPath);
                                         try
                                         {
-                                            objGenericMessage.Attachments.Add(cera2TempAssetFullfn, File.ReadAllBytes(cera2TempAssetFullfn));
+                                            contact.Attachments.Add(attachmentPath, File.ReadAllBytes(attachmentPath));
                                         }
                                         catch
                                         {
@@ -1319,7 +1319,7 @@ namespace ObriDex
                             }
                             // The contact is saved before the progress label is updated. A save
                             // failure is shown by NSF_TO_EXCHAGE.
-                            this.CreateItem(objGenericMessage.MessageClass, objGenericMessage);
+                            this.CreateItem(contact.MessageClass, contact);
                             this.lblProgress.Invoke(new MethodInvoker(delegate
                             {
                                 this.lblProgress.Text = "Export Processing :" + rowCount.ToString() + " : Subject :" + subject;
@@ -1975,7 +1975,7 @@ namespace ObriDex
                 {
                     int num = 0;
                     NotesView nsfView = this.database.GetView(path);
-                    List<AttachmentList> attchment_fn = new List<AttachmentList>();
+                    List<AttachmentList> attachments = new List<AttachmentList>();
                     NotesViewEntryCollection nsfViewEntry = nsfView.AllEntries;
                     if (nsfViewEntry.Count > 100)
                     {
@@ -2204,29 +2204,29 @@ namespace ObriDex
                                 }
                                 strAttachment1 = "";
                                 // Reset per row, so attachments never carry over between messages.
-                                attchment_fn = new List<AttachmentList>();
+                                attachments = new List<AttachmentList>();
                                 if (doc.HasEmbedded)
                                 {
-                                    object[] itemvaluess = (object[])doc.Items;
-                                    foreach (NotesItem itemas in itemvaluess)
+                                    object[] items = (object[])doc.Items;
+                                    foreach (NotesItem item in items)
                                     {
-                                        if (itemas.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
+                                        if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
-                                            object[] attach_fn = (object[])itemas.Values;
-                                            string fn = attach_fn[0].ToString();
-                                            string cera2TempPath = this.tempPath + rowCount.ToString();
-                                            Directory.CreateDirectory(cera2TempPath);
-                                            string cera2TempAssetFullfn = GetExtractPath(cera2TempPath, attach_fn[0].ToString());
+                                            object[] attach_fn = (object[])item.Values;
+                                            string fileName = attach_fn[0].ToString();
+                                            string attachmentFolder = this.tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(attachmentFolder);
+                                            string attachmentPath = GetExtractPath(attachmentFolder, attach_fn[0].ToString());
                                             AttachmentList attachment = new AttachmentList();
-                                            attachment.fileName = fn;
-                                            attachment.filepath = cera2TempAssetFullfn;
-                                            attchment_fn.Add(attachment);
+                                            attachment.fileName = fileName;
+                                            attachment.filepath = attachmentPath;
+                                            attachments.Add(attachment);
                                             var embed = doc.GetAttachment(attach_fn[0].ToString());
-                                            embed.ExtractFile(cera2TempAssetFullfn);
+                                            embed.ExtractFile(attachmentPath);
                                             // Joined with ';' because GerMIME splits the
                                             // attachment list on ';'. A path containing ';' would
                                             // be split apart.
-                                            strAttachment1 = strAttachment1 + cera2TempAssetFullfn + ";";
+                                            strAttachment1 = strAttachment1 + attachmentPath + ";";
                                         }
                                     }
                                 }
