@@ -1348,50 +1348,50 @@ namespace ObriDex
         /// and several are joined with ';', for example {"a","b"} gives "a;b". A value that is not
         /// an object[] fails the cast and returns "".
         /// </summary>
-        private static string Array_To_String(object ObjFilename)
+        private static string Array_To_String(object itemValue)
         {
-            string Filename = "";
-            if (ObjFilename == null)
+            string result = "";
+            if (itemValue == null)
             {
                 return String.Empty;
             }
             try
             {
-                object[] attechArray = (object[])ObjFilename;
+                object[] values = (object[])itemValue;
 
-                if (attechArray.Count() != 0)
+                if (values.Count() != 0)
                 {
-                    if (attechArray.Count() == 1)
+                    if (values.Count() == 1)
                     {
-                        Filename = attechArray[0].ToString();
+                        result = values[0].ToString();
                     }
                     else
                     {
                         // Each element is cast to string. A non-string element ends the loop
                         // through the catch, and the text built up to that point is returned.
-                        foreach (string RecipientName in attechArray)
+                        foreach (string value in values)
                         {
-                            Filename += RecipientName + ";";
+                            result += value + ";";
                         }
-                        if (Filename.Length > 0)
+                        if (result.Length > 0)
                         {
-                            Filename = Filename.Substring(0, Filename.Length - 1);
+                            result = result.Substring(0, result.Length - 1);
                         }
                     }
                 }
-                if (!string.IsNullOrEmpty(Filename))
+                if (!string.IsNullOrEmpty(result))
                 {
                     // Line feeds and NUL characters are removed. "\br" is a backspace followed by
                     // 'r'.
-                    Filename = Filename.Replace("\n", "");
-                    Filename = Filename.Replace("\0", "");
-                    Filename = Filename.Replace("\br", "");
+                    result = result.Replace("\n", "");
+                    result = result.Replace("\0", "");
+                    result = result.Replace("\br", "");
                 }
             }
             catch
             {
             }
-            return Filename;
+            return result;
         }
 
         /// <summary>
@@ -1400,44 +1400,44 @@ namespace ObriDex
         /// </summary>
         public void GetMessageHeader(Mime tempmime, MapiMessage msg)
         {
-            MimeEntity[] mimeentiy = tempmime.MimeEntities;
-            if (mimeentiy != null)
+            MimeEntity[] mimeEntities = tempmime.MimeEntities;
+            if (mimeEntities != null)
             {
-                int num = mimeentiy.Length;
-                for (int mime_num = 0; mime_num < num; mime_num++)
+                int entityCount = mimeEntities.Length;
+                for (int mime_num = 0; mime_num < entityCount; mime_num++)
                 {
-                    if (mimeentiy[mime_num].From != null)
+                    if (mimeEntities[mime_num].From != null)
                     {
                         try
                         {
-                            AddressList fromarray = mimeentiy[mime_num].From;
-                            for (int displayname_note = 0; displayname_note < fromarray.Count; displayname_note++)
+                            AddressList fromarray = mimeEntities[mime_num].From;
+                            for (int fromIndex = 0; fromIndex < fromarray.Count; fromIndex++)
                             {
-                                if (fromarray[displayname_note] != null)
+                                if (fromarray[fromIndex] != null)
                                 {
                                     try
                                     {
-                                        MailboxAddress from3 = (MailboxAddress)fromarray[displayname_note];
-                                        if (from3 != null)
+                                        MailboxAddress fromAddress = (MailboxAddress)fromarray[fromIndex];
+                                        if (fromAddress != null)
                                         {
                                             // Angle brackets and backslashes are removed from
                                             // display names. An empty name takes the address, and
                                             // an empty address takes the name.
-                                            from3.DisplayName = from3.DisplayName.Replace("<", "");
-                                            from3.DisplayName = from3.DisplayName.Replace("\\", "");
-                                            from3.DisplayName = from3.DisplayName.Replace(">", "");
-                                            from3.DisplayName = from3.DisplayName.Trim();
-                                            if (from3.DisplayName == "")
+                                            fromAddress.DisplayName = fromAddress.DisplayName.Replace("<", "");
+                                            fromAddress.DisplayName = fromAddress.DisplayName.Replace("\\", "");
+                                            fromAddress.DisplayName = fromAddress.DisplayName.Replace(">", "");
+                                            fromAddress.DisplayName = fromAddress.DisplayName.Trim();
+                                            if (fromAddress.DisplayName == "")
                                             {
-                                                from3.DisplayName = from3.EmailAddress;
+                                                fromAddress.DisplayName = fromAddress.EmailAddress;
                                             }
-                                            if (from3.EmailAddress == "")
+                                            if (fromAddress.EmailAddress == "")
                                             {
-                                                from3.EmailAddress = from3.DisplayName;
+                                                fromAddress.EmailAddress = fromAddress.DisplayName;
                                             }
-                                            msg.SenderName = from3.DisplayName;
-                                            msg.SenderEmailAddress = from3.EmailAddress;
-                                            msg.SentRepresentingName = from3.DisplayName;
+                                            msg.SenderName = fromAddress.DisplayName;
+                                            msg.SenderEmailAddress = fromAddress.EmailAddress;
+                                            msg.SentRepresentingName = fromAddress.DisplayName;
                                         }
                                     }
                                     catch (System.Exception)
@@ -1450,33 +1450,33 @@ namespace ObriDex
                         {
                         }
                     }
-                    if (mimeentiy[mime_num].Cc != null)
+                    if (mimeEntities[mime_num].Cc != null)
                     {
                         try
                         {
-                            AddressList cc = mimeentiy[mime_num].Cc;
+                            AddressList cc = mimeEntities[mime_num].Cc;
                             for (int i = 0; i < cc.Count; i++)
                             {
                                 if (cc[i] != null)
                                 {
                                     try
                                     {
-                                        MailboxAddress cc2 = (MailboxAddress)cc[i];
-                                        if (cc2 != null)
+                                        MailboxAddress ccAddress = (MailboxAddress)cc[i];
+                                        if (ccAddress != null)
                                         {
-                                            cc2.DisplayName = cc2.DisplayName.Replace("<", "");
-                                            cc2.DisplayName = cc2.DisplayName.Replace("\\", "");
-                                            cc2.DisplayName = cc2.DisplayName.Replace(">", "");
-                                            cc2.DisplayName = cc2.DisplayName.Trim();
-                                            if (cc2.DisplayName == "")
+                                            ccAddress.DisplayName = ccAddress.DisplayName.Replace("<", "");
+                                            ccAddress.DisplayName = ccAddress.DisplayName.Replace("\\", "");
+                                            ccAddress.DisplayName = ccAddress.DisplayName.Replace(">", "");
+                                            ccAddress.DisplayName = ccAddress.DisplayName.Trim();
+                                            if (ccAddress.DisplayName == "")
                                             {
-                                                cc2.DisplayName = cc2.EmailAddress;
+                                                ccAddress.DisplayName = ccAddress.EmailAddress;
                                             }
-                                            if (cc2.EmailAddress == "")
+                                            if (ccAddress.EmailAddress == "")
                                             {
-                                                cc2.EmailAddress = cc2.DisplayName;
+                                                ccAddress.EmailAddress = ccAddress.DisplayName;
                                             }
-                                            msg.Recipients.Add(cc2.EmailAddress, cc2.DisplayName, MapiRecipientType.MAPI_CC);
+                                            msg.Recipients.Add(ccAddress.EmailAddress, ccAddress.DisplayName, MapiRecipientType.MAPI_CC);
                                         }
                                     }
                                     catch (System.Exception)
@@ -1489,74 +1489,74 @@ namespace ObriDex
                         {
                         }
                     }
-                    if (mimeentiy[mime_num].Bcc != null)
+                    if (mimeEntities[mime_num].Bcc != null)
                     {
                         try
                         {
-                            AddressList bcc = mimeentiy[mime_num].Bcc;
-                            int num2 = 0;
-                            while (num2 < bcc.Count)
+                            AddressList bcc = mimeEntities[mime_num].Bcc;
+                            int bccIndex = 0;
+                            while (bccIndex < bcc.Count)
                             {
-                                if (bcc[num2] != null)
+                                if (bcc[bccIndex] != null)
                                 {
                                     try
                                     {
-                                        MailboxAddress bcc2 = (MailboxAddress)bcc[num2];
-                                        if (bcc2 != null)
+                                        MailboxAddress bccAddress = (MailboxAddress)bcc[bccIndex];
+                                        if (bccAddress != null)
                                         {
-                                            bcc2.DisplayName = bcc2.DisplayName.Replace("<", "");
-                                            bcc2.DisplayName = bcc2.DisplayName.Replace("\\", "");
-                                            bcc2.DisplayName = bcc2.DisplayName.Replace(">", "");
-                                            bcc2.DisplayName = bcc2.DisplayName.Trim();
-                                            if (bcc2.DisplayName == "")
+                                            bccAddress.DisplayName = bccAddress.DisplayName.Replace("<", "");
+                                            bccAddress.DisplayName = bccAddress.DisplayName.Replace("\\", "");
+                                            bccAddress.DisplayName = bccAddress.DisplayName.Replace(">", "");
+                                            bccAddress.DisplayName = bccAddress.DisplayName.Trim();
+                                            if (bccAddress.DisplayName == "")
                                             {
-                                                bcc2.DisplayName = bcc2.EmailAddress;
+                                                bccAddress.DisplayName = bccAddress.EmailAddress;
                                             }
-                                            if (bcc2.EmailAddress == "")
+                                            if (bccAddress.EmailAddress == "")
                                             {
-                                                bcc2.EmailAddress = bcc2.DisplayName;
+                                                bccAddress.EmailAddress = bccAddress.DisplayName;
                                             }
-                                            msg.Recipients.Add(bcc2.EmailAddress, bcc2.DisplayName, MapiRecipientType.MAPI_BCC);
+                                            msg.Recipients.Add(bccAddress.EmailAddress, bccAddress.DisplayName, MapiRecipientType.MAPI_BCC);
                                         }
                                     }
                                     catch (System.Exception)
                                     {
                                     }
                                 }
-                                num2++;
+                                bccIndex++;
                             }
                         }
                         catch (System.Exception)
                         {
                         }
                     }
-                    if (mimeentiy[mime_num].To != null)
+                    if (mimeEntities[mime_num].To != null)
                     {
                         try
                         {
-                            AddressList to = mimeentiy[mime_num].To;
+                            AddressList to = mimeEntities[mime_num].To;
                             for (int j = 0; j < to.Count; j++)
                             {
                                 if (to[j] != null)
                                 {
                                     try
                                     {
-                                        MailboxAddress to2 = (MailboxAddress)to[j];
-                                        if (to2 != null)
+                                        MailboxAddress toAddress = (MailboxAddress)to[j];
+                                        if (toAddress != null)
                                         {
-                                            to2.DisplayName = to2.DisplayName.Replace("<", "");
-                                            to2.DisplayName = to2.DisplayName.Replace("\\", "");
-                                            to2.DisplayName = to2.DisplayName.Replace(">", "");
-                                            to2.DisplayName = to2.DisplayName.Trim();
-                                            if (to2.DisplayName == "")
+                                            toAddress.DisplayName = toAddress.DisplayName.Replace("<", "");
+                                            toAddress.DisplayName = toAddress.DisplayName.Replace("\\", "");
+                                            toAddress.DisplayName = toAddress.DisplayName.Replace(">", "");
+                                            toAddress.DisplayName = toAddress.DisplayName.Trim();
+                                            if (toAddress.DisplayName == "")
                                             {
-                                                to2.DisplayName = to2.EmailAddress;
+                                                toAddress.DisplayName = toAddress.EmailAddress;
                                             }
-                                            if (to2.EmailAddress == "")
+                                            if (toAddress.EmailAddress == "")
                                             {
-                                                to2.EmailAddress = to2.DisplayName;
+                                                toAddress.EmailAddress = toAddress.DisplayName;
                                             }
-                                            msg.Recipients.Add(to2.EmailAddress, to2.DisplayName, MapiRecipientType.MAPI_TO);
+                                            msg.Recipients.Add(toAddress.EmailAddress, toAddress.DisplayName, MapiRecipientType.MAPI_TO);
                                         }
                                     }
                                     catch (System.Exception)
@@ -1569,9 +1569,9 @@ namespace ObriDex
                         {
                         }
                     }
-                    if (mimeentiy[mime_num].Subject != null)
+                    if (mimeEntities[mime_num].Subject != null)
                     {
-                        msg.Subject = mimeentiy[mime_num].Subject;
+                        msg.Subject = mimeEntities[mime_num].Subject;
                     }
                 }
                 // The delivery and submit times both come from the main entity's Date header.
@@ -1581,7 +1581,7 @@ namespace ObriDex
         }
 
         /// <summary>
-        /// Returns null, not an empty list, for null input. In GerMIME the foreach over it then
+        /// Returns null, not an empty list, for null input. In WriteMime the foreach over it then
         /// throws and is caught, so no Received headers are written.
         /// </summary>
         private List<string> getFromArray(object data)
@@ -1603,68 +1603,67 @@ namespace ObriDex
         /// Writes a multipart/mixed MIME file to mime_path from the Notes fields and returns that
         /// path. The path comes back the same whether or not the write succeeded.
         /// </summary>
-        private string GerMIME(string mime_path, string headers, string body, string content_type, string attachm_strPath, string mail_from, string mail_to, string mail_cc, string mail_bcc, string mail_date, string mail_title, object m_objReceived)
+        private string WriteMime(string mime_path, string headers, string body, string content_type, string attachm_strPath, string mail_from, string mail_to, string mail_cc, string mail_bcc, string mail_date, string mail_title, object received)
         {
             string attfilename = "";
             try
             {
-                Mime Mimeview = new Mime();
-                MimeEntity mime_bodypart = Mimeview.MainEntity;
-                mime_bodypart.To = new AddressList();
+                Mime mimeMessage = new Mime();
+                MimeEntity mainEntity = mimeMessage.MainEntity;
+                mainEntity.To = new AddressList();
                 if (mail_to != "")
                 {
                     try
                     {
-                        string[] RecipientArray = mail_to.Split(new char[] { ';' });
-                        foreach (string oneRecipientEmail in RecipientArray)
+                        string[] recipients = mail_to.Split(new char[] { ';' });
+                        foreach (string recipient in recipients)
                         {
-                            if (oneRecipientEmail != "")
+                            if (recipient != "")
                             {
-                                string[] humanName = Regex.Split(oneRecipientEmail, " <");
-                                int humanname_len = 0;
-                                string displayneme2 = "";
-                                string displaymail = "";
-                                humanname_len = humanName.Length;
+                                string[] parts = Regex.Split(recipient, " <");
+                                int partCount = 0;
+                                string displayName = "";
+                                string address = "";
+                                partCount = parts.Length;
                                 // With no " <" in it, the whole entry goes to MailboxAddress to
                                 // parse. An empty display name then takes the address.
-                                if (humanname_len == 1)
+                                if (partCount == 1)
                                 {
-                                    MailboxAddress region1_2 = new MailboxAddress(oneRecipientEmail);
-                                    if (region1_2.DisplayName == "")
+                                    MailboxAddress mailbox = new MailboxAddress(recipient);
+                                    if (mailbox.DisplayName == "")
                                     {
-                                        region1_2.DisplayName = region1_2.EmailAddress;
+                                        mailbox.DisplayName = mailbox.EmailAddress;
                                     }
-                                    mime_bodypart.To.Add(region1_2);
+                                    mainEntity.To.Add(mailbox);
                                 }
                                 else
                                 {
-                                    if (humanname_len > 1)
+                                    if (partCount > 1)
                                     {
-                                        displayneme2 = humanName[0];
-                                        displayneme2 = displayneme2.Replace("<", "");
-                                        displayneme2 = displayneme2.Replace("\\", "");
-                                        displayneme2 = displayneme2.Replace(">", "");
-                                        displayneme2 = displayneme2.Replace("\"", "");
-                                        displayneme2 = displayneme2.Trim();
-                                        displaymail = humanName[1];
-                                        var de = displaymail.Replace("'", "").Replace(">", "");
-                                        displaymail = de;
+                                        displayName = parts[0];
+                                        displayName = displayName.Replace("<", "");
+                                        displayName = displayName.Replace("\\", "");
+                                        displayName = displayName.Replace(">", "");
+                                        displayName = displayName.Replace("\"", "");
+                                        displayName = displayName.Trim();
+                                        address = parts[1];
+                                        address = address.Replace("'", "").Replace(">", "");
                                     }
                                     // When the name and address are the same text, the
                                     // single-argument form is used so the address is parsed from
                                     // it.
-                                    if (displayneme2 == displaymail)
+                                    if (displayName == address)
                                     {
-                                        MailboxAddress ma1 = new MailboxAddress(displayneme2);
-                                        if (ma1.DisplayName == "")
+                                        MailboxAddress mailbox = new MailboxAddress(displayName);
+                                        if (mailbox.DisplayName == "")
                                         {
-                                            ma1.DisplayName = ma1.EmailAddress;
+                                            mailbox.DisplayName = mailbox.EmailAddress;
                                         }
-                                        mime_bodypart.To.Add(ma1);
+                                        mainEntity.To.Add(mailbox);
                                     }
                                     else
                                     {
-                                        mime_bodypart.To.Add(new MailboxAddress(displayneme2, displaymail));
+                                        mainEntity.To.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
                             }
@@ -1675,56 +1674,55 @@ namespace ObriDex
                     }
                 }
 
-                mime_bodypart.Cc = new AddressList();
+                mainEntity.Cc = new AddressList();
                 if (mail_cc != "")
                 {
                     try
                     {
-                        string[] RecipientArray2 = mail_cc.Split(new char[] { ';' });
-                        foreach (string oneRecipientEmail2 in RecipientArray2)
+                        string[] recipients = mail_cc.Split(new char[] { ';' });
+                        foreach (string recipient in recipients)
                         {
-                            if (oneRecipientEmail2 != "")
+                            if (recipient != "")
                             {
-                                string[] humanName2 = Regex.Split(oneRecipientEmail2, " <");
-                                int humanname_len2 = 0;
-                                string displayneme3 = "";
-                                string displaymail2 = "";
-                                humanname_len2 = humanName2.Length;
-                                if (humanname_len2 == 1)
+                                string[] parts = Regex.Split(recipient, " <");
+                                int partCount = 0;
+                                string displayName = "";
+                                string address = "";
+                                partCount = parts.Length;
+                                if (partCount == 1)
                                 {
-                                    MailboxAddress region2_2 = new MailboxAddress(oneRecipientEmail2);
-                                    if (region2_2.DisplayName == "")
+                                    MailboxAddress mailbox = new MailboxAddress(recipient);
+                                    if (mailbox.DisplayName == "")
                                     {
-                                        region2_2.DisplayName = region2_2.EmailAddress;
+                                        mailbox.DisplayName = mailbox.EmailAddress;
                                     }
-                                    mime_bodypart.Cc.Add(region2_2);
+                                    mainEntity.Cc.Add(mailbox);
                                 }
                                 else
                                 {
-                                    if (humanname_len2 > 1)
+                                    if (partCount > 1)
                                     {
-                                        displayneme3 = humanName2[0];
-                                        displayneme3 = displayneme3.Replace("<", "");
-                                        displayneme3 = displayneme3.Replace("\\", "");
-                                        displayneme3 = displayneme3.Replace(">", "");
-                                        displayneme3 = displayneme3.Replace("\"", "");
-                                        displayneme3 = displayneme3.Trim();
-                                        displaymail2 = humanName2[1];
-                                        var de = displaymail2.Replace("'", "").Replace(">", "");
-                                        displaymail2 = de;
+                                        displayName = parts[0];
+                                        displayName = displayName.Replace("<", "");
+                                        displayName = displayName.Replace("\\", "");
+                                        displayName = displayName.Replace(">", "");
+                                        displayName = displayName.Replace("\"", "");
+                                        displayName = displayName.Trim();
+                                        address = parts[1];
+                                        address = address.Replace("'", "").Replace(">", "");
                                     }
-                                    if (displayneme3 == displaymail2)
+                                    if (displayName == address)
                                     {
-                                        MailboxAddress ma2 = new MailboxAddress(displayneme3);
-                                        if (ma2.DisplayName == "")
+                                        MailboxAddress mailbox = new MailboxAddress(displayName);
+                                        if (mailbox.DisplayName == "")
                                         {
-                                            ma2.DisplayName = ma2.EmailAddress;
+                                            mailbox.DisplayName = mailbox.EmailAddress;
                                         }
-                                        mime_bodypart.Cc.Add(ma2);
+                                        mainEntity.Cc.Add(mailbox);
                                     }
                                     else
                                     {
-                                        mime_bodypart.Cc.Add(new MailboxAddress(displayneme3, displaymail2));
+                                        mainEntity.Cc.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
                             }
@@ -1734,56 +1732,55 @@ namespace ObriDex
                     {
                     }
                 }
-                mime_bodypart.Bcc = new AddressList();
+                mainEntity.Bcc = new AddressList();
                 if (mail_bcc != "")
                 {
                     try
                     {
-                        string[] RecipientArray3 = mail_bcc.Split(new char[] { ';' });
-                        foreach (string oneRecipientEmail3 in RecipientArray3)
+                        string[] recipients = mail_bcc.Split(new char[] { ';' });
+                        foreach (string recipient in recipients)
                         {
-                            if (oneRecipientEmail3 != "")
+                            if (recipient != "")
                             {
-                                string[] humanName3 = Regex.Split(oneRecipientEmail3, " <");
-                                int humanname_len3 = 0;
-                                string displayneme4 = "";
-                                string displaymail3 = "";
-                                humanname_len3 = humanName3.Length;
-                                if (humanname_len3 == 1)
+                                string[] parts = Regex.Split(recipient, " <");
+                                int partCount = 0;
+                                string displayName = "";
+                                string address = "";
+                                partCount = parts.Length;
+                                if (partCount == 1)
                                 {
-                                    MailboxAddress region3_2 = new MailboxAddress(oneRecipientEmail3);
-                                    if (region3_2.DisplayName == "")
+                                    MailboxAddress mailbox = new MailboxAddress(recipient);
+                                    if (mailbox.DisplayName == "")
                                     {
-                                        region3_2.DisplayName = region3_2.EmailAddress;
+                                        mailbox.DisplayName = mailbox.EmailAddress;
                                     }
-                                    mime_bodypart.Bcc.Add(region3_2);
+                                    mainEntity.Bcc.Add(mailbox);
                                 }
                                 else
                                 {
-                                    if (humanname_len3 > 1)
+                                    if (partCount > 1)
                                     {
-                                        displayneme4 = humanName3[0];
-                                        displayneme4 = displayneme4.Replace("<", "");
-                                        displayneme4 = displayneme4.Replace("\\", "");
-                                        displayneme4 = displayneme4.Replace(">", "");
-                                        displayneme4 = displayneme4.Replace("\"", "");
-                                        displayneme4 = displayneme4.Trim();
-                                        displaymail3 = humanName3[1];
-                                        var de = displaymail3.Replace("'", "").Replace(">", "");
-                                        displaymail3 = de;
+                                        displayName = parts[0];
+                                        displayName = displayName.Replace("<", "");
+                                        displayName = displayName.Replace("\\", "");
+                                        displayName = displayName.Replace(">", "");
+                                        displayName = displayName.Replace("\"", "");
+                                        displayName = displayName.Trim();
+                                        address = parts[1];
+                                        address = address.Replace("'", "").Replace(">", "");
                                     }
-                                    if (displayneme4 == displaymail3)
+                                    if (displayName == address)
                                     {
-                                        MailboxAddress ma3 = new MailboxAddress(displayneme4);
-                                        if (ma3.DisplayName == "")
+                                        MailboxAddress mailbox = new MailboxAddress(displayName);
+                                        if (mailbox.DisplayName == "")
                                         {
-                                            ma3.DisplayName = ma3.EmailAddress;
+                                            mailbox.DisplayName = mailbox.EmailAddress;
                                         }
-                                        mime_bodypart.Bcc.Add(ma3);
+                                        mainEntity.Bcc.Add(mailbox);
                                     }
                                     else
                                     {
-                                        mime_bodypart.Bcc.Add(new MailboxAddress(displayneme4, displaymail3));
+                                        mainEntity.Bcc.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
                             }
@@ -1798,39 +1795,38 @@ namespace ObriDex
                 {
                     try
                     {
-                        mime_bodypart.From = new AddressList();
-                        string[] RecipientArray4 = mail_from.Split(new char[] { ';' });
-                        foreach (string oneRecipientEmail4 in RecipientArray4)
+                        mainEntity.From = new AddressList();
+                        string[] recipients = mail_from.Split(new char[] { ';' });
+                        foreach (string recipient in recipients)
                         {
-                            if (oneRecipientEmail4 != "")
+                            if (recipient != "")
                             {
-                                string[] humanName4 = Regex.Split(oneRecipientEmail4, " <");
-                                int humanname_len4 = 0;
-                                humanname_len4 = humanName4.Length;
-                                if (humanname_len4 == 1)
+                                string[] parts = Regex.Split(recipient, " <");
+                                int partCount = 0;
+                                partCount = parts.Length;
+                                if (partCount == 1)
                                 {
                                     // A sender given only as an address uses it as both the
                                     // display name and the address.
-                                    mime_bodypart.From.Add(new MailboxAddress(oneRecipientEmail4, oneRecipientEmail4));
+                                    mainEntity.From.Add(new MailboxAddress(recipient, recipient));
                                 }
-                                else if (humanname_len4 > 1)
+                                else if (partCount > 1)
                                 {
-                                    string displayneme5 = humanName4[0];
-                                    displayneme5 = displayneme5.Replace("<", "");
-                                    displayneme5 = displayneme5.Replace("\\", "");
-                                    displayneme5 = displayneme5.Replace(">", "");
-                                    displayneme5 = displayneme5.Replace("\"", "");
-                                    displayneme5 = displayneme5.Trim();
-                                    string displaymail4 = humanName4[1];
-                                    var de = displaymail4.Replace("'", "").Replace(">", "");
-                                    displaymail4 = de;
-                                    if (displayneme5 == displaymail4)
+                                    string displayName = parts[0];
+                                    displayName = displayName.Replace("<", "");
+                                    displayName = displayName.Replace("\\", "");
+                                    displayName = displayName.Replace(">", "");
+                                    displayName = displayName.Replace("\"", "");
+                                    displayName = displayName.Trim();
+                                    string address = parts[1];
+                                    address = address.Replace("'", "").Replace(">", "");
+                                    if (displayName == address)
                                     {
-                                        mime_bodypart.From.Add(new MailboxAddress(displayneme5, displayneme5));
+                                        mainEntity.From.Add(new MailboxAddress(displayName, displayName));
                                     }
                                     else
                                     {
-                                        mime_bodypart.From.Add(new MailboxAddress(displayneme5, displaymail4));
+                                        mainEntity.From.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
                             }
@@ -1845,7 +1841,7 @@ namespace ObriDex
                     try
                     {
                         // An unparseable date leaves the header at its default.
-                        mime_bodypart.Date = DateTime.Parse(mail_date);
+                        mainEntity.Date = DateTime.Parse(mail_date);
                     }
                     catch
                     {
@@ -1853,10 +1849,10 @@ namespace ObriDex
                 }
                 try
                 {
-                    List<string> array5 = this.getFromArray(m_objReceived);
-                    foreach (string item in array5)
+                    List<string> receivedLines = this.getFromArray(received);
+                    foreach (string item in receivedLines)
                     {
-                        mime_bodypart.Header.Add("Received", item);
+                        mainEntity.Header.Add("Received", item);
                     }
                 }
                 catch
@@ -1864,64 +1860,64 @@ namespace ObriDex
                 }
                 if (mail_title != null)
                 {
-                    mime_bodypart.Subject = mail_title;
+                    mainEntity.Subject = mail_title;
                 }
                 try
                 {
                     // Attachment parts are added first and the body part last, so the body is
                     // always the final child entity.
-                    mime_bodypart.ContentType = MediaType_enum.Multipart_mixed;
+                    mainEntity.ContentType = MediaType_enum.Multipart_mixed;
                     if (attachm_strPath != "")
                     {
-                        string[] RecipientArray5 = Regex.Split(attachm_strPath, ";");
-                        foreach (string str7 in RecipientArray5)
+                        string[] attachmentPaths = Regex.Split(attachm_strPath, ";");
+                        foreach (string attachmentPath in attachmentPaths)
                         {
-                            if (str7 != "")
+                            if (attachmentPath != "")
                             {
-                                attfilename = Path.GetFileName(str7);
-                                MimeEntity thia2 = mime_bodypart.ChildEntities.Add();
-                                thia2.ContentType = MediaType_enum.Application_octet_stream;
+                                attfilename = Path.GetFileName(attachmentPath);
+                                MimeEntity attachmentEntity = mainEntity.ChildEntities.Add();
+                                attachmentEntity.ContentType = MediaType_enum.Application_octet_stream;
                                 // The content type is chosen by a substring of the whole path, and
                                 // the first match wins. ".jpg" gives a generic image type, while
                                 // only the literal "image.png" counts as an inline PNG. Everything
                                 // else is an octet-stream attachment.
-                                if (str7.ToLower().Contains(".jpg"))
+                                if (attachmentPath.ToLower().Contains(".jpg"))
                                 {
-                                    thia2.ContentType = MediaType_enum.Image;
-                                    thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                    attachmentEntity.ContentType = MediaType_enum.Image;
+                                    attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
                                 else
                                 {
-                                    if (str7.ToLower().Contains("image.png"))
+                                    if (attachmentPath.ToLower().Contains("image.png"))
                                     {
-                                        thia2.ContentType = MediaType_enum.Image;
-                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                        attachmentEntity.ContentType = MediaType_enum.Image;
+                                        attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                     }
-                                    else if (str7.ToLower().Contains(".jpeg"))
+                                    else if (attachmentPath.ToLower().Contains(".jpeg"))
                                     {
-                                        thia2.ContentType = MediaType_enum.Image_jpeg;
-                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                        attachmentEntity.ContentType = MediaType_enum.Image_jpeg;
+                                        attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                     }
-                                    else if (str7.ToLower().Contains(".gif"))
+                                    else if (attachmentPath.ToLower().Contains(".gif"))
                                     {
-                                        thia2.ContentType = MediaType_enum.Image_gif;
-                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                        attachmentEntity.ContentType = MediaType_enum.Image_gif;
+                                        attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                     }
-                                    else if (str7.ToLower().Contains(".tiff"))
+                                    else if (attachmentPath.ToLower().Contains(".tiff"))
                                     {
-                                        thia2.ContentType = MediaType_enum.Image_tiff;
-                                        thia2.ContentDisposition = ContentDisposition_enum.Inline;
+                                        attachmentEntity.ContentType = MediaType_enum.Image_tiff;
+                                        attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                     }
                                     else
                                     {
-                                        thia2.ContentDisposition = ContentDisposition_enum.Attachment;
+                                        attachmentEntity.ContentDisposition = ContentDisposition_enum.Attachment;
                                     }
                                 }
-                                thia2.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
-                                thia2.ContentDisposition_FileName = attfilename;
+                                attachmentEntity.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
+                                attachmentEntity.ContentDisposition_FileName = attfilename;
                                 // Reads the extracted file from disk. The path must still exist
                                 // when this call runs.
-                                thia2.DataFromFile(str7);
+                                attachmentEntity.DataFromFile(attachmentPath);
                             }
                         }
                     }
@@ -1931,28 +1927,28 @@ namespace ObriDex
                 }
                 try
                 {
-                    MimeEntity test = mime_bodypart.ChildEntities.Add();
+                    MimeEntity bodyEntity = mainEntity.ChildEntities.Add();
                     // Only "text" and "html" set a body type. Any other value leaves the added
                     // part empty.
                     if (content_type == "text")
                     {
-                        test.ContentType = MediaType_enum.Text_plain;
-                        test.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
-                        test.ContentDisposition = ContentDisposition_enum.Inline;
-                        test.DataText = body;
+                        bodyEntity.ContentType = MediaType_enum.Text_plain;
+                        bodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        bodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
+                        bodyEntity.DataText = body;
                     }
                     else if (content_type == "html")
                     {
-                        test.ContentType = MediaType_enum.Text_html;
-                        test.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
-                        test.ContentDisposition = ContentDisposition_enum.Inline;
-                        test.DataText = body;
+                        bodyEntity.ContentType = MediaType_enum.Text_html;
+                        bodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        bodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
+                        bodyEntity.DataText = body;
                     }
                 }
                 catch
                 {
                 }
-                Mimeview.ToFile(mime_path);
+                mimeMessage.ToFile(mime_path);
             }
             catch
             {
@@ -2223,7 +2219,7 @@ namespace ObriDex
                                             attachments.Add(attachment);
                                             var embed = doc.GetAttachment(attach_fn[0].ToString());
                                             embed.ExtractFile(attachmentPath);
-                                            // Joined with ';' because GerMIME splits the
+                                            // Joined with ';' because WriteMime splits the
                                             // attachment list on ';'. A path containing ';' would
                                             // be split apart.
                                             strAttachment1 = strAttachment1 + attachmentPath + ";";
@@ -2265,11 +2261,11 @@ namespace ObriDex
                         // to tempPath + "A2O.tmp", so this file must be parsed before CreateItem
                         // runs.
                         string tempMimeFile = this.tempPath + "A2O.tmp";
-                        this.GerMIME(tempMimeFile, str, base64htmlstr, text, strAttachment1, strFrom, strSendTo, strCopyTo, strBlindCopyTo, strDate, subject, received);
+                        this.WriteMime(tempMimeFile, str, base64htmlstr, text, strAttachment1, strFrom, strSendTo, strCopyTo, strBlindCopyTo, strDate, subject, received);
                         MapiMessage mssg = new MapiMessage();
                         try
                         {
-                            // If GerMIME failed to write, this parses whatever the file holds from
+                            // If WriteMime failed to write, this parses whatever the file holds from
                             // the previous row, or throws if the file does not exist yet.
                             Mime tempmime = Mime.Parse(tempMimeFile);
                             MimeEntity[] mimeentiy = tempmime.MimeEntities;
