@@ -470,8 +470,8 @@ namespace ObriDex
                     this.SERVICE_EWS.Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx");
                     try
                     {
-                        FolderView view1 = new FolderView(int.MaxValue);
-                        this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view1);
+                        FolderView view = new FolderView(int.MaxValue);
+                        this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view);
                         this.loggedIn = true;
                     }
                     catch (System.Exception ex2)
@@ -482,15 +482,15 @@ namespace ObriDex
                 }
                 if (this.SERVER == "Exchange")
                 {
-                    var versionvs = this.SwitchExchangeVersion(this.exchangeVersion);
-                    this.SERVICE_EWS = new ExchangeService(versionvs);
+                    var version = this.SwitchExchangeVersion(this.exchangeVersion);
+                    this.SERVICE_EWS = new ExchangeService(version);
                     this.SERVICE_EWS.UseDefaultCredentials = false;
                     this.SERVICE_EWS.Credentials = new WebCredentials(strUserName, strPassword);
                     this.SERVICE_EWS.Url = new Uri("https://" + ExchangeUrl + ".outlook.com/EWS/Exchange.asmx");
                     try
                     {
-                        FolderView view1 = new FolderView(int.MaxValue);
-                        this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view1);
+                        FolderView view = new FolderView(int.MaxValue);
+                        this.SERVICE_EWS.FindFolders(WellKnownFolderName.MsgFolderRoot, view);
                         this.loggedIn = true;
                     }
                     catch (System.Exception ex2)
@@ -1963,8 +1963,8 @@ namespace ObriDex
         /// </summary>
         private void item_convertDomino(string path)
         {
-            string str = "";
-            string text = "html";
+            string mimeHeaders = "";
+            string contentType = "html";
             try
             {
                 if (this.database != null)
@@ -2014,14 +2014,14 @@ namespace ObriDex
                             if (entry2 != null)
                             {
                                 NotesDocument doc2 = entry2.Document;
-                                NotesItem objBodySave = doc2.GetFirstItem("Body");
+                                NotesItem bodyItem = doc2.GetFirstItem("Body");
                                 string emailbody = "";
-                                if (objBodySave != null)
+                                if (bodyItem != null)
                                 {
-                                    Domino.NotesMIMEEntity item_mime = objBodySave.GetMIMEEntity();
+                                    Domino.NotesMIMEEntity item_mime = bodyItem.GetMIMEEntity();
                                     if (item_mime != null)
                                     {
-                                        str = item_mime.Headers.ToString();
+                                        mimeHeaders = item_mime.Headers.ToString();
                                         if (item_mime.ContentType.ToLower().ToString() == "multipart")
                                         {
                                             Domino.NotesMIMEEntity nextEntity = null;
@@ -2114,7 +2114,7 @@ namespace ObriDex
                                             }
                                             if (emailbody == null)
                                             {
-                                                emailbody = objBodySave.Text;
+                                                emailbody = bodyItem.Text;
                                             }
                                         }
                                     }
@@ -2123,7 +2123,7 @@ namespace ObriDex
                                         try
                                         {
                                             // A body without MIME falls back to the item's text.
-                                            emailmsgbody = objBodySave.Text;
+                                            emailmsgbody = bodyItem.Text;
                                         }
                                         catch
                                         {
@@ -2157,7 +2157,7 @@ namespace ObriDex
                         string strCopyTo = "";
                         string strBlindCopyTo = "";
                         string strDate = "";
-                        string strAttachment1 = "";
+                        string strAttachmentPaths = "";
                         object received = null;
                         if (entry != null)
                         {
@@ -2185,9 +2185,9 @@ namespace ObriDex
                                     // gives Ann Lee. Anything from a '<' on is then cut off.
                                     if (strFrom.Contains("\"</"))
                                     {
-                                        Regex match = new Regex(".*\"(.*)\"");
-                                        Match parent_match = match.Match(strFrom);
-                                        strFrom = parent_match.Groups[1].ToString();
+                                        Regex quotedNamePattern = new Regex(".*\"(.*)\"");
+                                        Match match = quotedNamePattern.Match(strFrom);
+                                        strFrom = match.Groups[1].ToString();
                                         if (strFrom.Contains("<"))
                                         {
                                             string[] strFrom_array = Regex.Split(strFrom, "<");
@@ -2198,7 +2198,7 @@ namespace ObriDex
                                 catch
                                 {
                                 }
-                                strAttachment1 = "";
+                                strAttachmentPaths = "";
                                 // Reset per row, so attachments never carry over between messages.
                                 attachments = new List<AttachmentList>();
                                 if (doc.HasEmbedded)
@@ -2222,7 +2222,7 @@ namespace ObriDex
                                             // Joined with ';' because WriteMime splits the
                                             // attachment list on ';'. A path containing ';' would
                                             // be split apart.
-                                            strAttachment1 = strAttachment1 + attachmentPath + ";";
+                                            strAttachmentPaths = strAttachmentPaths + attachmentPath + ";";
                                         }
                                     }
                                 }
@@ -2236,7 +2236,7 @@ namespace ObriDex
                         // becomes the body.
                         if (base64htmlstr.Length > 0)
                         {
-                            text = "html";
+                            contentType = "html";
                             base64htmlstr = base64htmlstr.Replace("☆", "");
                             base64htmlstr = base64htmlstr.Replace("♦", "");
                             base64htmlstr = base64htmlstr.Replace("<html>", "");
@@ -2254,22 +2254,22 @@ namespace ObriDex
                         }
                         else
                         {
-                            text = "text";
+                            contentType = "text";
                             base64htmlstr = base64str;
                         }
                         // The same file name is reused for every row. NSF_TO_EXCHAGE also writes
                         // to tempPath + "A2O.tmp", so this file must be parsed before CreateItem
                         // runs.
                         string tempMimeFile = this.tempPath + "A2O.tmp";
-                        this.WriteMime(tempMimeFile, str, base64htmlstr, text, strAttachment1, strFrom, strSendTo, strCopyTo, strBlindCopyTo, strDate, subject, received);
+                        this.WriteMime(tempMimeFile, mimeHeaders, base64htmlstr, contentType, strAttachmentPaths, strFrom, strSendTo, strCopyTo, strBlindCopyTo, strDate, subject, received);
                         MapiMessage mssg = new MapiMessage();
                         try
                         {
                             // If WriteMime failed to write, this parses whatever the file holds from
                             // the previous row, or throws if the file does not exist yet.
                             Mime tempmime = Mime.Parse(tempMimeFile);
-                            MimeEntity[] mimeentiy = tempmime.MimeEntities;
-                            if (mimeentiy != null)
+                            MimeEntity[] mimeEntities = tempmime.MimeEntities;
+                            if (mimeEntities != null)
                             {
                                 try
                                 {
@@ -2281,9 +2281,9 @@ namespace ObriDex
                                 catch
                                 {
                                 }
-                                int num2 = tempmime.Attachments.Length;
+                                int attachmentCount = tempmime.Attachments.Length;
                                 int i = 0;
-                                while (i < num2)
+                                while (i < attachmentCount)
                                 {
                                     if (tempmime.Attachments[i].ContentDisposition_FileName != null)
                                     {
@@ -2330,16 +2330,15 @@ namespace ObriDex
                                     }
                                     else
                                     {
-                                        int num3 = tempmime.MimeEntities.Length;
-                                        if (num3 > 0)
+                                        int entityCount = tempmime.MimeEntities.Length;
+                                        if (entityCount > 0)
                                         {
-                                            for (int mime_num = 0; mime_num < num3; mime_num++)
+                                            for (int mime_num = 0; mime_num < entityCount; mime_num++)
                                             {
                                                 MimeEntity mime = tempmime.MimeEntities[mime_num];
                                                 if (mime.Data != null)
                                                 {
-                                                    byte[] meb = mime.Data;
-                                                    mssg.SetBodyContent(byteArrayToString(meb), BodyContentType.PlainText);
+                                                    mssg.SetBodyContent(byteArrayToString(mime.Data), BodyContentType.PlainText);
                                                 }
                                             }
                                         }
@@ -2386,9 +2385,9 @@ namespace ObriDex
         /// StreamReader defaults to UTF-8 and switches encoding only when a byte-order mark is
         /// present.
         /// </summary>
-        private static string byteArrayToString(byte[] tmpbyte)
+        private static string byteArrayToString(byte[] bytes)
         {
-            using (MemoryStream memstream = new MemoryStream(tmpbyte))
+            using (MemoryStream memstream = new MemoryStream(bytes))
             {
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(memstream))
                 {
@@ -2402,25 +2401,25 @@ namespace ObriDex
         /// prefixes are removed so the path matches the tree. The stripped path names the target
         /// folder, and foldername is used as the Notes view name.
         /// </summary>
-        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        private void exportWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             try
             {
-                foreach (FolderList item in this.NSFFolderList)
+                foreach (FolderList folder in this.NSFFolderList)
                 {
                     if (this.stopflag == 1)
                     {
                         break;
                     }
-                    string str = item.folderpath;
-                    str = str.Replace("[Drafts]/", "");
-                    str = str.Replace("[Trash]/", "");
-                    str = str.Replace("Inbox\\", "");
-                    TreeNode objTreeNode = this.GetNodeFromPath(this.treeView.Nodes, str);
+                    string folderPath = folder.folderpath;
+                    folderPath = folderPath.Replace("[Drafts]/", "");
+                    folderPath = folderPath.Replace("[Trash]/", "");
+                    folderPath = folderPath.Replace("Inbox\\", "");
+                    TreeNode objTreeNode = this.GetNodeFromPath(this.treeView.Nodes, folderPath);
                     if (objTreeNode != null && objTreeNode.Checked)
                     {
-                        this.Target_Path = str;
-                        this.Export_Data(item.foldername);
+                        this.Target_Path = folderPath;
+                        this.Export_Data(folder.foldername);
                     }
                 }
             }
@@ -2444,9 +2443,9 @@ namespace ObriDex
         /// Walks or builds pathToFolder, split on '\', under MsgFolderRoot and returns the last
         /// folder. Returns null when binding the root fails.
         /// </summary>
-        private Folder GetOrCreateFolder(string pathToFolder, string p2)
+        private Folder GetOrCreateFolder(string pathToFolder, string folderClass)
         {
-            Folder folderInProperty;
+            Folder result;
             try
             {
                 string[] pathToFolderParts = pathToFolder.Split(new char[]
@@ -2455,93 +2454,92 @@ namespace ObriDex
                 });
                 // The listed names are mapped and an IPF.* class string is kept. Any other value
                 // becomes IPF.Note.
-                if (p2 == "HOME_EMAIL" || p2 == "MAIL")
+                if (folderClass == "HOME_EMAIL" || folderClass == "MAIL")
                 {
-                    p2 = "IPF.Note";
+                    folderClass = "IPF.Note";
                 }
-                else if (p2 == "HOME_APPT" || p2 == "Calendar")
+                else if (folderClass == "HOME_APPT" || folderClass == "Calendar")
                 {
-                    p2 = "IPF.Appointment";
+                    folderClass = "IPF.Appointment";
                 }
-                else if (p2 == "HOME_CONTACT" || p2 == "Contact")
+                else if (folderClass == "HOME_CONTACT" || folderClass == "Contact")
                 {
-                    p2 = "IPF.Contact";
+                    folderClass = "IPF.Contact";
                 }
-                else if (p2 == "HOME_TASK" || p2 == "Tasks")
+                else if (folderClass == "HOME_TASK" || folderClass == "Tasks")
                 {
-                    p2 = "IPF.Task";
+                    folderClass = "IPF.Task";
                 }
-                else if (p2 == "HOME_NOTE" || p2 == "Note")
+                else if (folderClass == "HOME_NOTE" || folderClass == "Note")
                 {
-                    p2 = "IPF.StickyNote";
+                    folderClass = "IPF.StickyNote";
                 }
-                else if (!p2.StartsWith("IPF."))
+                else if (!folderClass.StartsWith("IPF."))
                 {
-                    p2 = "IPF.Note";
+                    folderClass = "IPF.Note";
                 }
-                Folder ToReturn = Folder.Bind(this.SERVICE_EWS, WellKnownFolderName.MsgFolderRoot);
-                string[] array = pathToFolderParts;
-                for (int i = 0; i < array.Length; i++)
+                Folder currentFolder = Folder.Bind(this.SERVICE_EWS, WellKnownFolderName.MsgFolderRoot);
+                for (int i = 0; i < pathToFolderParts.Length; i++)
                 {
-                    string part = array[i];
+                    string part = pathToFolderParts[i];
                     if (!string.IsNullOrEmpty(part) && this.SERVICE_EWS != null)
                     {
                         try
                         {
                             // Only direct children of the current folder are searched. The names
                             // must match exactly, including case.
-                            FindFoldersResults wellKnownFolders = this.SERVICE_EWS.FindFolders(ToReturn.Id, new FolderView(int.MaxValue));
-                            bool find = false;
-                            foreach (Folder wellKnownFolder in wellKnownFolders)
+                            FindFoldersResults childFolders = this.SERVICE_EWS.FindFolders(currentFolder.Id, new FolderView(int.MaxValue));
+                            bool found = false;
+                            foreach (Folder childFolder in childFolders)
                             {
                                 // There is no break, so when two children share a name, the last
                                 // one listed wins.
-                                if (wellKnownFolder.DisplayName == part)
+                                if (childFolder.DisplayName == part)
                                 {
-                                    find = true;
-                                    ToReturn = wellKnownFolder;
+                                    found = true;
+                                    currentFolder = childFolder;
                                 }
                             }
-                            if (!find)
+                            if (!found)
                             {
-                                if (p2 == "")
+                                if (folderClass == "")
                                 {
                                     if (part == "MAIL")
                                     {
-                                        p2 = "IPF.Note";
+                                        folderClass = "IPF.Note";
                                     }
                                     else if (part == "Calendar")
                                     {
-                                        p2 = "IPF.Appointment";
+                                        folderClass = "IPF.Appointment";
                                     }
                                     else if (part == "Contact")
                                     {
-                                        p2 = "IPF.Contact";
+                                        folderClass = "IPF.Contact";
                                     }
                                     else if (part == "Meetings & Appointments")
                                     {
-                                        p2 = "IPF.Appointment";
+                                        folderClass = "IPF.Appointment";
                                     }
                                     else if (part == "Tasks")
                                     {
-                                        p2 = "IPF.Task";
+                                        folderClass = "IPF.Task";
                                     }
                                     else if (part == "Note")
                                     {
-                                        p2 = "IPF.StickyNote";
+                                        folderClass = "IPF.StickyNote";
                                     }
                                     else
                                     {
-                                        p2 = "IPF.Note";
+                                        folderClass = "IPF.Note";
                                     }
                                 }
                                 // A missing level is created with the mapped class under the
                                 // current folder and becomes the parent of the next level.
                                 Folder folder = new Folder(this.SERVICE_EWS);
                                 folder.DisplayName = part;
-                                folder.FolderClass = p2;
-                                folder.Save(ToReturn.Id);
-                                ToReturn = folder;
+                                folder.FolderClass = folderClass;
+                                folder.Save(currentFolder.Id);
+                                currentFolder = folder;
                             }
                         }
                         catch (System.Exception ex)
@@ -2552,14 +2550,14 @@ namespace ObriDex
                         }
                     }
                 }
-                folderInProperty = ToReturn;
+                result = currentFolder;
             }
             catch (System.Exception ex2)
             {
                 MessageBox.Show(ex2.Message);
-                folderInProperty = null;
+                result = null;
             }
-            return folderInProperty;
+            return result;
         }
 
         /// <summary>
@@ -2567,12 +2565,12 @@ namespace ObriDex
         /// errors and returns null, and CreateItem then skips every item until a later call
         /// succeeds.
         /// </summary>
-        private Folder CreateFolder(string pathToFolder, string Message_class)
+        private Folder CreateFolder(string pathToFolder, string folderClass)
         {
             Folder f = null;
             try
             {
-                f = this.GetOrCreateFolder(pathToFolder, Message_class);
+                f = this.GetOrCreateFolder(pathToFolder, folderClass);
                 this.TargetFolder = f;
                 return f;
             }
@@ -2651,27 +2649,27 @@ namespace ObriDex
         {
             try
             {
-                string strInput = this.tempPath + "A2O.tmp";
-                item.Save(strInput, Aspose.Email.SaveOptions.DefaultEml);
+                string emlPath = this.tempPath + "A2O.tmp";
+                item.Save(emlPath, Aspose.Email.SaveOptions.DefaultEml);
                 EmailMessage email = new EmailMessage(this.SERVICE_EWS);
-                using (FileStream fs = new FileStream(strInput, FileMode.Open, FileAccess.Read))
+                using (FileStream fs = new FileStream(emlPath, FileMode.Open, FileAccess.Read))
                 {
-                    byte[] Serverb = new byte[fs.Length];
-                    int iFileLen = (int)fs.Length;
-                    int i = 0;
+                    byte[] mimeBytes = new byte[fs.Length];
+                    int remaining = (int)fs.Length;
+                    int offset = 0;
                     // FileStream.Read may return fewer bytes than asked, so the read loops until
                     // the buffer is full or the stream ends.
-                    while (iFileLen > 0)
+                    while (remaining > 0)
                     {
-                        int j = fs.Read(Serverb, i, iFileLen);
-                        if (j == 0)
+                        int bytesRead = fs.Read(mimeBytes, offset, remaining);
+                        if (bytesRead == 0)
                         {
                             break;
                         }
-                        i += j;
-                        iFileLen -= j;
+                        offset += bytesRead;
+                        remaining -= bytesRead;
                     }
-                    email.MimeContent = new Microsoft.Exchange.WebServices.Data.MimeContent("UTF-8", Serverb);
+                    email.MimeContent = new Microsoft.Exchange.WebServices.Data.MimeContent("UTF-8", mimeBytes);
                 }
                 // Property tag 3591 is 0x0E07, the message flags. A value of 1 marks the item as
                 // read.
@@ -2705,9 +2703,9 @@ namespace ObriDex
                 PhysicalAddressEntry Work = new PhysicalAddressEntry();
                 PhysicalAddressEntry Home = new PhysicalAddressEntry();
                 PhysicalAddressEntry Other = new PhysicalAddressEntry();
-                Microsoft.Exchange.WebServices.Data.EmailAddress m_MainEmailAddress2 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
-                Microsoft.Exchange.WebServices.Data.EmailAddress m_MainEmailAddress3 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
-                Microsoft.Exchange.WebServices.Data.EmailAddress m_MainEmailAddress4 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
+                Microsoft.Exchange.WebServices.Data.EmailAddress emailAddress1 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
+                Microsoft.Exchange.WebServices.Data.EmailAddress emailAddress2 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
+                Microsoft.Exchange.WebServices.Data.EmailAddress emailAddress3 = new Microsoft.Exchange.WebServices.Data.EmailAddress();
                 note = item;
                 string DisplayName = note.NameInfo.DisplayName;
                 if (!string.IsNullOrEmpty(DisplayName))
@@ -2897,13 +2895,13 @@ namespace ObriDex
                     string Email1DisplayName = note.ElectronicAddresses.Email1.DisplayName;
                     if (!string.IsNullOrEmpty(Email1DisplayName))
                     {
-                        m_MainEmailAddress2.Name = Email1DisplayName;
+                        emailAddress1.Name = Email1DisplayName;
                         hasEmail1 = true;
                     }
                     string Email1Address = note.ElectronicAddresses.Email1.EmailAddress;
                     if (!string.IsNullOrEmpty(Email1Address))
                     {
-                        m_MainEmailAddress2.Address = Email1Address;
+                        emailAddress1.Address = Email1Address;
                         hasEmail1 = true;
                     }
 
@@ -2911,13 +2909,13 @@ namespace ObriDex
                     string Email2DisplayName = note.ElectronicAddresses.Email2.DisplayName;
                     if (!string.IsNullOrEmpty(Email2DisplayName))
                     {
-                        m_MainEmailAddress3.Name = Email2DisplayName;
+                        emailAddress2.Name = Email2DisplayName;
                         hasEmail2 = true;
                     }
                     string Email2Address = note.ElectronicAddresses.Email2.EmailAddress;
                     if (!string.IsNullOrEmpty(Email2Address))
                     {
-                        m_MainEmailAddress3.Address = Email2Address;
+                        emailAddress2.Address = Email2Address;
                         hasEmail2 = true;
                     }
 
@@ -2925,27 +2923,27 @@ namespace ObriDex
                     string Email3DisplayName = note.ElectronicAddresses.Email3.DisplayName;
                     if (!string.IsNullOrEmpty(Email3DisplayName))
                     {
-                        m_MainEmailAddress4.Name = Email3DisplayName;
+                        emailAddress3.Name = Email3DisplayName;
                         hasEmail3 = true;
                     }
                     string Email3Address = note.ElectronicAddresses.Email3.EmailAddress;
                     if (!string.IsNullOrEmpty(Email3Address))
                     {
-                        m_MainEmailAddress4.Address = Email3Address;
+                        emailAddress3.Address = Email3Address;
                         hasEmail3 = true;
                     }
 
                     if (hasEmail1)
                     {
-                        contact.EmailAddresses[EmailAddressKey.EmailAddress1] = m_MainEmailAddress2;
+                        contact.EmailAddresses[EmailAddressKey.EmailAddress1] = emailAddress1;
                     }
                     if (hasEmail2)
                     {
-                        contact.EmailAddresses[EmailAddressKey.EmailAddress2] = m_MainEmailAddress3;
+                        contact.EmailAddresses[EmailAddressKey.EmailAddress2] = emailAddress2;
                     }
                     if (hasEmail3)
                     {
-                        contact.EmailAddresses[EmailAddressKey.EmailAddress3] = m_MainEmailAddress4;
+                        contact.EmailAddresses[EmailAddressKey.EmailAddress3] = emailAddress3;
                     }
                 }
                 catch
@@ -3089,14 +3087,14 @@ namespace ObriDex
             try
             {
                 Appointment appointment = new Appointment(this.SERVICE_EWS);
-                MapiCalendar datanote = new MapiCalendar();
+                MapiCalendar calendar = new MapiCalendar();
                 try
                 {
-                    datanote = item;
-                    appointment.Body = datanote.Body;
-                    if (datanote.Attachments.Count > 0)
+                    calendar = item;
+                    appointment.Body = calendar.Body;
+                    if (calendar.Attachments.Count > 0)
                     {
-                        foreach (MapiAttachment pAttachment in datanote.Attachments)
+                        foreach (MapiAttachment pAttachment in calendar.Attachments)
                         {
                             try
                             {
@@ -3107,10 +3105,10 @@ namespace ObriDex
                             }
                         }
                     }
-                    appointment.Start = datanote.StartDate;
-                    appointment.Subject = datanote.Subject;
-                    appointment.Location = datanote.Location;
-                    appointment.End = datanote.EndDate;
+                    appointment.Start = calendar.StartDate;
+                    appointment.Subject = calendar.Subject;
+                    appointment.Location = calendar.Location;
+                    appointment.End = calendar.EndDate;
                 }
                 catch
                 {
@@ -3254,7 +3252,7 @@ namespace ObriDex
         /// Routes by class string. IPF.Task and IPM.Post become a post item, and every other class
         /// goes through the MIME upload.
         /// </summary>
-        private void getMessageClass(ExchangeService service, string messageclass, FolderId fid, MapiMessage item)
+        private void SaveByMessageClass(ExchangeService service, string messageclass, FolderId fid, MapiMessage item)
         {
             try
             {
@@ -3336,9 +3334,9 @@ namespace ObriDex
                     {
                         // Started from the UI thread. DoWork itself then talks to the controls
                         // only through Invoke.
-                        BackgroundWorker objWork = new System.ComponentModel.BackgroundWorker();
-                        objWork.DoWork += new DoWorkEventHandler(this.backgroundWorker1_DoWork);
-                        objWork.RunWorkerAsync();
+                        BackgroundWorker exportWorker = new System.ComponentModel.BackgroundWorker();
+                        exportWorker.DoWork += new DoWorkEventHandler(this.exportWorker_DoWork);
+                        exportWorker.RunWorkerAsync();
                     }
                     catch (System.Exception)
                     {
@@ -3381,9 +3379,9 @@ namespace ObriDex
                 this.grpProgress.Enabled = true;
                 try
                 {
-                    BackgroundWorker objWork = new System.ComponentModel.BackgroundWorker();
-                    objWork.DoWork += new DoWorkEventHandler(this.backgroundWorker1_DoWork);
-                    objWork.RunWorkerAsync();
+                    BackgroundWorker exportWorker = new System.ComponentModel.BackgroundWorker();
+                    exportWorker.DoWork += new DoWorkEventHandler(this.exportWorker_DoWork);
+                    exportWorker.RunWorkerAsync();
                 }
                 catch (System.Exception)
                 {
