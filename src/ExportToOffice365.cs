@@ -818,7 +818,7 @@ namespace ObriDex
             }
             catch (System.Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -959,7 +959,7 @@ namespace ObriDex
             }
             catch (System.Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -1331,7 +1331,7 @@ namespace ObriDex
                         }
                         catch (System.Exception ex)
                         {
-                            MessageBox.Show(ex.Message.ToString());
+                            MessageBox.Show(ex.Message);
                         }
                         rowCount++;
                     }
@@ -1339,7 +1339,7 @@ namespace ObriDex
             }
             catch (System.Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -2022,7 +2022,7 @@ namespace ObriDex
                                     if (item_mime != null)
                                     {
                                         mimeHeaders = item_mime.Headers.ToString();
-                                        if (item_mime.ContentType.ToLower().ToString() == "multipart")
+                                        if (item_mime.ContentType.ToLower() == "multipart")
                                         {
                                             Domino.NotesMIMEEntity nextEntity = null;
                                             // Walks the MIME tree depth-first: child first, then
@@ -2035,7 +2035,7 @@ namespace ObriDex
                                                 // emailbody and plain parts to emailmsgbody.
                                                 if (subEntity.Encoding == MIME_ENCODING.ENC_BASE64)
                                                 {
-                                                    if (subEntity.ContentSubType.ToLower().ToString() == "html")
+                                                    if (subEntity.ContentSubType.ToLower() == "html")
                                                     {
                                                         html_body = subEntity.ContentAsText;
                                                         html_body = this.DecodeBase64String(html_body);
@@ -2043,20 +2043,20 @@ namespace ObriDex
                                                         html_body = html_body.Replace("<html>" + Environment.NewLine, "");
                                                         emailbody += html_body;
                                                     }
-                                                    else if (subEntity.ContentSubType.ToLower().ToString() == "plain")
+                                                    else if (subEntity.ContentSubType.ToLower() == "plain")
                                                     {
                                                         html_body = subEntity.ContentAsText;
                                                         emailmsgbody += this.DecodeBase64String(html_body);
                                                     }
                                                 }
-                                                else if (subEntity.ContentSubType.ToLower().ToString() == "html")
+                                                else if (subEntity.ContentSubType.ToLower() == "html")
                                                 {
                                                     html_body = subEntity.ContentAsText;
                                                     html_body = html_body.Replace("<html>", "<html>");
                                                     html_body = html_body.Replace("<html>" + Environment.NewLine, "");
                                                     emailbody += html_body;
                                                 }
-                                                else if (subEntity.ContentSubType.ToLower().ToString() == "plain")
+                                                else if (subEntity.ContentSubType.ToLower() == "plain")
                                                 {
                                                     emailmsgbody += subEntity.ContentAsText;
                                                 }
@@ -2077,7 +2077,7 @@ namespace ObriDex
                                             {
                                                 try
                                                 {
-                                                    if (item_mime.ContentSubType.ToLower().ToString() == "html")
+                                                    if (item_mime.ContentSubType.ToLower() == "html")
                                                     {
                                                         html_body = item_mime.ContentAsText;
                                                         html_body = this.DecodeBase64String(html_body);
@@ -2085,7 +2085,7 @@ namespace ObriDex
                                                         html_body = html_body.Replace("<html>\r\n", "");
                                                         emailbody += html_body;
                                                     }
-                                                    else if (item_mime.ContentSubType.ToLower().ToString() == "plain")
+                                                    else if (item_mime.ContentSubType.ToLower() == "plain")
                                                     {
                                                         html_body = item_mime.ContentAsText;
                                                         emailmsgbody += this.DecodeBase64String(html_body);
@@ -2099,11 +2099,11 @@ namespace ObriDex
                                             {
                                                 try
                                                 {
-                                                    if (item_mime.ContentSubType.ToLower().ToString() == "html")
+                                                    if (item_mime.ContentSubType.ToLower() == "html")
                                                     {
                                                         emailbody = item_mime.ContentAsText;
                                                     }
-                                                    else if (item_mime.ContentSubType.ToLower().ToString() == "plain")
+                                                    else if (item_mime.ContentSubType.ToLower() == "plain")
                                                     {
                                                         emailmsgbody += item_mime.ContentAsText;
                                                     }
@@ -2369,7 +2369,7 @@ namespace ObriDex
             }
             catch (System.Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
