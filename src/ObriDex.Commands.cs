@@ -88,8 +88,8 @@ namespace ObriDex
 
         /// <summary>
         /// Selecting a folder of an EML or MSG folder, or an MBOX file, lists its messages on a
-        /// worker: an MSG folder through FolderWorker_DoWork, an EML folder through LoadMBOX and a
-        /// mail file through MboxWorker_DoWork. A PST file's tree only shows its folders.
+        /// worker: an MSG folder through FolderWorker_DoWork, an EML folder through EmlWorker_DoWork
+        /// and a mail file through MboxWorker_DoWork. A PST file's tree only shows its folders.
         /// </summary>
         void SourceTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
@@ -111,7 +111,7 @@ namespace ObriDex
             }
             else if (sourceType == SelectSourceDialog.EML && folder.type != "File")
             {
-                worker.DoWork += LoadMBOX;
+                worker.DoWork += EmlWorker_DoWork;
             }
             else
             {

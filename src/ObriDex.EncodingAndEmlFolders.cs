@@ -61,14 +61,14 @@ namespace ObriDex
             }
         }
 
-        private static string hexstrconverting(string j)
+        private static string hexstrconverting(string hex)
         {
             try
             {
                 // The input is parsed as a hex Int32, then its bytes are written out in
                 // BitConverter order. On little-endian hardware "1A2B" becomes "2B1A0000". Input
                 // that is not valid hex, or that overflows Int32, gives "".
-                var num = Convert.ToInt32(j, 16);
+                var num = Convert.ToInt32(hex, 16);
                 var bytes = BitConverter.GetBytes(num);
                 var hexstr = "";
                 foreach (var b in bytes)
@@ -83,52 +83,52 @@ namespace ObriDex
             }
         }
 
-        private static bool IsDigit(string j)
+        private static bool IsDigit(string text)
         {
             // An empty string has no non-digit characters and so returns true. Callers check for
             // empty input first.
-            for (var k = 0; k < j.Length; k++)
+            for (var k = 0; k < text.Length; k++)
             {
-                var c = j[k];
+                var c = text[k];
                 if (c < '0' || c > '9')
                     return false;
             }
             return true;
         }
 
-        private static bool IsSystemFolder(string j)
+        private static bool IsSystemFolder(string name)
         {
-            if (!string.IsNullOrEmpty(j))
+            if (!string.IsNullOrEmpty(name))
             {
                 // This accepts exactly 32 hex characters. The IgnoreCase option is redundant with
                 // the class but harmless.
                 var pattern = @"^[0-9a-fA-F]{32}$";
                 var rgx = new Regex(pattern, RegexOptions.IgnoreCase);
-                if (rgx.IsMatch(j))
+                if (rgx.IsMatch(name))
                     return true;
             }
             return false;
         }
 
-        private Encoding getEncoding(string j)
+        private Encoding getEncoding(string name)
         {
             // The fallback is the system ANSI code page. This applies to empty input, an unknown
             // name and an unsupported code-page number alike, because every failure is caught.
             var encoding = Encoding.Default;
             try
             {
-                if (!string.IsNullOrEmpty(j))
-                    if (IsDigit(j))
+                if (!string.IsNullOrEmpty(name))
+                    if (IsDigit(name))
                     {
                         // An all-digit string is treated as a code-page number, for example
                         // "1252"; anything else is looked up as an encoding name. A digit string
                         // too long for Int32 throws and falls back to the default.
-                        var intJ = Convert.ToInt32(j);
-                        encoding = Encoding.GetEncoding(intJ);
+                        var codePage = Convert.ToInt32(name);
+                        encoding = Encoding.GetEncoding(codePage);
                     }
                     else
                     {
-                        encoding = Encoding.GetEncoding(j);
+                        encoding = Encoding.GetEncoding(name);
                     }
                 return encoding;
             }
@@ -138,16 +138,16 @@ namespace ObriDex
             }
         }
 
-        private Encoding detectEncode(string j, Encoding encoding)
+        private Encoding detectEncode(string text, Encoding encoding)
         {
             try
             {
                 // Only the first detected encoding is used; the loop returns on its first pass. If
                 // detection yields nothing or throws, the caller's encoding comes back unchanged.
-                var probableEncodings = href.Utils.EncodingTools.DetectOutgoingEncodings(j, href.Utils.EncodingTools
+                var probableEncodings = href.Utils.EncodingTools.DetectOutgoingEncodings(text, href.Utils.EncodingTools
                 .AllEncodings, true);
-                foreach (var e in probableEncodings)
-                    return e;
+                foreach (var detected in probableEncodings)
+                    return detected;
                 return encoding;
             }
             catch
@@ -156,14 +156,14 @@ namespace ObriDex
             }
         }
 
-        private static string getEmailFromSmtp(string j, ref string username, ref string domain)
+        private static string getEmailFromSmtp(string address, ref string username, ref string domain)
         {
             var result = "";
             try
             {
-                var matchColl = Regex.Matches(j, @"<(.+)@(.+)>");
+                var matchColl = Regex.Matches(address, @"<(.+)@(.+)>");
                 if (matchColl.Count == 0)
-                    matchColl = Regex.Matches(j, @"\((.+)@(.+)\)");
+                    matchColl = Regex.Matches(address, @"\((.+)@(.+)\)");
                 if (matchColl.Count >= 1)
                 {
                     username = matchColl[0].Groups[1].Value;
@@ -179,19 +179,19 @@ namespace ObriDex
             }
         }
 
-        private void getEmail(string j, ref string a,
-        ref string b, ref string c)
+        private void getEmail(string text, ref string mainValue,
+        ref string stbValue, ref string sipValue)
         {
             try
             {
                 // All three outputs are cleared before parsing, so a null or empty input returns
                 // three empty strings. An exception leaves whatever was set up to that point.
-                a = "";
-                b = "";
-                c = "";
-                if (!string.IsNullOrEmpty(j))
+                mainValue = "";
+                stbValue = "";
+                sipValue = "";
+                if (!string.IsNullOrEmpty(text))
                 {
-                    var arr = j.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                    var arr = text.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
                     if (arr.Length >= 1)
                         foreach (var s in arr)
                         {
@@ -203,22 +203,22 @@ namespace ObriDex
                                 if (s.ToLower().Contains("main="))
                                 {
                                     var main = s.Substring(0, 5);
-                                    if (main == "main=" && string.IsNullOrEmpty(a))
-                                        a = s.Replace("main=", "").Trim();
+                                    if (main == "main=" && string.IsNullOrEmpty(mainValue))
+                                        mainValue = s.Replace("main=", "").Trim();
                                     continue;
                                 }
                                 if (s.ToLower().Contains("stb="))
                                 {
                                     var stb = s.Substring(0, 4);
-                                    if (stb == "stb=" && string.IsNullOrEmpty(b))
-                                        b = s.Replace("stb=", "").Trim();
+                                    if (stb == "stb=" && string.IsNullOrEmpty(stbValue))
+                                        stbValue = s.Replace("stb=", "").Trim();
                                     continue;
                                 }
                                 if (s.ToLower().Contains("sip="))
                                 {
                                     var sip = s.Substring(0, 4);
-                                    if (sip == "sip=" && string.IsNullOrEmpty(c))
-                                        c = s.Replace("sip=", "").Trim();
+                                    if (sip == "sip=" && string.IsNullOrEmpty(sipValue))
+                                        sipValue = s.Replace("sip=", "").Trim();
                                 }
                             }
                         }
@@ -229,45 +229,45 @@ namespace ObriDex
             }
         }
 
-        private string getRecognizeAs(string j)
+        private string getRecognizeAs(string text)
         {
             var recognizeAs = "STAFF";
             // Checks run in this order and stop at the first hit, so a string containing "4" maps
             // to "2" even if it also says "STAFF MANAGER". The "4" and "3" checks pass over "14"
             // and "13", which have their own branches below.
-            if ((j.Contains("4") && !j.Contains("14")) || j.Contains("staff"))
+            if ((text.Contains("4") && !text.Contains("14")) || text.Contains("staff"))
                 recognizeAs = "2";
-            else if (j.Contains("5") || j.Contains("STAFF MANAGER"))
+            else if (text.Contains("5") || text.Contains("STAFF MANAGER"))
                 recognizeAs = "5";
-            else if ((j.Contains("3") && !j.Contains("13")) || j.Contains("LEGAL STAFF"))
+            else if ((text.Contains("3") && !text.Contains("13")) || text.Contains("LEGAL STAFF"))
                 recognizeAs = "3";
-            else if (j.Contains("13") || j.Contains("STAFF EXECUTIVE"))
+            else if (text.Contains("13") || text.Contains("STAFF EXECUTIVE"))
                 recognizeAs = "13";
-            else if (j.Contains("14") || j.Contains("EXECUTIVE COMMITTEE MEMBER"))
+            else if (text.Contains("14") || text.Contains("EXECUTIVE COMMITTEE MEMBER"))
                 recognizeAs = "14";
-            else if (j.Contains("0") || j.Contains("guest") || j.Contains("Guest") || j.Contains("N\\A") || j.Contains("4 UPDATE"))
+            else if (text.Contains("0") || text.Contains("guest") || text.Contains("Guest") || text.Contains("N\\A") || text.Contains("4 UPDATE"))
                 recognizeAs = "9";
-            else if (j.Contains("1") || j.Contains("admin"))
+            else if (text.Contains("1") || text.Contains("admin"))
                 recognizeAs = "1";
             else
                 recognizeAs = "STAFF";
             return recognizeAs;
         }
 
-        private static void SafeDelete(string j)
+        private static void SafeDelete(string path)
         {
             try
             {
-                if (!string.IsNullOrEmpty(j))
-                    if (File.Exists(j))
-                        File.Delete(j);
+                if (!string.IsNullOrEmpty(path))
+                    if (File.Exists(path))
+                        File.Delete(path);
             }
             catch
             {
             }
         }
 
-        private void treeView1_AfterSelect(object j, TreeViewEventArgs e)
+        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
@@ -286,9 +286,9 @@ namespace ObriDex
                     // stored folder paths.
                     subpath = subpath.Replace(mailFile + "\\", "");
                     if (subpath != "")
-                        foreach (var fL in folderList)
+                        foreach (var folder in folderList)
                         {
-                            var folderpath = fL.folderpath;
+                            var folderpath = folder.folderpath;
                             // Both paths have their backslashes and hyphens stripped before
                             // comparison, so a nested view matches its node. If several entries
                             // match, the last one in the list wins.
@@ -297,7 +297,7 @@ namespace ObriDex
                             folderpath = folderpath.Replace("-", "");
                             subpath = subpath.Replace("-", "");
                             if (subpath == folderpath)
-                                currentFolderName = fL.foldername;
+                                currentFolderName = folder.foldername;
                         }
                     // Loading runs on a background worker so the UI stays responsive. It starts
                     // only when a folder name was found.
@@ -318,7 +318,7 @@ namespace ObriDex
             }
         }
 
-        private void LoadMBOX(object j, DoWorkEventArgs e)
+        private void EmlWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             // The tree is disabled for the whole scan so the user cannot start a second load while
             // one is running. It is re-enabled afterwards from whichever thread the code is on.
@@ -330,7 +330,7 @@ namespace ObriDex
             {
                 treeView1.Enabled = false;
             }
-            recursiveMBOX(currentPstFolder);
+            LoadEmlFolder(currentPstFolder);
             if (treeView1.InvokeRequired)
             {
                 treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = true; });
@@ -341,18 +341,18 @@ namespace ObriDex
             }
         }
 
-        private void recursiveMBOX(clsFolderList cFolderInfo)
+        private void LoadEmlFolder(clsFolderList cFolderInfo)
         {
             folderMimeList = new System.Collections.Generic.List<Mime>();
             folderMessageHeaderList = new System.Collections.Generic.List<clsMessageHeader>();
             try
             {
-                var newfolder = new DirectoryInfo(cFolderInfo.TreeNode.FullPath);
+                var folder = new DirectoryInfo(cFolderInfo.TreeNode.FullPath);
                 // Folders with no files are left untouched. Their message lists are not
                 // reassigned.
-                if (newfolder.GetFiles().Count() > 0)
+                if (folder.GetFiles().Count() > 0)
                 {
-                    var countfile = newfolder.GetFiles().Count();
+                    var countfile = folder.GetFiles().Count();
                     if (countfile > 0)
                     {
                         if (label1.InvokeRequired)
@@ -376,7 +376,7 @@ namespace ObriDex
                         {
                             var countj = 0;
                             var counter = countfile;
-                            foreach (var fi in newfolder.GetFiles())
+                            foreach (var fi in folder.GetFiles())
                             {
                                 var ext = fi.Extension;
                                 // The extension is compared in lower case, so ".EML" files load
@@ -393,7 +393,7 @@ namespace ObriDex
                                         var sBCC = "";
                                         var subject = "";
                                         var sTo = "";
-                                        var installdateTimeAsString = "";
+                                        var dateText = "";
                                         var mes = mailmsg.MimeEntities;
                                         if (mes != null)
                                         {
@@ -496,8 +496,8 @@ namespace ObriDex
                                                 if (m.Subject != null)
                                                     subject = m.Subject;
                                             }
-                                            var installdatetime = mailmsg.MainEntity.Date;
-                                            installdateTimeAsString = mailmsg.MainEntity.Date.ToString();
+                                            var date = mailmsg.MainEntity.Date;
+                                            dateText = mailmsg.MainEntity.Date.ToString();
                                         }
                                         // The status switches to "With Attachment" only when an
                                         // attachment carries a file name. Unnamed parts leave the
@@ -509,7 +509,7 @@ namespace ObriDex
                                         // The row number is this file's zero-based position among
                                         // the successfully parsed messages in this folder.
                                         tempheader.no = countj;
-                                        tempheader.szDate = installdateTimeAsString.ToString();
+                                        tempheader.szDate = dateText.ToString();
                                         tempheader.szFrom = sFrom;
                                         tempheader.szSubject = subject;
                                         tempheader.szTO = sTo;
@@ -567,9 +567,9 @@ namespace ObriDex
             }
         }
 
-        private void worker_DoWork(object j, DoWorkEventArgs e)
+        private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Same pattern as the MBOX load: the tree stays disabled while recursiveMBOX runs.
+            // Same pattern as EmlWorker_DoWork: the tree stays disabled while LoadEmlFolder runs.
             if (treeView1.InvokeRequired)
             {
                 treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = false; });
@@ -578,7 +578,7 @@ namespace ObriDex
             {
                 treeView1.Enabled = false;
             }
-            recursiveMBOX(currentPstFolder);
+            LoadEmlFolder(currentPstFolder);
             if (treeView1.InvokeRequired)
             {
                 treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = true; });
