@@ -74,7 +74,7 @@ namespace ObriDex
                                     {
                                         MethodInvoker addRowInvoker = null;
                                         MethodInvoker progressInvoker = null;
-                                        MapiMessage message_ = MapiMessage.FromFile(item.FullName);
+                                        MapiMessage message = MapiMessage.FromFile(item.FullName);
                                         clsMessageHeader tempheader = new clsMessageHeader();
 
                                         string sender = "";
@@ -85,31 +85,31 @@ namespace ObriDex
                                         string dateText = "";
 
                                         // When SenderName is null only the address is shown.
-                                        if (message_.SenderName != null)
-                                            sender = message_.SenderName + "<" + message_.SenderEmailAddress + ">";
+                                        if (message.SenderName != null)
+                                            sender = message.SenderName + "<" + message.SenderEmailAddress + ">";
                                         else
-                                            sender = message_.SenderEmailAddress;
+                                            sender = message.SenderEmailAddress;
 
-                                        foreach (MapiRecipient r in message_.Recipients)
+                                        foreach (MapiRecipient r in message.Recipients)
                                         {
                                             if (r.RecipientType == MapiRecipientType.MAPI_TO)
                                                 toList += r.DisplayName + "<" + r.EmailAddress + ">;";
                                         }
 
-                                        foreach (MapiRecipient r in message_.Recipients)
+                                        foreach (MapiRecipient r in message.Recipients)
                                         {
                                             if (r.RecipientType == MapiRecipientType.MAPI_CC)
                                                 ccList += r.DisplayName + "<" + r.EmailAddress + ">;";
                                         }
 
-                                        foreach (MapiRecipient r in message_.Recipients)
+                                        foreach (MapiRecipient r in message.Recipients)
                                         {
                                             if (r.RecipientType == MapiRecipientType.MAPI_BCC)
                                                 bccList += r.DisplayName + "<" + r.EmailAddress + ">;";
                                         }
 
-                                        subject = message_.Subject;
-                                        dateText = message_.DeliveryTime.ToString();
+                                        subject = message.Subject;
+                                        dateText = message.DeliveryTime.ToString();
 
                                         // The row shows PictureNodeIcon4 unless at least one
                                         // attachment has a file name; attachments without one
@@ -117,10 +117,10 @@ namespace ObriDex
                                         tempheader.szATTSTAT = Resources.PictureNodeIcon4;
 
                                         int attachmentCount, attachmentIndex;
-                                        attachmentCount = message_.Attachments.Count;
+                                        attachmentCount = message.Attachments.Count;
                                         for (attachmentIndex = 0; attachmentIndex < attachmentCount; attachmentIndex++)
                                         {
-                                            if (message_.Attachments[attachmentIndex].FileName != null)
+                                            if (message.Attachments[attachmentIndex].FileName != null)
                                             {
                                                 tempheader.szATTSTAT = Resources.PictureAttachment;
                                             }
@@ -158,7 +158,7 @@ namespace ObriDex
 
                                         // Each message and its header are added together, which
                                         // keeps the two lists the same length.
-                                        mapiMessages.Add(message_);
+                                        mapiMessages.Add(message);
                                         selectedMessageHeaderList.Add(tempheader);
                                         countj += 1;
 
@@ -334,27 +334,27 @@ namespace ObriDex
                                             string toList = "";
                                             string dateText = "";
 
-                                            MimeEntity[] tmpMimeEntityList_ = message.MimeEntities;
+                                            MimeEntity[] entities = message.MimeEntities;
 
-                                            if (tmpMimeEntityList_ != null)
+                                            if (entities != null)
                                             {
                                                 int j;
-                                                int _MimeEntityItemCount;
+                                                int entityCount;
 
-                                                _MimeEntityItemCount = tmpMimeEntityList_.Length;
+                                                entityCount = entities.Length;
 
                                                 // Addresses from every MIME entity are gathered, so
                                                 // a nested entity adds its own From, Cc, Bcc and To
                                                 // to the same strings. subject ends up as the last
                                                 // non-null subject found. Each address is followed
                                                 // by ';', giving for example "a@x;b@y;".
-                                                for (j = 0; j < _MimeEntityItemCount; j++)
+                                                for (j = 0; j < entityCount; j++)
                                                 {
-                                                    if (tmpMimeEntityList_[j].From != null)
+                                                    if (entities[j].From != null)
                                                     {
                                                         try
                                                         {
-                                                            AddressList addresses = tmpMimeEntityList_[j].From;
+                                                            AddressList addresses = entities[j].From;
                                                             for (int k = 0; k < addresses.Count; k++)
                                                             {
                                                                 if (addresses[k] != null)
@@ -384,11 +384,11 @@ namespace ObriDex
                                                         }
                                                     }
 
-                                                    if (tmpMimeEntityList_[j].Cc != null)
+                                                    if (entities[j].Cc != null)
                                                     {
                                                         try
                                                         {
-                                                            AddressList addresses = tmpMimeEntityList_[j].Cc;
+                                                            AddressList addresses = entities[j].Cc;
                                                             for (int k = 0; k < addresses.Count; k++)
                                                             {
                                                                 if (addresses[k] != null)
@@ -414,11 +414,11 @@ namespace ObriDex
                                                         }
                                                     }
 
-                                                    if (tmpMimeEntityList_[j].Bcc != null)
+                                                    if (entities[j].Bcc != null)
                                                     {
                                                         try
                                                         {
-                                                            AddressList addresses = tmpMimeEntityList_[j].Bcc;
+                                                            AddressList addresses = entities[j].Bcc;
                                                             for (int k = 0; k < addresses.Count; k++)
                                                             {
                                                                 if (addresses[k] != null)
@@ -444,11 +444,11 @@ namespace ObriDex
                                                         }
                                                     }
 
-                                                    if (tmpMimeEntityList_[j].To != null)
+                                                    if (entities[j].To != null)
                                                     {
                                                         try
                                                         {
-                                                            AddressList addresses = tmpMimeEntityList_[j].To;
+                                                            AddressList addresses = entities[j].To;
                                                             for (int k = 0; k < addresses.Count; k++)
                                                             {
                                                                 if (addresses[k] != null)
@@ -474,9 +474,9 @@ namespace ObriDex
                                                         }
                                                     }
 
-                                                    if (tmpMimeEntityList_[j].Subject != null)
+                                                    if (entities[j].Subject != null)
                                                     {
-                                                        subject = tmpMimeEntityList_[j].Subject;
+                                                        subject = entities[j].Subject;
                                                     }
                                                 }
                                                 // The date comes from the main entity only. When the
@@ -567,19 +567,19 @@ namespace ObriDex
 
                     using StreamReader text_file = File.OpenText(cFolderInfo.TreeNode.FullPath);
                     string line = null;
-                    bool flag = true;
+                    bool isFirstLine = true;
 
                     // GetTempPath ends with a separator, so this names the mbx2eml folder directly
                     // under the temp folder. The trailing backslash lets file names be appended as
                     // they are.
-                    string filename = Path.GetTempPath() + @"mbx2eml\";
+                    string emlFolder = Path.GetTempPath() + @"mbx2eml\";
                     // Old .eml files from an earlier archive are removed first so they don't mix
                     // with this one's. Files that cannot be deleted stay, and same-named ones are
                     // overwritten by WriteAllText. CreateDirectory does nothing when the folder
                     // already exists.
-                    if (Directory.Exists(filename))
-                        ClearFolder(filename);
-                    Directory.CreateDirectory(filename);
+                    if (Directory.Exists(emlFolder))
+                        ClearFolder(emlFolder);
+                    Directory.CreateDirectory(emlFolder);
 
                     StringBuilder sb = new StringBuilder();
 
@@ -588,14 +588,14 @@ namespace ObriDex
                     while (!text_file.EndOfStream)
                     {
                         line = text_file.ReadLine();
-                        // flag is true only for the first line read, so the archive's opening
+                        // isFirstLine is true only for the first line read, so the archive's opening
                         // "From " line never closes an empty message. That line goes into sb and
                         // stays at the top of the first message. Every later "From " line closes
                         // the message gathered so far and is not appended itself. When the last
                         // line is read, the message is closed without that line being appended
                         // either. A file of a single line therefore produces no message, and an
                         // empty file leaves the loop at once.
-                        if ((line.StartsWith("From ") || text_file.EndOfStream) && !flag)
+                        if ((line.StartsWith("From ") || text_file.EndOfStream) && !isFirstLine)
                         {
                             string messageText = sb.ToString();
                             // The zero-padded counter names the temporary files in archive order:
@@ -603,7 +603,7 @@ namespace ObriDex
                             // format pads to at least six digits, so past 999999 the names grow
                             // longer and still differ.
                             string number = counter.ToString("000000");
-                            string emlPath = filename + number + ".eml";
+                            string emlPath = emlFolder + number + ".eml";
 
                             // The message text is written to disk and then parsed back from that
                             // path, so the file must be written before Mime.Parse runs.
@@ -622,22 +622,22 @@ namespace ObriDex
 
                             tempheader = new clsMessageHeader();
 
-                            MimeEntity[] tmpMimeEntityList_ = mime.MimeEntities;
+                            MimeEntity[] entities = mime.MimeEntities;
 
-                            if (tmpMimeEntityList_ != null)
+                            if (entities != null)
                             {
                                 int j;
-                                int _MimeEntityItemCount;
+                                int entityCount;
 
-                                _MimeEntityItemCount = tmpMimeEntityList_.Length;
+                                entityCount = entities.Length;
 
-                                for (j = 0; j < _MimeEntityItemCount; j++)
+                                for (j = 0; j < entityCount; j++)
                                 {
-                                    if (tmpMimeEntityList_[j].From != null)
+                                    if (entities[j].From != null)
                                     {
                                         try
                                         {
-                                            AddressList addresses = tmpMimeEntityList_[j].From;
+                                            AddressList addresses = entities[j].From;
                                             for (int k = 0; k < addresses.Count; k++)
                                             {
                                                 if (addresses[k] != null)
@@ -664,11 +664,11 @@ namespace ObriDex
                                         }
                                     }
 
-                                    if (tmpMimeEntityList_[j].Cc != null)
+                                    if (entities[j].Cc != null)
                                     {
                                         try
                                         {
-                                            AddressList addresses = tmpMimeEntityList_[j].Cc;
+                                            AddressList addresses = entities[j].Cc;
                                             for (int k = 0; k < addresses.Count; k++)
                                             {
                                                 if (addresses[k] != null)
@@ -695,11 +695,11 @@ namespace ObriDex
                                         }
                                     }
 
-                                    if (tmpMimeEntityList_[j].Bcc != null)
+                                    if (entities[j].Bcc != null)
                                     {
                                         try
                                         {
-                                            AddressList addresses = tmpMimeEntityList_[j].Bcc;
+                                            AddressList addresses = entities[j].Bcc;
                                             for (int k = 0; k < addresses.Count; k++)
                                             {
                                                 if (addresses[k] != null)
@@ -726,11 +726,11 @@ namespace ObriDex
                                         }
                                     }
 
-                                    if (tmpMimeEntityList_[j].To != null)
+                                    if (entities[j].To != null)
                                     {
                                         try
                                         {
-                                            AddressList addresses = tmpMimeEntityList_[j].To;
+                                            AddressList addresses = entities[j].To;
                                             for (int k = 0; k < addresses.Count; k++)
                                             {
                                                 if (addresses[k] != null)
@@ -773,9 +773,9 @@ namespace ObriDex
                                         }
                                     }
 
-                                    if (tmpMimeEntityList_[j].Subject != null)
+                                    if (entities[j].Subject != null)
                                     {
-                                        subject = tmpMimeEntityList_[j].Subject;
+                                        subject = entities[j].Subject;
                                     }
                                 }
                                 dateText = mime.MainEntity.Date.ToString();
@@ -846,7 +846,7 @@ namespace ObriDex
                         {
                             sb.AppendLine(line);
                         }
-                        flag = false;
+                        isFirstLine = false;
                     }
 
                     cFolderInfo.MBOXMessageList = mimeList;
@@ -859,23 +859,23 @@ namespace ObriDex
             }
         }
 
-        private DateTime ReadFromDate(string filedate)
+        private DateTime ReadFromDate(string text)
         {
             // Matches up to four digits, '-', up to two digits, '-', up to two digits, any one
             // character except a newline, up to two digits, ':' and up to two digits. Every digit
             // group may be empty, so text as short as "--x:" matches too. Only the first match is
             // tried.
             string regex = @"([0-9]{0,4}[-][0-9]{0,2}[-][0-9]{0,2}.[0-9]{0,2}[:][0-9]{0,2})";
-            var match = Regex.Match(filedate, regex, RegexOptions.IgnoreCase);
+            var match = Regex.Match(text, regex, RegexOptions.IgnoreCase);
             if (match.Success)
             {
-                string imageName = match.Value.ToString();
+                string dateText = match.Value.ToString();
                 DateTime dt;
 
                 // Parsing uses the current culture. If the first match cannot be parsed, or
                 // nothing matches, the current time is returned, so the row shows the load time
                 // rather than an empty date.
-                if (DateTime.TryParse(imageName, out dt))
+                if (DateTime.TryParse(dateText, out dt))
                 {
                     return dt;
                 }
@@ -923,29 +923,28 @@ namespace ObriDex
         {
             // Throws FormatException on text that isn't valid Base64. Bytes that are not valid
             // UTF-8 decode to U+FFFD replacement characters.
-            byte[] tmpConvert_ = Convert.FromBase64String(base64String);
-            return Encoding.UTF8.GetString(tmpConvert_);
+            byte[] bytes = Convert.FromBase64String(base64String);
+            return Encoding.UTF8.GetString(bytes);
         }
 
         private string ResolvRFC2047(
             string text)
         {
-            string sbuffer = "";
-            return sbuffer;
+            return "";
         }
 
 
-        private string AddressArrayToString(object obj)
+        private string AddressArrayToString(object addresses)
         {
             string addr = "";
-            if (obj == null) return "";
+            if (addresses == null) return "";
             try
             {
-                Type myType = obj.GetType();
+                Type myType = addresses.GetType();
                 {
-                    // obj must be an object array; anything else fails this cast and the method
-                    // returns "".
-                    Object[] myArray = (Object[])obj;
+                    // addresses must be an object array; anything else fails this cast and the
+                    // method returns "".
+                    Object[] myArray = (Object[])addresses;
                     if (myArray.Count() == 0)
                     {
                     }
