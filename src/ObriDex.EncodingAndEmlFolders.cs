@@ -509,7 +509,7 @@ namespace ObriDex
                                         // The row number is this file's zero-based position among
                                         // the successfully parsed messages in this folder.
                                         tempheader.no = countj;
-                                        tempheader.szDate = dateText.ToString();
+                                        tempheader.szDate = dateText;
                                         tempheader.szFrom = sFrom;
                                         tempheader.szSubject = subject;
                                         tempheader.szTO = sTo;
@@ -540,13 +540,13 @@ namespace ObriDex
                                             label1.Invoke((MethodInvoker)delegate
                                             {
                                                 if (subject != null)
-                                                    toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
+                                                    toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject + "";
                                             });
                                         }
                                         else
                                         {
                                             if (subject != null)
-                                                toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject.ToString() + "";
+                                                toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject + "";
                                         }
                                     }
                                     catch

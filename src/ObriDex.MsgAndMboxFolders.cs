@@ -126,7 +126,7 @@ namespace ObriDex
                                             }
                                         }
                                         tempheader.no = countj;
-                                        tempheader.szDate = dateText.ToString();
+                                        tempheader.szDate = dateText;
                                         tempheader.szFrom = sender;
                                         tempheader.szSubject = subject;
                                         tempheader.szTO = toList;
@@ -191,7 +191,7 @@ namespace ObriDex
                                             // unchanged.
                                             if (subject != null)
                                             {
-                                                toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + counter + ":" + subject.ToString() + "?좄E]휅U?";
+                                                toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + counter + ":" + subject + "?좄E]휅U?";
                                             }
                                         }
                                     }
@@ -496,7 +496,7 @@ namespace ObriDex
                                                 }
                                             }
                                             tempheader.no = countj;
-                                            tempheader.szDate = dateText.ToString();
+                                            tempheader.szDate = dateText;
                                             tempheader.szFrom = sender;
                                             tempheader.szTO = toList;
                                             tempheader.szBCC = bccList;
@@ -783,7 +783,7 @@ namespace ObriDex
                                 // Both sides are formatted with the same thread culture, so
                                 // equality means the date came back as a default DateTime. The raw
                                 // message text is then scanned for a date instead.
-                                if (dateText.ToString() == new DateTime().ToString())
+                                if (dateText == new DateTime().ToString())
                                 {
                                     dateText = ReadFromDate(messageText).ToString();
                                 }
@@ -805,7 +805,7 @@ namespace ObriDex
                             // no is the message's position in the archive and matches the number
                             // in its temporary .eml file name.
                             tempheader.no = counter;
-                            tempheader.szDate = dateText.ToString();
+                            tempheader.szDate = dateText;
                             tempheader.szFrom = sender;
                             tempheader.szSubject = subject;
                             tempheader.szTO = toList;
@@ -869,7 +869,7 @@ namespace ObriDex
             var match = Regex.Match(text, regex, RegexOptions.IgnoreCase);
             if (match.Success)
             {
-                string dateText = match.Value.ToString();
+                string dateText = match.Value;
                 DateTime dt;
 
                 // Parsing uses the current culture. If the first match cannot be parsed, or
