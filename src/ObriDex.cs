@@ -32,361 +32,361 @@ namespace ObriDex
         /// </summary>
         private bool IsSystemView(string name)
         {
-            bool flag = false;
+            bool isSystem = false;
             // Every branch below repeats the same substring test with a different fragment. The
-            // first match sets the flag and skips the rest, so the order of the fragments does not
+            // first match sets isSystem and skips the rest, so the order of the fragments does not
             // change the result.
             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19848)))
             {
-                flag = true;
+                isSystem = true;
             }
             else
             {
                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19902)))
                 {
-                    flag = true;
+                    isSystem = true;
                 }
                 else
                 {
                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19936)))
                     {
-                        flag = true;
+                        isSystem = true;
                     }
                     else
                     {
                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(19958)))
                         {
-                            flag = true;
+                            isSystem = true;
                         }
                         else
                         {
                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20036)))
                             {
-                                flag = true;
+                                isSystem = true;
                             }
                             else
                             {
                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20076)))
                                 {
-                                    flag = true;
+                                    isSystem = true;
                                 }
                                 else
                                 {
                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20118)))
                                     {
-                                        flag = true;
+                                        isSystem = true;
                                     }
                                     else
                                     {
                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20166)))
                                         {
-                                            flag = true;
+                                            isSystem = true;
                                         }
                                         else
                                         {
                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20212)))
                                             {
-                                                flag = true;
+                                                isSystem = true;
                                             }
                                             else
                                             {
                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20238)))
                                                 {
-                                                    flag = true;
+                                                    isSystem = true;
                                                 }
                                                 else
                                                 {
                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20266)))
                                                     {
-                                                        flag = true;
+                                                        isSystem = true;
                                                     }
                                                     else
                                                     {
                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20286)))
                                                         {
-                                                            flag = true;
+                                                            isSystem = true;
                                                         }
                                                         else
                                                         {
                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20306)))
                                                             {
-                                                                flag = true;
+                                                                isSystem = true;
                                                             }
                                                             else
                                                             {
                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20328)))
                                                                 {
-                                                                    flag = true;
+                                                                    isSystem = true;
                                                                 }
                                                                 else
                                                                 {
                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20350)))
                                                                     {
-                                                                        flag = true;
+                                                                        isSystem = true;
                                                                     }
                                                                     else
                                                                     {
                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20364)))
                                                                         {
-                                                                            flag = true;
+                                                                            isSystem = true;
                                                                         }
                                                                         else
                                                                         {
                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20378)))
                                                                             {
-                                                                                flag = true;
+                                                                                isSystem = true;
                                                                             }
                                                                             else
                                                                             {
                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20392)))
                                                                                 {
-                                                                                    flag = true;
+                                                                                    isSystem = true;
                                                                                 }
                                                                                 else
                                                                                 {
                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20408)))
                                                                                     {
-                                                                                        flag = true;
+                                                                                        isSystem = true;
                                                                                     }
                                                                                     else
                                                                                     {
                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20424)))
                                                                                         {
-                                                                                            flag = true;
+                                                                                            isSystem = true;
                                                                                         }
                                                                                         else
                                                                                         {
                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20444)))
                                                                                             {
-                                                                                                flag = true;
+                                                                                                isSystem = true;
                                                                                             }
                                                                                             else
                                                                                             {
                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20464)))
                                                                                                 {
-                                                                                                    flag = true;
+                                                                                                    isSystem = true;
                                                                                                 }
                                                                                                 else
                                                                                                 {
                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20488)))
                                                                                                     {
-                                                                                                        flag = true;
+                                                                                                        isSystem = true;
                                                                                                     }
                                                                                                     else
                                                                                                     {
                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20524)))
                                                                                                         {
-                                                                                                            flag = true;
+                                                                                                            isSystem = true;
                                                                                                         }
                                                                                                         else
                                                                                                         {
                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20544)))
                                                                                                             {
-                                                                                                                flag = true;
+                                                                                                                isSystem = true;
                                                                                                             }
                                                                                                             else
                                                                                                             {
                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20574)))
                                                                                                                 {
-                                                                                                                    flag = true;
+                                                                                                                    isSystem = true;
                                                                                                                 }
                                                                                                                 else
                                                                                                                 {
                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20590)))
                                                                                                                     {
-                                                                                                                        flag = true;
+                                                                                                                        isSystem = true;
                                                                                                                     }
                                                                                                                     else
                                                                                                                     {
                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20600)))
                                                                                                                         {
-                                                                                                                            flag = true;
+                                                                                                                            isSystem = true;
                                                                                                                         }
                                                                                                                         else
                                                                                                                         {
                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20624)))
                                                                                                                             {
-                                                                                                                                flag = true;
+                                                                                                                                isSystem = true;
                                                                                                                             }
                                                                                                                             else
                                                                                                                             {
                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20652)))
                                                                                                                                 {
-                                                                                                                                    flag = true;
+                                                                                                                                    isSystem = true;
                                                                                                                                 }
                                                                                                                                 else
                                                                                                                                 {
                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20668)))
                                                                                                                                     {
-                                                                                                                                        flag = true;
+                                                                                                                                        isSystem = true;
                                                                                                                                     }
                                                                                                                                     else
                                                                                                                                     {
                                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20544)))
                                                                                                                                         {
-                                                                                                                                            flag = true;
+                                                                                                                                            isSystem = true;
                                                                                                                                         }
                                                                                                                                         else
                                                                                                                                         {
                                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20698)))
                                                                                                                                             {
-                                                                                                                                                flag = true;
+                                                                                                                                                isSystem = true;
                                                                                                                                             }
                                                                                                                                             else
                                                                                                                                             {
                                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20714)))
                                                                                                                                                 {
-                                                                                                                                                    flag = true;
+                                                                                                                                                    isSystem = true;
                                                                                                                                                 }
                                                                                                                                                 else
                                                                                                                                                 {
                                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20744)))
                                                                                                                                                     {
-                                                                                                                                                        flag = true;
+                                                                                                                                                        isSystem = true;
                                                                                                                                                     }
                                                                                                                                                     else
                                                                                                                                                     {
                                                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20756)))
                                                                                                                                                         {
-                                                                                                                                                            flag = true;
+                                                                                                                                                            isSystem = true;
                                                                                                                                                         }
                                                                                                                                                         else
                                                                                                                                                         {
                                                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20776)))
                                                                                                                                                             {
-                                                                                                                                                                flag = true;
+                                                                                                                                                                isSystem = true;
                                                                                                                                                             }
                                                                                                                                                             else
                                                                                                                                                             {
                                                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20806)))
                                                                                                                                                                 {
-                                                                                                                                                                    flag = true;
+                                                                                                                                                                    isSystem = true;
                                                                                                                                                                 }
                                                                                                                                                                 else
                                                                                                                                                                 {
                                                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20820)))
                                                                                                                                                                     {
-                                                                                                                                                                        flag = true;
+                                                                                                                                                                        isSystem = true;
                                                                                                                                                                     }
                                                                                                                                                                     else
                                                                                                                                                                     {
                                                                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20848)))
                                                                                                                                                                         {
-                                                                                                                                                                            flag = true;
+                                                                                                                                                                            isSystem = true;
                                                                                                                                                                         }
                                                                                                                                                                         else
                                                                                                                                                                         {
                                                                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20864)))
                                                                                                                                                                             {
-                                                                                                                                                                                flag = true;
+                                                                                                                                                                                isSystem = true;
                                                                                                                                                                             }
                                                                                                                                                                             else
                                                                                                                                                                             {
                                                                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20886)))
                                                                                                                                                                                 {
-                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                    isSystem = true;
                                                                                                                                                                                 }
                                                                                                                                                                                 else
                                                                                                                                                                                 {
                                                                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20920)))
                                                                                                                                                                                     {
-                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                        isSystem = true;
                                                                                                                                                                                     }
                                                                                                                                                                                     else
                                                                                                                                                                                     {
                                                                                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20954)))
                                                                                                                                                                                         {
-                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                            isSystem = true;
                                                                                                                                                                                         }
                                                                                                                                                                                         else
                                                                                                                                                                                         {
                                                                                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(20980)))
                                                                                                                                                                                             {
-                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                                isSystem = true;
                                                                                                                                                                                             }
                                                                                                                                                                                             else
                                                                                                                                                                                             {
                                                                                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21004)))
                                                                                                                                                                                                 {
-                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                    isSystem = true;
                                                                                                                                                                                                 }
                                                                                                                                                                                                 else
                                                                                                                                                                                                 {
                                                                                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21020)))
                                                                                                                                                                                                     {
-                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                        isSystem = true;
                                                                                                                                                                                                     }
                                                                                                                                                                                                     else
                                                                                                                                                                                                     {
                                                                                                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21044)))
                                                                                                                                                                                                         {
-                                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                                            isSystem = true;
                                                                                                                                                                                                         }
                                                                                                                                                                                                         else
                                                                                                                                                                                                         {
                                                                                                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21098)))
                                                                                                                                                                                                             {
-                                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                                                isSystem = true;
                                                                                                                                                                                                             }
                                                                                                                                                                                                             else
                                                                                                                                                                                                             {
                                                                                                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21118)))
                                                                                                                                                                                                                 {
-                                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                                    isSystem = true;
                                                                                                                                                                                                                 }
                                                                                                                                                                                                                 else
                                                                                                                                                                                                                 {
                                                                                                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21144)))
                                                                                                                                                                                                                     {
-                                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                                        isSystem = true;
                                                                                                                                                                                                                     }
                                                                                                                                                                                                                     else
                                                                                                                                                                                                                     {
                                                                                                                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21184)))
                                                                                                                                                                                                                         {
-                                                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                                                            isSystem = true;
                                                                                                                                                                                                                         }
                                                                                                                                                                                                                         else
                                                                                                                                                                                                                         {
                                                                                                                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21212)))
                                                                                                                                                                                                                             {
-                                                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                                                                isSystem = true;
                                                                                                                                                                                                                             }
                                                                                                                                                                                                                             else
                                                                                                                                                                                                                             {
                                                                                                                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21250)))
                                                                                                                                                                                                                                 {
-                                                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                                                    isSystem = true;
                                                                                                                                                                                                                                 }
                                                                                                                                                                                                                                 else
                                                                                                                                                                                                                                 {
                                                                                                                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21292)))
                                                                                                                                                                                                                                     {
-                                                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                                                        isSystem = true;
                                                                                                                                                                                                                                     }
                                                                                                                                                                                                                                     else
                                                                                                                                                                                                                                     {
                                                                                                                                                                                                                                         if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21324)))
                                                                                                                                                                                                                                         {
-                                                                                                                                                                                                                                            flag = true;
+                                                                                                                                                                                                                                            isSystem = true;
                                                                                                                                                                                                                                         }
                                                                                                                                                                                                                                         else
                                                                                                                                                                                                                                         {
                                                                                                                                                                                                                                             if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21362)))
                                                                                                                                                                                                                                             {
-                                                                                                                                                                                                                                                flag = true;
+                                                                                                                                                                                                                                                isSystem = true;
                                                                                                                                                                                                                                             }
                                                                                                                                                                                                                                             else
                                                                                                                                                                                                                                             {
                                                                                                                                                                                                                                                 if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21392)))
                                                                                                                                                                                                                                                 {
-                                                                                                                                                                                                                                                    flag = true;
+                                                                                                                                                                                                                                                    isSystem = true;
                                                                                                                                                                                                                                                 }
                                                                                                                                                                                                                                                 else
                                                                                                                                                                                                                                                 {
                                                                                                                                                                                                                                                     if (name.ToLower().Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21416)))
                                                                                                                                                                                                                                                     {
-                                                                                                                                                                                                                                                        flag = true;
+                                                                                                                                                                                                                                                        isSystem = true;
                                                                                                                                                                                                                                                     }
                                                                                                                                                                                                                                                 }
                                                                                                                                                                                                                                             }
@@ -446,8 +446,8 @@ namespace ObriDex
                     }
                 }
             }
-            // When nothing matched, the flag keeps its starting value of false.
-            return flag;
+            // When nothing matched, isSystem keeps its starting value of false.
+            return isSystem;
         }
         /// <summary>
         /// Opens the mailbox file through Domino COM and walks its views. Views that are not system
@@ -474,12 +474,12 @@ namespace ObriDex
                 // still built from whatever folderList already holds.
                 if (!(notesDatabase == null))
                 {
-                    MethodInvoker methodInvoker = null;
-                    MethodInvoker methodInvoker2 = null;
+                    MethodInvoker progressInvoker = null;
+                    MethodInvoker statusInvoker = null;
                     // Progress counter for the bar. It climbs by one per view and drops back to 0
                     // after 99, so it always stays between 0 and 99. For example, the 100th view
                     // sets it to 0 and the 101st sets it to 1.
-                    int num2 = 0;
+                    int progress = 0;
                     // Views comes back as a COM variant. When the cast to object[] fails, views is
                     // null and no folders are added from this database.
                     object[] views = this.notesDatabase.Views as object[];
@@ -490,32 +490,32 @@ namespace ObriDex
                             // A null NotesView, from an element of another type, still moves the
                             // progress counter but adds no entry.
                             Domino.NotesView notesView = view as Domino.NotesView;
-                            num2++;
-                            if (num2 > 99)
+                            progress++;
+                            if (progress > 99)
                             {
-                                num2 = 0;
+                                progress = 0;
                             }
-                            // The delegate is built once and reused. It captures num2 as a
+                            // The delegate is built once and reused. It captures progress as a
                             // variable rather than a copy, and Invoke runs it synchronously on the
                             // UI thread, so each call shows the counter's current value.
                             if (this.treeView1.InvokeRequired)
                             {
 
                                 TreeView progressTree = this.treeView1;
-                                if (methodInvoker == null)
+                                if (progressInvoker == null)
                                 {
-                                    methodInvoker = delegate
+                                    progressInvoker = delegate
                                     {
                                         this.Status_Progress_Bar.Maximum = 100;
-                                        this.Status_Progress_Bar.Value = num2;
+                                        this.Status_Progress_Bar.Value = progress;
                                     };
                                 }
-                                progressTree.Invoke(methodInvoker);
+                                progressTree.Invoke(progressInvoker);
                             }
                             else
                             {
                                 this.Status_Progress_Bar.Maximum = 100;
-                                this.Status_Progress_Bar.Value = num2;
+                                this.Status_Progress_Bar.Value = progress;
                             }
                             // This inner try covers one view. A failure on one view shows its
                             // message and the loop moves on to the next view.
@@ -541,19 +541,19 @@ namespace ObriDex
                                     {
 
                                         TreeView statusTree = this.treeView1;
-                                        if (methodInvoker2 == null)
+                                        if (statusInvoker == null)
                                         {
-                                            methodInvoker2 = delegate
+                                            statusInvoker = delegate
                                             {
-                                                this.Status_Progress_Bar.Value = num2;
+                                                this.Status_Progress_Bar.Value = progress;
                                                 this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                             };
                                         }
-                                        statusTree.Invoke(methodInvoker2);
+                                        statusTree.Invoke(statusInvoker);
                                     }
                                     else
                                     {
-                                        this.Status_Progress_Bar.Value = num2;
+                                        this.Status_Progress_Bar.Value = progress;
                                         this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                     }
                                     // System views are filtered out here by substring match. The
@@ -634,29 +634,29 @@ namespace ObriDex
                 // them twice.
                 if (this.folderList != null)
                 {
-                    using (List<FolderList>.Enumerator enumerator2 = this.folderList.GetEnumerator())
+                    using (List<FolderList>.Enumerator enumerator = this.folderList.GetEnumerator())
                     {
-                        while (enumerator2.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            FolderList current2 = enumerator2.Current;
+                            FolderList folder = enumerator.Current;
                             // folderpath is set on every branch that adds to the list, so each
                             // entry reaching here has one.
-                            string text = current2.folderpath;
+                            string path = folder.folderpath;
                             // Replace removes every occurrence of each fragment, not just the
                             // first. The three removals run in this order before the check below.
-                            text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2016), "");
-                            text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2022), "");
-                            text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2240), "");
+                            path = path.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2016), "");
+                            path = path.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2022), "");
+                            path = path.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2240), "");
                             // The extra removal runs only when this fragment is present. Both
                             // branches then add the node with '\\' as the path separator.
-                            if (text.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844)) != -1)
+                            if (path.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844)) != -1)
                             {
-                                text = text.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21946), "");
-                                this.AddFolderNode(this.treeView1, text, '\\', current2);
+                                path = path.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21946), "");
+                                this.AddFolderNode(this.treeView1, path, '\\', folder);
                             }
                             else
                             {
-                                this.AddFolderNode(this.treeView1, text, '\\', current2);
+                                this.AddFolderNode(this.treeView1, path, '\\', folder);
                             }
                         }
                     }
@@ -670,14 +670,14 @@ namespace ObriDex
             // returns.
             if (this.treeView1.InvokeRequired)
             {
-                MethodInvoker methodInvoker3 = null;
+                MethodInvoker finishInvoker = null;
 
                 TreeView finishTree = this.treeView1;
-                if (methodInvoker3 == null)
+                if (finishInvoker == null)
                 {
-                    methodInvoker3 = delegate { this.treeView1.Sort(); this.treeView1.ExpandAll(); };
+                    finishInvoker = delegate { this.treeView1.Sort(); this.treeView1.ExpandAll(); };
                 }
-                finishTree.Invoke(methodInvoker3);
+                finishTree.Invoke(finishInvoker);
                 return;
             }
             this.treeView1.Sort();
@@ -693,32 +693,32 @@ namespace ObriDex
             // The tree must already hold at least one root node. Nodes[0] throws
             // ArgumentOutOfRangeException on an empty tree, and the first segment is created under
             // that root.
-            TreeNode[] array = new TreeNode[0];
+            TreeNode[] foundNodes = new TreeNode[0];
             TreeNode lastNode = treeView.Nodes[0];
             int imageIndex = 0;
             string subPathAgg = string.Empty;
             string subPath = string.Empty;
-            MethodInvoker methodInvoker = null;
-            int num = 0;
+            MethodInvoker addNodeInvoker = null;
+            int segmentIndex = 0;
             // Split keeps empty pieces. An empty path gives one empty segment, and a leading or
             // doubled separator gives a segment with empty text.
-            string[] array2 = path.Split(new char[]
+            string[] segments = path.Split(new char[]
             {
                 separator
             });
-            // num indexes the segments. Each branch returns once num passes the last segment, so
-            // the loop runs once per segment.
+            // segmentIndex indexes the segments. Each branch leaves the loop once segmentIndex passes
+            // the last segment, so the loop runs once per segment.
             while (true)
             {
-                subPath = array2[num];
+                subPath = segments[segmentIndex];
                 // The node key is the cumulative path with a trailing separator. For "A\B\C", the
                 // keys are "A\", "A\B\" and "A\B\C\". Text is only the segment, so same-named
                 // folders under different parents stay distinct.
                 subPathAgg = subPathAgg + subPath + separator;
                 // Find searches every level for the key. A hit reuses the existing node as the
                 // parent for the next segment and leaves its icon and check state alone.
-                array = treeView.Nodes.Find(subPathAgg, true);
-                if (array.Length == 0)
+                foundNodes = treeView.Nodes.Find(subPathAgg, true);
+                if (foundNodes.Length == 0)
                 {
                     // The icon is chosen only for a node about to be created. Exact name matches
                     // are tested first, then two substring tests, and any other name falls back to
@@ -853,9 +853,9 @@ namespace ObriDex
                     if (this.treeView1.InvokeRequired)
                     {
                         TreeView invokeTree = this.treeView1;
-                        if (methodInvoker == null)
+                        if (addNodeInvoker == null)
                         {
-                            methodInvoker = delegate
+                            addNodeInvoker = delegate
                             {
                                 if (lastNode == null)
                                 {
@@ -874,7 +874,7 @@ namespace ObriDex
                                 folder.currentNode = lastNode;
                             };
                         }
-                        invokeTree.Invoke(methodInvoker);
+                        invokeTree.Invoke(addNodeInvoker);
                     }
                     else
                     {
@@ -891,7 +891,7 @@ namespace ObriDex
                             folder.currentNode = lastNode;
                         }
                     }
-                    if (++num >= array2.Length)
+                    if (++segmentIndex >= segments.Length)
                     {
                         break;
                     }
@@ -900,8 +900,8 @@ namespace ObriDex
                 {
                     // When several nodes share a key, Find returns more than one and the first is
                     // used.
-                    lastNode = array[0];
-                    if (++num >= array2.Length)
+                    lastNode = foundNodes[0];
+                    if (++segmentIndex >= segments.Length)
                     {
                         break;
                     }
@@ -916,7 +916,7 @@ namespace ObriDex
         /// </summary>
         private void RefreshFolderTree(string path)
         {
-            MethodInvoker methodInvoker = null;
+            MethodInvoker clearInvoker = null;
 
             try
             {
@@ -926,11 +926,11 @@ namespace ObriDex
                 {
 
                     TreeView clearTree = this.treeView1;
-                    if (methodInvoker == null)
+                    if (clearInvoker == null)
                     {
-                        methodInvoker = delegate { this.treeView1.Nodes.Clear(); this.treeView1.Enabled = true; };
+                        clearInvoker = delegate { this.treeView1.Nodes.Clear(); this.treeView1.Enabled = true; };
                     }
-                    clearTree.Invoke(methodInvoker);
+                    clearTree.Invoke(clearInvoker);
                 }
                 else
                 {
@@ -951,8 +951,8 @@ namespace ObriDex
         /// </summary>
         private void LoadFolderTree()
         {
-            MethodInvoker methodInvoker = null;
-            MethodInvoker methodInvoker2 = null;
+            MethodInvoker firstExpandInvoker = null;
+            MethodInvoker secondExpandInvoker = null;
 
             // node is captured by the delegates below. Invoke is synchronous, so it is assigned
             // before PopulateTreeView reads it.
@@ -965,21 +965,21 @@ namespace ObriDex
                 // below runs.
                 if (Directory.Exists(this.sourcePath))
                 {
-                    MethodInvoker methodInvoker3 = null;
+                    MethodInvoker addRootInvoker = null;
 
                     int imageIndex = 0;
                     if (this.treeView1.InvokeRequired)
                     {
 
                         TreeView addTree = this.treeView1;
-                        if (methodInvoker3 == null)
+                        if (addRootInvoker == null)
                         {
-                            methodInvoker3 = delegate
+                            addRootInvoker = delegate
                             {
                                 node = this.treeView1.Nodes.Add(this.sourcePath);
                             };
                         }
-                        addTree.Invoke(methodInvoker3);
+                        addTree.Invoke(addRootInvoker);
                     }
                     else
                     {
@@ -1004,9 +1004,9 @@ namespace ObriDex
                 {
 
                     TreeView expandTree = this.treeView1;
-                    if (methodInvoker == null)
+                    if (firstExpandInvoker == null)
                     {
-                        methodInvoker = delegate
+                        firstExpandInvoker = delegate
                         {
                             this.Status_Progress_Bar.Value = 0;
                             if (node != null)
@@ -1015,7 +1015,7 @@ namespace ObriDex
                             }
                         };
                     }
-                    expandTree.Invoke(methodInvoker);
+                    expandTree.Invoke(firstExpandInvoker);
                     return;
                 }
                 this.Status_Progress_Bar.Value = 0;
@@ -1030,21 +1030,21 @@ namespace ObriDex
                 // Same steps as the branch above, rooted at sourcePath.
                 if (Directory.Exists(this.sourcePath))
                 {
-                    MethodInvoker methodInvoker4 = null;
+                    MethodInvoker addRootInvoker = null;
 
                     int imageIndex = 0;
                     if (this.treeView1.InvokeRequired)
                     {
 
                         TreeView addTree = this.treeView1;
-                        if (methodInvoker4 == null)
+                        if (addRootInvoker == null)
                         {
-                            methodInvoker4 = delegate
+                            addRootInvoker = delegate
                             {
                                 node = this.treeView1.Nodes.Add(this.sourcePath);
                             };
                         }
-                        addTree.Invoke(methodInvoker4);
+                        addTree.Invoke(addRootInvoker);
                     }
                     else
                     {
@@ -1068,9 +1068,9 @@ namespace ObriDex
                 {
 
                     TreeView expandTree = this.treeView1;
-                    if (methodInvoker2 == null)
+                    if (secondExpandInvoker == null)
                     {
-                        methodInvoker2 = delegate
+                        secondExpandInvoker = delegate
                         {
                             this.Status_Progress_Bar.Value = 0;
                             if (node != null)
@@ -1079,7 +1079,7 @@ namespace ObriDex
                             }
                         };
                     }
-                    expandTree.Invoke(methodInvoker2);
+                    expandTree.Invoke(secondExpandInvoker);
                     return;
                 }
                 this.Status_Progress_Bar.Value = 0;
