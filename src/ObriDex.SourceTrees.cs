@@ -21,31 +21,30 @@ namespace ObriDex
 			// The root node is recorded in the folder list before its children, so the list holds
 			// parents ahead of their descendants.
 			clsFolderList folderItem = null;
-			TreeNode Node1 = node;
 			try
 			{
 				folderItem = new clsFolderList();
-				folderItem.TreeNode = Node1;
+				folderItem.TreeNode = node;
 				this.pstFolderList.Add(folderItem);
 				// The root is expanded and selected only after the whole subtree is filled.
-				this.EMLPopulateFolderTreeView(directoryPath, Node1);
+				this.EMLPopulateFolderTreeView(directoryPath, node);
 				if (this.treeView1.InvokeRequired)
 				{
 					this.treeView1.Invoke(new MethodInvoker(delegate
 					{
-						if (Node1 != null)
+						if (node != null)
 						{
-							Node1.Expand();
-							this.treeView1.SelectedNode = Node1;
+							node.Expand();
+							this.treeView1.SelectedNode = node;
 						}
 					}));
 				}
 				else
 				{
-					if (Node1 != null)
+					if (node != null)
 					{
-						Node1.Expand();
-						this.treeView1.SelectedNode = Node1;
+						node.Expand();
+						this.treeView1.SelectedNode = node;
 					}
 				}
 			}
@@ -78,9 +77,9 @@ namespace ObriDex
 							myNode.ImageIndex = 0;
 							myNode.StateImageIndex = 0;
 							myNode.SelectedImageIndex = 0;
-							clsFolderList temp = new clsFolderList();
-							temp.TreeNode = myNode;
-							this.pstFolderList.Add(temp);
+							clsFolderList folderItem = new clsFolderList();
+							folderItem.TreeNode = myNode;
+							this.pstFolderList.Add(folderItem);
 
 							// Tree nodes must be added on the UI thread, so the add is marshalled
 							// when this runs on a worker thread; the node itself is built on the
@@ -212,32 +211,31 @@ namespace ObriDex
 		private void PopulateTreeView(string directoryPath, TreeNode node)
 		{
 			clsFolderList folderItem = null;
-			TreeNode Node1 = node;
 
 			try
 			{
 				folderItem = new clsFolderList();
-				folderItem.TreeNode = Node1;
+				folderItem.TreeNode = node;
 				this.pstFolderList.Add(folderItem);
-				this.PopulateFolderTreeView(directoryPath, Node1);
+				this.PopulateFolderTreeView(directoryPath, node);
 
 				if (this.treeView1.InvokeRequired)
 				{
 					this.treeView1.Invoke(new MethodInvoker(delegate
 					{
-						if (Node1 != null)
+						if (node != null)
 						{
-							Node1.Expand();
-							this.treeView1.SelectedNode = Node1;
+							node.Expand();
+							this.treeView1.SelectedNode = node;
 						}
 					}));
 				}
 				else
 				{
-					if (Node1 != null)
+					if (node != null)
 					{
-						Node1.Expand();
-						this.treeView1.SelectedNode = Node1;
+						node.Expand();
+						this.treeView1.SelectedNode = node;
 					}
 				}
 			}
@@ -254,9 +252,9 @@ namespace ObriDex
 			{
 				// The folder's own mail files are listed under its node before its subfolders,
 				// the chosen root's included.
-				DirectoryInfo objInfor1 = new DirectoryInfo(directoryValue);
+				DirectoryInfo directory = new DirectoryInfo(directoryValue);
 
-				foreach (System.IO.FileInfo theFile in objInfor1.GetFiles())
+				foreach (System.IO.FileInfo theFile in directory.GetFiles())
 				{
 					//Getting the file extension 
 					string extension = theFile.Extension;
@@ -270,19 +268,19 @@ namespace ObriDex
 								// Mail files use image 14 for both normal and selected
 								// state, and the file name is both key and text.
 								TreeNode node = parentNode.Nodes.Add(theFile.Name, theFile.Name, 14, 14);
-								clsFolderList temp = new clsFolderList();
-								temp.TreeNode = node;
-								temp.type = "File";
-								this.pstFolderList.Add(temp);
+								clsFolderList folderItem = new clsFolderList();
+								folderItem.TreeNode = node;
+								folderItem.type = "File";
+								this.pstFolderList.Add(folderItem);
 							}));
 						}
 						else
 						{
 							TreeNode node = parentNode.Nodes.Add(theFile.Name, theFile.Name, 14, 14);
-							clsFolderList temp = new clsFolderList();
-							temp.TreeNode = node;
-							temp.type = "File";
-							this.pstFolderList.Add(temp);
+							clsFolderList folderItem = new clsFolderList();
+							folderItem.TreeNode = node;
+							folderItem.type = "File";
+							this.pstFolderList.Add(folderItem);
 						}
 					}
 
@@ -306,10 +304,10 @@ namespace ObriDex
 							myNode.ImageIndex = 0;
 							myNode.StateImageIndex = 0;
 							myNode.SelectedImageIndex = 0;
-							clsFolderList temp = new clsFolderList();
-							temp.TreeNode = myNode;
-							temp.type = "Folder";
-							this.pstFolderList.Add(temp);
+							clsFolderList folderItem = new clsFolderList();
+							folderItem.TreeNode = myNode;
+							folderItem.type = "Folder";
+							this.pstFolderList.Add(folderItem);
 
 							if (treeView1.InvokeRequired)
 							{
@@ -586,8 +584,8 @@ namespace ObriDex
 						{
 							try
 							{
-								MethodInvoker myMethod2 = null;
-								TreeNode tempNode = null;
+								MethodInvoker addFolderMethod = null;
+								TreeNode folderNode = null;
 								// The count is read on the calling thread before the UI delegate
 								// runs; the delegate only formats it, e.g. a folder with 12 items
 								// shows as "Inbox [12]", and an empty folder keeps its bare name.
@@ -595,39 +593,39 @@ namespace ObriDex
 
 								if (this.treeView1.InvokeRequired)
 								{
-									this.treeView1.Invoke(myMethod2 = new MethodInvoker(delegate
+									this.treeView1.Invoke(addFolderMethod = new MethodInvoker(delegate
 									{
 										// Both the icon and the node are made inside the UI call,
-										// so tempNode is set only after Invoke returns; the record
+										// so folderNode is set only after Invoke returns; the record
 										// and recursion below depend on that order.
 										imageIndex = GetImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
-										tempNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
-										tempNode.Checked = true;
+										folderNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
+										folderNode.Checked = true;
 										if (countmessage != 0)
 										{
-											tempNode.Text = tempNode.Text + " [" + countmessage + "]";
+											folderNode.Text = folderNode.Text + " [" + countmessage + "]";
 										}
 									}));
 								}
 								else
 								{
 									imageIndex = GetImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
-									tempNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
-									tempNode.Checked = true;
+									folderNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
+									folderNode.Checked = true;
 									if (countmessage != 0)
 									{
-										tempNode.Text = tempNode.Text + " [" + countmessage + "]";
+										folderNode.Text = folderNode.Text + " [" + countmessage + "]";
 									}
 								}
 
-								clsFolderList temp = new clsFolderList();
-								temp.folderInfo = folderInfo;
-								temp.TreeNode = tempNode;
-								this.pstFolderList.Add(temp);
+								clsFolderList folderItem = new clsFolderList();
+								folderItem.folderInfo = folderInfo;
+								folderItem.TreeNode = folderNode;
+								this.pstFolderList.Add(folderItem);
 
 								// Recursion uses the node just added as the parent, so the tree
 								// mirrors the storage hierarchy to any depth.
-								ListFolderSubFolder(personalStorage, folderInfo, tempNode);
+								ListFolderSubFolder(personalStorage, folderInfo, folderNode);
 							}
 							catch
 							{
@@ -751,39 +749,39 @@ namespace ObriDex
 					try
 					{
 						MethodInvoker myMethod = null;
-						TreeNode tempNode = null;
+						TreeNode folderNode = null;
 						int countmessage = folderInfo.ContentCount;
 						if (this.treeView1.InvokeRequired)
 						{
 							this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
 							{
 								imageIndex = GetImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
-								tempNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
-								tempNode.Checked = true;
+								folderNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
+								folderNode.Checked = true;
 								if (countmessage != 0)
 								{
-									tempNode.Text = tempNode.Text + " [" + countmessage + "]";
+									folderNode.Text = folderNode.Text + " [" + countmessage + "]";
 								}
 							}));
 						}
 						else
 						{
 							imageIndex = GetImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
-							tempNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
-							tempNode.Checked = true;
+							folderNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);
+							folderNode.Checked = true;
 							if (countmessage != 0)
 							{
-								tempNode.Text = tempNode.Text + " [" + countmessage + "]";
+								folderNode.Text = folderNode.Text + " [" + countmessage + "]";
 							}
 						}
 
-						clsFolderList temp = new clsFolderList();
-						temp.folderInfo = folderInfo;
-						temp.TreeNode = tempNode;
-						this.pstFolderList.Add(temp);
+						clsFolderList folderItem = new clsFolderList();
+						folderItem.folderInfo = folderInfo;
+						folderItem.TreeNode = folderNode;
+						this.pstFolderList.Add(folderItem);
 
 
-						ListFolderSubFolder(pst, folderInfo, tempNode);
+						ListFolderSubFolder(pst, folderInfo, folderNode);
 					}
 					catch
 					{
