@@ -14,10 +14,10 @@ namespace ObriDex
     public partial class ObriDex : Form
     {
         /// <summary>
-        /// Closing the main form's menu ends the whole application, not just this window;
-        /// mnExit_Click does the same.
+        /// The File menu's Exit ends the whole application, not just this window; mnExit_Click
+        /// does the same.
         /// </summary>
-        void menuItem1_Click(object sender, EventArgs e)
+        void ExitMenuItem_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
@@ -47,7 +47,7 @@ namespace ObriDex
                 }
                 if (frm.SourceType == SelectSourceDialog.NSF)
                 {
-                    OnRegisterClick(null, null);
+                    OpenNSF_Click(null, null);
                     return;
                 }
                 ClearSource(frm.SourceType);
@@ -203,12 +203,12 @@ namespace ObriDex
         
 
         /// <summary>
-        /// The toolbar button reuses the open-file handler; OnRegisterClick is called with null
-        /// sender and args, so it must not rely on either.
+        /// The NSF toolbar button reuses the menu's NSF open handler; OpenNSF_Click is called with
+        /// null sender and args, so it must not rely on either.
         /// </summary>
-        void ConvertbutLook_Click(object sender, EventArgs e)
+        void ReadNSF_Click(object sender, EventArgs e)
         {
-            OnRegisterClick(null, null);
+            OpenNSF_Click(null, null);
         }
 
         void ConvertMenuItem_Click(object sender, EventArgs e)
@@ -232,7 +232,7 @@ namespace ObriDex
         /// Uploads to the cloud mailbox. Any exception while building or showing the dialog is
         /// swallowed, so a failure here shows the user nothing.
         /// </summary>
-        void Convertbut35_Click(object sender, EventArgs e)
+        void ExportToOffice365_Click(object sender, EventArgs e)
         {
 
             if (treeView1.Nodes.Count == 0)

@@ -352,13 +352,13 @@ namespace ObriDex {
             this.SuspendLayout();
             // Main_menu: File holds the open, export and exit items; Help the help and web links.
             this.noteToolStripMenuItem.Text = "Open Lotus Notes database...";
-            this.noteToolStripMenuItem.Click += new System.EventHandler(this.OnRegisterClick);
+            this.noteToolStripMenuItem.Click += new System.EventHandler(this.OpenNSF_Click);
             this.pSTToolStripMenuItem.Text = "Export...";
             this.pSTToolStripMenuItem.Click += new System.EventHandler(this.ConvertMenuItem_Click);
             this.toolStripMenuItem1.Text = "Export to Office 365...";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.Convertbut35_Click);
+            this.toolStripMenuItem1.Click += new System.EventHandler(this.ExportToOffice365_Click);
             this.exitToolStripMenuItem1.Text = "Exit";
-            this.exitToolStripMenuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.exitToolStripMenuItem1.Click += new System.EventHandler(this.ExitMenuItem_Click);
             this.FileMenu.Text = "File";
             this.FileMenu.DropDownItems.Add("Open...", null, new System.EventHandler(this.OpenFile_Click));
             this.FileMenu.DropDownItems.AddRange(new ToolStripItem[] { this.noteToolStripMenuItem, this.pSTToolStripMenuItem, this.toolStripMenuItem1, this.exitToolStripMenuItem1 });
@@ -376,11 +376,11 @@ namespace ObriDex {
             this.Main_menu.Name = "Main_menu";
             // Main_Tool
             this.ReadNSF.Text = "NSF";
-            this.ReadNSF.Click += new System.EventHandler(this.ConvertbutLook_Click);
+            this.ReadNSF.Click += new System.EventHandler(this.ReadNSF_Click);
             this.WritePST.Text = "Export";
             this.WritePST.Click += new System.EventHandler(this.Convertbut_Click);
             this.toolStripButton1.Text = "Office 365";
-            this.toolStripButton1.Click += new System.EventHandler(this.Convertbut35_Click);
+            this.toolStripButton1.Click += new System.EventHandler(this.ExportToOffice365_Click);
             this.StopBut.Text = "Stop";
             this.StopBut.Click += delegate { this.stopRequested = true; };
             this.toolStripButton2.Text = "Open";

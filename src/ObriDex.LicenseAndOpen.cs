@@ -315,28 +315,27 @@ namespace ObriDex
             listView.Columns[5].Width = unit * 4;
         }
 
-        private void OnRegisterClick(object sender, EventArgs e)
+        private void OpenNSF_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.Form frm = this;
-            BrowseLoadDialog frmA = new BrowseLoadDialog();
-            frmA.Owner = frm;
-            frmA.pd = product;
-            frmA.StartPosition = FormStartPosition.CenterScreen;
+            BrowseLoadDialog frm = new BrowseLoadDialog();
+            frm.Owner = this;
+            frm.pd = product;
+            frm.StartPosition = FormStartPosition.CenterScreen;
 
-            frmA.FormClosed += delegate (object closedSender, FormClosedEventArgs args)
+            frm.FormClosed += delegate (object closedSender, FormClosedEventArgs args)
             {
-                if (frmA.CancelProcess)
+                if (frm.CancelProcess)
                 {
                     return;
                 }
                 ClearSource(LoadDialogs.SelectSourceDialog.NSF);
-                mailFile = frmA.NSFFilePath;
-                tempPath = frmA.EDBTempPath;
-                showPredefinedFolders = frmA.showpredefinefolder;
+                mailFile = frm.NSFFilePath;
+                tempPath = frm.EDBTempPath;
+                showPredefinedFolders = frm.showpredefinefolder;
                 readWorker.RunWorkerAsync();
             };
 
-            frmA.ShowDialog();
+            frm.ShowDialog();
         }
 
 
@@ -361,14 +360,14 @@ namespace ObriDex
             }
 
 
-            TreeNode NSE_NODE = null;
+            TreeNode nsfNode = null;
             if (File.Exists(mailFile))
             {
                 MethodInvoker addRootNode = delegate
                 {
-                    NSE_NODE = treeView1.Nodes.Add(mailFile);
-                    NSE_NODE.Checked = true;
-                    rootNode = NSE_NODE;
+                    nsfNode = treeView1.Nodes.Add(mailFile);
+                    nsfNode.Checked = true;
+                    rootNode = nsfNode;
                 };
 
                 if (treeView1.InvokeRequired)
@@ -377,9 +376,9 @@ namespace ObriDex
                 }
                 else
                 {
-                    NSE_NODE = treeView1.Nodes.Add(mailFile);
-                    NSE_NODE.Checked = true;
-                    rootNode = NSE_NODE;
+                    nsfNode = treeView1.Nodes.Add(mailFile);
+                    nsfNode.Checked = true;
+                    rootNode = nsfNode;
                 }
 
 
@@ -387,7 +386,7 @@ namespace ObriDex
                 {
                     SetEmailLicense();              
 
-                    LoadNsfViews(mailFile, NSE_NODE);
+                    LoadNsfViews(mailFile, nsfNode);
 
                 }
                 catch (Exception ex)
