@@ -44,7 +44,7 @@ namespace ObriDex {
 
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
 
-        private System.Windows.Forms.ToolStripButton toolStripButton2;
+        private System.Windows.Forms.ToolStripButton OpenBut;
 
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
 
@@ -76,7 +76,7 @@ namespace ObriDex {
         
         private ToolStripMenuItem toolStripMenuItem1;
 
-        private ToolStripButton toolStripButton1;
+        private ToolStripButton Office365But;
 
         private ToolStripSeparator toolStripSeparator4;
 
@@ -106,7 +106,7 @@ namespace ObriDex {
         
         private Label label2;
         
-        private Label label1;
+        private Label fromLabel;
         
         private Label label3;
         
@@ -306,11 +306,11 @@ namespace ObriDex {
             this.toolStripSeparator1 = new ToolStripSeparator();
             this.WritePST = new ToolStripButton();
             this.toolStripSeparator2 = new ToolStripSeparator();
-            this.toolStripButton1 = new ToolStripButton();
+            this.Office365But = new ToolStripButton();
             this.toolStripSeparator4 = new ToolStripSeparator();
             this.StopBut = new ToolStripButton();
             this.toolStripSeparator3 = new ToolStripSeparator();
-            this.toolStripButton2 = new ToolStripButton();
+            this.OpenBut = new ToolStripButton();
             this.toolStripSeparator5 = new ToolStripSeparator();
             this.ExitBut = new ToolStripButton();
             this.Main_Status = new StatusStrip();
@@ -332,7 +332,7 @@ namespace ObriDex {
             this.Mail_info_page = new TabPage();
             this.panel1 = new Panel();
             this.pictureBox1 = new PictureBox();
-            this.label1 = new Label();
+            this.fromLabel = new Label();
             this.label2 = new Label();
             this.label3 = new Label();
             this.label4 = new Label();
@@ -379,15 +379,15 @@ namespace ObriDex {
             this.ReadNSF.Click += new System.EventHandler(this.ReadNSF_Click);
             this.WritePST.Text = "Export";
             this.WritePST.Click += new System.EventHandler(this.Convertbut_Click);
-            this.toolStripButton1.Text = "Office 365";
-            this.toolStripButton1.Click += new System.EventHandler(this.ExportToOffice365_Click);
+            this.Office365But.Text = "Office 365";
+            this.Office365But.Click += new System.EventHandler(this.ExportToOffice365_Click);
             this.StopBut.Text = "Stop";
             this.StopBut.Click += delegate { this.stopRequested = true; };
-            this.toolStripButton2.Text = "Open";
-            this.toolStripButton2.Click += new System.EventHandler(this.OpenFile_Click);
+            this.OpenBut.Text = "Open";
+            this.OpenBut.Click += new System.EventHandler(this.OpenFile_Click);
             this.ExitBut.Text = "Exit";
             this.ExitBut.Click += new System.EventHandler(this.mnExit_Click);
-            this.Main_Tool.Items.AddRange(new ToolStripItem[] { this.ReadNSF, this.toolStripSeparator1, this.WritePST, this.toolStripSeparator2, this.toolStripButton1, this.toolStripSeparator4, this.StopBut, this.toolStripSeparator3, this.toolStripButton2, this.toolStripSeparator5, this.ExitBut });
+            this.Main_Tool.Items.AddRange(new ToolStripItem[] { this.ReadNSF, this.toolStripSeparator1, this.WritePST, this.toolStripSeparator2, this.Office365But, this.toolStripSeparator4, this.StopBut, this.toolStripSeparator3, this.OpenBut, this.toolStripSeparator5, this.ExitBut });
             this.Main_Tool.Name = "Main_Tool";
             // Main_Status
             this.Status_Progress_Bar.Visible = false;
@@ -424,7 +424,7 @@ namespace ObriDex {
             this.listView_mailer.Name = "listView_mailer";
             this.listView_mailer.SelectedIndexChanged += new System.EventHandler(this.MailListFOListView_SelectedIndexChanged);
             // panel1: the five header boxes of the previewed item, then its attachments.
-            Label[] labels = { this.label1, this.label2, this.label3, this.label4, this.label5 };
+            Label[] labels = { this.fromLabel, this.label2, this.label3, this.label4, this.label5 };
             TextBox[] boxes = { this.textBox1, this.textBox2, this.textBox3, this.textBox4, this.textBox5 };
             string[] captions = { "From:", "Subject:", "Date:", "To:", "Cc:" };
             for (int i = 0; i < labels.Length; i++)

@@ -355,9 +355,9 @@ namespace ObriDex
                     var countfile = folder.GetFiles().Count();
                     if (countfile > 0)
                     {
-                        if (label1.InvokeRequired)
+                        if (fromLabel.InvokeRequired)
                         {
-                            label1.Invoke((MethodInvoker)delegate
+                            fromLabel.Invoke((MethodInvoker)delegate
                             {
                                 // The maximum is set to the file count plus one. Progress values
                                 // reach at most count minus one, because countj counts parsed .eml
@@ -535,9 +535,9 @@ namespace ObriDex
                                         folderMimeList.Add(mailmsg);
                                         folderMessageHeaderList.Add(tempheader);
                                         countj += 1;
-                                        if (label1.InvokeRequired)
+                                        if (fromLabel.InvokeRequired)
                                         {
-                                            label1.Invoke((MethodInvoker)delegate
+                                            fromLabel.Invoke((MethodInvoker)delegate
                                             {
                                                 if (subject != null)
                                                     toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject + "";

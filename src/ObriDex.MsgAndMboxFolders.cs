@@ -29,9 +29,9 @@ namespace ObriDex
 
                     if (countfile > 0)
                     {
-                        if (label1.InvokeRequired)
+                        if (fromLabel.InvokeRequired)
                         {
-                            Label statusLabel = label1;
+                            Label statusLabel = fromLabel;
                             if (folderInvoker == null)
                             {
                                 folderInvoker = delegate
@@ -162,9 +162,9 @@ namespace ObriDex
                                         selectedMessageHeaderList.Add(tempheader);
                                         countj += 1;
 
-                                        if (label1.InvokeRequired)
+                                        if (fromLabel.InvokeRequired)
                                         {
-                                            Label statusLabel = label1;
+                                            Label statusLabel = fromLabel;
                                             if (progressInvoker == null)
                                             {
                                                 progressInvoker = delegate
@@ -287,9 +287,9 @@ namespace ObriDex
                         int countfile = Enumerable.Count(folder.GetFiles());
                         if (countfile > 0)
                         {
-                            if (label1.InvokeRequired)
+                            if (fromLabel.InvokeRequired)
                             {
-                                Label statusLabel = label1;
+                                Label statusLabel = fromLabel;
                                 if (folderInvoker == null)
                                 {
                                     folderInvoker = delegate
@@ -528,9 +528,9 @@ namespace ObriDex
                                             messageHeaderList.Add(tempheader);
                                             countj += 1;
 
-                                            if (label1.InvokeRequired)
+                                            if (fromLabel.InvokeRequired)
                                             {
-                                                Label statusLabel = label1;
+                                                Label statusLabel = fromLabel;
                                                 if (progressInvoker == null)
                                                 {
                                                     progressInvoker = delegate

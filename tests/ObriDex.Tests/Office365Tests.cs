@@ -44,7 +44,7 @@ public class Office365Tests
                 ui.Pump(() => Ui.Get<Label>(dialog, "label40").Text == "Export to office365 is complete!");
             }
         };
-        Ui.Get<ToolStripButton>(form, "toolStripButton1").PerformClick();
+        Ui.Get<ToolStripButton>(form, "Office365But").PerformClick();
         return connection;
     }
 

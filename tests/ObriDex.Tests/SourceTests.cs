@@ -45,7 +45,7 @@ public class SourceTests
             Ui.Get<TextBox>(dialog, "txtPath").Text = path;
             Ui.Call(dialog, "btnOk_Click", null, null);
         };
-        Ui.Get<ToolStripButton>(form, "toolStripButton2").PerformClick();
+        Ui.Get<ToolStripButton>(form, "OpenBut").PerformClick();
         ui.Wait(1000);
         return form;
     }
