@@ -31,7 +31,6 @@ namespace ObriDex
                     {
                         if (fromLabel.InvokeRequired)
                         {
-                            Label statusLabel = fromLabel;
                             if (folderInvoker == null)
                             {
                                 folderInvoker = delegate
@@ -45,7 +44,7 @@ namespace ObriDex
                                     toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                                 };
                             }
-                            statusLabel.Invoke(folderInvoker);
+                            fromLabel.Invoke(folderInvoker);
                         }
                         else
                         {
@@ -135,7 +134,6 @@ namespace ObriDex
 
                                         if (listView_mailer.InvokeRequired)
                                         {
-                                            FastObjectListView listView = listView_mailer;
                                             if (addRowInvoker == null)
                                             {
                                                 // The delegate reads countj and tempheader when it
@@ -148,7 +146,7 @@ namespace ObriDex
                                                     listView_mailer.AddObject(tempheader);
                                                 };
                                             }
-                                            listView.Invoke(addRowInvoker);
+                                            listView_mailer.Invoke(addRowInvoker);
                                         }
                                         else
                                         {
@@ -164,7 +162,6 @@ namespace ObriDex
 
                                         if (fromLabel.InvokeRequired)
                                         {
-                                            Label statusLabel = fromLabel;
                                             if (progressInvoker == null)
                                             {
                                                 progressInvoker = delegate
@@ -183,7 +180,7 @@ namespace ObriDex
                                                     }
                                                 };
                                             }
-                                            statusLabel.Invoke(progressInvoker);
+                                            fromLabel.Invoke(progressInvoker);
                                         }
                                         else
                                         {
@@ -222,7 +219,6 @@ namespace ObriDex
             // else branch covers a direct call on the UI thread, where only the tree is disabled.
             if (treeView1.InvokeRequired)
             {
-                TreeView treeView = treeView1;
                 if (disableInvoker == null)
                 {
                     disableInvoker = delegate
@@ -236,7 +232,7 @@ namespace ObriDex
                         Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
                     };
                 }
-                treeView.Invoke(disableInvoker);
+                treeView1.Invoke(disableInvoker);
             }
             else
             {
@@ -252,7 +248,6 @@ namespace ObriDex
             // loading left them.
             if (treeView1.InvokeRequired)
             {
-                TreeView treeView = treeView1;
                 if (enableInvoker == null)
                 {
                     enableInvoker = delegate
@@ -260,7 +255,7 @@ namespace ObriDex
                         treeView1.Enabled = true;
                     };
                 }
-                treeView.Invoke(enableInvoker);
+                treeView1.Invoke(enableInvoker);
             }
             else
             {
@@ -289,7 +284,6 @@ namespace ObriDex
                         {
                             if (fromLabel.InvokeRequired)
                             {
-                                Label statusLabel = fromLabel;
                                 if (folderInvoker == null)
                                 {
                                     folderInvoker = delegate
@@ -298,7 +292,7 @@ namespace ObriDex
                                         toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                                     };
                                 }
-                                statusLabel.Invoke(folderInvoker);
+                                fromLabel.Invoke(folderInvoker);
                             }
                             else
                             {
@@ -505,7 +499,6 @@ namespace ObriDex
 
                                             if (listView_mailer.InvokeRequired)
                                             {
-                                                FastObjectListView listView = listView_mailer;
                                                 if (addRowInvoker == null)
                                                 {
                                                     addRowInvoker = delegate
@@ -514,7 +507,7 @@ namespace ObriDex
                                                         listView_mailer.AddObject(tempheader);
                                                     };
                                                 }
-                                                listView.Invoke(addRowInvoker);
+                                                listView_mailer.Invoke(addRowInvoker);
                                             }
                                             else
                                             {
@@ -530,7 +523,6 @@ namespace ObriDex
 
                                             if (fromLabel.InvokeRequired)
                                             {
-                                                Label statusLabel = fromLabel;
                                                 if (progressInvoker == null)
                                                 {
                                                     progressInvoker = delegate
@@ -542,7 +534,7 @@ namespace ObriDex
                                                         toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + countfile + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
                                                     };
                                                 }
-                                                statusLabel.Invoke(progressInvoker);
+                                                fromLabel.Invoke(progressInvoker);
                                             }
                                             else
                                             {
@@ -815,7 +807,6 @@ namespace ObriDex
 
                             if (listView_mailer.InvokeRequired)
                             {
-                                FastObjectListView listView = listView_mailer;
                                 if (addRowInvoker == null)
                                 {
                                     // addRowInvoker is created once and reads tempheader, which is
@@ -828,7 +819,7 @@ namespace ObriDex
                                         listView_mailer.AddObject(tempheader);
                                     };
                                 }
-                                listView.Invoke(addRowInvoker);
+                                listView_mailer.Invoke(addRowInvoker);
                             }
                             else
                             {
@@ -992,7 +983,6 @@ namespace ObriDex
             enableInvoker = null;
             if (treeView1.InvokeRequired)
             {
-                TreeView treeView = treeView1;
                 if (disableInvoker == null)
                 {
                     disableInvoker = delegate
@@ -1004,7 +994,7 @@ namespace ObriDex
                         Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
                     };
                 }
-                treeView.Invoke(disableInvoker);
+                treeView1.Invoke(disableInvoker);
             }
             else
             {
@@ -1021,7 +1011,6 @@ namespace ObriDex
 
             if (treeView1.InvokeRequired)
             {
-                TreeView treeView = treeView1;
                 if (enableInvoker == null)
                 {
                     enableInvoker = delegate
@@ -1037,7 +1026,7 @@ namespace ObriDex
                         Status_Progress_Bar.Visible = false;
                     };
                 }
-                treeView.Invoke(enableInvoker);
+                treeView1.Invoke(enableInvoker);
             }
             else
             {

@@ -500,8 +500,6 @@ namespace ObriDex
                             // UI thread, so each call shows the counter's current value.
                             if (this.treeView1.InvokeRequired)
                             {
-
-                                TreeView progressTree = this.treeView1;
                                 if (progressInvoker == null)
                                 {
                                     progressInvoker = delegate
@@ -510,7 +508,7 @@ namespace ObriDex
                                         this.Status_Progress_Bar.Value = progress;
                                     };
                                 }
-                                progressTree.Invoke(progressInvoker);
+                                this.treeView1.Invoke(progressInvoker);
                             }
                             else
                             {
@@ -539,8 +537,6 @@ namespace ObriDex
                                     // entry for this view.
                                     if (this.treeView1.InvokeRequired)
                                     {
-
-                                        TreeView statusTree = this.treeView1;
                                         if (statusInvoker == null)
                                         {
                                             statusInvoker = delegate
@@ -549,7 +545,7 @@ namespace ObriDex
                                                 this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                             };
                                         }
-                                        statusTree.Invoke(statusInvoker);
+                                        this.treeView1.Invoke(statusInvoker);
                                     }
                                     else
                                     {
@@ -671,13 +667,11 @@ namespace ObriDex
             if (this.treeView1.InvokeRequired)
             {
                 MethodInvoker finishInvoker = null;
-
-                TreeView finishTree = this.treeView1;
                 if (finishInvoker == null)
                 {
                     finishInvoker = delegate { this.treeView1.Sort(); this.treeView1.ExpandAll(); };
                 }
-                finishTree.Invoke(finishInvoker);
+                this.treeView1.Invoke(finishInvoker);
                 return;
             }
             this.treeView1.Sort();
@@ -852,7 +846,6 @@ namespace ObriDex
                     // for the next one.
                     if (this.treeView1.InvokeRequired)
                     {
-                        TreeView invokeTree = this.treeView1;
                         if (addNodeInvoker == null)
                         {
                             addNodeInvoker = delegate
@@ -874,7 +867,7 @@ namespace ObriDex
                                 folder.currentNode = lastNode;
                             };
                         }
-                        invokeTree.Invoke(addNodeInvoker);
+                        this.treeView1.Invoke(addNodeInvoker);
                     }
                     else
                     {
@@ -924,13 +917,11 @@ namespace ObriDex
                 // and re-enable the tree.
                 if (this.treeView1.InvokeRequired)
                 {
-
-                    TreeView clearTree = this.treeView1;
                     if (clearInvoker == null)
                     {
                         clearInvoker = delegate { this.treeView1.Nodes.Clear(); this.treeView1.Enabled = true; };
                     }
-                    clearTree.Invoke(clearInvoker);
+                    this.treeView1.Invoke(clearInvoker);
                 }
                 else
                 {
@@ -970,8 +961,6 @@ namespace ObriDex
                     int imageIndex = 0;
                     if (this.treeView1.InvokeRequired)
                     {
-
-                        TreeView addTree = this.treeView1;
                         if (addRootInvoker == null)
                         {
                             addRootInvoker = delegate
@@ -979,7 +968,7 @@ namespace ObriDex
                                 node = this.treeView1.Nodes.Add(this.sourcePath);
                             };
                         }
-                        addTree.Invoke(addRootInvoker);
+                        this.treeView1.Invoke(addRootInvoker);
                     }
                     else
                     {
@@ -1002,8 +991,6 @@ namespace ObriDex
                 // check covers the missing-folder case.
                 if (this.treeView1.InvokeRequired)
                 {
-
-                    TreeView expandTree = this.treeView1;
                     if (firstExpandInvoker == null)
                     {
                         firstExpandInvoker = delegate
@@ -1015,7 +1002,7 @@ namespace ObriDex
                             }
                         };
                     }
-                    expandTree.Invoke(firstExpandInvoker);
+                    this.treeView1.Invoke(firstExpandInvoker);
                     return;
                 }
                 this.Status_Progress_Bar.Value = 0;
@@ -1035,8 +1022,6 @@ namespace ObriDex
                     int imageIndex = 0;
                     if (this.treeView1.InvokeRequired)
                     {
-
-                        TreeView addTree = this.treeView1;
                         if (addRootInvoker == null)
                         {
                             addRootInvoker = delegate
@@ -1044,7 +1029,7 @@ namespace ObriDex
                                 node = this.treeView1.Nodes.Add(this.sourcePath);
                             };
                         }
-                        addTree.Invoke(addRootInvoker);
+                        this.treeView1.Invoke(addRootInvoker);
                     }
                     else
                     {
@@ -1066,8 +1051,6 @@ namespace ObriDex
                 // was added.
                 if (this.treeView1.InvokeRequired)
                 {
-
-                    TreeView expandTree = this.treeView1;
                     if (secondExpandInvoker == null)
                     {
                         secondExpandInvoker = delegate
@@ -1079,7 +1062,7 @@ namespace ObriDex
                             }
                         };
                     }
-                    expandTree.Invoke(secondExpandInvoker);
+                    this.treeView1.Invoke(secondExpandInvoker);
                     return;
                 }
                 this.Status_Progress_Bar.Value = 0;
