@@ -59,7 +59,7 @@ namespace ObriDex
                 {
                     clsFolderList mboxFile = new clsFolderList();
                     mboxFile.TreeNode = treeView1.Nodes.Add(frm.SourcePath);
-                    pstFolderList.Add(mboxFile);
+                    sourceFolderList.Add(mboxFile);
                     treeView1.SelectedNode = mboxFile.TreeNode;
                 }
                 else
@@ -83,7 +83,7 @@ namespace ObriDex
             treeView1.Nodes.Clear();
             listView_mailer.ClearObjects();
             folderList.Clear();
-            pstFolderList.Clear();
+            sourceFolderList.Clear();
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace ObriDex
             {
                 return;
             }
-            clsFolderList folder = pstFolderList.Find(delegate(clsFolderList f) { return f.TreeNode == e.Node; });
+            clsFolderList folder = sourceFolderList.Find(delegate(clsFolderList f) { return f.TreeNode == e.Node; });
             if (folder == null)
             {
                 return;

@@ -186,7 +186,7 @@ namespace ObriDex {
 
         private PersonalStorage personalStorage;
 
-        private List<clsFolderList> pstFolderList;
+        private List<clsFolderList> sourceFolderList;
 
         private List<MapiMessage> mapiMessages;
 

@@ -25,7 +25,7 @@ namespace ObriDex
 			{
 				folderItem = new clsFolderList();
 				folderItem.TreeNode = node;
-				this.pstFolderList.Add(folderItem);
+				this.sourceFolderList.Add(folderItem);
 				// The root is expanded and selected only after the whole subtree is filled.
 				this.EMLPopulateFolderTreeView(directoryPath, node);
 				if (this.treeView1.InvokeRequired)
@@ -79,7 +79,7 @@ namespace ObriDex
 							myNode.SelectedImageIndex = 0;
 							clsFolderList folderItem = new clsFolderList();
 							folderItem.TreeNode = myNode;
-							this.pstFolderList.Add(folderItem);
+							this.sourceFolderList.Add(folderItem);
 
 							// Tree nodes must be added on the UI thread, so the add is marshalled
 							// when this runs on a worker thread; the node itself is built on the
@@ -216,7 +216,7 @@ namespace ObriDex
 			{
 				folderItem = new clsFolderList();
 				folderItem.TreeNode = node;
-				this.pstFolderList.Add(folderItem);
+				this.sourceFolderList.Add(folderItem);
 				this.PopulateFolderTreeView(directoryPath, node);
 
 				if (this.treeView1.InvokeRequired)
@@ -271,7 +271,7 @@ namespace ObriDex
 								clsFolderList folderItem = new clsFolderList();
 								folderItem.TreeNode = node;
 								folderItem.type = "File";
-								this.pstFolderList.Add(folderItem);
+								this.sourceFolderList.Add(folderItem);
 							}));
 						}
 						else
@@ -280,7 +280,7 @@ namespace ObriDex
 							clsFolderList folderItem = new clsFolderList();
 							folderItem.TreeNode = node;
 							folderItem.type = "File";
-							this.pstFolderList.Add(folderItem);
+							this.sourceFolderList.Add(folderItem);
 						}
 					}
 
@@ -307,7 +307,7 @@ namespace ObriDex
 							clsFolderList folderItem = new clsFolderList();
 							folderItem.TreeNode = myNode;
 							folderItem.type = "Folder";
-							this.pstFolderList.Add(folderItem);
+							this.sourceFolderList.Add(folderItem);
 
 							if (treeView1.InvokeRequired)
 							{
@@ -621,7 +621,7 @@ namespace ObriDex
 								clsFolderList folderItem = new clsFolderList();
 								folderItem.folderInfo = folderInfo;
 								folderItem.TreeNode = folderNode;
-								this.pstFolderList.Add(folderItem);
+								this.sourceFolderList.Add(folderItem);
 
 								// Recursion uses the node just added as the parent, so the tree
 								// mirrors the storage hierarchy to any depth.
@@ -778,7 +778,7 @@ namespace ObriDex
 						clsFolderList folderItem = new clsFolderList();
 						folderItem.folderInfo = folderInfo;
 						folderItem.TreeNode = folderNode;
-						this.pstFolderList.Add(folderItem);
+						this.sourceFolderList.Add(folderItem);
 
 
 						ListFolderSubFolder(pst, folderInfo, folderNode);

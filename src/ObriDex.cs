@@ -14,7 +14,7 @@ namespace ObriDex
             this.license = new Lisense();
             this.tempPath = Path.GetTempPath();
             this.folderList = new List<FolderList>();
-            this.pstFolderList = new List<clsFolderList>();
+            this.sourceFolderList = new List<clsFolderList>();
             this.mailLinkList = new List<MailLinkList>();
             this.mimeList = new List<Mime>();
             this.messageHeaderList = new List<clsMessageHeader>();
