@@ -14,10 +14,10 @@ namespace ObriDex
     public partial class ObriDex : Form
     {
         /// <summary>
-        /// Closing the main form's menu ends the whole application, not just this window;
-        /// mnExit_Click does the same.
+        /// The File menu's Exit ends the whole application, not just this window; mnExit_Click
+        /// does the same.
         /// </summary>
-        void menuItem1_Click(object sender, EventArgs e)
+        void ExitMenuItem_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
@@ -47,7 +47,7 @@ namespace ObriDex
                 }
                 if (frm.SourceType == SelectSourceDialog.NSF)
                 {
-                    OnRegisterClick(null, null);
+                    OpenNSF_Click(null, null);
                     return;
                 }
                 ClearSource(frm.SourceType);
@@ -59,7 +59,7 @@ namespace ObriDex
                 {
                     clsFolderList mboxFile = new clsFolderList();
                     mboxFile.TreeNode = treeView1.Nodes.Add(frm.SourcePath);
-                    pstFolderList.Add(mboxFile);
+                    sourceFolderList.Add(mboxFile);
                     treeView1.SelectedNode = mboxFile.TreeNode;
                 }
                 else
@@ -83,13 +83,13 @@ namespace ObriDex
             treeView1.Nodes.Clear();
             listView_mailer.ClearObjects();
             folderList.Clear();
-            pstFolderList.Clear();
+            sourceFolderList.Clear();
         }
 
         /// <summary>
         /// Selecting a folder of an EML or MSG folder, or an MBOX file, lists its messages on a
-        /// worker: an MSG folder through FolderWorker_DoWork, an EML folder through LoadMBOX and a
-        /// mail file through MboxWorker_DoWork. A PST file's tree only shows its folders.
+        /// worker: an MSG folder through FolderWorker_DoWork, an EML folder through EmlWorker_DoWork
+        /// and a mail file through MboxWorker_DoWork. A PST file's tree only shows its folders.
         /// </summary>
         void SourceTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
@@ -97,7 +97,7 @@ namespace ObriDex
             {
                 return;
             }
-            clsFolderList folder = pstFolderList.Find(delegate(clsFolderList f) { return f.TreeNode == e.Node; });
+            clsFolderList folder = sourceFolderList.Find(delegate(clsFolderList f) { return f.TreeNode == e.Node; });
             if (folder == null)
             {
                 return;
@@ -111,7 +111,7 @@ namespace ObriDex
             }
             else if (sourceType == SelectSourceDialog.EML && folder.type != "File")
             {
-                worker.DoWork += LoadMBOX;
+                worker.DoWork += EmlWorker_DoWork;
             }
             else
             {
@@ -203,12 +203,12 @@ namespace ObriDex
         
 
         /// <summary>
-        /// The toolbar button reuses the open-file handler; OnRegisterClick is called with null
-        /// sender and args, so it must not rely on either.
+        /// The NSF toolbar button reuses the menu's NSF open handler; OpenNSF_Click is called with
+        /// null sender and args, so it must not rely on either.
         /// </summary>
-        void ConvertbutLook_Click(object sender, EventArgs e)
+        void ReadNSF_Click(object sender, EventArgs e)
         {
-            OnRegisterClick(null, null);
+            OpenNSF_Click(null, null);
         }
 
         void ConvertMenuItem_Click(object sender, EventArgs e)
@@ -232,7 +232,7 @@ namespace ObriDex
         /// Uploads to the cloud mailbox. Any exception while building or showing the dialog is
         /// swallowed, so a failure here shows the user nothing.
         /// </summary>
-        void Convertbut35_Click(object sender, EventArgs e)
+        void ExportToOffice365_Click(object sender, EventArgs e)
         {
 
             if (treeView1.Nodes.Count == 0)
