@@ -214,8 +214,7 @@ namespace ObriDex
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			openFileDialog.Filter = "";
 			openFileDialog.Title = "";
-			DialogResult result = openFileDialog.ShowDialog();
-			if (result == DialogResult.OK)
+			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				// Only a confirmed pick replaces the path; cancelling the picker keeps the
 				// previous choice.
@@ -227,8 +226,7 @@ namespace ObriDex
 		private void btnBrowseFolder_Click(object sender, EventArgs e)
 		{
 			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-			DialogResult result = folderBrowserDialog.ShowDialog();
-			if (result == DialogResult.OK)
+			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
 				EDBTempPath = folderBrowserDialog.SelectedPath + Path.DirectorySeparatorChar;
 				txtTempFolder.Text = EDBTempPath;
