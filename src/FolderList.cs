@@ -3,7 +3,8 @@ namespace ObriDex
 	using System.Windows.Forms;
 
 	/// <summary>
-	/// Node in a singly linked list of folders; Next is null on the last entry.
+	/// A view of the opened Notes database, shown as a folder of the tree. The entries are kept
+	/// in a List; Next is never set.
 	/// </summary>
 	public class FolderList
 	{
