@@ -45,7 +45,7 @@ namespace Aspose.Email.Mapi
             var c = new MapiCalendar
             {
                 Subject = x.Subject,
-                Location = MsgUtil.V(m.Appointment.Location),
+                Location = MsgUtil.NullIfEmpty(m.Appointment.Location),
                 Body = x.Body,
                 StartDate = MsgUtil.Local(m.Appointment.Start),
                 EndDate = MsgUtil.Local(m.Appointment.End)
