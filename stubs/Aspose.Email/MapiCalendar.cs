@@ -40,17 +40,17 @@ namespace Aspose.Email.Mapi
             }
         }
 
-        internal static MapiCalendar FromReader(Reader.Message m, MapiMessage x)
+        internal static MapiCalendar FromReader(Reader.Message m, MapiMessage message)
         {
             var c = new MapiCalendar
             {
-                Subject = x.Subject,
+                Subject = message.Subject,
                 Location = MsgUtil.NullIfEmpty(m.Appointment.Location),
-                Body = x.Body,
+                Body = message.Body,
                 StartDate = MsgUtil.Local(m.Appointment.Start),
                 EndDate = MsgUtil.Local(m.Appointment.End)
             };
-            c.Attachments.Items.AddRange(x.Attachments.Items);
+            c.Attachments.Items.AddRange(message.Attachments.Items);
             return c;
         }
     }
@@ -81,16 +81,16 @@ namespace Aspose.Email.Mapi
             }
         }
 
-        internal static MapiTask FromReader(Reader.Message m, MapiMessage x)
+        internal static MapiTask FromReader(Reader.Message m, MapiMessage message)
         {
             var t = new MapiTask
             {
-                Subject = x.Subject,
-                Body = x.Body,
+                Subject = message.Subject,
+                Body = message.Body,
                 StartDate = MsgUtil.Local(m.Task.StartDate),
                 DueDate = MsgUtil.Local(m.Task.DueDate)
             };
-            t.Attachments.Items.AddRange(x.Attachments.Items);
+            t.Attachments.Items.AddRange(message.Attachments.Items);
             return t;
         }
     }

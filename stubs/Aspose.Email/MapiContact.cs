@@ -222,11 +222,11 @@ namespace Aspose.Email.Mapi
             }
         }
 
-        internal static MapiContact FromReader(Reader.Message m, MapiMessage x)
+        internal static MapiContact FromReader(Reader.Message m, MapiMessage message)
         {
             var k = m.Contact;
-            var c = new MapiContact { Body = x.Body };
-            c.Attachments.Items.AddRange(x.Attachments.Items);
+            var c = new MapiContact { Body = message.Body };
+            c.Attachments.Items.AddRange(message.Attachments.Items);
             var n = c.NameInfo;
             n.DisplayName = MsgUtil.NullIfEmpty(k.DisplayName);
             n.GivenName = MsgUtil.NullIfEmpty(k.GivenName);
