@@ -222,63 +222,63 @@ namespace Aspose.Email.Mapi
             }
         }
 
-        internal static MapiContact FromReader(Reader.Message m, MapiMessage x)
+        internal static MapiContact FromReader(Reader.Message m, MapiMessage message)
         {
             var k = m.Contact;
-            var c = new MapiContact { Body = x.Body };
-            c.Attachments.Items.AddRange(x.Attachments.Items);
+            var c = new MapiContact { Body = message.Body };
+            c.Attachments.Items.AddRange(message.Attachments.Items);
             var n = c.NameInfo;
-            n.DisplayName = MsgUtil.V(k.DisplayName);
-            n.GivenName = MsgUtil.V(k.GivenName);
-            n.MiddleName = MsgUtil.V(k.MiddleName);
-            n.Surname = MsgUtil.V(k.SurName);
-            n.Initials = MsgUtil.V(k.Initials);
-            n.Nickname = MsgUtil.T(m, "3A4F");
+            n.DisplayName = MsgUtil.NullIfEmpty(k.DisplayName);
+            n.GivenName = MsgUtil.NullIfEmpty(k.GivenName);
+            n.MiddleName = MsgUtil.NullIfEmpty(k.MiddleName);
+            n.Surname = MsgUtil.NullIfEmpty(k.SurName);
+            n.Initials = MsgUtil.NullIfEmpty(k.Initials);
+            n.Nickname = MsgUtil.StringProperty(m, "3A4F");
             var p = c.ProfessionalInfo;
-            p.CompanyName = MsgUtil.V(k.Company);
-            p.Title = MsgUtil.V(k.Function);
-            p.DepartmentName = MsgUtil.V(k.Department);
-            p.ManagerName = MsgUtil.T(m, "3A4E");
-            p.OfficeLocation = MsgUtil.T(m, "3A19");
-            p.Profession = MsgUtil.V(k.Profession);
-            p.Assistant = MsgUtil.V(k.AssistantName);
+            p.CompanyName = MsgUtil.NullIfEmpty(k.Company);
+            p.Title = MsgUtil.NullIfEmpty(k.Function);
+            p.DepartmentName = MsgUtil.NullIfEmpty(k.Department);
+            p.ManagerName = MsgUtil.StringProperty(m, "3A4E");
+            p.OfficeLocation = MsgUtil.StringProperty(m, "3A19");
+            p.Profession = MsgUtil.NullIfEmpty(k.Profession);
+            p.Assistant = MsgUtil.NullIfEmpty(k.AssistantName);
             Fill(c.PhysicalAddresses.HomeAddress, k.HomeAddress, k.HomeAddressStreet, k.HomeAddressCity, k.HomeAddressState,
-                k.HomeAddressPostalCode, k.HomeAddressCountry, MsgUtil.T(m, "3A5E"));
+                k.HomeAddressPostalCode, k.HomeAddressCountry, MsgUtil.StringProperty(m, "3A5E"));
             Fill(c.PhysicalAddresses.WorkAddress, k.WorkAddress, k.BusinessAddressStreet, k.BusinessAddressCity, k.BusinessAddressState,
-                k.BusinessAddressPostalCode, k.BusinessAddressCountry, MsgUtil.T(m, "3A2B"));
+                k.BusinessAddressPostalCode, k.BusinessAddressCountry, MsgUtil.StringProperty(m, "3A2B"));
             Fill(c.PhysicalAddresses.OtherAddress, k.OtherAddress, k.OtherAddressStreet, k.OtherAddressCity, k.OtherAddressState,
-                k.OtherAddressPostalCode, k.OtherAddressCountry, MsgUtil.T(m, "3A64"));
+                k.OtherAddressPostalCode, k.OtherAddressCountry, MsgUtil.StringProperty(m, "3A64"));
             var i = c.PersonalInfo;
-            i.SpouseName = MsgUtil.V(k.SpouseName);
-            i.Children = MsgUtil.T(m, "3A58")?.Split(new[] { ", " }, StringSplitOptions.None);
-            i.PersonalHomePage = MsgUtil.T(m, "3A50");
-            i.BusinessHomePage = MsgUtil.V(k.BusinessHomePage);
+            i.SpouseName = MsgUtil.NullIfEmpty(k.SpouseName);
+            i.Children = MsgUtil.StringProperty(m, "3A58")?.Split(new[] { ", " }, StringSplitOptions.None);
+            i.PersonalHomePage = MsgUtil.StringProperty(m, "3A50");
+            i.BusinessHomePage = MsgUtil.NullIfEmpty(k.BusinessHomePage);
             var t = c.Telephones;
-            t.AssistantTelephoneNumber = MsgUtil.V(k.AssistantTelephoneNumber);
-            t.BusinessTelephoneNumber = MsgUtil.V(k.BusinessTelephoneNumber);
-            t.Business2TelephoneNumber = MsgUtil.V(k.BusinessTelephoneNumber2);
-            t.CallbackTelephoneNumber = MsgUtil.V(k.CallbackTelephoneNumber);
-            t.CarTelephoneNumber = MsgUtil.V(k.CarTelephoneNumber);
-            t.CompanyMainTelephoneNumber = MsgUtil.V(k.CompanyMainTelephoneNumber);
-            t.HomeTelephoneNumber = MsgUtil.V(k.HomeTelephoneNumber);
-            t.Home2TelephoneNumber = MsgUtil.V(k.HomeTelephoneNumber2);
-            t.IsdnNumber = MsgUtil.V(k.ISDNNumber);
-            t.MobileTelephoneNumber = MsgUtil.V(k.CellularTelephoneNumber);
-            t.OtherTelephoneNumber = MsgUtil.V(k.OtherTelephoneNumber);
-            t.PagerTelephoneNumber = MsgUtil.V(k.BeeperTelephoneNumber);
-            t.PrimaryTelephoneNumber = MsgUtil.V(k.PrimaryTelephoneNumber);
-            t.RadioTelephoneNumber = MsgUtil.V(k.RadioTelephoneNumber);
-            t.TelexNumber = MsgUtil.V(k.TelexNumber);
-            t.TtyTddPhoneNumber = MsgUtil.T(m, "3A4B");
+            t.AssistantTelephoneNumber = MsgUtil.NullIfEmpty(k.AssistantTelephoneNumber);
+            t.BusinessTelephoneNumber = MsgUtil.NullIfEmpty(k.BusinessTelephoneNumber);
+            t.Business2TelephoneNumber = MsgUtil.NullIfEmpty(k.BusinessTelephoneNumber2);
+            t.CallbackTelephoneNumber = MsgUtil.NullIfEmpty(k.CallbackTelephoneNumber);
+            t.CarTelephoneNumber = MsgUtil.NullIfEmpty(k.CarTelephoneNumber);
+            t.CompanyMainTelephoneNumber = MsgUtil.NullIfEmpty(k.CompanyMainTelephoneNumber);
+            t.HomeTelephoneNumber = MsgUtil.NullIfEmpty(k.HomeTelephoneNumber);
+            t.Home2TelephoneNumber = MsgUtil.NullIfEmpty(k.HomeTelephoneNumber2);
+            t.IsdnNumber = MsgUtil.NullIfEmpty(k.ISDNNumber);
+            t.MobileTelephoneNumber = MsgUtil.NullIfEmpty(k.CellularTelephoneNumber);
+            t.OtherTelephoneNumber = MsgUtil.NullIfEmpty(k.OtherTelephoneNumber);
+            t.PagerTelephoneNumber = MsgUtil.NullIfEmpty(k.BeeperTelephoneNumber);
+            t.PrimaryTelephoneNumber = MsgUtil.NullIfEmpty(k.PrimaryTelephoneNumber);
+            t.RadioTelephoneNumber = MsgUtil.NullIfEmpty(k.RadioTelephoneNumber);
+            t.TelexNumber = MsgUtil.NullIfEmpty(k.TelexNumber);
+            t.TtyTddPhoneNumber = MsgUtil.StringProperty(m, "3A4B");
             var e = c.ElectronicAddresses;
-            e.BusinessFax.FaxNumber = MsgUtil.V(k.BusinessFaxNumber);
-            e.HomeFax.FaxNumber = MsgUtil.V(k.HomeFaxNumber);
-            e.Email1.DisplayName = MsgUtil.V(k.Email1DisplayName);
-            e.Email1.EmailAddress = MsgUtil.V(k.Email1EmailAddress);
-            e.Email2.DisplayName = MsgUtil.V(k.Email2DisplayName);
-            e.Email2.EmailAddress = MsgUtil.V(k.Email2EmailAddress);
-            e.Email3.DisplayName = MsgUtil.V(k.Email3DisplayName);
-            e.Email3.EmailAddress = MsgUtil.V(k.Email3EmailAddress);
+            e.BusinessFax.FaxNumber = MsgUtil.NullIfEmpty(k.BusinessFaxNumber);
+            e.HomeFax.FaxNumber = MsgUtil.NullIfEmpty(k.HomeFaxNumber);
+            e.Email1.DisplayName = MsgUtil.NullIfEmpty(k.Email1DisplayName);
+            e.Email1.EmailAddress = MsgUtil.NullIfEmpty(k.Email1EmailAddress);
+            e.Email2.DisplayName = MsgUtil.NullIfEmpty(k.Email2DisplayName);
+            e.Email2.EmailAddress = MsgUtil.NullIfEmpty(k.Email2EmailAddress);
+            e.Email3.DisplayName = MsgUtil.NullIfEmpty(k.Email3DisplayName);
+            e.Email3.EmailAddress = MsgUtil.NullIfEmpty(k.Email3EmailAddress);
             c.Events.Birthday = MsgUtil.Local(k.Birthday);
             c.Events.WeddingAnniversary = MsgUtil.Local(k.WeddingAnniversary);
             return c;
@@ -286,12 +286,12 @@ namespace Aspose.Email.Mapi
 
         private static void Fill(MapiContactPhysicalAddress a, string address, string street, string city, string state, string postalCode, string country, string box)
         {
-            a.Address = MsgUtil.V(address);
-            a.Street = MsgUtil.V(street);
-            a.City = MsgUtil.V(city);
-            a.StateOrProvince = MsgUtil.V(state);
-            a.PostalCode = MsgUtil.V(postalCode);
-            a.Country = MsgUtil.V(country);
+            a.Address = MsgUtil.NullIfEmpty(address);
+            a.Street = MsgUtil.NullIfEmpty(street);
+            a.City = MsgUtil.NullIfEmpty(city);
+            a.StateOrProvince = MsgUtil.NullIfEmpty(state);
+            a.PostalCode = MsgUtil.NullIfEmpty(postalCode);
+            a.Country = MsgUtil.NullIfEmpty(country);
             a.PostOfficeBox = box;
         }
 
