@@ -21,7 +21,7 @@ namespace ObriDex
         /// or vCard file per entry. Failures are reported in a message box and never rethrown, so
         /// callers get no error signal.
         /// </summary>
-        private void ExportNSFoption(string viewname)
+        private void ExportViewContacts(string viewname)
         {
             try
             {

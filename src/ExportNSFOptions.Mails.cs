@@ -342,7 +342,7 @@ namespace ObriDex
                                             AttachList.Add(itemAttObj);
                                             notesdocument1.GetAttachment(notesItemVal[0].ToString()).ExtractFile(electronicTrafficStandardAddFilePath);
                                             // Extracted paths are joined with this separator into
-                                            // one string, which CreateMimeFromLotus111 receives along
+                                            // one string, which CreateMimeFromLotus receives along
                                             // with the other fields.
                                             attachMents = attachMents + electronicTrafficStandardAddFilePath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                         }
@@ -395,7 +395,7 @@ namespace ObriDex
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
                             // A row counts as saved only once its file is written.
-                            if (CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            if (CreateMimeFromLotus(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt) != null)
                             {
                                 currentLogProgress.saved_message_count++;
@@ -416,7 +416,7 @@ namespace ObriDex
                                 attachName = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
-                            CreateMimeFromLotus111(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            CreateMimeFromLotus(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var threadsField = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7674) + DateTime.Now.ToString();
                             // The reader is closed before File.Delete so that the file handle is
@@ -442,7 +442,7 @@ namespace ObriDex
                             // a row whose file was not written adds nothing, so the file left by
                             // the row before is never added twice.
                             string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            if (CreateMimeFromLotus111(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            if (CreateMimeFromLotus(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt) != null)
                             {
                                 AddMail(emlpath);
@@ -458,7 +458,7 @@ namespace ObriDex
                             // the target format. When the temp file was not written its path is
                             // null, so the parse fails rather than reading the row before's file.
                             string attachName = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            attachName = CreateMimeFromLotus111(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            attachName = CreateMimeFromLotus(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var internetFormat = subject;
                             internetFormat = RemoveSpecialCharacters(internetFormat);
@@ -571,7 +571,7 @@ namespace ObriDex
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                         {
                             string htmlFormat = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            htmlFormat = CreateMimeFromLotus111(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            htmlFormat = CreateMimeFromLotus(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var assparam = subject;
                             assparam = RemoveSpecialCharacters(assparam);
@@ -668,7 +668,7 @@ namespace ObriDex
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
                             string mailPostedSucessMessage = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            mailPostedSucessMessage = CreateMimeFromLotus111(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
+                            mailPostedSucessMessage = CreateMimeFromLotus(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
                                 schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
                             var lockCount = subject;
                             lockCount = RemoveSpecialCharacters(lockCount);

@@ -22,7 +22,7 @@ namespace ObriDex
         /// so a bad recipient list, date, header, attachment or body leaves that part out and the
         /// rest is still written. Returns null when the file could not be written.
         /// </summary>
-        private string CreateMimeFromLotus111(string EMLDST, string MessageID, string CONTENTS, string CONTENTTYPE, string AttachFile, string FROM, string To, string CC, string BCC, string Date, string Subject, object HEADER)
+        private string CreateMimeFromLotus(string EMLDST, string MessageID, string CONTENTS, string CONTENTTYPE, string AttachFile, string FROM, string To, string CC, string BCC, string Date, string Subject, object HEADER)
         {
             string strFileName = "";
 

@@ -17,7 +17,7 @@ namespace ObriDex
             outputformat = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
         }
 
-        void Implementation(object sender, EventArgs e)
+        void OnStartClick(object sender, EventArgs e)
         {
             try
             {
@@ -489,19 +489,19 @@ namespace ObriDex
             }
             else if (folder.IndexOf("Contacts") != -1)
             {
-                ExportNSFoption(folder);
+                ExportViewContacts(folder);
             }
             else if (folder == "Contacts")
             {
-                ExportNSFoption(folder);
+                ExportViewContacts(folder);
             }
             else if (folder.IndexOf("Calendar") != -1)
             {
-                writeMails23(folder);
+                ExportViewAppointments(folder);
             }
             else if (folder.IndexOf("Tasks") != -1)
             {
-                writeMails(folder);
+                ExportViewTasks(folder);
             }
             else
             {

@@ -16,7 +16,7 @@ namespace ObriDex
         /// on whether outputformat is the PST mode (1990) or the MSG mode (3056). Any other
         /// value of outputformat reads every entry but writes nothing.
         /// </summary>
-        private void writeMails(string viewName)
+        private void ExportViewTasks(string viewName)
         {
             NotesView notesView = null;
             NotesViewEntryCollection notesViewEntryCollection = null;
@@ -386,10 +386,10 @@ namespace ObriDex
 
 
         /// <summary>
-        /// Same flow as writeMails, but writes MapiCalendar appointments. The fields are read
+        /// Same flow as ExportViewTasks, but writes MapiCalendar appointments. The fields are read
         /// directly by item name through JoinValues instead of by scanning all items.
         /// </summary>
-        private void writeMails23(string viewName)
+        private void ExportViewAppointments(string viewName)
         {
             NotesView notesView = null;
             NotesViewEntryCollection notesViewEntryCollection = null;
@@ -416,7 +416,7 @@ namespace ObriDex
                     bodyText = "";
 
 
-                    // Same 30-entry cap as in writeMails: unless SoftwareAs is "UK_P", no more
+                    // Same 30-entry cap as in ExportViewTasks: unless SoftwareAs is "UK_P", no more
                     // than 30 entries are read.
                     if (SoftwareAs != "UK_P")
                     {
@@ -522,7 +522,7 @@ namespace ObriDex
                                             object[] values = (object[])notesitem.Values;
                                             bodyText = bodyText + values[0].ToString() + ", ";
                                             values[0].ToString();
-                                            // As in writeMails, each entry extracts into tempPath
+                                            // As in ExportViewTasks, each entry extracts into tempPath
                                             // plus rowCount, so attachments of different entries
                                             // stay apart.
                                             string userPath = tempPath + rowCount.ToString();
@@ -644,7 +644,7 @@ namespace ObriDex
                                 }
 
                                 // Appointments are saved with AppointmentSaveFormat.Msg, unlike
-                                // the tasks in writeMails, which use TaskSaveFormat.Msg.
+                                // the tasks in ExportViewTasks, which use TaskSaveFormat.Msg.
                                 calendar2.Save(msgPath, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
                                 currentLogProgress.saved_message_count++;
 

@@ -264,7 +264,7 @@ namespace ObriDex
 			this.btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13592);
 			this.btnStart.TextImageRelation = TextImageRelation.ImageBeforeText;
 			this.btnStart.UseVisualStyleBackColor = true;
-			this.btnStart.Click += new EventHandler(this.Implementation);
+			this.btnStart.Click += new EventHandler(this.OnStartClick);
 			this.selectDestinationType.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.selectDestinationType.FormattingEnabled = true;
 			this.selectDestinationType.Items.AddRange(new object[]

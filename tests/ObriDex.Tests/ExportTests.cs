@@ -34,7 +34,7 @@ public class ExportTests
             {
                 whileRunning(dialog);
             }
-            Ui.Call(dialog, "Implementation", null, EventArgs.Empty);
+            Ui.Call(dialog, "OnStartClick", null, EventArgs.Empty);
             System.Threading.Thread worker = Ui.Get<System.Threading.Thread>(dialog, "exportThread");
             ui.Pump(() => worker == null || !worker.IsAlive);
             ui.Wait(300);
