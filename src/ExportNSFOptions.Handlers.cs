@@ -450,18 +450,18 @@ namespace ObriDex
 			{
 				// An empty box is allowed while the user is typing. Negative or non-numeric text
 				// is reset to the default value and focus returns to the box.
-				if (txtExcludeLogNo.Text != "" && Convert.ToInt32(txtExcludeLogNo.Text) < 0)
+				if (txtSplitSize.Text != "" && Convert.ToInt32(txtSplitSize.Text) < 0)
 				{
 					MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7834), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7894));
-					txtExcludeLogNo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
-					txtExcludeLogNo.Focus();
+					txtSplitSize.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
+					txtSplitSize.Focus();
 				}
 			}
 			catch
 			{
 				MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7926), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7894));
-				txtExcludeLogNo.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
-				txtExcludeLogNo.Focus();
+				txtSplitSize.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7920);
+				txtSplitSize.Focus();
 			}
 		}
 
@@ -474,7 +474,7 @@ namespace ObriDex
 				destinationFolder = folderBrowserDialog.SelectedPath.ToString();
 				if (destinationFolder != "")
 				{
-					txtNSFFileName.Text = destinationFolder;
+					txtDestinationFolder.Text = destinationFolder;
 				}
 			}
 		}
@@ -666,50 +666,50 @@ namespace ObriDex
 			if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456))
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
-				txtExcludeLogNo.Visible = true;
-				chkExcludeLogEntry.Visible = true;
+				txtSplitSize.Visible = true;
+				chkSplit.Visible = true;
 			}
 			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(482))
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
-				txtExcludeLogNo.Visible = false;
-				chkExcludeLogEntry.Visible = false;
+				txtSplitSize.Visible = false;
+				chkSplit.Visible = false;
 			}
 			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(510))
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1310);
-				txtExcludeLogNo.Visible = false;
-				chkExcludeLogEntry.Visible = false;
+				txtSplitSize.Visible = false;
+				chkSplit.Visible = false;
 			}
 			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(562))
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13558);
-				txtExcludeLogNo.Visible = false;
-				chkExcludeLogEntry.Visible = false;
+				txtSplitSize.Visible = false;
+				chkSplit.Visible = false;
 			}
 			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(590))
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
-				txtExcludeLogNo.Visible = false;
-				chkExcludeLogEntry.Visible = false;
+				txtSplitSize.Visible = false;
+				chkSplit.Visible = false;
 			}
 			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(618))
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
-				txtExcludeLogNo.Visible = false;
-				chkExcludeLogEntry.Visible = false;
+				txtSplitSize.Visible = false;
+				chkSplit.Visible = false;
 			}
 			else if (selectDestinationType.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(648))
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
-				txtExcludeLogNo.Visible = false;
-				chkExcludeLogEntry.Visible = false;
+				txtSplitSize.Visible = false;
+				chkSplit.Visible = false;
 			}
 			else
 			{
 				outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
-				txtExcludeLogNo.Visible = true;
-				chkExcludeLogEntry.Visible = true;
+				txtSplitSize.Visible = true;
+				chkSplit.Visible = true;
 			}
 		}
 
@@ -723,7 +723,7 @@ namespace ObriDex
 			// The box holds megabytes. For example, 100 gives 100 * 1024 * 1024 = 104857600 bytes.
 			// The bytes are worked out as a long, so 2048 or more does not wrap; non-numeric text
 			// throws.
-			splitSizeBytes = Convert.ToInt32(txtExcludeLogNo.Text) * 1024L * 1024;
+			splitSizeBytes = Convert.ToInt32(txtSplitSize.Text) * 1024L * 1024;
 		}
 	}
 }

@@ -83,7 +83,7 @@ namespace ObriDex
                 if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                 {
                     pstDisplayName = "Imported PST : Time of Creation-" + DateTime.Now.ToString();
-                    if (chkExcludeLogEntry.Checked)
+                    if (chkSplit.Checked)
                     {
                         // When splitting is on, a running counter is added to the name. Files
                         // created within the same second then get distinct names.
@@ -145,8 +145,8 @@ namespace ObriDex
             {
                 // This method runs on a worker thread, so every control change is marshalled to
                 // the UI thread through Invoke.
-                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = false; })); chkExcludeLogEntry.Invoke(new MethodInvoker(delegate { chkExcludeLogEntry.Enabled = false; })); 
-                txtExcludeLogNo.Invoke(new MethodInvoker(delegate { txtExcludeLogNo.Enabled = false; })); txtNSFFileName.Invoke(new MethodInvoker(delegate { txtNSFFileName.Enabled = false; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = false; })); 
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = false; })); chkSplit.Invoke(new MethodInvoker(delegate { chkSplit.Enabled = false; })); 
+                txtSplitSize.Invoke(new MethodInvoker(delegate { txtSplitSize.Enabled = false; })); txtDestinationFolder.Invoke(new MethodInvoker(delegate { txtDestinationFolder.Enabled = false; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = false; })); 
                 btnStart.Invoke(new MethodInvoker(delegate { btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568); }));
                 // A new progress log list is started for each run.
                 logProgressList = new List<savingLogProgress>();
@@ -157,7 +157,7 @@ namespace ObriDex
                     // ComputeSplitSizeBytes sets a positive value, which happens only when
                     // splitting is ticked and a size is entered.
                     splitSizeBytes = 0;
-                    if (!chkExcludeLogEntry.Checked)
+                    if (!chkSplit.Checked)
                     {
                         CreatePST();
                     }
@@ -202,9 +202,9 @@ namespace ObriDex
                         {
                             try
                             {
-                                if (chkExcludeLogEntry.Checked && txtExcludeLogNo.Text != "")
+                                if (chkSplit.Checked && txtSplitSize.Text != "")
                                 {
-                                    txtExcludeLogNo.Invoke(new MethodInvoker(ComputeSplitSizeBytes));
+                                    txtSplitSize.Invoke(new MethodInvoker(ComputeSplitSizeBytes));
                                     // The size check runs only between folders and reads the
                                     // file's length on disk. A file can therefore grow past the
                                     // limit by up to one folder's worth before the next file is
@@ -280,8 +280,8 @@ namespace ObriDex
                 MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
                 MigrationStatus.Invoke(new MethodInvoker(delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13614); }));
                 MessageBox.Show("Export was successful!", "Export Complete");
-                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = true; })); chkExcludeLogEntry.Invoke(new MethodInvoker(delegate { chkExcludeLogEntry.Enabled = true; }));
-                txtExcludeLogNo.Invoke(new MethodInvoker(delegate { txtExcludeLogNo.Enabled = true; })); txtNSFFileName.Invoke(new MethodInvoker(delegate { txtNSFFileName.Enabled = true; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = true; }));
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = true; })); chkSplit.Invoke(new MethodInvoker(delegate { chkSplit.Enabled = true; }));
+                txtSplitSize.Invoke(new MethodInvoker(delegate { txtSplitSize.Enabled = true; })); txtDestinationFolder.Invoke(new MethodInvoker(delegate { txtDestinationFolder.Enabled = true; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = true; }));
                 MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
             }
         }

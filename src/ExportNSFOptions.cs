@@ -155,9 +155,9 @@ namespace ObriDex
 		private void InitializeComponent()
 		{
 			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(ExportNSFOptions));
-			this.txtNSFFileName = new TextBox();
-			this.txtExcludeLogNo = new TextBox();
-			this.chkExcludeLogEntry = new CheckBox();
+			this.txtDestinationFolder = new TextBox();
+			this.txtSplitSize = new TextBox();
+			this.chkSplit = new CheckBox();
 			this.groupBox1 = new GroupBox();
 			this.btnSelectFile = new Button();
 			this.linkSelectFile = new LinkLabel();
@@ -179,28 +179,28 @@ namespace ObriDex
 			this.groupBox1.SuspendLayout();
 			((ISupportInitialize)this.utmSummary).BeginInit();
 			base.SuspendLayout();
-			this.txtNSFFileName.Enabled = false;
-			this.txtNSFFileName.Location = new Point(11, 16);
-			this.txtNSFFileName.Multiline = true;
-			this.txtNSFFileName.Name = "txtNSFFileName";
-			this.txtNSFFileName.Size = new Size(470, 25);
-			this.txtNSFFileName.TabIndex = 5;
-			this.txtExcludeLogNo.Location = new Point(116, 143);
-			this.txtExcludeLogNo.Name = "txtExcludeLogNo";
-			this.txtExcludeLogNo.Size = new Size(58, 20);
-			this.txtExcludeLogNo.TabIndex = 5;
-			this.txtExcludeLogNo.TextChanged += new EventHandler(this.OnSplitSizeChanged);
-			this.chkExcludeLogEntry.AutoSize = true;
-			this.chkExcludeLogEntry.BackColor = Color.Transparent;
-			this.chkExcludeLogEntry.Location = new Point(12, 146);
-			this.chkExcludeLogEntry.Name = "chkExcludeLogEntry";
-			this.chkExcludeLogEntry.Size = new Size(98, 17);
-			this.chkExcludeLogEntry.TabIndex = 4;
-			this.chkExcludeLogEntry.Text = "Export all entry";
-			this.chkExcludeLogEntry.UseVisualStyleBackColor = false;
+			this.txtDestinationFolder.Enabled = false;
+			this.txtDestinationFolder.Location = new Point(11, 16);
+			this.txtDestinationFolder.Multiline = true;
+			this.txtDestinationFolder.Name = "txtDestinationFolder";
+			this.txtDestinationFolder.Size = new Size(470, 25);
+			this.txtDestinationFolder.TabIndex = 5;
+			this.txtSplitSize.Location = new Point(116, 143);
+			this.txtSplitSize.Name = "txtSplitSize";
+			this.txtSplitSize.Size = new Size(58, 20);
+			this.txtSplitSize.TabIndex = 5;
+			this.txtSplitSize.TextChanged += new EventHandler(this.OnSplitSizeChanged);
+			this.chkSplit.AutoSize = true;
+			this.chkSplit.BackColor = Color.Transparent;
+			this.chkSplit.Location = new Point(12, 146);
+			this.chkSplit.Name = "chkSplit";
+			this.chkSplit.Size = new Size(98, 17);
+			this.chkSplit.TabIndex = 4;
+			this.chkSplit.Text = "Export all entry";
+			this.chkSplit.UseVisualStyleBackColor = false;
 			this.groupBox1.BackColor = Color.Transparent;
 			this.groupBox1.Controls.Add(this.btnSelectFile);
-			this.groupBox1.Controls.Add(this.txtNSFFileName);
+			this.groupBox1.Controls.Add(this.txtDestinationFolder);
 			this.groupBox1.Location = new Point(13, 33);
 			this.groupBox1.Name = "groupBox1";
 			this.groupBox1.Size = new Size(597, 56);
@@ -369,9 +369,9 @@ namespace ObriDex
 			base.Controls.Add(this.linkSelectExportFormat);
 			base.Controls.Add(this.MigrationStatus);
 			base.Controls.Add(this.MigrationPB);
-			base.Controls.Add(this.txtExcludeLogNo);
+			base.Controls.Add(this.txtSplitSize);
 			base.Controls.Add(this.btnCancel);
-			base.Controls.Add(this.chkExcludeLogEntry);
+			base.Controls.Add(this.chkSplit);
 			base.Controls.Add(this.btnStart);
 			base.Controls.Add(this.linkSelectFile);
 			base.Controls.Add(this.groupBox1);
@@ -403,11 +403,11 @@ namespace ObriDex
 
 		private IContainer components;
 
-		private TextBox txtNSFFileName;
+		private TextBox txtDestinationFolder;
 
-		private TextBox txtExcludeLogNo;
+		private TextBox txtSplitSize;
 
-		private CheckBox chkExcludeLogEntry;
+		private CheckBox chkSplit;
 
 		private GroupBox groupBox1;
 

@@ -29,7 +29,7 @@ public class ExportTests
             ExportNSFOptions dialog = (ExportNSFOptions)form2;
             choose(dialog);
             Ui.Set(dialog, "destinationFolder", destination);
-            Ui.Get<TextBox>(dialog, "txtNSFFileName").Text = destination;
+            Ui.Get<TextBox>(dialog, "txtDestinationFolder").Text = destination;
             if (whileRunning != null)
             {
                 whileRunning(dialog);
@@ -198,8 +198,8 @@ public class ExportTests
             Export(ui, Mails(1, 1536 * 1024), dialog =>
             {
                 Combo(456)(dialog);
-                Ui.Get<CheckBox>(dialog, "chkExcludeLogEntry").Checked = true;
-                Ui.Get<TextBox>(dialog, "txtExcludeLogNo").Text = "1";
+                Ui.Get<CheckBox>(dialog, "chkSplit").Checked = true;
+                Ui.Get<TextBox>(dialog, "txtSplitSize").Text = "1";
             });
             Assert.Equal(2, Written(".pst").Length);
         }
@@ -213,8 +213,8 @@ public class ExportTests
             Export(ui, Mails(1, 1536 * 1024), dialog =>
             {
                 Combo(456)(dialog);
-                Ui.Get<CheckBox>(dialog, "chkExcludeLogEntry").Checked = true;
-                Ui.Get<TextBox>(dialog, "txtExcludeLogNo").Text = "4097";
+                Ui.Get<CheckBox>(dialog, "chkSplit").Checked = true;
+                Ui.Get<TextBox>(dialog, "txtSplitSize").Text = "4097";
             });
             Assert.Single(Written(".pst"));
         }
