@@ -444,7 +444,7 @@ namespace ObriDex
 			return null;
 		}
 
-		private void OnSplitSizeChanged(object e, EventArgs i)
+		private void OnSplitSizeChanged(object sender, EventArgs e)
 		{
 			try
 			{
@@ -465,7 +465,7 @@ namespace ObriDex
 			}
 		}
 
-		private void OnBrowseClick(object e, EventArgs i)
+		private void OnBrowseClick(object sender, EventArgs e)
 		{
 			DialogResult result;
 			result = folderBrowserDialog.ShowDialog();
@@ -479,27 +479,27 @@ namespace ObriDex
 			}
 		}
 
-		private void OnPstOptionChanged(object e, EventArgs i)
+		private void OnPstOptionChanged(object sender, EventArgs e)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
 		}
 
-		private void OnSecondFormatOptionChanged(object e, EventArgs i)
+		private void OnLogOptionChanged(object sender, EventArgs e)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2186);
 		}
 
-		private void OnThirdFormatOptionChanged(object e, EventArgs i)
+		private void OnMsgOptionChanged(object sender, EventArgs e)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056);
 		}
 
-		private void OnFourthFormatOptionChanged(object e, EventArgs i)
+		private void OnTextOptionChanged(object sender, EventArgs e)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138);
 		}
 
-		private void OnCancelClick(object e, EventArgs i)
+		private void OnCancelClick(object sender, EventArgs e)
 		{
 			DialogResult result = MessageBox.Show(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7982), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8030), MessageBoxButtons.YesNo);
 			if ((result == System.Windows.Forms.DialogResult.Yes))
@@ -512,7 +512,7 @@ namespace ObriDex
 			}
 		}
 
-		private void OnFormClosing(object e, FormClosingEventArgs i)
+		private void OnFormClosing(object sender, FormClosingEventArgs e)
 		{
 			try
 			{
@@ -523,7 +523,7 @@ namespace ObriDex
 				if (exportThread.IsAlive && btnStart.Text == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568))
 				{
 					stopRequested = 1;
-					i.Cancel = true;
+					e.Cancel = true;
 				}
 			}
 			catch
@@ -555,7 +555,7 @@ namespace ObriDex
 			}
 		}
 
-		private void OnFormLoad(object e, EventArgs i)
+		private void OnFormLoad(object sender, EventArgs e)
 		{
 			ApplyLicense();
 			int idx;
@@ -638,22 +638,22 @@ namespace ObriDex
 			}
 		}
 
-		private void OnFifthFormatOptionChanged(object e, EventArgs i)
+		private void OnVCardOptionChanged(object sender, EventArgs e)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924);
 		}
 
-		private void OnSixthFormatOptionChanged(object e, EventArgs i)
+		private void OnHtmlOptionChanged(object sender, EventArgs e)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
 		}
 
-		private void OnSeventhFormatOptionChanged(object e, EventArgs i)
+		private void OnEmlxOptionChanged(object sender, EventArgs e)
 		{
 			outputformat = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7714);
 		}
 
-		private void OnFormatSelectedIndexChanged(object e, EventArgs i)
+		private void OnFormatSelectedIndexChanged(object sender, EventArgs e)
 		{
 			// SelectedIndex is -1 while the list is being cleared or refilled. No format is
 			// applied in that state.
@@ -713,7 +713,7 @@ namespace ObriDex
 			}
 		}
 
-		private void OnControlClick(object e, EventArgs i)
+		private void OnControlClick(object sender, EventArgs e)
 		{
 
 		}

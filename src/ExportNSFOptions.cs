@@ -376,7 +376,7 @@ namespace ObriDex
 			base.Controls.Add(this.linkSelectFile);
 			base.Controls.Add(this.groupBox1);
 			// The format options beside the split box: a click sets the export mode its handler names.
-			EventHandler[] formatOptions = { this.OnPstOptionChanged, this.OnSecondFormatOptionChanged, this.OnThirdFormatOptionChanged, this.OnFourthFormatOptionChanged, this.OnFifthFormatOptionChanged, this.OnSixthFormatOptionChanged, this.OnSeventhFormatOptionChanged };
+			EventHandler[] formatOptions = { this.OnPstOptionChanged, this.OnLogOptionChanged, this.OnMsgOptionChanged, this.OnTextOptionChanged, this.OnVCardOptionChanged, this.OnHtmlOptionChanged, this.OnEmlxOptionChanged };
 			string[] formatNames = { "PST", "Log", "MSG", "Text", "vCard", "HTML", "EMLX" };
 			for (int option = 0; option < formatOptions.Length; option++)
 			{
