@@ -181,7 +181,7 @@ namespace ObriDex
                     // closed after the loop.
                     logWriter = new StreamWriter(file);
                 }
-                foreach (var item1 in NSFFolderList)
+                foreach (var folder in NSFFolderList)
                 {
                     // The stop flag is checked only before each folder, so a folder already being
                     // exported runs to the end before the loop exits.
@@ -189,7 +189,7 @@ namespace ObriDex
                     {
                         break;
                     }
-                    var folderpath = item1.folderpath;
+                    var folderpath = folder.folderpath;
                     // Separators and colons are removed so the path matches the key
                     // GetNodeFromPath expects. For example, "Mail\Inbox" becomes "MailInbox".
                     folderpath = folderpath.Replace("\\","");
@@ -225,13 +225,13 @@ namespace ObriDex
                             }
                             outputFolder = destinationFolder + "\\" + folderpath;
                             outputFolder = outputFolder.Replace("\\:", "");
-                            Export_Data(item1.foldername);
+                            Export_Data(folder.foldername);
                         }
                         else
                         {
                             outputFolder = destinationFolder + "\\" + folderpath;
                             outputFolder = outputFolder.Replace("\\:", "");
-                            Export_Data(item1.foldername);
+                            Export_Data(folder.foldername);
                         }
                     }
                 }
@@ -342,7 +342,7 @@ namespace ObriDex
                             if (subfolder.DisplayName == folderpath)
                             {
                                 folderflag = true;
-                                folder = (FolderInfo)subfolder;
+                                folder = subfolder;
                             }
                         }
                         if (!folderflag)
@@ -382,7 +382,7 @@ namespace ObriDex
                                 }
                             }
                             // The new folder becomes the parent for the next path segment.
-                            folder = folder.AddSubFolder(folderpath, (string)folderclass);
+                            folder = folder.AddSubFolder(folderpath, folderclass);
                             
                         }
                     }
@@ -411,10 +411,10 @@ namespace ObriDex
                 FolderInfo folder = personalStorage.RootFolder;
                 foreach (string folderpath in path_name)
                 {
-                    var tmp = folderpath;
-                    tmp = tmp.Replace(":", "");
-                    tmp = tmp.Replace("\\", "");
-                    tmp = tmp.Replace("/", "");
+                    var folderName = folderpath;
+                    folderName = folderName.Replace(":", "");
+                    folderName = folderName.Replace("\\", "");
+                    folderName = folderName.Replace("/", "");
                     if (personalStorage != null)
                     {
                         try
@@ -423,16 +423,16 @@ namespace ObriDex
                             bool flag = false;
                             foreach (FolderInfo subfolder in subfolders)
                             {
-                                if (subfolder.DisplayName == tmp)
+                                if (subfolder.DisplayName == folderName)
                                 {
                                     flag = true;
-                                    folder = (FolderInfo)subfolder;
+                                    folder = subfolder;
                                 }
                             }
                             if (!flag)
                             {
                                 // Folders created here get no explicit container class.
-                                folder = folder.AddSubFolder(tmp);
+                                folder = folder.AddSubFolder(folderName);
                             }
                         }
                         catch (Exception)
