@@ -27,7 +27,7 @@ namespace ObriDex
             string startDateText = "";
             string subject = "";
             string locationText = "";
-            string bodyText = "";
+            string attachmentNames = "";
 
 
             try
@@ -43,7 +43,7 @@ namespace ObriDex
                     dueDateText = "";
                     subject = "";
                     locationText = "";
-                    bodyText = "";
+                    attachmentNames = "";
 
 
 
@@ -98,70 +98,69 @@ namespace ObriDex
                     {
                         // The loop below assigns a field only when its item is found, so every
                         // field is cleared per entry and a document lacking one keeps it empty.
-                        bodyText = "";
+                        attachmentNames = "";
                         subject = "";
                         startDateText = "";
                         dueDateText = "";
                         NotesViewEntry notesViewEntry = notesViewEntryCollection.GetNthEntry(rowCount);
                         NotesDocument notesDocument = notesViewEntry.Document;
-                        object items = notesDocument.Items;
-                        Array array7 = (Array)items;
+                        Array itemArray = (Array)notesDocument.Items;
                         // Every item is scanned. When a name occurs more than once, the last
                         // occurrence wins.
-                        for (int k = 0; k < array7.Length; k++)
+                        for (int k = 0; k < itemArray.Length; k++)
                         {
-                            NotesItem notesItem2 = (NotesItem)array7.GetValue(k);
-                            if (notesItem2.Name == "ChairPerson")
+                            NotesItem notesItem = (NotesItem)itemArray.GetValue(k);
+                            if (notesItem.Name == "ChairPerson")
                             {
-                                _ = notesItem2.Text;
+                                _ = notesItem.Text;
                             }
 
-                            if (notesItem2.Name == "Comments")
+                            if (notesItem.Name == "Comments")
                             {
-                                _ = notesItem2.Text;
+                                _ = notesItem.Text;
                             }
 
-                            if (notesItem2.Name == "Subject")
+                            if (notesItem.Name == "Subject")
                             {
-                                subject = notesItem2.Text;
+                                subject = notesItem.Text;
                             }
 
-                            if (notesItem2.Name == "StartDate")
+                            if (notesItem.Name == "StartDate")
                             {
-                                locationText = notesItem2.Text;
+                                locationText = notesItem.Text;
                                 startDateText = locationText;
                             }
 
-                            if (notesItem2.Name == "DueDateText")
+                            if (notesItem.Name == "DueDateText")
                             {
-                                dueDateText = notesItem2.Text;
+                                dueDateText = notesItem.Text;
                             }
 
-                            if (notesItem2.Name == "Body")
+                            if (notesItem.Name == "Body")
                             {
-                                _ = notesItem2.Text;
+                                _ = notesItem.Text;
                             }
 
-                            if (notesItem2.Name == "AppendText")
+                            if (notesItem.Name == "AppendText")
                             {
-                                _ = notesItem2.Text;
+                                _ = notesItem.Text;
                             }
 
-                            if (notesItem2.Name == "AppendField")
+                            if (notesItem.Name == "AppendField")
                             {
-                                _ = notesItem2.Text;
+                                _ = notesItem.Text;
                             }
                         }
 
                         if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                         {
-                            Aspose.Email.Mapi.MapiTask calendar = new Aspose.Email.Mapi.MapiTask();
+                            Aspose.Email.Mapi.MapiTask task = new Aspose.Email.Mapi.MapiTask();
 
-                            if (calendar != null)
+                            if (task != null)
                             {
                                 try
                                 {
-                                    calendar.Subject = subject;
+                                    task.Subject = subject;
                                     try
                                     {
                                         // An empty string skips parsing and leaves the task's date
@@ -170,7 +169,7 @@ namespace ObriDex
                                         // written without that date.
                                         if (startDateText != "")
                                         {
-                                            calendar.StartDate = DateTime.Parse(startDateText);
+                                            task.StartDate = DateTime.Parse(startDateText);
                                         }
                                     }
                                     catch
@@ -182,7 +181,7 @@ namespace ObriDex
                                     {
                                         if (dueDateText != "")
                                         {
-                                            calendar.DueDate = DateTime.Parse(dueDateText);
+                                            task.DueDate = DateTime.Parse(dueDateText);
                                         }
                                     }
                                     catch
@@ -193,17 +192,16 @@ namespace ObriDex
 
                                     if (notesDocument.HasEmbedded)
                                     {
-                                        object[] items2 = (object[])notesDocument.Items;
-                                        object[] array = items2;
-                                        foreach (object obj in array)
+                                        object[] items = (object[])notesDocument.Items;
+                                        foreach (object item in items)
                                         {
-                                            NotesItem notesitem = (NotesItem)obj;
+                                            NotesItem notesitem = (NotesItem)item;
                                             // Attachments appear as items named by entry 3036.
                                             // values[0] holds the stored file name.
                                             if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                             {
                                                 object[] values = (object[])notesitem.Values;
-                                                bodyText = bodyText + values[0].ToString() + ", ";
+                                                attachmentNames = attachmentNames + values[0].ToString() + ", ";
                                                 values[0].ToString();
                                                 // Each entry extracts into its own folder, tempPath
                                                 // plus rowCount, so equally named attachments of
@@ -221,7 +219,7 @@ namespace ObriDex
                                                 // itself are still written.
                                                 try
                                                 {
-                                                    calendar.Attachments.Add(filename, File.ReadAllBytes(filename));
+                                                    task.Attachments.Add(filename, File.ReadAllBytes(filename));
 
                                                 }
                                                 catch
@@ -238,7 +236,7 @@ namespace ObriDex
                                     // Any failure before or during this call drops only the
                                     // current entry, which is then not counted as saved. The loop
                                     // moves on and the progress value still advances.
-                                    currentFolderInfo.AddMapiMessageItem(calendar);
+                                    currentFolderInfo.AddMapiMessageItem(task);
                                     currentLogProgress.saved_message_count++;
                                 }
                                 catch
@@ -254,21 +252,21 @@ namespace ObriDex
                         }
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
-                            string text = subject;
-                            if (text == "")
+                            string safeSubject = subject;
+                            if (safeSubject == "")
                             {
-                                text = subject;
+                                safeSubject = subject;
                             }
 
-                            text = RemoveSpecialCharacters(text);
+                            safeSubject = RemoveSpecialCharacters(safeSubject);
                             // The _rowCount suffix keeps files apart when several entries share a
                             // subject, e.g. "Review_3.msg" and "Review_4.msg".
-                            string msgPath = outputFolder + "\\" + text + "_" + rowCount.ToString() + ".msg";
+                            string msgPath = outputFolder + "\\" + safeSubject + "_" + rowCount.ToString() + ".msg";
                             // Past 250 characters the subject part is cut to at most its first 50
                             // characters. The folder and the suffix are kept as they are.
                             if (msgPath.Length > 250)
                             {
-                                msgPath = outputFolder + "\\" + text.Substring(0, Math.Min(50, text.Length)) + "_" + rowCount.ToString() + ".msg";
+                                msgPath = outputFolder + "\\" + safeSubject.Substring(0, Math.Min(50, safeSubject.Length)) + "_" + rowCount.ToString() + ".msg";
                             }
 
 
@@ -304,15 +302,14 @@ namespace ObriDex
 
                                     if (notesDocument.HasEmbedded)
                                     {
-                                        object[] items2 = (object[])notesDocument.Items;
-                                        object[] array = items2;
-                                        foreach (object obj in array)
+                                        object[] items = (object[])notesDocument.Items;
+                                        foreach (object item in items)
                                         {
-                                            NotesItem notesitem = (NotesItem)obj;
+                                            NotesItem notesitem = (NotesItem)item;
                                             if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                             {
                                                 object[] values = (object[])notesitem.Values;
-                                                bodyText = bodyText + values[0].ToString() + ", ";
+                                                attachmentNames = attachmentNames + values[0].ToString() + ", ";
                                                 values[0].ToString();
                                                 string userPath = tempPath + rowCount.ToString();
                                                 System.IO.Directory.CreateDirectory(userPath);
@@ -380,7 +377,7 @@ namespace ObriDex
             {
                 // An exception outside the per-entry catches ends the whole export. Entries not
                 // yet processed are not written, and only the message is shown.
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -398,7 +395,7 @@ namespace ObriDex
             string startDateText = "";
             string subject = "";
             string locationText = "";
-            string bodyText = "";
+            string attachmentNames = "";
 
             try
             {
@@ -413,7 +410,7 @@ namespace ObriDex
                     dueDateText = "";
                     subject = "";
                     locationText = "";
-                    bodyText = "";
+                    attachmentNames = "";
 
 
                     // Same 30-entry cap as in ExportViewTasks: unless SoftwareAs is "UK_P", no more
@@ -455,13 +452,13 @@ namespace ObriDex
 
                     for (int rowCount = 1; rowCount <= documentVal; rowCount++)
                     {
-                        bodyText = "";
+                        attachmentNames = "";
                         // GetNthEntry counts from 1, matching the loop bounds 1..documentVal.
                         NotesViewEntry notesViewEntry = notesViewEntryCollection.GetNthEntry(rowCount);
                         NotesDocument notesDocument = notesViewEntry.Document;
                         // Each field is reassigned from its item on every entry, so no value
                         // carries over from the previous document.
-                        string text5 = JoinValues(notesDocument.GetItemValue("AppendField"));
+                        string appointmentBody = JoinValues(notesDocument.GetItemValue("AppendField"));
                         JoinValues(notesDocument.GetItemValue("ChairPerson"));
                         locationText = JoinValues(notesDocument.GetItemValue("Comments"));
                         subject = JoinValues(notesDocument.GetItemValue("Subject"));
@@ -479,9 +476,9 @@ namespace ObriDex
                             {
                                 calendar.Subject = subject;
                                 calendar.Location = locationText;
-                                // The PST appointment gets text5 as its body. The MSG branch below
+                                // The PST appointment gets the AppendField text as its body. The MSG branch below
                                 // sets no body.
-                                calendar.Body = text5;
+                                calendar.Body = appointmentBody;
 
                                 try
                                 {
@@ -513,14 +510,13 @@ namespace ObriDex
                                 if (notesDocument.HasEmbedded)
                                 {
                                     object[] items = (object[])notesDocument.Items;
-                                    object[] array = items;
-                                    foreach (object obj in array)
+                                    foreach (object item in items)
                                     {
-                                        NotesItem notesitem = (NotesItem)obj;
+                                        NotesItem notesitem = (NotesItem)item;
                                         if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] values = (object[])notesitem.Values;
-                                            bodyText = bodyText + values[0].ToString() + ", ";
+                                            attachmentNames = attachmentNames + values[0].ToString() + ", ";
                                             values[0].ToString();
                                             // As in ExportViewTasks, each entry extracts into tempPath
                                             // plus rowCount, so attachments of different entries
@@ -565,34 +561,34 @@ namespace ObriDex
                         }
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
-                            string text7 = subject;
-                            if (text7 == "")
+                            string safeSubject = subject;
+                            if (safeSubject == "")
                             {
-                                text7 = subject;
+                                safeSubject = subject;
                             }
 
-                            text7 = RemoveSpecialCharacters(text7);
+                            safeSubject = RemoveSpecialCharacters(safeSubject);
                             // The rowCount suffix separates entries with equal subjects. Paths
                             // over 250 characters keep at most the first 50 characters of the
                             // subject.
-                            string msgPath = outputFolder + "\\" + text7 + "_" + rowCount.ToString() + ".msg";
+                            string msgPath = outputFolder + "\\" + safeSubject + "_" + rowCount.ToString() + ".msg";
                             if (msgPath.Length > 250)
                             {
-                                msgPath = outputFolder + "\\" + text7.Substring(0, Math.Min(50, text7.Length)) + "_" + rowCount.ToString() + ".msg";
+                                msgPath = outputFolder + "\\" + safeSubject.Substring(0, Math.Min(50, safeSubject.Length)) + "_" + rowCount.ToString() + ".msg";
                             }
 
-                            Aspose.Email.Mapi.MapiCalendar calendar2 = new Aspose.Email.Mapi.MapiCalendar();
+                            Aspose.Email.Mapi.MapiCalendar calendar = new Aspose.Email.Mapi.MapiCalendar();
 
                             try
                             {
-                                calendar2.Subject = subject;
-                                calendar2.Location = locationText;
+                                calendar.Subject = subject;
+                                calendar.Location = locationText;
 
                                 try
                                 {
                                     if (startDateText != "")
                                     {
-                                        calendar2.StartDate = DateTime.Parse(startDateText);
+                                        calendar.StartDate = DateTime.Parse(startDateText);
                                     }
                                 }
                                 catch
@@ -604,7 +600,7 @@ namespace ObriDex
                                 {
                                     if (dueDateText != "")
                                     {
-                                        calendar2.EndDate = DateTime.Parse(dueDateText);
+                                        calendar.EndDate = DateTime.Parse(dueDateText);
                                     }
                                 }
                                 catch
@@ -615,14 +611,13 @@ namespace ObriDex
                                 if (notesDocument.HasEmbedded)
                                 {
                                     object[] items = (object[])notesDocument.Items;
-                                    object[] array = items;
-                                    foreach (object obj in array)
+                                    foreach (object item in items)
                                     {
-                                        NotesItem notesitem = (NotesItem)obj;
+                                        NotesItem notesitem = (NotesItem)item;
                                         if (notesitem.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
                                             object[] values = (object[])notesitem.Values;
-                                            bodyText = bodyText + values[0].ToString() + ", ";
+                                            attachmentNames = attachmentNames + values[0].ToString() + ", ";
                                             values[0].ToString();
                                             string userPath = tempPath + rowCount.ToString();
                                             System.IO.Directory.CreateDirectory(userPath);
@@ -630,7 +625,7 @@ namespace ObriDex
                                             ((NotesEmbeddedObject)notesDocument.GetAttachment(values[0].ToString())).ExtractFile(filename);
                                             try
                                             {
-                                                calendar2.Attachments.Add(filename, File.ReadAllBytes(filename));
+                                                calendar.Attachments.Add(filename, File.ReadAllBytes(filename));
 
                                             }
                                             catch
@@ -645,7 +640,7 @@ namespace ObriDex
 
                                 // Appointments are saved with AppointmentSaveFormat.Msg, unlike
                                 // the tasks in ExportViewTasks, which use TaskSaveFormat.Msg.
-                                calendar2.Save(msgPath, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                                calendar.Save(msgPath, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
                                 currentLogProgress.saved_message_count++;
 
                             }
@@ -689,7 +684,7 @@ namespace ObriDex
             {
                 // Reached only for errors outside the per-entry catches. Remaining entries are
                 // then not exported.
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
     }
