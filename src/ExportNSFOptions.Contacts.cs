@@ -26,7 +26,7 @@ namespace ObriDex
             try
             {
                 int count = 0;
-                string mailbody = "";
+                string textLine = "";
                 // Only the text output opens this path; the other formats write beside it under
                 // outputFolder or into currentFolderInfo.
                 string Viewpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3110);
@@ -52,9 +52,9 @@ namespace ObriDex
                     if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3138))
                     {
                         writer = new System.IO.StreamWriter(Viewpath);
-                        mailbody = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3148);
-                        mailbody += System.Environment.NewLine;
-                        writer.Write(mailbody);
+                        textLine = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3148);
+                        textLine += System.Environment.NewLine;
+                        writer.Write(textLine);
                     }
                     // When SoftwareAs matches this entry, at most 30 entries are converted. A view
                     // of 45 gives count 30; a view of 12 gives 12.
@@ -96,7 +96,7 @@ namespace ObriDex
                         {
                             // Each entry runs inside its own try, so one bad document only costs
                             // that entry and the loop continues with the next.
-                            Domino.NotesViewEntry notesViewEntries = notesViewCollection.GetNthEntry(rowCount);
+                            Domino.NotesViewEntry notesViewEntry = notesViewCollection.GetNthEntry(rowCount);
                             string nickname = "";
                             string companyName = "";
                             string jobTitle = "";
@@ -151,8 +151,8 @@ namespace ObriDex
                             string workAddress = "";
                             string extra13 = "";
                             string AttachmentFileName = "";
-                            Domino.NotesDocument notesDocument = notesViewEntries.Document;
-                            if (notesViewEntries != null)
+                            Domino.NotesDocument notesDocument = notesViewEntry.Document;
+                            if (notesViewEntry != null)
                             {
                                 // A failed item read leaves the fields read before it filled and
                                 // the rest empty. The entry is still written with what was
@@ -235,16 +235,16 @@ namespace ObriDex
                                 // both ends by entry 5908. Values are written as read, without
                                 // escaping.
                                 string separator = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5914);
-                                mailbody = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908) + nickname + separator + companyName + separator + jobTitle + separator + department + separator + homeAddress + separator + notes + separator + extra1 + separator + extra2 + separator + spouseName + separator + children + separator
+                                textLine = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908) + nickname + separator + companyName + separator + jobTitle + separator + department + separator + homeAddress + separator + notes + separator + extra1 + separator + extra2 + separator + spouseName + separator + children + separator
                                     + businessPhone + separator + businessFax + separator + carPhone + separator + businessPhone2 + separator + homePhone + separator + homeFax + separator + homePage + separator + workPostalCode + separator + workCountry + separator + homePostalCode + separator
                                     + homeCountry + separator + birthday + separator + emailDisplayName + separator + emailAddress + separator + FullName + separator + extra3 + separator + ttyPhone + separator + extra4 + separator + extra5 + separator + pager + separator + anniversary + separator
                                     + extra6 + separator + extra7 + separator + extra8 + separator + extra9 + separator + initials + separator + surname + separator + extra10 + separator + workStreet + separator + workCity + separator + workState + separator + homeStreet + separator
                                     + homeCity + separator + homeState + separator + firstName + separator + middleInitial + separator + lastName + separator + homeAddress2 + separator + extra11 + separator + extra12 + separator + otherAddress + separator + workAddress + separator
                                     + extra13 + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908);
-                                mailbody += System.Environment.NewLine;
+                                textLine += System.Environment.NewLine;
                                 // The writer is closed only after the loop, so rows accumulate in
                                 // one open stream for the whole export.
-                                writer.Write(mailbody);
+                                writer.Write(textLine);
                                 MigrationStatus.Invoke(new MethodInvoker(() => { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + FullName; }));
                             }
                             else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
@@ -316,19 +316,19 @@ namespace ObriDex
                                     {
                                         if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)) == true)
                                         {
-                                            object[] itemname = (object[])item.Values;
-                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
+                                            object[] values = (object[])item.Values;
+                                            AttachmentFileName = AttachmentFileName + values[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                             // Each entry extracts into its own folder named after
                                             // rowCount. Same-named attachments from different
                                             // entries therefore do not overwrite each other on
                                             // disk.
                                             string path = tempPath + rowCount.ToString();
                                             Directory.CreateDirectory(path);
-                                            string file = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
+                                            string file = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(values[0].ToString());
                                             // Extraction runs outside the inner try. A failure
                                             // here ends the whole entry rather than just this
                                             // attachment.
-                                            notesDocument.GetAttachment(itemname[0].ToString()).ExtractFile(file);
+                                            notesDocument.GetAttachment(values[0].ToString()).ExtractFile(file);
                                             // An attachment that cannot be read back is dropped
                                             // silently and the contact is still saved without it.
                                             // The extracted file stays in the temp folder.
@@ -352,21 +352,21 @@ namespace ObriDex
                                 // The file name falls back to firstName when FullName is empty.
                                 // When both are empty, the name part is empty and the rowCount
                                 // suffix alone tells files apart.
-                                string nameining = FullName;
-                                if (nameining == "")
+                                string contactName = FullName;
+                                if (contactName == "")
                                 {
-                                    nameining = firstName;
+                                    contactName = firstName;
                                 }
-                                nameining = RemoveSpecialCharacters(nameining);
+                                contactName = RemoveSpecialCharacters(contactName);
                                 // The rowCount suffix keeps two contacts with the same name from
                                 // overwriting each other. Two "Ann Lee" entries at rows 3 and 9
                                 // get different files.
-                                string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
+                                string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + contactName + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                                 // Over 250 characters, at most the first 50 characters of the
                                 // cleaned name are kept and the rest of the path is rebuilt unchanged.
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, Math.Min(50, nameining.Length)) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
+                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + contactName.Substring(0, Math.Min(50, contactName.Length)) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                                 }
                                 // The field mapping and attachment handling match the PST branch,
                                 // including the order in which later fields overwrite earlier
@@ -420,15 +420,15 @@ namespace ObriDex
                                     {
                                         if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)) == true)
                                         {
-                                            object[] itemname = (object[])item.Values;
-                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
+                                            object[] values = (object[])item.Values;
+                                            AttachmentFileName = AttachmentFileName + values[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                             string path = tempPath + rowCount.ToString();
                                             Directory.CreateDirectory(path);
-                                            string Afile = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
-                                            notesDocument.GetAttachment(itemname[0].ToString()).ExtractFile(Afile);
+                                            string file = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(values[0].ToString());
+                                            notesDocument.GetAttachment(values[0].ToString()).ExtractFile(file);
                                             try
                                             {
-                                                contact.Attachments.Add(Afile, File.ReadAllBytes(Afile));
+                                                contact.Attachments.Add(file, File.ReadAllBytes(file));
                                             }
                                             catch
                                             {
@@ -443,18 +443,18 @@ namespace ObriDex
                             }
                             else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5924))
                             {
-                                string nameining = FullName;
-                                if (nameining == "")
+                                string contactName = FullName;
+                                if (contactName == "")
                                 {
-                                    nameining = firstName;
+                                    contactName = firstName;
                                 }
-                                nameining = RemoveSpecialCharacters(nameining);
+                                contactName = RemoveSpecialCharacters(contactName);
                                 // Same naming rules as the MSG branch; only the extension entry
                                 // differs.
-                                string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
+                                string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + contactName + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + nameining.Substring(0, Math.Min(50, nameining.Length)) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
+                                    msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + contactName.Substring(0, Math.Min(50, contactName.Length)) + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5934);
                                 }
                                 // The mapping repeats the PST branch, so changes to the field
                                 // rules belong in all three contact branches.
@@ -507,12 +507,12 @@ namespace ObriDex
                                     {
                                         if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)) == true)
                                         {
-                                            object[] itemname = (object[])item.Values;
-                                            AttachmentFileName = AttachmentFileName + itemname[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
+                                            object[] values = (object[])item.Values;
+                                            AttachmentFileName = AttachmentFileName + values[0].ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                             string path = tempPath + rowCount.ToString();
                                             Directory.CreateDirectory(path);
-                                            string file = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(itemname[0].ToString());
-                                            notesDocument.GetAttachment(itemname[0].ToString()).ExtractFile(file);
+                                            string file = path + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + System.IO.Path.GetFileName(values[0].ToString());
+                                            notesDocument.GetAttachment(values[0].ToString()).ExtractFile(file);
                                             try
                                             {
                                                 contact.Attachments.Add(file, File.ReadAllBytes(file));
@@ -546,11 +546,11 @@ namespace ObriDex
                                 }
                             }
                         }
-                        catch (Exception EX)
+                        catch (Exception ex)
                         {
                             // The message box blocks the loop until it is closed, so every failing
                             // entry pauses the export once.
-                            MessageBox.Show(EX.Message.ToString());
+                            MessageBox.Show(ex.Message);
                         }
                         // This runs after both success and failure, so a failed entry still uses
                         // up its index and its suffix number.
@@ -569,7 +569,7 @@ namespace ObriDex
                 // Anything outside the per-entry try lands here. Examples are a missing view or a
                 // failure opening the text file. The export then stops with a message and leaves
                 // the writer as it was.
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
     }
