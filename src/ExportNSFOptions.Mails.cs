@@ -15,16 +15,16 @@ namespace ObriDex
     {
         private void ExportViewMessages(string viewName)
         {
-            string blankField = "";
+            string messageId = "";
             string contentType = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
             try
             {
                 if (database != null)
                 {
                     int initializeRow = 0;
-                    NotesView domEWSView = ((NotesDatabase)database).GetView(viewName);
+                    NotesView notesView = database.GetView(viewName);
                     List<AttachmentList> AttachList = new List<AttachmentList>();
-                    NotesViewEntryCollection notesViewCollection = domEWSView.AllEntries;
+                    NotesViewEntryCollection notesViewCollection = notesView.AllEntries;
                     // A ProgressBar's default Maximum is 100, so it only needs raising when the
                     // view has more than 100 entries. With 250 entries, Maximum becomes 250 and
                     // row 250 fills the bar. With 80 entries, the default of 100 already holds
@@ -80,18 +80,18 @@ namespace ObriDex
                         {
                             return;
                         }
-                        string wirtersBlock = "";
-                        string htmlContent = "";
-                        string contentString = "";
-                        string cc = "";
+                        string body = "";
+                        string partText = "";
+                        string plainText = "";
+                        string plainBody = "";
                         try
                         {
-                            var notesViewEntryCollection = notesViewCollection.GetNthEntry(rowCount);
-                            if (notesViewEntryCollection != null)
+                            var bodyEntry = notesViewCollection.GetNthEntry(rowCount);
+                            if (bodyEntry != null)
                             {
-                                var notesdocument1 = notesViewEntryCollection.Document;
-                                var notesItem = notesdocument1.GetFirstItem(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024));
-                                var textContentValue = "";
+                                var notesDocument = bodyEntry.Document;
+                                var notesItem = notesDocument.GetFirstItem(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3024));
+                                var htmlText = "";
                                 if (notesItem != null)
                                 {
                                     var notesmimeEntity = notesItem.GetMIMEEntity();
@@ -100,61 +100,61 @@ namespace ObriDex
                                         // A part whose lowercased content type matches this value
                                         // is walked child by child. Any other part is read as a
                                         // single body in the else branch below.
-                                        if (notesmimeEntity.ContentType.ToLower().ToString() == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7282))
+                                        if (notesmimeEntity.ContentType.ToLower() == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7282))
                                         {
-                                            var notesmimeentity1 = notesmimeEntity.GetFirstChildEntity();
-                                            while (notesmimeentity1 != null)
+                                            var part = notesmimeEntity.GetFirstChildEntity();
+                                            while (part != null)
                                             {
                                                 // Parts with this encoding go through DecodeBase64
                                                 // before their text is used. The else branch takes
                                                 // ContentAsText as it is.
-                                                if (notesmimeentity1.Encoding.ToString() == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7304))
+                                                if (part.Encoding.ToString() == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7304))
                                                 {
-                                                    if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                    if (part.ContentSubType.ToLower()
                                                         == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
-                                                        htmlContent = notesmimeentity1.ContentAsText;
-                                                        htmlContent = DecodeBase64(htmlContent);
-                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
+                                                        partText = part.ContentAsText;
+                                                        partText = DecodeBase64(partText);
+                                                        partText = partText.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
                                                             PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338));
-                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338) + Environment.NewLine, "");
+                                                        partText = partText.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338) + Environment.NewLine, "");
                                                         // HTML from every matching part is appended, so a
                                                         // message with several HTML parts yields one
                                                         // concatenated body.
-                                                        textContentValue += htmlContent;
+                                                        htmlText += partText;
                                                     }
                                                     else
                                                     {
-                                                        if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                        if (part.ContentSubType.ToLower()
                                                             == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
-                                                            htmlContent = notesmimeentity1.ContentAsText;
+                                                            partText = part.ContentAsText;
                                                             // Plain-text parts collect separately in
-                                                            // contentString. They become the body only when no
+                                                            // plainText. They become the body only when no
                                                             // HTML text was found.
-                                                            contentString += DecodeBase64(htmlContent);
+                                                            plainText += DecodeBase64(partText);
                                                         }
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                    if (part.ContentSubType.ToLower()
                                                         == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
-                                                        htmlContent = notesmimeentity1.ContentAsText;
-                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
+                                                        partText = part.ContentAsText;
+                                                        partText = partText.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
                                                             PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338));
-                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338) + Environment.NewLine, "");
-                                                        textContentValue += htmlContent;
+                                                        partText = partText.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338) + Environment.NewLine, "");
+                                                        htmlText += partText;
                                                     }
                                                     else
                                                     {
-                                                        if (notesmimeentity1.ContentSubType.ToLower().ToString()
+                                                        if (part.ContentSubType.ToLower()
                                                             == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
-                                                            contentString += notesmimeentity1.ContentAsText;
+                                                            plainText += part.ContentAsText;
                                                         }
                                                     }
                                                 }
@@ -162,16 +162,16 @@ namespace ObriDex
                                                 // tries the first child, then the next sibling, then
                                                 // the next sibling of the nearest ancestor that has
                                                 // one. When none has, the walk ends.
-                                                var nextEntity = notesmimeentity1.GetFirstChildEntity();
+                                                var nextEntity = part.GetFirstChildEntity();
                                                 if (nextEntity == null)
                                                 {
-                                                    nextEntity = notesmimeentity1.GetNextSibling();
-                                                    for (var parent = notesmimeentity1.GetParentEntity(); nextEntity == null && parent != null; parent = parent.GetParentEntity())
+                                                    nextEntity = part.GetNextSibling();
+                                                    for (var parent = part.GetParentEntity(); nextEntity == null && parent != null; parent = parent.GetParentEntity())
                                                     {
                                                         nextEntity = parent.GetNextSibling();
                                                     }
                                                 }
-                                                notesmimeentity1 = nextEntity;
+                                                part = nextEntity;
                                             }
                                         }
                                         else
@@ -180,24 +180,24 @@ namespace ObriDex
                                             {
                                                 try
                                                 {
-                                                    if (notesmimeEntity.ContentSubType.ToLower().ToString() ==
+                                                    if (notesmimeEntity.ContentSubType.ToLower() ==
                                                         PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
-                                                        htmlContent = notesmimeEntity.ContentAsText;
-                                                        htmlContent = DecodeBase64(htmlContent);
-                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
+                                                        partText = notesmimeEntity.ContentAsText;
+                                                        partText = DecodeBase64(partText);
+                                                        partText = partText.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328),
                                                             PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7338));
-                                                        htmlContent = htmlContent.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7358), "");
-                                                        textContentValue += htmlContent;
+                                                        partText = partText.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7358), "");
+                                                        htmlText += partText;
                                                     }
                                                     else
                                                     {
-                                                        if (notesmimeEntity.ContentSubType.ToLower().ToString()
+                                                        if (notesmimeEntity.ContentSubType.ToLower()
                                                             == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
-                                                            htmlContent = notesmimeEntity.ContentAsText;
-                                                            contentString += DecodeBase64(htmlContent);
+                                                            partText = notesmimeEntity.ContentAsText;
+                                                            plainText += DecodeBase64(partText);
                                                         }
                                                     }
                                                 }
@@ -209,20 +209,20 @@ namespace ObriDex
                                             {
                                                 try
                                                 {
-                                                    if (notesmimeEntity.ContentSubType.ToLower().ToString()
+                                                    if (notesmimeEntity.ContentSubType.ToLower()
                                                         == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                                                     {
                                                         // This assigns rather than appends, because this
                                                         // branch handles a single non-multipart entity.
-                                                        textContentValue = notesmimeEntity.ContentAsText;
+                                                        htmlText = notesmimeEntity.ContentAsText;
                                                     }
                                                     else
                                                     {
-                                                        if (notesmimeEntity.ContentSubType.ToLower().ToString()
+                                                        if (notesmimeEntity.ContentSubType.ToLower()
                                                             == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7344))
                                                         {
 
-                                                            contentString += notesmimeEntity.ContentAsText;
+                                                            plainText += notesmimeEntity.ContentAsText;
                                                         }
                                                     }
                                                 }
@@ -230,13 +230,13 @@ namespace ObriDex
                                                 {
                                                 }
                                             }
-                                            // This fallback fires only when textContentValue is
+                                            // This fallback fires only when htmlText is
                                             // null. It starts as an empty string, so an empty
                                             // result keeps the empty value and leaves the choice
                                             // to the plain-text path further down.
-                                            if (textContentValue == null)
+                                            if (htmlText == null)
                                             {
-                                                textContentValue = notesItem.Text;
+                                                htmlText = notesItem.Text;
                                             }
                                         }
                                     }
@@ -246,64 +246,64 @@ namespace ObriDex
                                         {
                                             // This applies when the body item has no MIME entity.
                                             // The item's text goes into the plain-text slot, and
-                                            // any failure leaves contentString empty.
-                                            contentString = notesItem.Text;
+                                            // any failure leaves plainText empty.
+                                            plainText = notesItem.Text;
                                         }
                                         catch
                                         {
                                         }
                                     }
-                                    wirtersBlock = textContentValue;
-                                    cc = contentString;
+                                    body = htmlText;
+                                    plainBody = plainText;
                                 }
                             }
                             // Releasing the entry reference here matters because the same row is
                             // fetched again below for the header fields. Body extraction and
                             // header reading each have their own try block, so a failure in one
                             // does not stop the other.
-                            notesViewEntryCollection = null;
+                            bodyEntry = null;
                         }
                         catch (Exception)
                         {
                         }
                         // The entry is looked up a second time, so a failed body read above still
                         // lets the subject, addresses and attachments be collected.
-                        var notesviewentry2 = notesViewCollection.GetNthEntry(rowCount);
-                        object expReceivedDt = null;
+                        var headerEntry = notesViewCollection.GetNthEntry(rowCount);
+                        object receivedHeaders = null;
                         string subject = "";
-                        string Loadicon = "";
-                        string schedulerNo = "";
-                        string changeIdTask = "";
-                        string appSchedulingListViewTempFileSendTo = "";
-                        string postData = "";
+                        string fromList = "";
+                        string toList = "";
+                        string ccList = "";
+                        string bccList = "";
+                        string dateText = "";
                         string attachMents = "";
-                        if (notesviewentry2 != null)
+                        if (headerEntry != null)
                         {
                             try
                             {
-                                var notesdocument1 = notesviewentry2.Document;
-                                subject = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7366)));
-                                schedulerNo = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7384)));
-                                changeIdTask = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7400)));
-                                appSchedulingListViewTempFileSendTo = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7416)));
-                                Loadicon = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7442)));
-                                postData = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5878)));
-                                expReceivedDt = notesdocument1.GetReceivedItemText();
+                                var notesDocument = headerEntry.Document;
+                                subject = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7366)));
+                                toList = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7384)));
+                                ccList = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7400)));
+                                bccList = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7416)));
+                                fromList = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7442)));
+                                dateText = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5878)));
+                                receivedHeaders = notesDocument.GetReceivedItemText();
                                 try
                                 {
                                     // The field is narrowed only when it contains this marker. The
                                     // regex's first capture group is kept, then cut at the first
                                     // occurrence of the second marker. Any exception leaves
-                                    // Loadicon as far as it got.
-                                    if (Loadicon.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7454)))
+                                    // fromList as far as it got.
+                                    if (fromList.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7454)))
                                     {
-                                        Regex regexApp = new Regex(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7464));
-                                        Match matchRemarks = regexApp.Match(Loadicon);
-                                        Loadicon = matchRemarks.Groups[1].ToString();
-                                        if (Loadicon.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7490)))
+                                        Regex regex = new Regex(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7464));
+                                        Match match = regex.Match(fromList);
+                                        fromList = match.Groups[1].ToString();
+                                        if (fromList.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7490)))
                                         {
-                                            string[] newTypesTask = Regex.Split(Loadicon, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7490));
-                                            Loadicon = newTypesTask[0];
+                                            string[] parts = Regex.Split(fromList, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7490));
+                                            fromList = parts[0];
                                         }
                                     }
                                 }
@@ -312,39 +312,39 @@ namespace ObriDex
                                 }
                                 // This falls back to a second item only when the first one gives
                                 // null or an empty string.
-                                if (postData == "" || postData == null)
+                                if (dateText == "" || dateText == null)
                                 {
-                                    postData = JoinValues(notesdocument1.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7502)));
+                                    dateText = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7502)));
                                 }
                                 attachMents = "";
                                 // The attachment list is rebuilt for each row, so a document
                                 // without embedded items never carries the previous row's files.
                                 AttachList = new List<AttachmentList>();
-                                if (notesdocument1.HasEmbedded)
+                                if (notesDocument.HasEmbedded)
                                 {
-                                    object[] varitem = (object[])notesdocument1.Items;
-                                    foreach (NotesItem item in varitem)
+                                    object[] items = (object[])notesDocument.Items;
+                                    foreach (NotesItem item in items)
                                     {
                                         if (item.Name.Equals(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
-                                            object[] notesItemVal = (object[])item.Values;
-                                            var electronicTrafficStandardAddFileName = notesItemVal[0].ToString();
+                                            object[] values = (object[])item.Values;
+                                            var attachmentName = values[0].ToString();
                                             // Each row extracts into its own folder named tempPath
                                             // plus the row number, for example tempPath + "7" for
                                             // row 7. Two messages with attachments of the same
                                             // name therefore do not overwrite each other.
-                                            string zipPath = tempPath + rowCount.ToString();
-                                            Directory.CreateDirectory(zipPath);
-                                            string electronicTrafficStandardAddFilePath = zipPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + Path.GetFileName(electronicTrafficStandardAddFileName);
-                                            AttachmentList itemAttObj = new AttachmentList();
-                                            itemAttObj.fileName = electronicTrafficStandardAddFileName;
-                                            itemAttObj.filepath = electronicTrafficStandardAddFilePath;
-                                            AttachList.Add(itemAttObj);
-                                            notesdocument1.GetAttachment(notesItemVal[0].ToString()).ExtractFile(electronicTrafficStandardAddFilePath);
+                                            string attachmentFolder = tempPath + rowCount.ToString();
+                                            Directory.CreateDirectory(attachmentFolder);
+                                            string attachmentPath = attachmentFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + Path.GetFileName(attachmentName);
+                                            AttachmentList attachment = new AttachmentList();
+                                            attachment.fileName = attachmentName;
+                                            attachment.filepath = attachmentPath;
+                                            AttachList.Add(attachment);
+                                            notesDocument.GetAttachment(values[0].ToString()).ExtractFile(attachmentPath);
                                             // Extracted paths are joined with this separator into
                                             // one string, which CreateMimeFromLotus receives along
                                             // with the other fields.
-                                            attachMents = attachMents + electronicTrafficStandardAddFilePath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
+                                            attachMents = attachMents + attachmentPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                         }
                                     }
                                 }
@@ -353,32 +353,32 @@ namespace ObriDex
                             {
                             }
                         }
-                        notesviewentry2 = null;
+                        headerEntry = null;
                         // A non-empty HTML body selects the HTML content type and is cleaned by
-                        // the replacements below. Otherwise the plain-text content collected in cc
+                        // the replacements below. Otherwise the plain-text content collected in plainBody
                         // becomes the body under the other content type.
-                        if (!string.IsNullOrEmpty(wirtersBlock))
+                        if (!string.IsNullOrEmpty(body))
                         {
                             contentType = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072);
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7526), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7536), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7546), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7556), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7566), PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7576));
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7582), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7592), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7602), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7612), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7622), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7632), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7642), "");
-                            wirtersBlock = wirtersBlock.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7652), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7526), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7536), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7328), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7546), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7556), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7566), PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7576));
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7582), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7592), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7602), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7612), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7622), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7632), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7642), "");
+                            body = body.Replace(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7652), "");
                         }
                         else
                         {
                             contentType = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6062);
-                            wirtersBlock = cc;
+                            body = plainBody;
                         }
                         if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1310))
                         {
@@ -395,8 +395,8 @@ namespace ObriDex
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
                             // A row counts as saved only once its file is written.
-                            if (CreateMimeFromLotus(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt) != null)
+                            if (CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                                toList, ccList, bccList, dateText, subject, receivedHeaders) != null)
                             {
                                 currentLogProgress.saved_message_count++;
                             }
@@ -409,29 +409,29 @@ namespace ObriDex
                             // In this branch the file is written to tempPath, read back into
                             // logWriter under a timestamp header, and then deleted. Nothing is left
                             // in outputFolder.
-                            string attachName = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
+                            string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
 
-                            if (attachName.Length > 250)
+                            if (emlpath.Length > 250)
                             {
-                                attachName = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
+                                emlpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
-                            CreateMimeFromLotus(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
-                            var threadsField = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7674) + DateTime.Now.ToString();
+                            CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                                toList, ccList, bccList, dateText, subject, receivedHeaders);
+                            var logHeader = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7674) + DateTime.Now.ToString();
                             // The reader is closed before File.Delete so that the file handle is
                             // released and the delete can succeed.
-                            var fileReader = new StreamReader(attachName);
-                            string Addr = fileReader.ReadToEnd();
+                            var fileReader = new StreamReader(emlpath);
+                            string emlText = fileReader.ReadToEnd();
                             fileReader.Close();
-                            logWriter.Write(threadsField);
+                            logWriter.Write(logHeader);
                             logWriter.WriteLine();
-                            logWriter.Write(Addr);
+                            logWriter.Write(emlText);
                             logWriter.WriteLine();
                             currentLogProgress.saved_message_count++;
-                            if (File.Exists(attachName))
+                            if (File.Exists(emlpath))
                             {
-                                File.Delete(attachName);
+                                File.Delete(emlpath);
                             }
                             MigrationStatus.Invoke((MethodInvoker)delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43752) + rowCount.ToString() + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(43786) + subject; });
                         }
@@ -442,8 +442,8 @@ namespace ObriDex
                             // a row whose file was not written adds nothing, so the file left by
                             // the row before is never added twice.
                             string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            if (CreateMimeFromLotus(emlpath, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt) != null)
+                            if (CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                                toList, ccList, bccList, dateText, subject, receivedHeaders) != null)
                             {
                                 AddMail(emlpath);
                                 currentLogProgress.saved_message_count++;
@@ -457,55 +457,55 @@ namespace ObriDex
                             // headers, attachments and body into a MapiMessage, and saves it in
                             // the target format. When the temp file was not written its path is
                             // null, so the parse fails rather than reading the row before's file.
-                            string attachName = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            attachName = CreateMimeFromLotus(attachName, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
-                            var internetFormat = subject;
-                            internetFormat = RemoveSpecialCharacters(internetFormat);
-                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + internetFormat +
+                            string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
+                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                                toList, ccList, bccList, dateText, subject, receivedHeaders);
+                            var safeSubject = subject;
+                            safeSubject = RemoveSpecialCharacters(safeSubject);
+                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject +
                                                       PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7726);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + internetFormat.Substring(0, Math.Min(50, internetFormat.Length))
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7726);
 
                             }
                             try
                             {
-                                var readSaveMsg = Mime.Parse(attachName);
-                                var readSaveMsgasposeEntity = readSaveMsg.MimeEntities;
-                                var MimeMessage = new MapiMessage();
-                                if (readSaveMsgasposeEntity != null)
+                                var parsedMime = Mime.Parse(emlpath);
+                                var entities = parsedMime.MimeEntities;
+                                var mapiMessage = new MapiMessage();
+                                if (entities != null)
                                 {
                                     try
                                     {
-                                        GetMessageHeader(readSaveMsg, MimeMessage);
+                                        GetMessageHeader(parsedMime, mapiMessage);
                                         // The subject is replaced with the one parsed from the
                                         // written file, so the status label shows the subject as
                                         // it was encoded.
-                                        subject = readSaveMsg.MainEntity.Subject;
-                                        MimeMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
+                                        subject = parsedMime.MainEntity.Subject;
+                                        mapiMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
                                     }
                                     catch
                                     {
                                     }
-                                    int j = readSaveMsg.Attachments.Length;
-                                    for (int i = 0; i < j; i++)
+                                    int attachmentCount = parsedMime.Attachments.Length;
+                                    for (int i = 0; i < attachmentCount; i++)
                                     {
                                         // Attachments without a content-disposition file name are
                                         // skipped. When adding the decoded Data throws, the raw
                                         // DataEncoded is tried before the attachment is dropped.
-                                        if (readSaveMsg.Attachments[i].ContentDisposition_FileName != null)
+                                        if (parsedMime.Attachments[i].ContentDisposition_FileName != null)
                                         {
                                             try
                                             {
-                                                MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].Data);
+                                                mapiMessage.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].Data);
                                             }
                                             catch
                                             {
                                                 try
                                                 {
-                                                    MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].DataEncoded);
+                                                    mapiMessage.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].DataEncoded);
                                                 }
                                                 catch
                                                 {
@@ -518,19 +518,19 @@ namespace ObriDex
                                         // The body source is picked in this order: HTML, then
                                         // text, then raw entity data. Text containing this marker
                                         // is stored as RTF rather than plain text.
-                                        if (readSaveMsg.BodyHtml != null)
+                                        if (parsedMime.BodyHtml != null)
                                         {
-                                            MimeMessage.SetBodyContent(readSaveMsg.BodyHtml, BodyContentType.Html);
+                                            mapiMessage.SetBodyContent(parsedMime.BodyHtml, BodyContentType.Html);
                                         }
-                                        else if (readSaveMsg.BodyText != null)
+                                        else if (parsedMime.BodyText != null)
                                         {
-                                            if (readSaveMsg.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
+                                            if (parsedMime.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
                                             {
-                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
+                                                mapiMessage.SetBodyContent(parsedMime.BodyText, BodyContentType.Rtf);
                                             }
                                             else
                                             {
-                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.PlainText);
+                                                mapiMessage.SetBodyContent(parsedMime.BodyText, BodyContentType.PlainText);
                                             }
                                         }
                                         else
@@ -538,16 +538,15 @@ namespace ObriDex
                                             // Each entity with data overwrites the body in turn,
                                             // so the last entity that has data becomes the
                                             // plain-text body.
-                                            int count = readSaveMsg.MimeEntities.Length;
+                                            int count = parsedMime.MimeEntities.Length;
                                             if (count > 0)
                                             {
                                                 for (int i = 0; i < count; i++)
                                                 {
-                                                    MimeEntity entity = readSaveMsg.MimeEntities[i];
+                                                    MimeEntity entity = parsedMime.MimeEntities[i];
                                                     if (entity.Data != null)
                                                     {
-                                                        var data = entity.Data;
-                                                        MimeMessage.SetBodyContent(ReadBytesAsString(data), BodyContentType.PlainText);
+                                                        mapiMessage.SetBodyContent(ReadBytesAsString(entity.Data), BodyContentType.PlainText);
                                                     }
                                                 }
                                             }
@@ -560,7 +559,7 @@ namespace ObriDex
                                 // Any failure in parsing or saving is swallowed. The row then
                                 // produces no output file and is not counted as saved, but the
                                 // loop and the progress updates still go on.
-                                MimeMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                mapiMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                 currentLogProgress.saved_message_count++;
                             }
                             catch
@@ -570,48 +569,48 @@ namespace ObriDex
                         }
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                         {
-                            string htmlFormat = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            htmlFormat = CreateMimeFromLotus(htmlFormat, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
-                            var assparam = subject;
-                            assparam = RemoveSpecialCharacters(assparam);
-                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + assparam +
+                            string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
+                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                                toList, ccList, bccList, dateText, subject, receivedHeaders);
+                            var safeSubject = subject;
+                            safeSubject = RemoveSpecialCharacters(safeSubject);
+                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject +
                                                       PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7756);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + assparam.Substring(0, Math.Min(50, assparam.Length))
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7756);
                             }
                             try
                             {
-                                var readSaveMsg = Mime.Parse(htmlFormat);
-                                var readSaveMsgasposeEntity = readSaveMsg.MimeEntities;
-                                var MimeMessage = new MapiMessage();
-                                if (readSaveMsgasposeEntity != null)
+                                var parsedMime = Mime.Parse(emlpath);
+                                var entities = parsedMime.MimeEntities;
+                                var mapiMessage = new MapiMessage();
+                                if (entities != null)
                                 {
                                     try
                                     {
-                                        GetMessageHeader(readSaveMsg, MimeMessage);
-                                        subject = readSaveMsg.MainEntity.Subject;
-                                        MimeMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
+                                        GetMessageHeader(parsedMime, mapiMessage);
+                                        subject = parsedMime.MainEntity.Subject;
+                                        mapiMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
                                     }
                                     catch
                                     {
                                     }
-                                    int j = readSaveMsg.Attachments.Length;
-                                    for (int i = 0; i < j; i++)
+                                    int attachmentCount = parsedMime.Attachments.Length;
+                                    for (int i = 0; i < attachmentCount; i++)
                                     {
-                                        if (readSaveMsg.Attachments[i].ContentDisposition_FileName != null)
+                                        if (parsedMime.Attachments[i].ContentDisposition_FileName != null)
                                         {
                                             try
                                             {
-                                                MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].Data);
+                                                mapiMessage.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].Data);
                                             }
                                             catch
                                             {
                                                 try
                                                 {
-                                                    MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].DataEncoded);
+                                                    mapiMessage.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].DataEncoded);
                                                 }
                                                 catch
                                                 {
@@ -621,33 +620,32 @@ namespace ObriDex
                                     }
                                     try
                                     {
-                                        if (readSaveMsg.BodyHtml != null)
+                                        if (parsedMime.BodyHtml != null)
                                         {
-                                            MimeMessage.SetBodyContent(readSaveMsg.BodyHtml, BodyContentType.Html);
+                                            mapiMessage.SetBodyContent(parsedMime.BodyHtml, BodyContentType.Html);
                                         }
-                                        else if (readSaveMsg.BodyText != null)
+                                        else if (parsedMime.BodyText != null)
                                         {
-                                            if (readSaveMsg.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
+                                            if (parsedMime.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
                                             {
-                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
+                                                mapiMessage.SetBodyContent(parsedMime.BodyText, BodyContentType.Rtf);
                                             }
                                             else
                                             {
-                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.PlainText);
+                                                mapiMessage.SetBodyContent(parsedMime.BodyText, BodyContentType.PlainText);
                                             }
                                         }
                                         else
                                         {
-                                            int count = readSaveMsg.MimeEntities.Length;
+                                            int count = parsedMime.MimeEntities.Length;
                                             if (count > 0)
                                             {
                                                 for (int i = 0; i < count; i++)
                                                 {
-                                                    MimeEntity entity = readSaveMsg.MimeEntities[i];
+                                                    MimeEntity entity = parsedMime.MimeEntities[i];
                                                     if (entity.Data != null)
                                                     {
-                                                        var data = entity.Data;
-                                                        MimeMessage.SetBodyContent(ReadBytesAsString(data), BodyContentType.PlainText);
+                                                        mapiMessage.SetBodyContent(ReadBytesAsString(entity.Data), BodyContentType.PlainText);
                                                     }
                                                 }
                                             }
@@ -657,7 +655,7 @@ namespace ObriDex
                                     {
                                     }
                                 }
-                                MimeMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                mapiMessage.Save(msgpath, SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
                                 currentLogProgress.saved_message_count++;
                             }
                             catch
@@ -667,49 +665,49 @@ namespace ObriDex
                         }
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
-                            string mailPostedSucessMessage = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            mailPostedSucessMessage = CreateMimeFromLotus(mailPostedSucessMessage, blankField, wirtersBlock, contentType, attachMents, Loadicon,
-                                schedulerNo, changeIdTask, appSchedulingListViewTempFileSendTo, postData, subject, expReceivedDt);
-                            var lockCount = subject;
-                            lockCount = RemoveSpecialCharacters(lockCount);
-                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + lockCount +
+                            string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
+                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                                toList, ccList, bccList, dateText, subject, receivedHeaders);
+                            var safeSubject = subject;
+                            safeSubject = RemoveSpecialCharacters(safeSubject);
+                            string msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject +
                                                       PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                             if (msgpath.Length > 250)
                             {
-                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + lockCount.Substring(0, Math.Min(50, lockCount.Length))
+                                msgpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3072);
                             }
                             try
                             {
-                                var readSaveMsg = Mime.Parse(mailPostedSucessMessage);
-                                var readSaveMsgasposeEntity = readSaveMsg.MimeEntities;
-                                var MimeMessage = new MapiMessage();
-                                if (readSaveMsgasposeEntity != null)
+                                var parsedMime = Mime.Parse(emlpath);
+                                var entities = parsedMime.MimeEntities;
+                                var mapiMessage = new MapiMessage();
+                                if (entities != null)
                                 {
                                     try
                                     {
-                                        GetMessageHeader(readSaveMsg, MimeMessage);
-                                        subject = readSaveMsg.MainEntity.Subject;
-                                        MimeMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
+                                        GetMessageHeader(parsedMime, mapiMessage);
+                                        subject = parsedMime.MainEntity.Subject;
+                                        mapiMessage.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
 
                                     }
                                     catch
                                     {
                                     }
-                                    int j = readSaveMsg.Attachments.Length;
-                                    for (int i = 0; i < j; i++)
+                                    int attachmentCount = parsedMime.Attachments.Length;
+                                    for (int i = 0; i < attachmentCount; i++)
                                     {
-                                        if (readSaveMsg.Attachments[i].ContentDisposition_FileName != null)
+                                        if (parsedMime.Attachments[i].ContentDisposition_FileName != null)
                                         {
                                             try
                                             {
-                                                MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].Data);
+                                                mapiMessage.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].Data);
                                             }
                                             catch
                                             {
                                                 try
                                                 {
-                                                    MimeMessage.Attachments.Add(readSaveMsg.Attachments[i].ContentDisposition_FileName, readSaveMsg.Attachments[i].DataEncoded);
+                                                    mapiMessage.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].DataEncoded);
                                                 }
                                                 catch
                                                 {
@@ -719,33 +717,32 @@ namespace ObriDex
                                     }
                                     try
                                     {
-                                        if (readSaveMsg.BodyHtml != null)
+                                        if (parsedMime.BodyHtml != null)
                                         {
-                                            MimeMessage.SetBodyContent(readSaveMsg.BodyHtml, BodyContentType.Html);
+                                            mapiMessage.SetBodyContent(parsedMime.BodyHtml, BodyContentType.Html);
                                         }
-                                        else if (readSaveMsg.BodyText != null)
+                                        else if (parsedMime.BodyText != null)
                                         {
-                                            if (readSaveMsg.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
+                                            if (parsedMime.BodyText.Contains(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
                                             {
-                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.Rtf);
+                                                mapiMessage.SetBodyContent(parsedMime.BodyText, BodyContentType.Rtf);
                                             }
                                             else
                                             {
-                                                MimeMessage.SetBodyContent(readSaveMsg.BodyText, BodyContentType.PlainText);
+                                                mapiMessage.SetBodyContent(parsedMime.BodyText, BodyContentType.PlainText);
                                             }
                                         }
                                         else
                                         {
-                                            int count = readSaveMsg.MimeEntities.Length;
+                                            int count = parsedMime.MimeEntities.Length;
                                             if (count > 0)
                                             {
                                                 for (int i = 0; i < count; i++)
                                                 {
-                                                    MimeEntity entity = readSaveMsg.MimeEntities[i];
+                                                    MimeEntity entity = parsedMime.MimeEntities[i];
                                                     if (entity.Data != null)
                                                     {
-                                                        var data = entity.Data;
-                                                        MimeMessage.SetBodyContent(ReadBytesAsString(data), BodyContentType.PlainText);
+                                                        mapiMessage.SetBodyContent(ReadBytesAsString(entity.Data), BodyContentType.PlainText);
                                                     }
                                                 }
                                             }
@@ -757,7 +754,7 @@ namespace ObriDex
                                 }
                                 // This saves in Unicode MSG format, which differs from the EMLX
                                 // and HTML save types used in the two branches above.
-                                MimeMessage.Save(msgpath, SaveOptions.DefaultMsgUnicode);
+                                mapiMessage.Save(msgpath, SaveOptions.DefaultMsgUnicode);
                                 currentLogProgress.saved_message_count++;
                             }
                             catch
@@ -790,7 +787,7 @@ namespace ObriDex
                             }
                         }
                     }
-                    domEWSView = null;
+                    notesView = null;
                     notesViewCollection = null;
                 }
             }
@@ -798,7 +795,7 @@ namespace ObriDex
             {
                 // Only failures outside the per-row try blocks reach this handler, for example a
                 // view name that GetView cannot resolve.
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
     }
