@@ -29,48 +29,48 @@ namespace ObriDex
             try
             {
                 //---- 새로운 메일 MIME 객체 생성
-                Mime mm = new Mime();
-                MimeEntity me = mm.MainEntity;
+                Mime message = new Mime();
+                MimeEntity mainEntity = message.MainEntity;
 
                 //------------------해더설정
 
                 // 받는 사람 등록
-                me.To = new AddressList();
+                mainEntity.To = new AddressList();
 
                 To = To.Trim();
                 if (To != "")
                 {
                     try
                     {
-                        String[] token;
-                        token = To.Split(';');
-                        foreach (String items in token)
+                        String[] tokens;
+                        tokens = To.Split(';');
+                        foreach (String token in tokens)
                         {
-                            if (items != "")  // 만약 비워 있지 않으면 
+                            if (token != "")  // 만약 비워 있지 않으면 
                             {
-                                String[] temp;
-                                temp = Regex.Split(items, "<");
+                                String[] parts;
+                                parts = Regex.Split(token, "<");
                                 int nCount;
                                 nCount = 0;
-                                String temp1;
-                                String temp2;
+                                String displayName;
+                                String address;
 
-                                temp1 = "";
-                                temp2 = "";
+                                displayName = "";
+                                address = "";
 
-                                nCount = temp.Length;
+                                nCount = parts.Length;
                                 if (nCount == 1)
                                 {
-                                    MailboxAddress MbxTo1;
+                                    MailboxAddress mailbox;
                                     // With no "<", the whole token goes to the single-argument
                                     // constructor. If that yields no display name, the address is
                                     // shown as the name so the recipient never appears blank.
-                                    MbxTo1 = new MailboxAddress(items);
-                                    if (MbxTo1.DisplayName == "")
+                                    mailbox = new MailboxAddress(token);
+                                    if (mailbox.DisplayName == "")
                                     {
-                                        MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                        mailbox.DisplayName = mailbox.EmailAddress;
                                     }
-                                    me.To.Add(MbxTo1);
+                                    mainEntity.To.Add(mailbox);
                                 }
                                 else
                                 {
@@ -79,32 +79,30 @@ namespace ObriDex
                                         // The name part has quotes and a bare UTF-8 Q-encoding
                                         // marker removed, and "=22" is turned into a space. For
                                         // example, "\"Kim\" " becomes "Kim".
-                                        temp1 = temp[0];
-                                        temp1 = temp1.Replace("\"", "");
-                                        temp1 = temp1.Replace("'", "");
-                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
-                                        temp1 = temp1.Replace("=22", " ");
-                                        temp1 = temp1.Trim();
+                                        displayName = parts[0];
+                                        displayName = displayName.Replace("\"", "");
+                                        displayName = displayName.Replace("'", "");
+                                        displayName = displayName.Replace("=?UTF-8?Q?", "");
+                                        displayName = displayName.Replace("=22", " ");
+                                        displayName = displayName.Trim();
 
-                                        temp2 = temp[1];
-                                        String tempAddress2;
-                                        tempAddress2 = temp2.Split('>')[0].Trim();
-                                        temp2 = tempAddress2;
+                                        address = parts[1];
+                                        address = address.Split('>')[0].Trim();
                                     }
                                     // 이름이 없는 경우는 이메일 만 입력한다.
-                                    if (temp1 == temp2)
+                                    if (displayName == address)
                                     {
-                                        MailboxAddress MbxTo1;
-                                        MbxTo1 = new MailboxAddress(temp1);
-                                        if (MbxTo1.DisplayName == "")
+                                        MailboxAddress mailbox;
+                                        mailbox = new MailboxAddress(displayName);
+                                        if (mailbox.DisplayName == "")
                                         {
-                                            MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                            mailbox.DisplayName = mailbox.EmailAddress;
                                         }
-                                        me.To.Add(MbxTo1);
+                                        mainEntity.To.Add(mailbox);
                                     }
                                     else
                                     {
-                                        me.To.Add(new MailboxAddress(temp1, temp2));
+                                        mainEntity.To.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
 
@@ -116,72 +114,70 @@ namespace ObriDex
 
 
                 //CC
-                me.Cc = new AddressList();
+                mainEntity.Cc = new AddressList();
                 CC = CC.Trim();
                 if (CC != "")
                 {
                     try
                     {
-                        String[] token;
+                        String[] tokens;
                         // CC follows exactly the same token rules as To. Any change to the parsing
                         // above has to be repeated here and for BCC to keep the three lists
                         // consistent.
-                        token = CC.Split(';');
-                        foreach (String itemc in token)
+                        tokens = CC.Split(';');
+                        foreach (String token in tokens)
                         {
-                            if (itemc != "")  // 만약 비워 있지 않으면 
+                            if (token != "")  // 만약 비워 있지 않으면 
                             {
-                                String[] temp;
-                                temp = Regex.Split(itemc, "<");
+                                String[] parts;
+                                parts = Regex.Split(token, "<");
                                 int nCount;
                                 nCount = 0;
-                                String temp1;
-                                String temp2;
+                                String displayName;
+                                String address;
 
-                                temp1 = "";
-                                temp2 = "";
+                                displayName = "";
+                                address = "";
 
-                                nCount = temp.Length;
+                                nCount = parts.Length;
                                 if (nCount == 1)
                                 {
-                                    MailboxAddress MbxTo1;
-                                    MbxTo1 = new MailboxAddress(itemc);
-                                    if (MbxTo1.DisplayName == "")
+                                    MailboxAddress mailbox;
+                                    mailbox = new MailboxAddress(token);
+                                    if (mailbox.DisplayName == "")
                                     {
-                                        MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                        mailbox.DisplayName = mailbox.EmailAddress;
                                     }
-                                    me.Cc.Add(MbxTo1);
+                                    mainEntity.Cc.Add(mailbox);
                                 }
                                 else
                                 {
                                     if (nCount > 1)
                                     {
-                                        temp1 = temp[0];
-                                        temp1 = temp1.Replace("\"", "");
-                                        temp1 = temp1.Replace("'", "");
-                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
-                                        temp1 = temp1.Replace("=22", " ");
-                                        temp1 = temp1.Trim();
+                                        displayName = parts[0];
+                                        displayName = displayName.Replace("\"", "");
+                                        displayName = displayName.Replace("'", "");
+                                        displayName = displayName.Replace("=?UTF-8?Q?", "");
+                                        displayName = displayName.Replace("=22", " ");
+                                        displayName = displayName.Trim();
 
-                                        temp2 = temp[1];
-                                        String tempAddress2;
-                                        tempAddress2 = temp2.Split('>')[0].Trim();
-                                        temp2 = tempAddress2;
+                                        address = parts[1];
+                                        address = address.Split('>')[0].Trim();
                                     }
                                     // 이름이 없는 경우는 이메일 만 입력한다.
-                                    if (temp1 == temp2)
+                                    if (displayName == address)
                                     {
-                                        MailboxAddress MbxTo1;
-                                        MbxTo1 = new MailboxAddress(temp1);
-                                        if (MbxTo1.DisplayName == "")
+                                        MailboxAddress mailbox;
+                                        mailbox = new MailboxAddress(displayName);
+                                        if (mailbox.DisplayName == "")
                                         {
-                                            MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                            mailbox.DisplayName = mailbox.EmailAddress;
                                         }
-                                        me.Cc.Add(MbxTo1);
+                                        mainEntity.Cc.Add(mailbox);
                                     }
                                     else
                                     {
-                                        me.Cc.Add(new MailboxAddress(temp1, temp2));
+                                        mainEntity.Cc.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
 
@@ -192,70 +188,68 @@ namespace ObriDex
                 }
 
                 //BCC
-                me.Bcc = new AddressList();
+                mainEntity.Bcc = new AddressList();
                 BCC = BCC.Trim();
                 if (BCC != "")
                 {
                     try
                     {
-                        String[] token;
+                        String[] tokens;
                         // BCC is parsed the same way as To and CC.
-                        token = BCC.Split(';');
-                        foreach (String itemb in token)
+                        tokens = BCC.Split(';');
+                        foreach (String token in tokens)
                         {
-                            if (itemb != "")  // 만약 비워 있지 않으면 
+                            if (token != "")  // 만약 비워 있지 않으면 
                             {
-                                String[] temp;
-                                temp = Regex.Split(itemb, "<");
+                                String[] parts;
+                                parts = Regex.Split(token, "<");
                                 int nCount;
                                 nCount = 0;
-                                String temp1;
-                                String temp2;
+                                String displayName;
+                                String address;
 
-                                temp1 = "";
-                                temp2 = "";
+                                displayName = "";
+                                address = "";
 
-                                nCount = temp.Length;
+                                nCount = parts.Length;
                                 if (nCount == 1)
                                 {
-                                    MailboxAddress MbxTo1;
-                                    MbxTo1 = new MailboxAddress(itemb);
-                                    if (MbxTo1.DisplayName == "")
+                                    MailboxAddress mailbox;
+                                    mailbox = new MailboxAddress(token);
+                                    if (mailbox.DisplayName == "")
                                     {
-                                        MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                        mailbox.DisplayName = mailbox.EmailAddress;
                                     }
-                                    me.Bcc.Add(MbxTo1);
+                                    mainEntity.Bcc.Add(mailbox);
                                 }
                                 else
                                 {
                                     if (nCount > 1)
                                     {
-                                        temp1 = temp[0];
-                                        temp1 = temp1.Replace("\"", "");
-                                        temp1 = temp1.Replace("'", "");
-                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
-                                        temp1 = temp1.Replace("=22", " ");
-                                        temp1 = temp1.Trim();
+                                        displayName = parts[0];
+                                        displayName = displayName.Replace("\"", "");
+                                        displayName = displayName.Replace("'", "");
+                                        displayName = displayName.Replace("=?UTF-8?Q?", "");
+                                        displayName = displayName.Replace("=22", " ");
+                                        displayName = displayName.Trim();
 
-                                        temp2 = temp[1];
-                                        String tempAddress2;
-                                        tempAddress2 = temp2.Split('>')[0].Trim();
-                                        temp2 = tempAddress2;
+                                        address = parts[1];
+                                        address = address.Split('>')[0].Trim();
                                     }
                                     // 이름이 없는 경우는 이메일 만 입력한다.
-                                    if (temp1 == temp2)
+                                    if (displayName == address)
                                     {
-                                        MailboxAddress MbxTo1;
-                                        MbxTo1 = new MailboxAddress(temp1);
-                                        if (MbxTo1.DisplayName == "")
+                                        MailboxAddress mailbox;
+                                        mailbox = new MailboxAddress(displayName);
+                                        if (mailbox.DisplayName == "")
                                         {
-                                            MbxTo1.DisplayName = MbxTo1.EmailAddress;
+                                            mailbox.DisplayName = mailbox.EmailAddress;
                                         }
-                                        me.Bcc.Add(MbxTo1);
+                                        mainEntity.Bcc.Add(mailbox);
                                     }
                                     else
                                     {
-                                        me.Bcc.Add(new MailboxAddress(temp1, temp2));
+                                        mainEntity.Bcc.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
 
@@ -274,58 +268,56 @@ namespace ObriDex
                     {
                         // The From list is created only when FROM is non-empty. With an empty FROM
                         // the header is never set.
-                        me.From = new AddressList();
+                        mainEntity.From = new AddressList();
                         FROM = FROM.Trim();
-                        String[] token;
-                        token = FROM.Split(';');
-                        foreach (String itemf in token)
+                        String[] tokens;
+                        tokens = FROM.Split(';');
+                        foreach (String token in tokens)
                         {
-                            if (itemf != "")  // 만약 비워 있지 않으면 
+                            if (token != "")  // 만약 비워 있지 않으면 
                             {
-                                String[] temp;
-                                temp = Regex.Split(itemf, "<");
+                                String[] parts;
+                                parts = Regex.Split(token, "<");
                                 int nCount;
                                 nCount = 0;
-                                nCount = temp.Length;
+                                nCount = parts.Length;
                                 // 이름이 없는 경우는 이메일 만 입력한다.
                                 if (nCount == 1)
                                 {
                                     // A sender with no "<" uses the whole token as both name and
                                     // address. Unlike the recipient lists, there is no
                                     // display-name fallback step.
-                                    me.From.Add(new MailboxAddress(itemf, itemf));
+                                    mainEntity.From.Add(new MailboxAddress(token, token));
                                 }
                                 else
                                 {
-                                    String temp1;
-                                    String temp2;
-                                    temp1 = "";
-                                    temp2 = "";
+                                    String displayName;
+                                    String address;
+                                    displayName = "";
+                                    address = "";
                                     if (nCount > 1)
                                     {
-                                        temp1 = temp[0];
-                                        temp1 = temp1.Replace("\"", "");
-                                        temp1 = temp1.Replace("'", "");
-                                        temp1 = temp1.Replace("=?UTF-8?Q?", "");
-                                        temp1 = temp1.Replace("=22", " ");
-                                        temp1 = temp1.Trim();
+                                        displayName = parts[0];
+                                        displayName = displayName.Replace("\"", "");
+                                        displayName = displayName.Replace("'", "");
+                                        displayName = displayName.Replace("=?UTF-8?Q?", "");
+                                        displayName = displayName.Replace("=22", " ");
+                                        displayName = displayName.Trim();
 
-                                        temp2 = temp[1];
-                                        String tempAddress2;
-                                        tempAddress2 = temp2.Split('>')[0].Trim();
-                                        temp2 = tempAddress2;
+                                        address = parts[1];
+                                        address = address.Split('>')[0].Trim();
                                     }
                                     // 이름과 이메일이 동일한 경우는 이메일 만 입력한다.
-                                    if (temp1 == temp2)
+                                    if (displayName == address)
                                     {
                                         // A name equal to the address is written as that value
                                         // twice, rather than through the single-argument form used
                                         // for recipients.
-                                        me.From.Add(new MailboxAddress(temp1, temp1));
+                                        mainEntity.From.Add(new MailboxAddress(displayName, displayName));
                                     }
                                     else
                                     {
-                                        me.From.Add(new MailboxAddress(temp1, temp2));
+                                        mainEntity.From.Add(new MailboxAddress(displayName, address));
                                     }
                                 }
                             }
@@ -343,7 +335,7 @@ namespace ObriDex
                         {
                             // DateTime.Parse follows the current culture. A date that does not
                             // parse leaves the Date header unset instead of aborting the file.
-                            me.Date = DateTime.Parse(Date);
+                            mainEntity.Date = DateTime.Parse(Date);
                         }
                         catch
                         { ;}
@@ -363,7 +355,7 @@ namespace ObriDex
 
                         foreach(string item in list)
                         {
-                            me.Header.Add("Received", item);
+                            mainEntity.Header.Add("Received", item);
                         }
                     }
                 }
@@ -372,7 +364,7 @@ namespace ObriDex
                 // 제목 등록
                 if (Subject != null)
                 {
-                    me.Subject = Subject;
+                    mainEntity.Subject = Subject;
                 }
 
 
@@ -385,74 +377,74 @@ namespace ObriDex
                 {
                     // The root is set to multipart/mixed before any child is added. Attachments
                     // are added first and the body last, so the body is always the final part.
-                    me.ContentType = MediaType_enum.Multipart_mixed;
+                    mainEntity.ContentType = MediaType_enum.Multipart_mixed;
                     if (AttachFile != "")
                     {
-                        String[] ary;
+                        String[] attachmentPaths;
                         // Attachment paths are separated by entry 3050, the separator the caller
                         // joins them with. Empty pieces from leading or trailing separators are
                         // skipped.
-                        ary = Regex.Split(AttachFile, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050));
-                        foreach (String AttFileName in ary)
+                        attachmentPaths = Regex.Split(AttachFile, PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050));
+                        foreach (String attachmentPath in attachmentPaths)
                         {
-                            if (AttFileName != "")
+                            if (attachmentPath != "")
                             {
                                 // Only the file name part is written as the attachment name. The
                                 // full path is used solely to read the data.
-                                strFileName = Path.GetFileName(AttFileName);
+                                strFileName = Path.GetFileName(attachmentPath);
 
-                                MimeEntity interface_attach;
+                                MimeEntity attachmentEntity;
 
-                                interface_attach = me.ChildEntities.Add();
-                                interface_attach.ContentType = MediaType_enum.Application_octet_stream;
+                                attachmentEntity = mainEntity.ChildEntities.Add();
+                                attachmentEntity.ContentType = MediaType_enum.Application_octet_stream;
 
                                 // The extension test is a substring match anywhere in the
                                 // lower-cased path, tested in this order. For example, "x.png.zip"
                                 // is treated as an inline image. Types not listed stay
                                 // application/octet-stream and become a normal attachment.
-                                if (AttFileName.ToLower().Contains(".png"))
+                                if (attachmentPath.ToLower().Contains(".png"))
                                 {
-                                    interface_attach.ContentType = MediaType_enum.Image;
-                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                    attachmentEntity.ContentType = MediaType_enum.Image;
+                                    attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
-                                else if (AttFileName.ToLower().Contains(".gif"))
+                                else if (attachmentPath.ToLower().Contains(".gif"))
                                 {
-                                    interface_attach.ContentType = MediaType_enum.Image;
-                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                    attachmentEntity.ContentType = MediaType_enum.Image;
+                                    attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
-                                else if (AttFileName.ToLower().Contains(".jpg"))
+                                else if (attachmentPath.ToLower().Contains(".jpg"))
                                 {
-                                    interface_attach.ContentType = MediaType_enum.Image_jpeg;
-                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                    attachmentEntity.ContentType = MediaType_enum.Image_jpeg;
+                                    attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
-                                else if (AttFileName.ToLower().Contains(".jpeg"))
+                                else if (attachmentPath.ToLower().Contains(".jpeg"))
                                 {
-                                    interface_attach.ContentType = MediaType_enum.Image_jpeg;
-                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                    attachmentEntity.ContentType = MediaType_enum.Image_jpeg;
+                                    attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
-                                else if (AttFileName.ToLower().Contains(".tiff"))
+                                else if (attachmentPath.ToLower().Contains(".tiff"))
                                 {
-                                    interface_attach.ContentType = MediaType_enum.Image_tiff;
-                                    interface_attach.ContentDisposition = ContentDisposition_enum.Inline;
+                                    attachmentEntity.ContentType = MediaType_enum.Image_tiff;
+                                    attachmentEntity.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
                                 else
                                 {
-                                    interface_attach.ContentDisposition = ContentDisposition_enum.Attachment;
+                                    attachmentEntity.ContentDisposition = ContentDisposition_enum.Attachment;
                                 }
                                 // Attachment data is always Base64-encoded, whatever the type.
-                                interface_attach.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
+                                attachmentEntity.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
 
-                                interface_attach.ContentDisposition_FileName = strFileName;
+                                attachmentEntity.ContentDisposition_FileName = strFileName;
                                 // The file is read at this point. A missing or locked file throws;
                                 // its empty part is taken out again and the attachments listed
                                 // after it are still added.
                                 try
                                 {
-                                    interface_attach.DataFromFile(AttFileName);
+                                    attachmentEntity.DataFromFile(attachmentPath);
                                 }
                                 catch
                                 {
-                                    me.ChildEntities.Remove(interface_attach);
+                                    mainEntity.ChildEntities.Remove(attachmentEntity);
                                 }
                                 
                             }
@@ -468,24 +460,24 @@ namespace ObriDex
                 {
                     // The body part is added even for a content type other than the two handled
                     // here. In that case it stays an empty child with no type or data.
-                    MimeEntity me2 = me.ChildEntities.Add();
+                    MimeEntity bodyEntity = mainEntity.ChildEntities.Add();
 
 
                     // Only the text type (entry 6062) and the HTML type (entry 6072) are
                     // recognised. Both are sent quoted-printable and inline.
                     if (CONTENTTYPE == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6062))
                     {
-                        me2.ContentType = MediaType_enum.Text_plain;
-                        me2.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
-                        me2.ContentDisposition = ContentDisposition_enum.Inline;
-                        me2.DataText = CONTENTS;
+                        bodyEntity.ContentType = MediaType_enum.Text_plain;
+                        bodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        bodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
+                        bodyEntity.DataText = CONTENTS;
                     }
                     else if (CONTENTTYPE == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                     {
-                        me2.ContentType = MediaType_enum.Text_html;
-                        me2.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
-                        me2.ContentDisposition = ContentDisposition_enum.Inline;
-                        me2.DataText = CONTENTS;
+                        bodyEntity.ContentType = MediaType_enum.Text_html;
+                        bodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        bodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
+                        bodyEntity.DataText = CONTENTS;
 
                     }
 
@@ -496,7 +488,7 @@ namespace ObriDex
                 catch { ;}
 
                 ////파일저장
-                mm.ToFile(EMLDST);
+                message.ToFile(EMLDST);
             }
             catch { EMLDST = null; }
 
@@ -517,7 +509,6 @@ namespace ObriDex
             List<string> retList = new List<string>();
             if (data == null)
                 return null;
-            Type type1 = data.GetType();
             // Anything that is not an object array throws InvalidCastException here. A null
             // element throws at ToString. The caller catches both and adds no Received header.
             object[] objs = (object[])data;
@@ -538,21 +529,21 @@ namespace ObriDex
             // is read as UTF-8.
             filestreamMIME = new System.IO.StreamReader(Source, Encoding.UTF8, true);
 
-            char custByte;  // 특수문자 확인
-            int i83 = 0;
+            char character;  // 특수문자 확인
+            int readCount = 0;
 
             // Reads one character at a time until end of stream, so the whole file is held as a
             // single string.
             while (!(filestreamMIME.EndOfStream == true))
             {
-                custByte = (char)filestreamMIME.Read();
+                character = (char)filestreamMIME.Read();
                 // NUL characters are dropped so that padded or UTF-16-like content does not carry
                 // zeros into the text.
-                if (Convert.ToInt32(custByte) != 0)
+                if (Convert.ToInt32(character) != 0)
                 {
-                    MIMETEXT = MIMETEXT + custByte;
+                    MIMETEXT = MIMETEXT + character;
                 }
-                i83 = i83 + 1;
+                readCount = readCount + 1;
 
             }
 
