@@ -8,71 +8,71 @@ namespace ObriDex
 
 	public partial class ExportNSFOptions : System.Windows.Forms.Form
 	{
-		static string ReadBytesAsString(byte[] e)
+		static string ReadBytesAsString(byte[] bytes)
 		{
-			using (System.IO.MemoryStream i = new System.IO.MemoryStream(e))
+			using (System.IO.MemoryStream stream = new System.IO.MemoryStream(bytes))
 			{
-				using (System.IO.StreamReader m = new System.IO.StreamReader(i))
+				using (System.IO.StreamReader reader = new System.IO.StreamReader(stream))
 				{
-					return m.ReadToEnd();
+					return reader.ReadToEnd();
 				}
 			}
 		}
 
-		public void GetMessageHeader(Mime tempmime, Aspose.Email.Mapi.MapiMessage msg)
+		public void GetMessageHeader(Mime parsedMime, Aspose.Email.Mapi.MapiMessage msg)
 		{
 
 			// Walks every MIME entity and copies its From, Cc, Bcc, To and Subject onto msg. When
 			// several entities carry these, later ones overwrite the sender and subject, while
 			// recipients pile up across entities.
-			MimeEntity[] arritmp;
-			arritmp = tempmime.MimeEntities;
-			if (arritmp is object)
+			MimeEntity[] entities;
+			entities = parsedMime.MimeEntities;
+			if (entities is object)
 			{
-				int icnt_tmp, i;
-				icnt_tmp = arritmp.Length;
-				for (i = 0; i <= icnt_tmp - 1; i++)
+				int entityCount, i;
+				entityCount = entities.Length;
+				for (i = 0; i <= entityCount - 1; i++)
 				{
-					if (arritmp[i].From is object)
+					if (entities[i].From is object)
 					{
 						try
 						{
-							var forloop_collection = arritmp[i].From;
-							for (int forloop_index = 0, forloop_to = forloop_collection.Count - 1; forloop_index <= forloop_to; forloop_index++)
+							var addresses = entities[i].From;
+							for (int index = 0, last = addresses.Count - 1; index <= last; index++)
 							{
-								if (forloop_collection[forloop_index] is object)
+								if (addresses[index] is object)
 								{
 									try
 									{
 										// The cast throws for address kinds other than
 										// MailboxAddress, such as groups. The inner catch skips
 										// just that address.
-										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index];
-										if (obj is object)
+										MailboxAddress mailbox = (MailboxAddress)addresses[index];
+										if (mailbox is object)
 										{
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
 											// The display name has its marker characters removed
 											// and is trimmed before the empty check, so a name
 											// made only of those characters counts as empty.
-											obj.DisplayName = obj.DisplayName.Trim();
+											mailbox.DisplayName = mailbox.DisplayName.Trim();
 
 											// Each empty field is filled from the other. When both
 											// are empty, both stay empty.
-											if (obj.DisplayName == "")
+											if (mailbox.DisplayName == "")
 											{
-												obj.DisplayName = obj.EmailAddress;
+												mailbox.DisplayName = mailbox.EmailAddress;
 											}
-											if (obj.EmailAddress == "")
+											if (mailbox.EmailAddress == "")
 											{
-												obj.EmailAddress = obj.DisplayName;
+												mailbox.EmailAddress = mailbox.DisplayName;
 											}
 											// With several From addresses, the last one processed
 											// becomes the sender.
-											msg.SenderName = obj.DisplayName;
-											msg.SenderEmailAddress = obj.EmailAddress;
-											msg.SentRepresentingName = obj.DisplayName;
+											msg.SenderName = mailbox.DisplayName;
+											msg.SenderEmailAddress = mailbox.EmailAddress;
+											msg.SentRepresentingName = mailbox.DisplayName;
 										}
 									}
 									catch (Exception e)
@@ -86,35 +86,35 @@ namespace ObriDex
 						}
 					}
 
-					if (arritmp[i].Cc is object)
+					if (entities[i].Cc is object)
 					{
 						try
 						{
-							var forloop_collection = arritmp[i].Cc;
-							for (int forloop_index1 = 0, forloop_to = forloop_collection.Count - 1; forloop_index1 <= forloop_to; forloop_index1++)
+							var addresses = entities[i].Cc;
+							for (int index = 0, last = addresses.Count - 1; index <= last; index++)
 							{
-								if (forloop_collection[forloop_index1] is object)
+								if (addresses[index] is object)
 								{
 									try
 									{
-										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index1];
-										if (obj is object)
+										MailboxAddress mailbox = (MailboxAddress)addresses[index];
+										if (mailbox is object)
 										{
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
-											obj.DisplayName = obj.DisplayName.Trim();
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											mailbox.DisplayName = mailbox.DisplayName.Trim();
 
-											if (obj.DisplayName == "")
+											if (mailbox.DisplayName == "")
 											{
-												obj.DisplayName = obj.EmailAddress;
+												mailbox.DisplayName = mailbox.EmailAddress;
 											}
-											if (obj.EmailAddress == "")
+											if (mailbox.EmailAddress == "")
 											{
-												obj.EmailAddress = obj.DisplayName;
+												mailbox.EmailAddress = mailbox.DisplayName;
 											}
 
-											msg.Recipients.Add(obj.EmailAddress, obj.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_CC);
+											msg.Recipients.Add(mailbox.EmailAddress, mailbox.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_CC);
 										}
 									}
 									catch (Exception e)
@@ -128,34 +128,34 @@ namespace ObriDex
 						}
 					}
 
-					if (arritmp[i].Bcc is object)
+					if (entities[i].Bcc is object)
 					{
 						try
 						{
-							var forloop_collection = arritmp[i].Bcc;
-							for (int forloop_index2 = 0, forloop_to = forloop_collection.Count - 1; forloop_index2 <= forloop_to; forloop_index2++)
+							var addresses = entities[i].Bcc;
+							for (int index = 0, last = addresses.Count - 1; index <= last; index++)
 							{
-								if (forloop_collection[forloop_index2] is object)
+								if (addresses[index] is object)
 								{
 									try
 									{
-										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index2];
-										if (obj is object)
+										MailboxAddress mailbox = (MailboxAddress)addresses[index];
+										if (mailbox is object)
 										{
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
-											obj.DisplayName = obj.DisplayName.Trim();
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											mailbox.DisplayName = mailbox.DisplayName.Trim();
 
-											if (obj.DisplayName == "")
+											if (mailbox.DisplayName == "")
 											{
-												obj.DisplayName = obj.EmailAddress;
+												mailbox.DisplayName = mailbox.EmailAddress;
 											}
-											if (obj.EmailAddress == "")
+											if (mailbox.EmailAddress == "")
 											{
-												obj.EmailAddress = obj.DisplayName;
+												mailbox.EmailAddress = mailbox.DisplayName;
 											}
-											msg.Recipients.Add(obj.EmailAddress, obj.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_BCC);
+											msg.Recipients.Add(mailbox.EmailAddress, mailbox.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_BCC);
 										}
 									}
 									catch (Exception e)
@@ -169,34 +169,34 @@ namespace ObriDex
 						}
 					}
 
-					if (arritmp[i].To is object)
+					if (entities[i].To is object)
 					{
 						try
 						{
-							var forloop_collection = arritmp[i].To;
-							for (int forloop_index3 = 0, forloop_to = forloop_collection.Count - 1; forloop_index3 <= forloop_to; forloop_index3++)
+							var addresses = entities[i].To;
+							for (int index = 0, last = addresses.Count - 1; index <= last; index++)
 							{
-								if (forloop_collection[forloop_index3] is object)
+								if (addresses[index] is object)
 								{
 									try
 									{
-										MailboxAddress obj = (MailboxAddress)forloop_collection[forloop_index3];
-										if (obj is object)
+										MailboxAddress mailbox = (MailboxAddress)addresses[index];
+										if (mailbox is object)
 										{
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
-											obj.DisplayName = obj.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
-											obj.DisplayName = obj.DisplayName.Trim();
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5908), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040), "");
+											mailbox.DisplayName = mailbox.DisplayName.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5952), "");
+											mailbox.DisplayName = mailbox.DisplayName.Trim();
 
-											if (obj.DisplayName == "")
+											if (mailbox.DisplayName == "")
 											{
-												obj.DisplayName = obj.EmailAddress;
+												mailbox.DisplayName = mailbox.EmailAddress;
 											}
-											if (obj.EmailAddress == "")
+											if (mailbox.EmailAddress == "")
 											{
-												obj.EmailAddress = obj.DisplayName;
+												mailbox.EmailAddress = mailbox.DisplayName;
 											}
-											msg.Recipients.Add(obj.EmailAddress, obj.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_TO);
+											msg.Recipients.Add(mailbox.EmailAddress, mailbox.DisplayName, Aspose.Email.Mapi.MapiRecipientType.MAPI_TO);
 										}
 									}
 									catch (Exception e)
@@ -210,18 +210,16 @@ namespace ObriDex
 						}
 					}
 
-					if (arritmp[i].Subject is object)
+					if (entities[i].Subject is object)
 					{
-						msg.Subject = arritmp[i].Subject;
+						msg.Subject = entities[i].Subject;
 					}
 				}
 
 				// The date is read from the main entity only and is used for both delivery and
 				// submit time.
-				DateTime msgmimedate;
-				msgmimedate = tempmime.MainEntity.Date;
-				msg.DeliveryTime = tempmime.MainEntity.Date;
-				msg.ClientSubmitTime = tempmime.MainEntity.Date;
+				msg.DeliveryTime = parsedMime.MainEntity.Date;
+				msg.ClientSubmitTime = parsedMime.MainEntity.Date;
 			}
 		}
 
@@ -231,23 +229,23 @@ namespace ObriDex
 			{
 				// Mime.Parse is given the path to the .eml file, so a missing or unreadable file
 				// throws here, outside every try block below, and the message is never added.
-				Mime mimeacc = Mime.Parse(emlPath);
+				Mime parsedMime = Mime.Parse(emlPath);
 
-				MimeEntity[] arritmp;
-				arritmp = mimeacc.MimeEntities;
+				MimeEntity[] entities;
+				entities = parsedMime.MimeEntities;
 
 				Aspose.Email.Mapi.MapiMessage msg = new Aspose.Email.Mapi.MapiMessage();
 
 				// When the parser finds no entities, the MapiMessage is still passed to
 				// AddMessage, so an empty item is written rather than the mail being skipped.
-				if (arritmp is object)
+				if (entities is object)
 				{
 					try
 					{
 						// Header, flag and body failures are swallowed one block at a time, so a
 						// partly converted message is still added instead of aborting the whole
 						// export.
-						GetMessageHeader(mimeacc, msg);
+						GetMessageHeader(parsedMime, msg);
 
 						// Every converted item is marked as read, whatever its state in the source
 						// mailbox.
@@ -258,26 +256,26 @@ namespace ObriDex
 
 					}
 
-					int icnt_tmp, i;
-					icnt_tmp = mimeacc.Attachments.Length;
-					for (i = 0; i <= icnt_tmp - 1; i++)
+					int attachmentCount, i;
+					attachmentCount = parsedMime.Attachments.Length;
+					for (i = 0; i <= attachmentCount - 1; i++)
 					{
 						// Only parts with a Content-Disposition file name become attachments.
 						// Inline parts without one are left out.
-						if (mimeacc.Attachments[i].ContentDisposition_FileName is object)
+						if (parsedMime.Attachments[i].ContentDisposition_FileName is object)
 						{
 							try
 							{
 								// The decoded Data is tried first. If Aspose rejects it, the
 								// still-encoded DataEncoded bytes are stored as a fallback, and if
 								// that also fails the attachment is dropped silently.
-								msg.Attachments.Add(mimeacc.Attachments[i].ContentDisposition_FileName, mimeacc.Attachments[i].Data);
+								msg.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].Data);
 							}
 							catch
 							{
 								try
 								{
-									msg.Attachments.Add(mimeacc.Attachments[i].ContentDisposition_FileName, mimeacc.Attachments[i].DataEncoded);
+									msg.Attachments.Add(parsedMime.Attachments[i].ContentDisposition_FileName, parsedMime.Attachments[i].DataEncoded);
 								}
 								catch
 								{
@@ -291,21 +289,21 @@ namespace ObriDex
 					{
 						// The body is chosen in a fixed order: HTML wins over text, and text is
 						// used only when no HTML part exists.
-						if (mimeacc.BodyHtml is object)
+						if (parsedMime.BodyHtml is object)
 						{
-							msg.SetBodyContent(mimeacc.BodyHtml, Aspose.Email.Mapi.BodyContentType.Html);
+							msg.SetBodyContent(parsedMime.BodyHtml, Aspose.Email.Mapi.BodyContentType.Html);
 						}
-						else if (mimeacc.BodyText is object)
+						else if (parsedMime.BodyText is object)
 						{
 							// Text containing this marker is stored as RTF, and any other text is
 							// stored as plain text.
-							if (mimeacc.BodyText.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
+							if (parsedMime.BodyText.Contains(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7740)))
 							{
-								msg.SetBodyContent(mimeacc.BodyText, Aspose.Email.Mapi.BodyContentType.Rtf);
+								msg.SetBodyContent(parsedMime.BodyText, Aspose.Email.Mapi.BodyContentType.Rtf);
 							}
 							else
 							{
-								msg.SetBodyContent(mimeacc.BodyText, Aspose.Email.Mapi.BodyContentType.PlainText);
+								msg.SetBodyContent(parsedMime.BodyText, Aspose.Email.Mapi.BodyContentType.PlainText);
 							}
 						}
 						else
@@ -313,17 +311,15 @@ namespace ObriDex
 							// With no HTML or text body, each entity that has data is written as
 							// an RTF body in turn, so the last such entity is the one that
 							// remains.
-							int arrcnt = mimeacc.MimeEntities.Length;
-							if (arrcnt > 0)
+							int entityCount = parsedMime.MimeEntities.Length;
+							if (entityCount > 0)
 							{
-								for (int inx = 0; inx < arrcnt; inx++)
+								for (int inx = 0; inx < entityCount; inx++)
 								{
-									MimeEntity en = mimeacc.MimeEntities[inx];
-									if (en.Data is object)
+									MimeEntity entity = parsedMime.MimeEntities[inx];
+									if (entity.Data is object)
 									{
-										byte[] b = en.Data;
-
-										msg.SetBodyContent(ReadBytesAsString(b), Aspose.Email.Mapi.BodyContentType.Rtf);
+										msg.SetBodyContent(ReadBytesAsString(entity.Data), Aspose.Email.Mapi.BodyContentType.Rtf);
 									}
 								}
 
@@ -350,17 +346,17 @@ namespace ObriDex
 			return System.Text.RegularExpressions.Regex.Replace(str, qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7770), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964), System.Text.RegularExpressions.RegexOptions.Compiled);
 		}
 
-		string DecodeBase64(string e)
+		string DecodeBase64(string base64)
 		{
-			byte[] encodedDataAsBytes = System.Convert.FromBase64String(e);
+			byte[] encodedDataAsBytes = System.Convert.FromBase64String(base64);
 			return System.Text.ASCIIEncoding.UTF8.GetString(encodedDataAsBytes);
 		}
 
-		static string JoinValues(object e)
+		static string JoinValues(object values)
 		{
-			string i;
-			i = "";
-			if (e is null)
+			string joined;
+			joined = "";
+			if (values is null)
 			{
 				// Null input gets this fixed value instead of the empty string that other failures
 				// produce.
@@ -369,37 +365,37 @@ namespace ObriDex
 
 			try
 			{
-				e.GetType();
+				values.GetType();
 
 				// The cast throws for anything that is not an object array, such as a plain
 				// string. The catch then returns the empty string.
-				object[] loopTo = (object[])e;
-				if (loopTo.Count() != 0)
+				object[] items = (object[])values;
+				if (items.Count() != 0)
 				{
-					if (loopTo.Count() == 1)
+					if (items.Count() == 1)
 					{
-						i = loopTo[0].ToString();
+						joined = items[0].ToString();
 					}
 					else
 					{
 						// Each element is cast to string here, so a non-string element throws and
 						// the result falls back to empty.
-						foreach (string m in loopTo)
-							i = i + m + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
-						if (i.Length > 0)
+						foreach (string value in items)
+							joined = joined + value + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
+						if (joined.Length > 0)
 						{
 							// Drops the one trailing separator added after the last element, for
 							// example "a", "b" giving "a" + sep + "b".
-							i = i.Substring(0, i.Length - 1);
+							joined = joined.Substring(0, joined.Length - 1);
 						}
 					}
 				}
 
-				if (!string.IsNullOrEmpty(i))
+				if (!string.IsNullOrEmpty(joined))
 				{
-					i = i.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7454), "");
-					i = i.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7816), "");
-					i = i.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7826), "");
+					joined = joined.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7454), "");
+					joined = joined.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7816), "");
+					joined = joined.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7826), "");
 				}
 			}
 			catch
@@ -407,7 +403,7 @@ namespace ObriDex
 
 			}
 
-			return i;
+			return joined;
 		}
 
 		public TreeNode GetNodeFromPath(TreeNodeCollection nodes, string path)
@@ -471,7 +467,7 @@ namespace ObriDex
 			result = folderBrowserDialog.ShowDialog();
 			if (result == DialogResult.OK)
 			{
-				destinationFolder = folderBrowserDialog.SelectedPath.ToString();
+				destinationFolder = folderBrowserDialog.SelectedPath;
 				if (destinationFolder != "")
 				{
 					txtDestinationFolder.Text = destinationFolder;
@@ -558,9 +554,7 @@ namespace ObriDex
 		private void OnFormLoad(object sender, EventArgs e)
 		{
 			ApplyLicense();
-			int idx;
-			idx = selectDestinationType.FindString(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456));
-			selectDestinationType.SelectedIndex = idx;
+			selectDestinationType.SelectedIndex = selectDestinationType.FindString(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(456));
 			lblStatus.Text = lblStatus.Text + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(5964) + SoftwareAs + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(8058);
 		}
 
