@@ -276,7 +276,7 @@ namespace ObriDex
                         string ccList = "";
                         string bccList = "";
                         string dateText = "";
-                        string attachMents = "";
+                        string attachmentPaths = "";
                         if (headerEntry != null)
                         {
                             try
@@ -316,7 +316,7 @@ namespace ObriDex
                                 {
                                     dateText = JoinValues(notesDocument.GetItemValue(PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7502)));
                                 }
-                                attachMents = "";
+                                attachmentPaths = "";
                                 // The attachment list is rebuilt for each row, so a document
                                 // without embedded items never carries the previous row's files.
                                 AttachList = new List<AttachmentList>();
@@ -344,7 +344,7 @@ namespace ObriDex
                                             // Extracted paths are joined with this separator into
                                             // one string, which CreateMimeFromLotus receives along
                                             // with the other fields.
-                                            attachMents = attachMents + attachmentPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
+                                            attachmentPaths = attachmentPaths + attachmentPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3050);
                                         }
                                     }
                                 }
@@ -395,7 +395,7 @@ namespace ObriDex
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
                             // A row counts as saved only once its file is written.
-                            if (CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                            if (CreateMimeFromLotus(emlpath, messageId, body, contentType, attachmentPaths, fromList,
                                 toList, ccList, bccList, dateText, subject, receivedHeaders) != null)
                             {
                                 currentLogProgress.saved_message_count++;
@@ -416,7 +416,7 @@ namespace ObriDex
                                 emlpath = outputFolder + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2040) + safeSubject.Substring(0, Math.Min(50, safeSubject.Length))
                                     + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3066) + rowCount + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7662);
                             }
-                            CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                            CreateMimeFromLotus(emlpath, messageId, body, contentType, attachmentPaths, fromList,
                                 toList, ccList, bccList, dateText, subject, receivedHeaders);
                             var logHeader = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7674) + DateTime.Now.ToString();
                             // The reader is closed before File.Delete so that the file handle is
@@ -442,7 +442,7 @@ namespace ObriDex
                             // a row whose file was not written adds nothing, so the file left by
                             // the row before is never added twice.
                             string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            if (CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                            if (CreateMimeFromLotus(emlpath, messageId, body, contentType, attachmentPaths, fromList,
                                 toList, ccList, bccList, dateText, subject, receivedHeaders) != null)
                             {
                                 AddMail(emlpath);
@@ -458,7 +458,7 @@ namespace ObriDex
                             // the target format. When the temp file was not written its path is
                             // null, so the parse fails rather than reading the row before's file.
                             string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachmentPaths, fromList,
                                 toList, ccList, bccList, dateText, subject, receivedHeaders);
                             var safeSubject = subject;
                             safeSubject = RemoveSpecialCharacters(safeSubject);
@@ -570,7 +570,7 @@ namespace ObriDex
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6072))
                         {
                             string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachmentPaths, fromList,
                                 toList, ccList, bccList, dateText, subject, receivedHeaders);
                             var safeSubject = subject;
                             safeSubject = RemoveSpecialCharacters(safeSubject);
@@ -666,7 +666,7 @@ namespace ObriDex
                         else if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3056))
                         {
                             string emlpath = tempPath + PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(7692);
-                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachMents, fromList,
+                            emlpath = CreateMimeFromLotus(emlpath, messageId, body, contentType, attachmentPaths, fromList,
                                 toList, ccList, bccList, dateText, subject, receivedHeaders);
                             var safeSubject = subject;
                             safeSubject = RemoveSpecialCharacters(safeSubject);
