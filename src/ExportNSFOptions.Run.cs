@@ -17,7 +17,7 @@ namespace ObriDex
             outputformat = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990);
         }
 
-        void Implementation(object sender, EventArgs e)
+        void OnStartClick(object sender, EventArgs e)
         {
             try
             {
@@ -83,7 +83,7 @@ namespace ObriDex
                 if (outputformat == PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(1990))
                 {
                     pstDisplayName = "Imported PST : Time of Creation-" + DateTime.Now.ToString();
-                    if (chkExcludeLogEntry.Checked)
+                    if (chkSplit.Checked)
                     {
                         // When splitting is on, a running counter is added to the name. Files
                         // created within the same second then get distinct names.
@@ -145,8 +145,8 @@ namespace ObriDex
             {
                 // This method runs on a worker thread, so every control change is marshalled to
                 // the UI thread through Invoke.
-                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = false; })); chkExcludeLogEntry.Invoke(new MethodInvoker(delegate { chkExcludeLogEntry.Enabled = false; })); 
-                txtExcludeLogNo.Invoke(new MethodInvoker(delegate { txtExcludeLogNo.Enabled = false; })); txtNSFFileName.Invoke(new MethodInvoker(delegate { txtNSFFileName.Enabled = false; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = false; })); 
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = false; })); chkSplit.Invoke(new MethodInvoker(delegate { chkSplit.Enabled = false; })); 
+                txtSplitSize.Invoke(new MethodInvoker(delegate { txtSplitSize.Enabled = false; })); txtDestinationFolder.Invoke(new MethodInvoker(delegate { txtDestinationFolder.Enabled = false; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = false; })); 
                 btnStart.Invoke(new MethodInvoker(delegate { btnStart.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13568); }));
                 // A new progress log list is started for each run.
                 logProgressList = new List<savingLogProgress>();
@@ -157,7 +157,7 @@ namespace ObriDex
                     // ComputeSplitSizeBytes sets a positive value, which happens only when
                     // splitting is ticked and a size is entered.
                     splitSizeBytes = 0;
-                    if (!chkExcludeLogEntry.Checked)
+                    if (!chkSplit.Checked)
                     {
                         CreatePST();
                     }
@@ -181,7 +181,7 @@ namespace ObriDex
                     // closed after the loop.
                     logWriter = new StreamWriter(file);
                 }
-                foreach (var item1 in NSFFolderList)
+                foreach (var folder in NSFFolderList)
                 {
                     // The stop flag is checked only before each folder, so a folder already being
                     // exported runs to the end before the loop exits.
@@ -189,7 +189,7 @@ namespace ObriDex
                     {
                         break;
                     }
-                    var folderpath = item1.folderpath;
+                    var folderpath = folder.folderpath;
                     // Separators and colons are removed so the path matches the key
                     // GetNodeFromPath expects. For example, "Mail\Inbox" becomes "MailInbox".
                     folderpath = folderpath.Replace("\\","");
@@ -202,9 +202,9 @@ namespace ObriDex
                         {
                             try
                             {
-                                if (chkExcludeLogEntry.Checked && txtExcludeLogNo.Text != "")
+                                if (chkSplit.Checked && txtSplitSize.Text != "")
                                 {
-                                    txtExcludeLogNo.Invoke(new MethodInvoker(ComputeSplitSizeBytes));
+                                    txtSplitSize.Invoke(new MethodInvoker(ComputeSplitSizeBytes));
                                     // The size check runs only between folders and reads the
                                     // file's length on disk. A file can therefore grow past the
                                     // limit by up to one folder's worth before the next file is
@@ -225,13 +225,13 @@ namespace ObriDex
                             }
                             outputFolder = destinationFolder + "\\" + folderpath;
                             outputFolder = outputFolder.Replace("\\:", "");
-                            Export_Data(item1.foldername);
+                            Export_Data(folder.foldername);
                         }
                         else
                         {
                             outputFolder = destinationFolder + "\\" + folderpath;
                             outputFolder = outputFolder.Replace("\\:", "");
-                            Export_Data(item1.foldername);
+                            Export_Data(folder.foldername);
                         }
                     }
                 }
@@ -280,8 +280,8 @@ namespace ObriDex
                 MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
                 MigrationStatus.Invoke(new MethodInvoker(delegate { MigrationStatus.Text = PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(13614); }));
                 MessageBox.Show("Export was successful!", "Export Complete");
-                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = true; })); chkExcludeLogEntry.Invoke(new MethodInvoker(delegate { chkExcludeLogEntry.Enabled = true; }));
-                txtExcludeLogNo.Invoke(new MethodInvoker(delegate { txtExcludeLogNo.Enabled = true; })); txtNSFFileName.Invoke(new MethodInvoker(delegate { txtNSFFileName.Enabled = true; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = true; }));
+                btnStart.Invoke(new MethodInvoker(delegate { btnStart.Enabled = true; })); chkSplit.Invoke(new MethodInvoker(delegate { chkSplit.Enabled = true; }));
+                txtSplitSize.Invoke(new MethodInvoker(delegate { txtSplitSize.Enabled = true; })); txtDestinationFolder.Invoke(new MethodInvoker(delegate { txtDestinationFolder.Enabled = true; })); btnSelectFile.Invoke(new MethodInvoker(delegate { btnSelectFile.Enabled = true; }));
                 MigrationPB.Invoke(new MethodInvoker(delegate { MigrationPB.Value = 0; }));
             }
         }
@@ -342,7 +342,7 @@ namespace ObriDex
                             if (subfolder.DisplayName == folderpath)
                             {
                                 folderflag = true;
-                                folder = (FolderInfo)subfolder;
+                                folder = subfolder;
                             }
                         }
                         if (!folderflag)
@@ -382,7 +382,7 @@ namespace ObriDex
                                 }
                             }
                             // The new folder becomes the parent for the next path segment.
-                            folder = folder.AddSubFolder(folderpath, (string)folderclass);
+                            folder = folder.AddSubFolder(folderpath, folderclass);
                             
                         }
                     }
@@ -411,10 +411,10 @@ namespace ObriDex
                 FolderInfo folder = personalStorage.RootFolder;
                 foreach (string folderpath in path_name)
                 {
-                    var tmp = folderpath;
-                    tmp = tmp.Replace(":", "");
-                    tmp = tmp.Replace("\\", "");
-                    tmp = tmp.Replace("/", "");
+                    var folderName = folderpath;
+                    folderName = folderName.Replace(":", "");
+                    folderName = folderName.Replace("\\", "");
+                    folderName = folderName.Replace("/", "");
                     if (personalStorage != null)
                     {
                         try
@@ -423,16 +423,16 @@ namespace ObriDex
                             bool flag = false;
                             foreach (FolderInfo subfolder in subfolders)
                             {
-                                if (subfolder.DisplayName == tmp)
+                                if (subfolder.DisplayName == folderName)
                                 {
                                     flag = true;
-                                    folder = (FolderInfo)subfolder;
+                                    folder = subfolder;
                                 }
                             }
                             if (!flag)
                             {
                                 // Folders created here get no explicit container class.
-                                folder = folder.AddSubFolder(tmp);
+                                folder = folder.AddSubFolder(folderName);
                             }
                         }
                         catch (Exception)
@@ -489,19 +489,19 @@ namespace ObriDex
             }
             else if (folder.IndexOf("Contacts") != -1)
             {
-                ExportNSFoption(folder);
+                ExportViewContacts(folder);
             }
             else if (folder == "Contacts")
             {
-                ExportNSFoption(folder);
+                ExportViewContacts(folder);
             }
             else if (folder.IndexOf("Calendar") != -1)
             {
-                writeMails23(folder);
+                ExportViewAppointments(folder);
             }
             else if (folder.IndexOf("Tasks") != -1)
             {
-                writeMails(folder);
+                ExportViewTasks(folder);
             }
             else
             {
