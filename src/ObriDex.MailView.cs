@@ -2,7 +2,7 @@ namespace ObriDex
 {
     public partial class ObriDex : System.Windows.Forms.Form
     {
-        private void populateMails(string e)
+        private void populateMails(string viewName)
         {
             try
             {
@@ -14,9 +14,9 @@ namespace ObriDex
                 }
                 if (notesDatabase != null)
                 {
-                    Domino.NotesView n = notesDatabase.GetView(e);
+                    Domino.NotesView view = notesDatabase.GetView(viewName);
                     System.Collections.Generic.List<AttachmentList> alNoteAttach = new System.Collections.Generic.List<AttachmentList>();
-                    Domino.NotesViewEntryCollection notesViewCollection = n.AllEntries;
+                    Domino.NotesViewEntryCollection notesViewCollection = view.AllEntries;
                     // This method can run off the UI thread. Every control access is marshalled
                     // through Invoke, which blocks until the UI thread has run the delegate.
                     if (this.treeView1.InvokeRequired)
@@ -45,7 +45,7 @@ namespace ObriDex
                             break;
                         }
                         string plainbody = "";
-                        string temp2 = "";
+                        string partText = "";
                         string body = "";
                         string plainText = "";
                         // body and plainText are assigned only after the whole body has been read,
@@ -54,83 +54,83 @@ namespace ObriDex
                         // below.
                         try
                         {
-                            Domino.NotesViewEntry bodyno = notesViewCollection.GetNthEntry(rowCount);
-                            if (bodyno != null)
+                            Domino.NotesViewEntry bodyEntry = notesViewCollection.GetNthEntry(rowCount);
+                            if (bodyEntry != null)
                             {
-                                Domino.NotesDocument tempt = bodyno.Document;
-                                Domino.NotesItem item = tempt.GetFirstItem("Body");
-                                string temp1 = "";
+                                Domino.NotesDocument document = bodyEntry.Document;
+                                Domino.NotesItem item = document.GetFirstItem("Body");
+                                string htmlBody = "";
                                 if (item != null)
                                 {
-                                    Domino.NotesMIMEEntity obj = item.GetMIMEEntity();
-                                    if (obj != null)
+                                    Domino.NotesMIMEEntity mimeEntity = item.GetMIMEEntity();
+                                    if (mimeEntity != null)
                                     {
                                         // ContentType holds only the major type; the subtype, such
                                         // as "mixed", is read separately from ContentSubType.
-                                        if (obj.ContentType.ToLower().ToString() == "multipart")
+                                        if (mimeEntity.ContentType.ToLower() == "multipart")
                                         {
-                                            Domino.NotesMIMEEntity tempSibling;
+                                            Domino.NotesMIMEEntity nextPart;
                                             // Every entity under the multipart root is visited.
-                                            // HTML parts are appended to temp1, which becomes the
+                                            // HTML parts are appended to htmlBody, which becomes the
                                             // body, and plain parts to plainbody. Several parts of
                                             // one kind are concatenated in the order the walk
                                             // reaches them.
-                                            for (Domino.NotesMIMEEntity mimeAttach = obj.GetFirstChildEntity(); mimeAttach != null; mimeAttach = tempSibling)
+                                            for (Domino.NotesMIMEEntity part = mimeEntity.GetFirstChildEntity(); part != null; part = nextPart)
                                             {
-                                                if (mimeAttach.Encoding == Domino.MIME_ENCODING.ENC_QUOTED_PRINTABLE)
+                                                if (part.Encoding == Domino.MIME_ENCODING.ENC_QUOTED_PRINTABLE)
                                                 {
-                                                    if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
+                                                    if (part.ContentSubType.ToLower() == "html")
                                                     {
-                                                        temp2 = mimeAttach.ContentAsText;
-                                                        temp2 = DecodeQuotedPrintable(temp2);
-                                                        temp1 = temp1 + temp2;
+                                                        partText = part.ContentAsText;
+                                                        partText = DecodeQuotedPrintable(partText);
+                                                        htmlBody = htmlBody + partText;
                                                     }
-                                                    else if (mimeAttach.ContentSubType.ToLower().ToString() == "plain")
+                                                    else if (part.ContentSubType.ToLower() == "plain")
                                                     {
-                                                        temp2 = mimeAttach.ContentAsText;
-                                                        plainbody = plainbody + DecodeQuotedPrintable(temp2);
+                                                        partText = part.ContentAsText;
+                                                        plainbody = plainbody + DecodeQuotedPrintable(partText);
                                                     }
                                                 }
-                                                else if (mimeAttach.ContentSubType.ToLower().ToString() == "html")
+                                                else if (part.ContentSubType.ToLower() == "html")
                                                 {
-                                                    temp2 = mimeAttach.ContentAsText;
-                                                    temp1 = temp1 + temp2;
+                                                    partText = part.ContentAsText;
+                                                    htmlBody = htmlBody + partText;
                                                 }
-                                                else if (mimeAttach.ContentSubType.ToLower().ToString() == "plain")
+                                                else if (part.ContentSubType.ToLower() == "plain")
                                                 {
-                                                    plainbody = plainbody + mimeAttach.ContentAsText;
+                                                    plainbody = plainbody + part.ContentAsText;
                                                 }
                                                 // The walk is depth-first: a part's first child
                                                 // comes before its next sibling, and when a branch
                                                 // ends it climbs to the nearest ancestor that has a
                                                 // next sibling. When none has, the loop ends.
-                                                tempSibling = mimeAttach.GetFirstChildEntity();
-                                                if (tempSibling == null)
+                                                nextPart = part.GetFirstChildEntity();
+                                                if (nextPart == null)
                                                 {
-                                                    tempSibling = mimeAttach.GetNextSibling();
-                                                    for (Domino.NotesMIMEEntity parent = mimeAttach.GetParentEntity(); tempSibling == null && parent != null; parent = parent.GetParentEntity())
+                                                    nextPart = part.GetNextSibling();
+                                                    for (Domino.NotesMIMEEntity parent = part.GetParentEntity(); nextPart == null && parent != null; parent = parent.GetParentEntity())
                                                     {
-                                                        tempSibling = parent.GetNextSibling();
+                                                        nextPart = parent.GetNextSibling();
                                                     }
                                                 }
                                             }
                                         }
                                         else
                                         {
-                                            if (obj.Encoding == Domino.MIME_ENCODING.ENC_QUOTED_PRINTABLE)
+                                            if (mimeEntity.Encoding == Domino.MIME_ENCODING.ENC_QUOTED_PRINTABLE)
                                             {
                                                 try
                                                 {
-                                                    if (obj.ContentSubType.ToLower().ToString() == "html")
+                                                    if (mimeEntity.ContentSubType.ToLower() == "html")
                                                     {
-                                                        temp2 = obj.ContentAsText;
-                                                        temp2 = DecodeQuotedPrintable(temp2);
-                                                        temp1 = temp1 + temp2;
+                                                        partText = mimeEntity.ContentAsText;
+                                                        partText = DecodeQuotedPrintable(partText);
+                                                        htmlBody = htmlBody + partText;
                                                     }
-                                                    else if (obj.ContentSubType.ToLower().ToString() == "plain")
+                                                    else if (mimeEntity.ContentSubType.ToLower() == "plain")
                                                     {
-                                                        temp2 = obj.ContentAsText;
-                                                        plainbody = plainbody + DecodeQuotedPrintable(temp2);
+                                                        partText = mimeEntity.ContentAsText;
+                                                        plainbody = plainbody + DecodeQuotedPrintable(partText);
                                                     }
                                                 }
                                                 catch (System.Exception)
@@ -141,22 +141,22 @@ namespace ObriDex
                                             {
                                                 try
                                                 {
-                                                    if (obj.ContentSubType.ToLower().ToString() == "html")
+                                                    if (mimeEntity.ContentSubType.ToLower() == "html")
                                                     {
-                                                        temp1 = obj.ContentAsText;
+                                                        htmlBody = mimeEntity.ContentAsText;
                                                     }
-                                                    else if (obj.ContentSubType.ToLower().ToString() == "plain")
+                                                    else if (mimeEntity.ContentSubType.ToLower() == "plain")
                                                     {
-                                                        plainbody = plainbody + obj.ContentAsText;
+                                                        plainbody = plainbody + mimeEntity.ContentAsText;
                                                     }
                                                 }
                                                 catch (System.Exception)
                                                 {
                                                 }
                                             }
-                                            if (temp1 == null)
+                                            if (htmlBody == null)
                                             {
-                                                temp1 = item.Text;
+                                                htmlBody = item.Text;
                                             }
                                         }
                                     }
@@ -172,36 +172,36 @@ namespace ObriDex
                                         {
                                         }
                                     }
-                                    body = temp1;
+                                    body = htmlBody;
                                     plainText = plainbody;
                                 }
                             }
-                            bodyno = null;
+                            bodyEntry = null;
                         }
                         catch (System.Exception)
                         {
                         }
                         // Headers and attachments come from a second fetch of the same entry, so a
                         // failure while reading the body does not stop them.
-                        Domino.NotesViewEntry tempview = notesViewCollection.GetNthEntry(rowCount);
+                        Domino.NotesViewEntry headerEntry = notesViewCollection.GetNthEntry(rowCount);
                         string subject = "";
                         string from = "";
                         string to = "";
                         string cc = "";
                         string bcc = "";
                         string date = "";
-                        string szATTSTAT = "";
-                        if (tempview != null)
+                        string attachmentNames = "";
+                        if (headerEntry != null)
                         {
                             try
                             {
-                                Domino.NotesDocument tmp = tempview.Document;
-                                subject = AddressArrayToString(tmp.GetItemValue("Subject"));
-                                to = AddressArrayToString(tmp.GetItemValue("SendTo"));
-                                cc = AddressArrayToString(tmp.GetItemValue("CopyTo"));
-                                bcc = AddressArrayToString(tmp.GetItemValue("BlindCopyTo"));
-                                from = AddressArrayToString(tmp.GetItemValue("From"));
-                                date = AddressArrayToString(tmp.GetItemValue("PostedDate"));
+                                Domino.NotesDocument document = headerEntry.Document;
+                                subject = AddressArrayToString(document.GetItemValue("Subject"));
+                                to = AddressArrayToString(document.GetItemValue("SendTo"));
+                                cc = AddressArrayToString(document.GetItemValue("CopyTo"));
+                                bcc = AddressArrayToString(document.GetItemValue("BlindCopyTo"));
+                                from = AddressArrayToString(document.GetItemValue("From"));
+                                date = AddressArrayToString(document.GetItemValue("PostedDate"));
                                 try
                                 {
                                     // For a value such as Name <x> only x is kept. Because .* is
@@ -215,8 +215,8 @@ namespace ObriDex
                                         from = fromMatch.Groups[1].ToString();
                                         if (from.Contains("SMTP:"))
                                         {
-                                            string[] fromArr2 = System.Text.RegularExpressions.Regex.Split(from, "SMTP:");
-                                            from = fromArr2[0];
+                                            string[] fromParts = System.Text.RegularExpressions.Regex.Split(from, "SMTP:");
+                                            from = fromParts[0];
                                         }
                                     }
                                 }
@@ -226,15 +226,15 @@ namespace ObriDex
                                 // When PostedDate yields nothing, the $Date item is used instead.
                                 if (date == "" || date == null)
                                 {
-                                    date = AddressArrayToString(tmp.GetItemValue("$Date"));
+                                    date = AddressArrayToString(document.GetItemValue("$Date"));
                                 }
-                                szATTSTAT = "";
+                                attachmentNames = "";
                                 // The attachment list is reset for each message whose entry was
                                 // fetched, so this message's files start from an empty list.
                                 alNoteAttach = new System.Collections.Generic.List<AttachmentList>();
-                                if (tmp.HasEmbedded)
+                                if (document.HasEmbedded)
                                 {
-                                    foreach (Domino.NotesItem t_attachitem in (object[])tmp.Items)
+                                    foreach (Domino.NotesItem t_attachitem in (object[])document.Items)
                                     {
                                         if (t_attachitem.Name.Equals(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(3036)))
                                         {
@@ -252,7 +252,7 @@ namespace ObriDex
                                             // This local collects the stored names separated by
                                             // ";". The node's own szATTSTAT is set to "PJ" or "NA"
                                             // further down.
-                                            szATTSTAT = szATTSTAT + att_name[0].ToString() + ";";
+                                            attachmentNames = attachmentNames + att_name[0].ToString() + ";";
                                             string fileName = att_name[0].ToString();
                                             // Each message gets its own folder, tempPath
                                             // followed directly by the row number; for row 7 that
@@ -262,15 +262,15 @@ namespace ObriDex
                                             string dname = this.tempPath + rowCount.ToString();
                                             System.IO.Directory.CreateDirectory(dname);
                                             string fileNameWithPath = dname + "\\" + fileLeaf;
-                                            AttachmentList AttachListTemp = new AttachmentList();
-                                            AttachListTemp.fileName = fileName;
-                                            AttachListTemp.filepath = fileNameWithPath;
-                                            alNoteAttach.Add(AttachListTemp);
+                                            AttachmentList attachment = new AttachmentList();
+                                            attachment.fileName = fileName;
+                                            attachment.filepath = fileNameWithPath;
+                                            alNoteAttach.Add(attachment);
                                             // The attachment is added to alNoteAttach before
                                             // ExtractFile runs. If extraction throws, the outer
                                             // catch ends the loop over the remaining items of this
                                             // message.
-                                            tmp.GetAttachment(att_name[0].ToString()).ExtractFile(fileNameWithPath);
+                                            document.GetAttachment(att_name[0].ToString()).ExtractFile(fileNameWithPath);
                                         }
                                     }
                                 }
@@ -279,7 +279,7 @@ namespace ObriDex
                             {
                             }
                         }
-                        tempview = null;
+                        headerEntry = null;
                         MailLinkList mail_node = new MailLinkList();
                         mail_node.szNo = rowCount;
                         mail_node.szFrom = from;
@@ -323,12 +323,12 @@ namespace ObriDex
                     }
                 }
             }
-            catch (System.Exception e2)
+            catch (System.Exception ex)
             {
                 // A failure outside the per-message handlers, for example while opening the view,
                 // is shown in a message box and ends the listing. Messages already added stay
                 // listed.
-                System.Windows.Forms.MessageBox.Show(e2.Message.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
