@@ -335,19 +335,18 @@ namespace ObriDex
         /// Nodes are matched by TreeNode reference, not by text. When nothing matches, a new empty
         /// ExMailBoxFolderTreeClass is returned, never null.
         /// </summary>
-        private ExMailBoxFolderTreeClass findFolderTreeClass(System.Windows.Forms.TreeNode folderPath)
+        private ExMailBoxFolderTreeClass findFolderTreeClass(System.Windows.Forms.TreeNode folderNode)
         {
-            ExMailBoxFolderTreeClass root_folder_tree = new ExMailBoxFolderTreeClass();
+            ExMailBoxFolderTreeClass matchingFolder = new ExMailBoxFolderTreeClass();
             foreach (ExMailBoxFolderTreeClass child_node in this.exFolderTreeList)
             {
-                System.Windows.Forms.TreeNode root_folder_tree_folderTreeNode = child_node.FolderTreeNode;
-                if (root_folder_tree_folderTreeNode == folderPath)
+                if (child_node.FolderTreeNode == folderNode)
                 {
-                    root_folder_tree = child_node;
+                    matchingFolder = child_node;
                     break;
                 }
             }
-            return root_folder_tree;
+            return matchingFolder;
         }
         /// <summary>
         /// Setting Checked on a child raises AfterCheck again for that child, so the cascade also
@@ -371,18 +370,18 @@ namespace ObriDex
         /// Sets every descendant of the node to checked_flag, depth-first. The result is always
         /// false, so the loop never stops early; a node without children returns at once.
         /// </summary>
-        private bool folderTree_NodeIterate(System.Windows.Forms.TreeNode TN_children, bool checked_flag)
+        private bool folderTree_NodeIterate(System.Windows.Forms.TreeNode node, bool checked_flag)
         {
-            if (TN_children.Nodes.Count == 0)
+            if (node.Nodes.Count == 0)
             {
                 return false;
             }
             else
             {
-                foreach (System.Windows.Forms.TreeNode TN_children_cp in TN_children.Nodes)
+                foreach (System.Windows.Forms.TreeNode child in node.Nodes)
                 {
-                    TN_children_cp.Checked = checked_flag;
-                    if (folderTree_NodeIterate(TN_children_cp, checked_flag))
+                    child.Checked = checked_flag;
+                    if (folderTree_NodeIterate(child, checked_flag))
                     {
                         return true;
                     }
@@ -449,20 +448,20 @@ namespace ObriDex
         /// FileMode.Create replaces an existing file. Any failure returns false and is written only
         /// to the console.
         /// </summary>
-        private bool byteArrayToFile(string _FileName, byte[] _ByteArray)
+        private bool byteArrayToFile(string fileName, byte[] byteArray)
         {
             try
             {
-                using (System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                using (System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
-                    _FileStream.Write(_ByteArray, 0, _ByteArray.Length);
-                    _FileStream.Close();
+                    fileStream.Write(byteArray, 0, byteArray.Length);
+                    fileStream.Close();
                 }
                 return true;
             }
-            catch (System.Exception _Exception)
+            catch (System.Exception ex)
             {
-                System.Console.WriteLine("Exception caught in process: {0}", _Exception.ToString());
+                System.Console.WriteLine("Exception caught in process: {0}", ex.ToString());
             }
             return false;
         }
@@ -482,8 +481,7 @@ namespace ObriDex
                 ShowMessageHeader((clsMessageHeader)selectedObject);
                 return;
             }
-            MailLinkList myMailLinkList = ((MailLinkList)(selectedObject));
-            ShowItemPreview(myMailLinkList);
+            ShowItemPreview((MailLinkList)selectedObject);
         }
     }
 }
