@@ -266,7 +266,7 @@ namespace ObriDex
             {
                 // Any failure stops the rest of the view. Rows already added stay in the list and
                 // the grid.
-                System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
@@ -622,14 +622,14 @@ namespace ObriDex
                         }
                         catch (Exception ex)
                         {
-                            System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
+                            System.Windows.Forms.MessageBox.Show(ex.Message);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(ex.Message.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }
