@@ -15,12 +15,12 @@ namespace ObriDex
 {
 	public partial class ObriDex : System.Windows.Forms.Form
 	{
-		private void ShowItemPreview( MailLinkList e )
+		private void ShowItemPreview( MailLinkList row )
 		{
             int i = 0;
-            MailLinkList j6_Node;
+            MailLinkList node;
             String szType = "";
-            String szTemp = "";
+            String szHtml = "";
             String _body = "";
             String _plainbody = "";
 
@@ -29,19 +29,19 @@ namespace ObriDex
             else
                 listAttachments_ribbon.Items.Clear();
 
-            if (e != null)
-                i = System.Convert.ToInt32(e.szNo);
+            if (row != null)
+                i = row.szNo;
             if (i > 0)
             {
-                j6_Node = (MailLinkList) mailLinkList[i - 1];
-                szType = j6_Node.szTYPE;
+                node = mailLinkList[i - 1];
+                szType = node.szTYPE;
                 if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22764) || szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17176))
                 {
                     try
                     {
-                        if (j6_Node.List_Attachment.Count > 0)
+                        if (node.List_Attachment.Count > 0)
                         {
-                            attachmentList = j6_Node.List_Attachment;
+                            attachmentList = node.List_Attachment;
                             foreach (AttachmentList _attachmentList in attachmentList)
                             {
                                 //https://stackoverflow.com/questions/24056139/invokerequired-error-and-mechanism-to-read-data-using-api-tcp
@@ -58,16 +58,16 @@ namespace ObriDex
                         }
                     }
                     catch (Exception) { }
-                    textBox1.Text = j6_Node.szFrom;
-                    textBox2.Text = j6_Node.szSubject;
-                    textBox3.Text = j6_Node.szDate;
-                    textBox4.Text = j6_Node.szTo;
-                    textBox5.Text = j6_Node.szCc;
-                    _body = j6_Node.body;
-                    _plainbody = j6_Node.plainbody;
+                    textBox1.Text = node.szFrom;
+                    textBox2.Text = node.szSubject;
+                    textBox3.Text = node.szDate;
+                    textBox4.Text = node.szTo;
+                    textBox5.Text = node.szCc;
+                    _body = node.body;
+                    _plainbody = node.plainbody;
                     _body = _body.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6776), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6704));
-                    String tempMSGPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
-                    StreamWriter sw = new StreamWriter(tempMSGPath);
+                    String previewPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    StreamWriter sw = new StreamWriter(previewPath);
 
                     if (!string.IsNullOrEmpty(_body))
                     {
@@ -95,29 +95,29 @@ namespace ObriDex
                         sw.Write(_body);
                     }
                     sw.Close();
-                    if (File.Exists(tempMSGPath))
+                    if (File.Exists(previewPath))
                     {
-                        browser_ribbon.Url = (new System.Uri(tempMSGPath));
+                        browser_ribbon.Url = (new System.Uri(previewPath));
                         Log_rtf.Text = _plainbody;
                     }
                 }
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(16278))
                 {
-                    szTemp += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23320);
-                    szTemp += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23430);
+                    szHtml += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23320);
+                    szHtml += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23430);
 
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23506) + System.Net.WebUtility.HtmlEncode(j6_Node.szFrom) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23536) + System.Net.WebUtility.HtmlEncode(j6_Node.szSubject) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23572) + System.Net.WebUtility.HtmlEncode(j6_Node.locations) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23610) + System.Net.WebUtility.HtmlEncode(j6_Node.startdate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23652) + System.Net.WebUtility.HtmlEncode(j6_Node.enddate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23690) + System.Net.WebUtility.HtmlEncode(j6_Node.body) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23506) + System.Net.WebUtility.HtmlEncode(node.szFrom) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23536) + System.Net.WebUtility.HtmlEncode(node.szSubject) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23572) + System.Net.WebUtility.HtmlEncode(node.locations) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23610) + System.Net.WebUtility.HtmlEncode(node.startdate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23652) + System.Net.WebUtility.HtmlEncode(node.enddate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23690) + System.Net.WebUtility.HtmlEncode(node.body) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
 
                     try
                     {
-                        if (j6_Node.List_Attachment.Count > 0)
+                        if (node.List_Attachment.Count > 0)
                         {
-                            List<AttachmentList> attachments = j6_Node.List_Attachment;
+                            List<AttachmentList> attachments = node.List_Attachment;
                             foreach (AttachmentList _attachmentList in attachments)
                             {
                                 listAttachments_ribbon.Items.Add(_attachmentList.fileName, iconListManager.AddFileIcon(_attachmentList.filepath));
@@ -125,39 +125,39 @@ namespace ObriDex
                         }
                     }
                     catch (Exception) { }
-                    textBox1.Text = j6_Node.szFrom;
-                    textBox2.Text = j6_Node.szSubject;
-                    textBox3.Text = j6_Node.szDate;
-                    textBox4.Text = j6_Node.szTo;
-                    textBox5.Text = j6_Node.szCc;
+                    textBox1.Text = node.szFrom;
+                    textBox2.Text = node.szSubject;
+                    textBox3.Text = node.szDate;
+                    textBox4.Text = node.szTo;
+                    textBox5.Text = node.szCc;
 
-                    _body = j6_Node.body;
-                    _plainbody = j6_Node.plainbody;
-                    String tempICSPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
-                    StreamWriter sw = new StreamWriter(tempICSPath);
-                    sw.Write(szTemp);
+                    _body = node.body;
+                    _plainbody = node.plainbody;
+                    String previewPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    StreamWriter sw = new StreamWriter(previewPath);
+                    sw.Write(szHtml);
                     sw.Close();
-                    if (File.Exists(tempICSPath))
+                    if (File.Exists(previewPath))
                     {
-                        browser_ribbon.Url = (new System.Uri(tempICSPath));
+                        browser_ribbon.Url = (new System.Uri(previewPath));
                         Log_rtf.Text = _plainbody;
                     }
                 }
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2592))
                 {
-                    szTemp += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23320);
-                    szTemp += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23744);
+                    szHtml += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23320);
+                    szHtml += qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23744);
 
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23812) + System.Net.WebUtility.HtmlEncode(j6_Node.szFrom) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23536) + System.Net.WebUtility.HtmlEncode(j6_Node.szSubject) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23610) + System.Net.WebUtility.HtmlEncode(j6_Node.startdate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23842) + System.Net.WebUtility.HtmlEncode(j6_Node.enddate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23812) + System.Net.WebUtility.HtmlEncode(node.szFrom) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23536) + System.Net.WebUtility.HtmlEncode(node.szSubject) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23610) + System.Net.WebUtility.HtmlEncode(node.startdate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23842) + System.Net.WebUtility.HtmlEncode(node.enddate) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
 
                     try
                     {
-                        if (j6_Node.List_Attachment.Count > 0)
+                        if (node.List_Attachment.Count > 0)
                         {
-                            List<AttachmentList> attachments = j6_Node.List_Attachment;
+                            List<AttachmentList> attachments = node.List_Attachment;
                             foreach (AttachmentList _attachmentList in attachments)
                             {
                                 listAttachments_ribbon.Items.Add(_attachmentList.fileName, iconListManager.AddFileIcon(_attachmentList.filepath));
@@ -165,253 +165,253 @@ namespace ObriDex
                         }
                     }
                     catch (Exception) { }
-                    textBox1.Text = j6_Node.szFrom;
-                    textBox2.Text = j6_Node.szSubject;
-                    textBox3.Text = j6_Node.szDate;
-                    textBox4.Text = j6_Node.szTo;
-                    textBox5.Text = j6_Node.szCc;
+                    textBox1.Text = node.szFrom;
+                    textBox2.Text = node.szSubject;
+                    textBox3.Text = node.szDate;
+                    textBox4.Text = node.szTo;
+                    textBox5.Text = node.szCc;
 
-                    _body = j6_Node.body;
-                    _plainbody = j6_Node.plainbody;
+                    _body = node.body;
+                    _plainbody = node.plainbody;
 
-                    String tempICSPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
-                    StreamWriter sw = new StreamWriter(tempICSPath);
-                    sw.Write(szTemp);
+                    String previewPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    StreamWriter sw = new StreamWriter(previewPath);
+                    sw.Write(szHtml);
                     sw.Close();
-                    if (File.Exists(tempICSPath))
+                    if (File.Exists(previewPath))
                     {
-                        browser_ribbon.Url = (new System.Uri(tempICSPath));
+                        browser_ribbon.Url = (new System.Uri(previewPath));
                         Log_rtf.Text = _plainbody;
                     }
                 }
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22776) || szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17196))
                 {
-                    szTemp = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(0);
-                    textBox1.Text = j6_Node.szFrom;
-                    textBox2.Text = j6_Node.szSubject;
-                    textBox3.Text = j6_Node.szDate;
-                    textBox4.Text = j6_Node.szTo;
-                    textBox5.Text = j6_Node.szCc;
-                    _plainbody = j6_Node.plainbody;
+                    szHtml = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(0);
+                    textBox1.Text = node.szFrom;
+                    textBox2.Text = node.szSubject;
+                    textBox3.Text = node.szDate;
+                    textBox4.Text = node.szTo;
+                    textBox5.Text = node.szCc;
+                    _plainbody = node.plainbody;
 
-                    if (j6_Node.ShortName != "")
+                    if (node.ShortName != "")
                     {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23880) + System.Net.WebUtility.HtmlEncode(j6_Node.ShortName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-
-                    if (j6_Node.CompanyName != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23922) + System.Net.WebUtility.HtmlEncode(j6_Node.CompanyName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.JobTitle != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23968) + System.Net.WebUtility.HtmlEncode(j6_Node.JobTitle) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Department != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24008) + System.Net.WebUtility.HtmlEncode(j6_Node.Department) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Location != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23572) + System.Net.WebUtility.HtmlEncode(j6_Node.Location) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Comment != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24050) + System.Net.WebUtility.HtmlEncode(j6_Node.Comment) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Assistant != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24086) + System.Net.WebUtility.HtmlEncode(j6_Node.Assistant) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Manager != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24126) + System.Net.WebUtility.HtmlEncode(j6_Node.Manager) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Spouse != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24162) + System.Net.WebUtility.HtmlEncode(j6_Node.Spouse) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Children != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24196) + System.Net.WebUtility.HtmlEncode(j6_Node.Children) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.OfficePhoneNumber != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24234) + System.Net.WebUtility.HtmlEncode(j6_Node.OfficePhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.OfficeFAXPhoneNumber != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24294) + System.Net.WebUtility.HtmlEncode(j6_Node.OfficeFAXPhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.CellPhoneNumber != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24362) + System.Net.WebUtility.HtmlEncode(j6_Node.CellPhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.PhoneNumber_6 != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24418) + System.Net.WebUtility.HtmlEncode(j6_Node.PhoneNumber_6) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.PhoneNumber != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24468) + System.Net.WebUtility.HtmlEncode(j6_Node.PhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.HomeFAXPhoneNumber != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24514) + System.Net.WebUtility.HtmlEncode(j6_Node.HomeFAXPhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.WebSite != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24578) + System.Net.WebUtility.HtmlEncode(j6_Node.WebSite) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.OfficeZIP != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24614) + System.Net.WebUtility.HtmlEncode(j6_Node.OfficeZIP) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.OfficeCountry != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24656) + System.Net.WebUtility.HtmlEncode(j6_Node.OfficeCountry) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Zip != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24706) + System.Net.WebUtility.HtmlEncode(j6_Node.Zip) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.country != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24706) + System.Net.WebUtility.HtmlEncode(j6_Node.country) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Birthday != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24734) + System.Net.WebUtility.HtmlEncode(j6_Node.Birthday) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Form != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24774) + System.Net.WebUtility.HtmlEncode(j6_Node.Form) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.HomeAddress != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24804) + System.Net.WebUtility.HtmlEncode(j6_Node.HomeAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.FullName != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24850) + System.Net.WebUtility.HtmlEncode(j6_Node.FullName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.AreaCodeFromLoc != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24890) + System.Net.WebUtility.HtmlEncode(j6_Node.AreaCodeFromLoc) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.MiscPhone1 != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24948) + System.Net.WebUtility.HtmlEncode(j6_Node.MiscPhone1) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.MiscPhone2 != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24992) + System.Net.WebUtility.HtmlEncode(j6_Node.MiscPhone2) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.MiscPhone3 != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25036) + System.Net.WebUtility.HtmlEncode(j6_Node.MiscPhone3) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.PersPager != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25080) + System.Net.WebUtility.HtmlEncode(j6_Node.PersPager) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Anniversary != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25122) + System.Net.WebUtility.HtmlEncode(j6_Node.Anniversary) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.AltFullNameSort != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25166) + System.Net.WebUtility.HtmlEncode(j6_Node.AltFullNameSort) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.MailDomain != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25224) + System.Net.WebUtility.HtmlEncode(j6_Node.MailDomain) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.MailSystem != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25268) + System.Net.WebUtility.HtmlEncode(j6_Node.MailSystem) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.NameDisplayPref != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25312) + System.Net.WebUtility.HtmlEncode(j6_Node.NameDisplayPref) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Title != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25368) + System.Net.WebUtility.HtmlEncode(j6_Node.Title) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Suffix != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25400) + System.Net.WebUtility.HtmlEncode(j6_Node.Suffix) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.Categories != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25434) + System.Net.WebUtility.HtmlEncode(j6_Node.Categories) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.OfficeStreetAddress != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25476) + System.Net.WebUtility.HtmlEncode(j6_Node.OfficeStreetAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.OfficeCity != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25540) + System.Net.WebUtility.HtmlEncode(j6_Node.OfficeCity) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.OfficeState != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25584) + System.Net.WebUtility.HtmlEncode(j6_Node.OfficeState) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.StreetAddress != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25630) + System.Net.WebUtility.HtmlEncode(j6_Node.StreetAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.City != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25680) + System.Net.WebUtility.HtmlEncode(j6_Node.City) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.State != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25710) + System.Net.WebUtility.HtmlEncode(j6_Node.State) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.FirstName != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25742) + System.Net.WebUtility.HtmlEncode(j6_Node.FirstName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.MiddleInitial != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25784) + System.Net.WebUtility.HtmlEncode(j6_Node.MiddleInitial) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.LastName != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25834) + System.Net.WebUtility.HtmlEncode(j6_Node.LastName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.MailAddress != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25874) + System.Net.WebUtility.HtmlEncode(j6_Node.MailAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.AltFullName != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25920) + System.Net.WebUtility.HtmlEncode(j6_Node.AltFullName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.AltFullNameLanguage != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25968) + System.Net.WebUtility.HtmlEncode(j6_Node.AltFullNameLanguage) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.InternetAddress != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26034) + System.Net.WebUtility.HtmlEncode(j6_Node.InternetAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
-                    }
-                    if (j6_Node.BusinessAddress != "")
-                    {
-                        szTemp = szTemp + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26088) + System.Net.WebUtility.HtmlEncode(j6_Node.BusinessAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23880) + System.Net.WebUtility.HtmlEncode(node.ShortName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
                     }
 
+                    if (node.CompanyName != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23922) + System.Net.WebUtility.HtmlEncode(node.CompanyName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.JobTitle != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23968) + System.Net.WebUtility.HtmlEncode(node.JobTitle) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Department != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24008) + System.Net.WebUtility.HtmlEncode(node.Department) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Location != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23572) + System.Net.WebUtility.HtmlEncode(node.Location) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Comment != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24050) + System.Net.WebUtility.HtmlEncode(node.Comment) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Assistant != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24086) + System.Net.WebUtility.HtmlEncode(node.Assistant) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Manager != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24126) + System.Net.WebUtility.HtmlEncode(node.Manager) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Spouse != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24162) + System.Net.WebUtility.HtmlEncode(node.Spouse) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Children != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24196) + System.Net.WebUtility.HtmlEncode(node.Children) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.OfficePhoneNumber != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24234) + System.Net.WebUtility.HtmlEncode(node.OfficePhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.OfficeFAXPhoneNumber != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24294) + System.Net.WebUtility.HtmlEncode(node.OfficeFAXPhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.CellPhoneNumber != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24362) + System.Net.WebUtility.HtmlEncode(node.CellPhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.PhoneNumber_6 != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24418) + System.Net.WebUtility.HtmlEncode(node.PhoneNumber_6) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.PhoneNumber != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24468) + System.Net.WebUtility.HtmlEncode(node.PhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.HomeFAXPhoneNumber != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24514) + System.Net.WebUtility.HtmlEncode(node.HomeFAXPhoneNumber) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.WebSite != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24578) + System.Net.WebUtility.HtmlEncode(node.WebSite) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.OfficeZIP != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24614) + System.Net.WebUtility.HtmlEncode(node.OfficeZIP) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.OfficeCountry != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24656) + System.Net.WebUtility.HtmlEncode(node.OfficeCountry) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Zip != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24706) + System.Net.WebUtility.HtmlEncode(node.Zip) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.country != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24706) + System.Net.WebUtility.HtmlEncode(node.country) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Birthday != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24734) + System.Net.WebUtility.HtmlEncode(node.Birthday) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Form != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24774) + System.Net.WebUtility.HtmlEncode(node.Form) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.HomeAddress != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24804) + System.Net.WebUtility.HtmlEncode(node.HomeAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.FullName != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24850) + System.Net.WebUtility.HtmlEncode(node.FullName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.AreaCodeFromLoc != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24890) + System.Net.WebUtility.HtmlEncode(node.AreaCodeFromLoc) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.MiscPhone1 != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24948) + System.Net.WebUtility.HtmlEncode(node.MiscPhone1) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.MiscPhone2 != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(24992) + System.Net.WebUtility.HtmlEncode(node.MiscPhone2) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.MiscPhone3 != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25036) + System.Net.WebUtility.HtmlEncode(node.MiscPhone3) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.PersPager != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25080) + System.Net.WebUtility.HtmlEncode(node.PersPager) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Anniversary != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25122) + System.Net.WebUtility.HtmlEncode(node.Anniversary) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.AltFullNameSort != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25166) + System.Net.WebUtility.HtmlEncode(node.AltFullNameSort) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.MailDomain != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25224) + System.Net.WebUtility.HtmlEncode(node.MailDomain) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.MailSystem != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25268) + System.Net.WebUtility.HtmlEncode(node.MailSystem) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.NameDisplayPref != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25312) + System.Net.WebUtility.HtmlEncode(node.NameDisplayPref) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Title != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25368) + System.Net.WebUtility.HtmlEncode(node.Title) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Suffix != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25400) + System.Net.WebUtility.HtmlEncode(node.Suffix) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.Categories != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25434) + System.Net.WebUtility.HtmlEncode(node.Categories) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.OfficeStreetAddress != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25476) + System.Net.WebUtility.HtmlEncode(node.OfficeStreetAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.OfficeCity != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25540) + System.Net.WebUtility.HtmlEncode(node.OfficeCity) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.OfficeState != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25584) + System.Net.WebUtility.HtmlEncode(node.OfficeState) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.StreetAddress != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25630) + System.Net.WebUtility.HtmlEncode(node.StreetAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.City != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25680) + System.Net.WebUtility.HtmlEncode(node.City) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.State != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25710) + System.Net.WebUtility.HtmlEncode(node.State) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.FirstName != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25742) + System.Net.WebUtility.HtmlEncode(node.FirstName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.MiddleInitial != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25784) + System.Net.WebUtility.HtmlEncode(node.MiddleInitial) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.LastName != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25834) + System.Net.WebUtility.HtmlEncode(node.LastName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.MailAddress != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25874) + System.Net.WebUtility.HtmlEncode(node.MailAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.AltFullName != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25920) + System.Net.WebUtility.HtmlEncode(node.AltFullName) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.AltFullNameLanguage != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(25968) + System.Net.WebUtility.HtmlEncode(node.AltFullNameLanguage) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.InternetAddress != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26034) + System.Net.WebUtility.HtmlEncode(node.InternetAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
+                    if (node.BusinessAddress != "")
+                    {
+                        szHtml = szHtml + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(26088) + System.Net.WebUtility.HtmlEncode(node.BusinessAddress) + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23308);
+                    }
 
-                    String tempICSPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
-                    StreamWriter sw = new StreamWriter(tempICSPath);
-                    sw.Write(szTemp);
+
+                    String previewPath = tempPath + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23278);
+                    StreamWriter sw = new StreamWriter(previewPath);
+                    sw.Write(szHtml);
                     sw.Close();
-                    if (File.Exists(tempICSPath))
+                    if (File.Exists(previewPath))
                     {
-                        browser_ribbon.Url = (new System.Uri(tempICSPath));
+                        browser_ribbon.Url = (new System.Uri(previewPath));
                         Log_rtf.Text = _plainbody;
                     }
                 }
