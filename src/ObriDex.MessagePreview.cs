@@ -43,7 +43,7 @@ namespace ObriDex
 						for ( int index = 0 ; index < msg.Attachments.Count; index++){
 							if(msg.Attachments[index].FileName!=null){
 								//メール添付名
-								string att_filename = msg.Attachments[ index ].FileName.ToString();
+								string att_filename = msg.Attachments[ index ].FileName;
 								// A fixed substring is stripped from the attachment name before it
 								// is joined to the temp folder path.
 								att_filename = att_filename.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6096), "");
@@ -79,7 +79,7 @@ namespace ObriDex
 				            	File.Delete(filename);
 				            }
 							using (StreamWriter m_streamWriter = new StreamWriter(filename, false, Encoding.UTF8)) {
-								m_streamWriter.Write(msg.BodyHtml.ToString());
+								m_streamWriter.Write(msg.BodyHtml);
 								m_streamWriter.Close();
 							}
 						}
@@ -89,7 +89,7 @@ namespace ObriDex
 				            	File.Delete(filename);
 				            }
 							using (StreamWriter m_streamWriter = new StreamWriter(filename, false, Encoding.UTF8)) {
-								m_streamWriter.Write(msg.Body.ToString());
+								m_streamWriter.Write(msg.Body);
 								m_streamWriter.Close();
 							}
 						}
@@ -99,8 +99,8 @@ namespace ObriDex
 				            	File.Delete(filename);
 				            }
 							using (StreamWriter m_streamWriter = new StreamWriter(filename, false, Encoding.UTF8)) {
-								Lzfu lzfu1 = new Lzfu();
-								m_streamWriter.Write(lzfu1.Lzfu_decomress(msg.BodyRtfCompressed));
+								Lzfu lzfu = new Lzfu();
+								m_streamWriter.Write(lzfu.Lzfu_decomress(msg.BodyRtfCompressed));
 								m_streamWriter.Close();
 							}
 						}
@@ -167,7 +167,7 @@ namespace ObriDex
 									//メール添付名
 									string att_filename = "";
 									if(msg.Attachments[ icount ].ContentDisposition_FileName != null){
-										att_filename = msg.Attachments[ icount ].ContentDisposition_FileName.ToString();
+										att_filename = msg.Attachments[ icount ].ContentDisposition_FileName;
 									}
 									// The Content-Type name is used only when the disposition file
 									// name is missing or empty.
@@ -214,7 +214,7 @@ namespace ObriDex
 					            	File.Delete(filename);
 					            }
 								using (StreamWriter m_streamWriter = new StreamWriter(filename, false, Encoding.UTF8)) {
-									m_streamWriter.Write(msg.BodyHtml.ToString());
+									m_streamWriter.Write(msg.BodyHtml);
 									m_streamWriter.Close();
 								}
 							}
@@ -224,7 +224,7 @@ namespace ObriDex
 					            	File.Delete(filename);
 					            }
 								using (StreamWriter m_streamWriter = new StreamWriter(filename, false, Encoding.UTF8)) {
-									m_streamWriter.Write(msg.BodyText.ToString());
+									m_streamWriter.Write(msg.BodyText);
 									m_streamWriter.Close();
 								}
 							}
@@ -240,11 +240,9 @@ namespace ObriDex
 									// Every entity with data is written to the same body file
 									// path.
 									for(int i2=0;i2<imsize;i2++){
-										MimeEntity msg_a = msg.MimeEntities[ i2 ];
-										if(msg_a.Data!=null){
-											byte[] bytArray;
-											bytArray = msg_a.Data;
-											byteArrayToFile(filename , bytArray);
+										MimeEntity entity = msg.MimeEntities[ i2 ];
+										if(entity.Data!=null){
+											byteArrayToFile(filename , entity.Data);
 										}
 									}
 								}else{
