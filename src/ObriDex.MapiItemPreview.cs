@@ -13,32 +13,32 @@ namespace ObriDex
 {
 	public partial class ObriDex : Form
 	{
-		private void ConversionNSF(ExMailHeaderClass hst)
+		private void ConversionNSF(ExMailHeaderClass header)
 		{			
 			string text = "";
 
-			if (hst != null)
+			if (header != null)
 			{
-				text = hst.szNo.ToString();
+				text = header.szNo.ToString();
 
 				try
 				{
-					int num = int.Parse(text);
+					int index = int.Parse(text);
 					MapiMessage mapiMessage = null;
 
 					if (currentPstFolder.MessageList == null)
 					{
-						mapiMessage = mapiMessages[num];
+						mapiMessage = mapiMessages[index];
 					}
 					else
 					{
-						mapiMessage = currentPstFolder.MessageList[num];
+						mapiMessage = currentPstFolder.MessageList[index];
 					}
 					if (mapiMessage != null)
 					{
-						string arg = "";
-						string arg2 = "";
-						string arg3 = "";
+						string to = "";
+						string cc = "";
+						string bcc = "";
 
 						try
 						{
@@ -47,15 +47,15 @@ namespace ObriDex
 
 								if (recipient.RecipientType ==  MapiRecipientType.MAPI_TO)
 								{
-									arg = arg + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
+									to = to + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
 								}
 								if (recipient.RecipientType ==  MapiRecipientType.MAPI_CC)
 								{
-									arg2 = arg2 + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
+									cc = cc + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
 								}
 								if (recipient.RecipientType ==  MapiRecipientType.MAPI_BCC)
 								{
-									arg3 = arg3 + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
+									bcc = bcc + recipient.DisplayName + "<" + recipient.EmailAddress + ">;";
 								}
 							}
 						}
@@ -63,11 +63,11 @@ namespace ObriDex
 						{
 						}
 
-						textBox1.Text = hst.szFrom;
-						textBox2.Text = hst.szSubject;
-						textBox3.Text = hst.szDate;
-						textBox4.Text = arg;
-						textBox5.Text = arg2;
+						textBox1.Text = header.szFrom;
+						textBox2.Text = header.szSubject;
+						textBox3.Text = header.szDate;
+						textBox4.Text = to;
+						textBox5.Text = cc;
 
 						this.listAttachments_ribbon.Items.Clear();
 
@@ -77,17 +77,17 @@ namespace ObriDex
 							{
 								try
 								{
-									string tempPath = Path.GetFullPath(Path.GetTempPath());
-									string text2 = Path.GetFullPath(Path.Combine(tempPath, Path.GetFileName(attachment.FileName)));
+									string systemTempPath = Path.GetFullPath(Path.GetTempPath());
+									string attachmentPath = Path.GetFullPath(Path.Combine(systemTempPath, Path.GetFileName(attachment.FileName)));
 
-									if (!string.Equals(Path.GetDirectoryName(text2), tempPath.TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
+									if (!string.Equals(Path.GetDirectoryName(attachmentPath), systemTempPath.TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
 									{
 										continue;
 									}
 
-									byteArrayToFile(text2,attachment.BinaryData);
+									byteArrayToFile(attachmentPath,attachment.BinaryData);
 
-									listAttachments_ribbon.Items.Add(attachment.FileName, iconListManager.AddFileIcon(text2));
+									listAttachments_ribbon.Items.Add(attachment.FileName, iconListManager.AddFileIcon(attachmentPath));
 								}
 								catch
 								{
@@ -95,30 +95,30 @@ namespace ObriDex
 							}
 						}
 
-						string text3 = Path.GetTempPath();
+						string bodyPath = Path.GetTempPath();
 
 						if (mapiMessage.BodyType ==  BodyContentType.Html)
 						{
-							text3 += "body.tmp.html";
+							bodyPath += "body.tmp.html";
 
-							File.WriteAllText(text3,mapiMessage.BodyHtml);
+							File.WriteAllText(bodyPath,mapiMessage.BodyHtml);
 						}
 						else if (mapiMessage.BodyType ==  BodyContentType.PlainText)
 						{
-							text3 += "body.tmp.txt";
+							bodyPath += "body.tmp.txt";
 
-							File.WriteAllText(text3,mapiMessage.Body);
+							File.WriteAllText(bodyPath,mapiMessage.Body);
 						}
 						else
 						{
-							text3 += "body.tmp.txt";
+							bodyPath += "body.tmp.txt";
 
-							File.WriteAllText(text3, RtfToText(mapiMessage.BodyRtf));
+							File.WriteAllText(bodyPath, RtfToText(mapiMessage.BodyRtf));
 						}						
 
 						if (mapiMessage.MessageClass.ToLower().Contains("ipm.contact"))
 						{
-							string arg4 = "";
+							string detailsHtml = "";
 							Contact contact = new Contact();
 							contact = (Contact)mapiMessage.ToMapiMessageItem();
 
@@ -126,652 +126,652 @@ namespace ObriDex
 
 							if (!string.IsNullOrEmpty(displayName))
 							{
-								arg4 = arg4 + "<p><strong>" + System.Net.WebUtility.HtmlEncode(displayName) + "</strong></p>";
+								detailsHtml = detailsHtml + "<p><strong>" + System.Net.WebUtility.HtmlEncode(displayName) + "</strong></p>";
 							}
 
 							string companyName = contact.ProfessionalInfo.CompanyName;
 
 							if (!string.IsNullOrEmpty(companyName))
 							{
-								arg4 = arg4 + "<p>OrganizationName::" + System.Net.WebUtility.HtmlEncode(companyName) + "</p>";
+								detailsHtml = detailsHtml + "<p>OrganizationName::" + System.Net.WebUtility.HtmlEncode(companyName) + "</p>";
 							}
 
 							string departmentName = contact.ProfessionalInfo.DepartmentName;
 
 							if (!string.IsNullOrEmpty(departmentName))
 							{
-								arg4 = arg4 + "<p>Department::" + System.Net.WebUtility.HtmlEncode(departmentName) + "</p>";
+								detailsHtml = detailsHtml + "<p>Department::" + System.Net.WebUtility.HtmlEncode(departmentName) + "</p>";
 							}
 
 							string managerName = contact.ProfessionalInfo.ManagerName;
 
 							if (!string.IsNullOrEmpty(managerName))
 							{
-								arg4 = arg4 + "<p>ManagerName::" + System.Net.WebUtility.HtmlEncode(managerName) + "</p>";
+								detailsHtml = detailsHtml + "<p>ManagerName::" + System.Net.WebUtility.HtmlEncode(managerName) + "</p>";
 							}
 
 							string officeLocation = contact.ProfessionalInfo.OfficeLocation;
 
 							if (!string.IsNullOrEmpty(officeLocation))
 							{
-								arg4 = arg4 + "<p>OfficeLocation::" + System.Net.WebUtility.HtmlEncode(officeLocation) + "</p>";
+								detailsHtml = detailsHtml + "<p>OfficeLocation::" + System.Net.WebUtility.HtmlEncode(officeLocation) + "</p>";
 							}
 
 							string profession = contact.ProfessionalInfo.Profession;
 
 							if (!string.IsNullOrEmpty(profession))
 							{
-								arg4 = arg4 + "<p>Profession::" + System.Net.WebUtility.HtmlEncode(profession) + "</p>";
+								detailsHtml = detailsHtml + "<p>Profession::" + System.Net.WebUtility.HtmlEncode(profession) + "</p>";
 							}
 
 							string title = contact.ProfessionalInfo.Title;
 
 							if (!string.IsNullOrEmpty(title))
 							{
-								arg4 = arg4 + "<p>Title::" + System.Net.WebUtility.HtmlEncode(title) + "</p>";
+								detailsHtml = detailsHtml + "<p>Title::" + System.Net.WebUtility.HtmlEncode(title) + "</p>";
 							}
 
 							string assistant = contact.ProfessionalInfo.Assistant;
 
 							if (!string.IsNullOrEmpty(assistant))
 							{
-								arg4 = arg4 + "<p>Assistant::" + System.Net.WebUtility.HtmlEncode(assistant) + "</p>";
+								detailsHtml = detailsHtml + "<p>Assistant::" + System.Net.WebUtility.HtmlEncode(assistant) + "</p>";
 							}
 
 							string personalHomePage = contact.PersonalInfo.PersonalHomePage;
 
 							if (!string.IsNullOrEmpty(personalHomePage))
 							{
-								arg4 = arg4 + "<p>PersonalPageURL::" + System.Net.WebUtility.HtmlEncode(personalHomePage) + "</p>";
+								detailsHtml = detailsHtml + "<p>PersonalPageURL::" + System.Net.WebUtility.HtmlEncode(personalHomePage) + "</p>";
 							}
 
 							string businessHomePage = contact.PersonalInfo.BusinessHomePage;
 
 							if (!string.IsNullOrEmpty(businessHomePage))
 							{
-								arg4 = arg4 + "<p>BusinessWebPageURL::" + System.Net.WebUtility.HtmlEncode(businessHomePage) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessWebPageURL::" + System.Net.WebUtility.HtmlEncode(businessHomePage) + "</p>";
 							}
 
 							string spouseName = contact.PersonalInfo.SpouseName;
 
 							if (!string.IsNullOrEmpty(spouseName))
 							{
-								arg4 = arg4 + "<p>SpouseOrPartnerName::" + System.Net.WebUtility.HtmlEncode(spouseName) + "</p>";
+								detailsHtml = detailsHtml + "<p>SpouseOrPartnerName::" + System.Net.WebUtility.HtmlEncode(spouseName) + "</p>";
 							}
 
-							string address = contact.PhysicalAddresses.HomeAddress.Address;
+							string homeAddress = contact.PhysicalAddresses.HomeAddress.Address;
 
-							if (!string.IsNullOrEmpty(address))
+							if (!string.IsNullOrEmpty(homeAddress))
 							{
-								arg4 = arg4 + "<p>HomeAddress::" + System.Net.WebUtility.HtmlEncode(address) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomeAddress::" + System.Net.WebUtility.HtmlEncode(homeAddress) + "</p>";
 							}
 
-							string city = contact.PhysicalAddresses.HomeAddress.City;
+							string homeCity = contact.PhysicalAddresses.HomeAddress.City;
 
-							if (!string.IsNullOrEmpty(city))
+							if (!string.IsNullOrEmpty(homeCity))
 							{
-								arg4 = arg4 + "<p>HomeCity::" + System.Net.WebUtility.HtmlEncode(city) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomeCity::" + System.Net.WebUtility.HtmlEncode(homeCity) + "</p>";
 							}
 
-							string country = contact.PhysicalAddresses.HomeAddress.Country;
+							string homeCountry = contact.PhysicalAddresses.HomeAddress.Country;
 
-							if (!string.IsNullOrEmpty(country))
+							if (!string.IsNullOrEmpty(homeCountry))
 							{
-								arg4 = arg4 + "<p>HomeCountry::" + System.Net.WebUtility.HtmlEncode(country) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomeCountry::" + System.Net.WebUtility.HtmlEncode(homeCountry) + "</p>";
 							}
 
-							string countryCode = contact.PhysicalAddresses.HomeAddress.CountryCode;
+							string homeCountryCode = contact.PhysicalAddresses.HomeAddress.CountryCode;
 
-							if (!string.IsNullOrEmpty(countryCode))
+							if (!string.IsNullOrEmpty(homeCountryCode))
 							{
-								arg4 = arg4 + "<p>HomeCountryCode::" + System.Net.WebUtility.HtmlEncode(countryCode) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomeCountryCode::" + System.Net.WebUtility.HtmlEncode(homeCountryCode) + "</p>";
 							}
 
-							string postalCode = contact.PhysicalAddresses.HomeAddress.PostalCode;
+							string homePostalCode = contact.PhysicalAddresses.HomeAddress.PostalCode;
 
-							if (!string.IsNullOrEmpty(postalCode))
+							if (!string.IsNullOrEmpty(homePostalCode))
 							{
-								arg4 = arg4 + "<p>HomePostCode::" + System.Net.WebUtility.HtmlEncode(postalCode) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomePostCode::" + System.Net.WebUtility.HtmlEncode(homePostalCode) + "</p>";
 							}
 
-							string postOfficeBox = contact.PhysicalAddresses.HomeAddress.PostOfficeBox;
+							string homePostOfficeBox = contact.PhysicalAddresses.HomeAddress.PostOfficeBox;
 
-							if (!string.IsNullOrEmpty(postOfficeBox))
+							if (!string.IsNullOrEmpty(homePostOfficeBox))
 							{
-								arg4 = arg4 + "<p>HomePostOfficeBox::" + System.Net.WebUtility.HtmlEncode(postOfficeBox) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomePostOfficeBox::" + System.Net.WebUtility.HtmlEncode(homePostOfficeBox) + "</p>";
 							}
 
-							string stateOrProvince = contact.PhysicalAddresses.HomeAddress.StateOrProvince;
+							string homeStateOrProvince = contact.PhysicalAddresses.HomeAddress.StateOrProvince;
 
-							if (!string.IsNullOrEmpty(stateOrProvince))
+							if (!string.IsNullOrEmpty(homeStateOrProvince))
 							{
-								arg4 = arg4 + "<p>HomeState::" + System.Net.WebUtility.HtmlEncode(stateOrProvince) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomeState::" + System.Net.WebUtility.HtmlEncode(homeStateOrProvince) + "</p>";
 							}
 
-							string street = contact.PhysicalAddresses.HomeAddress.Street;
+							string homeStreet = contact.PhysicalAddresses.HomeAddress.Street;
 
-							if (!string.IsNullOrEmpty(street))
+							if (!string.IsNullOrEmpty(homeStreet))
 							{
-								arg4 = arg4 + "<p>HomeStreet::" + System.Net.WebUtility.HtmlEncode(street) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomeStreet::" + System.Net.WebUtility.HtmlEncode(homeStreet) + "</p>";
 							}						
 
-							string address2 = contact.PhysicalAddresses.WorkAddress.Address;
+							string workAddress = contact.PhysicalAddresses.WorkAddress.Address;
 
-							if (!string.IsNullOrEmpty(address2))
+							if (!string.IsNullOrEmpty(workAddress))
 							{
-								arg4 = arg4 + "<p>BusinessAddress::" + System.Net.WebUtility.HtmlEncode(address2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessAddress::" + System.Net.WebUtility.HtmlEncode(workAddress) + "</p>";
 							}
 
-							string city2 = contact.PhysicalAddresses.WorkAddress.City;
+							string workCity = contact.PhysicalAddresses.WorkAddress.City;
 
-							if (!string.IsNullOrEmpty(city2))
+							if (!string.IsNullOrEmpty(workCity))
 							{
-								arg4 = arg4 + "<p>BusinessCity::" + System.Net.WebUtility.HtmlEncode(city2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessCity::" + System.Net.WebUtility.HtmlEncode(workCity) + "</p>";
 							}
 
-							string country2 = contact.PhysicalAddresses.WorkAddress.Country;
+							string workCountry = contact.PhysicalAddresses.WorkAddress.Country;
 
-							if (!string.IsNullOrEmpty(country2))
+							if (!string.IsNullOrEmpty(workCountry))
 							{
-								arg4 = arg4 + "<p>BusinessCountry::" + System.Net.WebUtility.HtmlEncode(country2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessCountry::" + System.Net.WebUtility.HtmlEncode(workCountry) + "</p>";
 							}
 
-							string countryCode2 = contact.PhysicalAddresses.WorkAddress.CountryCode;
+							string workCountryCode = contact.PhysicalAddresses.WorkAddress.CountryCode;
 
-							if (!string.IsNullOrEmpty(countryCode2))
+							if (!string.IsNullOrEmpty(workCountryCode))
 							{
-								arg4 = arg4 + "<p>BusinessCountryCode::" + System.Net.WebUtility.HtmlEncode(countryCode2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessCountryCode::" + System.Net.WebUtility.HtmlEncode(workCountryCode) + "</p>";
 							}
 
-							string postalCode2 = contact.PhysicalAddresses.WorkAddress.PostalCode;
+							string workPostalCode = contact.PhysicalAddresses.WorkAddress.PostalCode;
 
-							if (!string.IsNullOrEmpty(postalCode2))
+							if (!string.IsNullOrEmpty(workPostalCode))
 							{
-								arg4 = arg4 + "<p>BusinessPostCode::" + System.Net.WebUtility.HtmlEncode(postalCode2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessPostCode::" + System.Net.WebUtility.HtmlEncode(workPostalCode) + "</p>";
 							}
 
-							string postOfficeBox2 = contact.PhysicalAddresses.WorkAddress.PostOfficeBox;
+							string workPostOfficeBox = contact.PhysicalAddresses.WorkAddress.PostOfficeBox;
 
-							if (!string.IsNullOrEmpty(postOfficeBox2))
+							if (!string.IsNullOrEmpty(workPostOfficeBox))
 							{
-								arg4 = arg4 + "<p>BusinessPostOfficeBox::" + System.Net.WebUtility.HtmlEncode(postOfficeBox2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessPostOfficeBox::" + System.Net.WebUtility.HtmlEncode(workPostOfficeBox) + "</p>";
 							}
 
-							string stateOrProvince2 = contact.PhysicalAddresses.WorkAddress.StateOrProvince;
+							string workStateOrProvince = contact.PhysicalAddresses.WorkAddress.StateOrProvince;
 
-							if (!string.IsNullOrEmpty(stateOrProvince2))
+							if (!string.IsNullOrEmpty(workStateOrProvince))
 							{
-								arg4 = arg4 + "<p>BusinessState::" + System.Net.WebUtility.HtmlEncode(stateOrProvince2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessState::" + System.Net.WebUtility.HtmlEncode(workStateOrProvince) + "</p>";
 							}
 
-							string street2 = contact.PhysicalAddresses.WorkAddress.Street;
+							string workStreet = contact.PhysicalAddresses.WorkAddress.Street;
 
-							if (!string.IsNullOrEmpty(street2))
+							if (!string.IsNullOrEmpty(workStreet))
 							{
-								arg4 = arg4 + "<p>BusinessStreet::" + System.Net.WebUtility.HtmlEncode(street2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessStreet::" + System.Net.WebUtility.HtmlEncode(workStreet) + "</p>";
 							}
 
-							string address3 = contact.PhysicalAddresses.OtherAddress.Address;
+							string otherAddress = contact.PhysicalAddresses.OtherAddress.Address;
 
-							if (!string.IsNullOrEmpty(address3))
+							if (!string.IsNullOrEmpty(otherAddress))
 							{
-								arg4 = arg4 + "<p>OtherAddress::" + System.Net.WebUtility.HtmlEncode(address3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherAddress::" + System.Net.WebUtility.HtmlEncode(otherAddress) + "</p>";
 							}
 
-							string city3 = contact.PhysicalAddresses.OtherAddress.City;
+							string otherCity = contact.PhysicalAddresses.OtherAddress.City;
 
-							if (!string.IsNullOrEmpty(city3))
+							if (!string.IsNullOrEmpty(otherCity))
 							{
-								arg4 = arg4 + "<p>OtherCity::" + System.Net.WebUtility.HtmlEncode(city3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherCity::" + System.Net.WebUtility.HtmlEncode(otherCity) + "</p>";
 							}
 
-							string country3 = contact.PhysicalAddresses.OtherAddress.Country;
+							string otherCountry = contact.PhysicalAddresses.OtherAddress.Country;
 
-							if (!string.IsNullOrEmpty(country3))
+							if (!string.IsNullOrEmpty(otherCountry))
 							{
-								arg4 = arg4 + "<p>OtherCountry::" + System.Net.WebUtility.HtmlEncode(country3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherCountry::" + System.Net.WebUtility.HtmlEncode(otherCountry) + "</p>";
 							}
 
-							string countryCode3 = contact.PhysicalAddresses.OtherAddress.CountryCode;
+							string otherCountryCode = contact.PhysicalAddresses.OtherAddress.CountryCode;
 
-							if (!string.IsNullOrEmpty(countryCode3))
+							if (!string.IsNullOrEmpty(otherCountryCode))
 							{
-								arg4 = arg4 + "<p>OtherCountryCode::" + System.Net.WebUtility.HtmlEncode(countryCode3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherCountryCode::" + System.Net.WebUtility.HtmlEncode(otherCountryCode) + "</p>";
 							}
 
-							string postalCode3 = contact.PhysicalAddresses.OtherAddress.PostalCode;
+							string otherPostalCode = contact.PhysicalAddresses.OtherAddress.PostalCode;
 
-							if (!string.IsNullOrEmpty(postalCode3))
+							if (!string.IsNullOrEmpty(otherPostalCode))
 							{
-								arg4 = arg4 + "<p>OtherPostCode::" + System.Net.WebUtility.HtmlEncode(postalCode3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherPostCode::" + System.Net.WebUtility.HtmlEncode(otherPostalCode) + "</p>";
 							}
 
-							string postOfficeBox3 = contact.PhysicalAddresses.OtherAddress.PostOfficeBox;
+							string otherPostOfficeBox = contact.PhysicalAddresses.OtherAddress.PostOfficeBox;
 
-							if (!string.IsNullOrEmpty(postOfficeBox3))
+							if (!string.IsNullOrEmpty(otherPostOfficeBox))
 							{
-								arg4 = arg4 + "<p>OtherPostOfficeBox::" + System.Net.WebUtility.HtmlEncode(postOfficeBox3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherPostOfficeBox::" + System.Net.WebUtility.HtmlEncode(otherPostOfficeBox) + "</p>";
 							}
 
-							string stateOrProvince3 = contact.PhysicalAddresses.OtherAddress.StateOrProvince;
+							string otherStateOrProvince = contact.PhysicalAddresses.OtherAddress.StateOrProvince;
 
-							if (!string.IsNullOrEmpty(stateOrProvince3))
+							if (!string.IsNullOrEmpty(otherStateOrProvince))
 							{
-								arg4 = arg4 + "<p>OtherState::" + System.Net.WebUtility.HtmlEncode(stateOrProvince3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherState::" + System.Net.WebUtility.HtmlEncode(otherStateOrProvince) + "</p>";
 							}
 
-							string street3 = contact.PhysicalAddresses.OtherAddress.Street;
+							string otherStreet = contact.PhysicalAddresses.OtherAddress.Street;
 
-							if (!string.IsNullOrEmpty(street3))
+							if (!string.IsNullOrEmpty(otherStreet))
 							{
-								arg4 = arg4 + "<p>OtherStreet::" + System.Net.WebUtility.HtmlEncode(street3) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherStreet::" + System.Net.WebUtility.HtmlEncode(otherStreet) + "</p>";
 							}
 
-							string displayName2 = contact.ElectronicAddresses.Email1.DisplayName;
+							string email1DisplayName = contact.ElectronicAddresses.Email1.DisplayName;
 
-							if (!string.IsNullOrEmpty(displayName2))
+							if (!string.IsNullOrEmpty(email1DisplayName))
 							{
-								arg4 = arg4 + "<p>Email1DisplayName::" + System.Net.WebUtility.HtmlEncode(displayName2) + "</p>";
+								detailsHtml = detailsHtml + "<p>Email1DisplayName::" + System.Net.WebUtility.HtmlEncode(email1DisplayName) + "</p>";
 							}
 
-							string emailAddress = contact.ElectronicAddresses.Email1.EmailAddress;
+							string email1Address = contact.ElectronicAddresses.Email1.EmailAddress;
 
-							if (!string.IsNullOrEmpty(emailAddress))
+							if (!string.IsNullOrEmpty(email1Address))
 							{
-								arg4 = arg4 + "<p>Email1Address::" + System.Net.WebUtility.HtmlEncode(emailAddress) + "</p>";
+								detailsHtml = detailsHtml + "<p>Email1Address::" + System.Net.WebUtility.HtmlEncode(email1Address) + "</p>";
 							}
 
-							string displayName3 = contact.ElectronicAddresses.Email2.DisplayName;
+							string email2DisplayName = contact.ElectronicAddresses.Email2.DisplayName;
 
-							if (!string.IsNullOrEmpty(displayName3))
+							if (!string.IsNullOrEmpty(email2DisplayName))
 							{
-								arg4 = arg4 + "<p>Email2DisplayName::" + System.Net.WebUtility.HtmlEncode(displayName3) + "</p>";
+								detailsHtml = detailsHtml + "<p>Email2DisplayName::" + System.Net.WebUtility.HtmlEncode(email2DisplayName) + "</p>";
 							}
 
-							string emailAddress2 = contact.ElectronicAddresses.Email2.EmailAddress;
+							string email2Address = contact.ElectronicAddresses.Email2.EmailAddress;
 
-							if (!string.IsNullOrEmpty(emailAddress2))
+							if (!string.IsNullOrEmpty(email2Address))
 							{
-								arg4 = arg4 + "<p>Email2Address::" + System.Net.WebUtility.HtmlEncode(emailAddress2) + "</p>";
+								detailsHtml = detailsHtml + "<p>Email2Address::" + System.Net.WebUtility.HtmlEncode(email2Address) + "</p>";
 							}
 
-							string displayName4 = contact.ElectronicAddresses.Email3.DisplayName;
+							string email3DisplayName = contact.ElectronicAddresses.Email3.DisplayName;
 
-							if (!string.IsNullOrEmpty(displayName4))
+							if (!string.IsNullOrEmpty(email3DisplayName))
 							{
-								arg4 = arg4 + "<p>Email3DisplayName::" + System.Net.WebUtility.HtmlEncode(displayName4) + "</p>";
+								detailsHtml = detailsHtml + "<p>Email3DisplayName::" + System.Net.WebUtility.HtmlEncode(email3DisplayName) + "</p>";
 							}
 
-							string emailAddress3 = contact.ElectronicAddresses.Email3.EmailAddress;
+							string email3Address = contact.ElectronicAddresses.Email3.EmailAddress;
 
-							if (!string.IsNullOrEmpty(emailAddress3))
+							if (!string.IsNullOrEmpty(email3Address))
 							{
-								arg4 = arg4 + "<p>Email3Address::" + System.Net.WebUtility.HtmlEncode(emailAddress3) + "</p>";
+								detailsHtml = detailsHtml + "<p>Email3Address::" + System.Net.WebUtility.HtmlEncode(email3Address) + "</p>";
 							}
 
 							string assistantTelephoneNumber = contact.Telephones.AssistantTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(assistantTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>AssistantPhone::" + System.Net.WebUtility.HtmlEncode(assistantTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>AssistantPhone::" + System.Net.WebUtility.HtmlEncode(assistantTelephoneNumber) + "</p>";
 							}
 
 							string business2TelephoneNumber = contact.Telephones.Business2TelephoneNumber;
 
 							if (!string.IsNullOrEmpty(business2TelephoneNumber))
 							{
-								arg4 = arg4 + "<p>Business2Phone::" + System.Net.WebUtility.HtmlEncode(business2TelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>Business2Phone::" + System.Net.WebUtility.HtmlEncode(business2TelephoneNumber) + "</p>";
 							}
 
 							string businessTelephoneNumber = contact.Telephones.BusinessTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(businessTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>BusinessPhone::" + System.Net.WebUtility.HtmlEncode(businessTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessPhone::" + System.Net.WebUtility.HtmlEncode(businessTelephoneNumber) + "</p>";
 							}
 
 							string callbackTelephoneNumber = contact.Telephones.CallbackTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(callbackTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>CallbackPhone::" + System.Net.WebUtility.HtmlEncode(callbackTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>CallbackPhone::" + System.Net.WebUtility.HtmlEncode(callbackTelephoneNumber) + "</p>";
 							}
 
-							string faxNumber = contact.ElectronicAddresses.HomeFax.FaxNumber;
+							string homeFaxNumber = contact.ElectronicAddresses.HomeFax.FaxNumber;
 
-							if (!string.IsNullOrEmpty(faxNumber))
+							if (!string.IsNullOrEmpty(homeFaxNumber))
 							{
-								arg4 = arg4 + "<p>HomeFaxPhone::" + System.Net.WebUtility.HtmlEncode(faxNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomeFaxPhone::" + System.Net.WebUtility.HtmlEncode(homeFaxNumber) + "</p>";
 							}
 
-							string faxNumber2 = contact.ElectronicAddresses.BusinessFax.FaxNumber;
+							string businessFaxNumber = contact.ElectronicAddresses.BusinessFax.FaxNumber;
 
-							if (!string.IsNullOrEmpty(faxNumber2))
+							if (!string.IsNullOrEmpty(businessFaxNumber))
 							{
-								arg4 = arg4 + "<p>BusinessFaxPhone::" + System.Net.WebUtility.HtmlEncode(faxNumber2) + "</p>";
+								detailsHtml = detailsHtml + "<p>BusinessFaxPhone::" + System.Net.WebUtility.HtmlEncode(businessFaxNumber) + "</p>";
 							}
 
 							string carTelephoneNumber = contact.Telephones.CarTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(carTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>CarPhone::" + System.Net.WebUtility.HtmlEncode(carTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>CarPhone::" + System.Net.WebUtility.HtmlEncode(carTelephoneNumber) + "</p>";
 							}
 
 							string companyMainTelephoneNumber = contact.Telephones.CompanyMainTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(companyMainTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>CompanyPhone::" + System.Net.WebUtility.HtmlEncode(companyMainTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>CompanyPhone::" + System.Net.WebUtility.HtmlEncode(companyMainTelephoneNumber) + "</p>";
 							}
 
 							string home2TelephoneNumber = contact.Telephones.Home2TelephoneNumber;
 
 							if (!string.IsNullOrEmpty(home2TelephoneNumber))
 							{
-								arg4 = arg4 + "<p>Home2Phone::" + System.Net.WebUtility.HtmlEncode(home2TelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>Home2Phone::" + System.Net.WebUtility.HtmlEncode(home2TelephoneNumber) + "</p>";
 							}
 
 							string homeTelephoneNumber = contact.Telephones.HomeTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(homeTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>HomePhone::" + System.Net.WebUtility.HtmlEncode(homeTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>HomePhone::" + System.Net.WebUtility.HtmlEncode(homeTelephoneNumber) + "</p>";
 							}
 
 							string isdnNumber = contact.Telephones.IsdnNumber;
 
 							if (!string.IsNullOrEmpty(isdnNumber))
 							{
-								arg4 = arg4 + "<p>ISDNPhone::" + System.Net.WebUtility.HtmlEncode(isdnNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>ISDNPhone::" + System.Net.WebUtility.HtmlEncode(isdnNumber) + "</p>";
 							}
 
 							string mobileTelephoneNumber = contact.Telephones.MobileTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(mobileTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>MobilePhone::" + System.Net.WebUtility.HtmlEncode(mobileTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>MobilePhone::" + System.Net.WebUtility.HtmlEncode(mobileTelephoneNumber) + "</p>";
 							}
 
 							string otherTelephoneNumber = contact.Telephones.OtherTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(otherTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>OtherPhone::" + System.Net.WebUtility.HtmlEncode(otherTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>OtherPhone::" + System.Net.WebUtility.HtmlEncode(otherTelephoneNumber) + "</p>";
 							}
 
 							string pagerTelephoneNumber = contact.Telephones.PagerTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(pagerTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>PagerPhone::" + System.Net.WebUtility.HtmlEncode(pagerTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>PagerPhone::" + System.Net.WebUtility.HtmlEncode(pagerTelephoneNumber) + "</p>";
 							}
 
 							string primaryTelephoneNumber = contact.Telephones.PrimaryTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(primaryTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>PrimaryPhone::" + System.Net.WebUtility.HtmlEncode(primaryTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>PrimaryPhone::" + System.Net.WebUtility.HtmlEncode(primaryTelephoneNumber) + "</p>";
 							}
 
 							string radioTelephoneNumber = contact.Telephones.RadioTelephoneNumber;
 
 							if (!string.IsNullOrEmpty(radioTelephoneNumber))
 							{
-								arg4 = arg4 + "<p>RadioPhone::" + System.Net.WebUtility.HtmlEncode(radioTelephoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>RadioPhone::" + System.Net.WebUtility.HtmlEncode(radioTelephoneNumber) + "</p>";
 							}
 
 							string telexNumber = contact.Telephones.TelexNumber;
 
 							if (!string.IsNullOrEmpty(telexNumber))
 							{
-								arg4 = arg4 + "<p>TelexPhone::" + System.Net.WebUtility.HtmlEncode(telexNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>TelexPhone::" + System.Net.WebUtility.HtmlEncode(telexNumber) + "</p>";
 							}
 
 							string ttyTddPhoneNumber = contact.Telephones.TtyTddPhoneNumber;
 
 							if (!string.IsNullOrEmpty(ttyTddPhoneNumber))
 							{
-								arg4 = arg4 + "<p>TTYTDDPhone::" + System.Net.WebUtility.HtmlEncode(ttyTddPhoneNumber) + "</p>";
+								detailsHtml = detailsHtml + "<p>TTYTDDPhone::" + System.Net.WebUtility.HtmlEncode(ttyTddPhoneNumber) + "</p>";
 							}
 
 							string initials = contact.NameInfo.Initials;
 
 							if (!string.IsNullOrEmpty(initials))
 							{
-								arg4 = arg4 + "<p>Initals::" + System.Net.WebUtility.HtmlEncode(initials) + "</p>";
+								detailsHtml = detailsHtml + "<p>Initals::" + System.Net.WebUtility.HtmlEncode(initials) + "</p>";
 							}
 
 							string nickname = contact.NameInfo.Nickname;
 
 							if (!string.IsNullOrEmpty(nickname))
 							{
-								arg4 = arg4 + "<p>NickName::" + System.Net.WebUtility.HtmlEncode(nickname) + "</p>";
+								detailsHtml = detailsHtml + "<p>NickName::" + System.Net.WebUtility.HtmlEncode(nickname) + "</p>";
 							}
 
-							string text4 = tempPath + "extra.html";
+							string detailsPath = tempPath + "extra.html";
 
-							if (File.Exists(text4))
+							if (File.Exists(detailsPath))
 							{
-								File.Delete(text4);
+								File.Delete(detailsPath);
 							}
 
-							using (StreamWriter streamWriter = new StreamWriter(text4, false, Encoding.UTF8))
+							using (StreamWriter streamWriter = new StreamWriter(detailsPath, false, Encoding.UTF8))
 							{
-								streamWriter.Write(arg4);
+								streamWriter.Write(detailsHtml);
 								streamWriter.Close();
 							}
 
-							string text5 = "";
+							string framesetPath = "";
 
-							string text6 = "<html xmlns=\"http://www.w3.org/1999/xhtml\" >";
+							string framesetHtml = "<html xmlns=\"http://www.w3.org/1999/xhtml\" >";
 
-							text6 = text6 + "<frameset bordercolor=\"#404040\" border=\"1\">";
-							text6 = text6 + "<frame src=\"" + text4 + "\" name=\"top\" target=\"_self\"/>";
-							text6 = text6 + "<frame src=\"" + text3 + "\" name=\"bottom\" target=\"_self\"/>";
-							text6 += "</frameset>";
+							framesetHtml = framesetHtml + "<frameset bordercolor=\"#404040\" border=\"1\">";
+							framesetHtml = framesetHtml + "<frame src=\"" + detailsPath + "\" name=\"top\" target=\"_self\"/>";
+							framesetHtml = framesetHtml + "<frame src=\"" + bodyPath + "\" name=\"bottom\" target=\"_self\"/>";
+							framesetHtml += "</frameset>";
 
 							try
 							{
-								text5 = tempPath + "body_new.tmp.html";
+								framesetPath = tempPath + "body_new.tmp.html";
 
-								if (File.Exists(text5))
+								if (File.Exists(framesetPath))
 								{
-									File.Delete(text5);
+									File.Delete(framesetPath);
 								}
 
-								using (StreamWriter streamWriter2 = new StreamWriter(text5, false, Encoding.UTF8))
+								using (StreamWriter streamWriter = new StreamWriter(framesetPath, false, Encoding.UTF8))
 								{
-									streamWriter2.Write(text6);
-									streamWriter2.Close();
+									streamWriter.Write(framesetHtml);
+									streamWriter.Close();
 								}
 							}
 							catch
 							{
 							}
 
-							if (text5 != "" && File.Exists(text5))
+							if (framesetPath != "" && File.Exists(framesetPath))
 							{
-								browser_ribbon.Url = new Uri(text5);
+								browser_ribbon.Url = new Uri(framesetPath);
 							}
 
 						}
 						else if (mapiMessage.MessageClass.ToLower().Contains("ipm.appointment"))
 						{
-							string text7 = "";
+							string detailsHtml = "";
 
 							Calendar calendar = new Calendar();
 							calendar = (Calendar)mapiMessage.ToMapiMessageItem();
 
 							DateTime startDate = calendar.StartDate;
 
-							string text8 = calendar.StartDate.ToString();
+							string startDateText = calendar.StartDate.ToString();
 
-							if (!string.IsNullOrEmpty(text8))
+							if (!string.IsNullOrEmpty(startDateText))
 							{
-								text7 = text7 + "<p>StartDate::" + text8 + "</p>";
+								detailsHtml = detailsHtml + "<p>StartDate::" + startDateText + "</p>";
 							}
 
 							DateTime endDate = calendar.EndDate;
 
-							string text9 = calendar.EndDate.ToString();
+							string endDateText = calendar.EndDate.ToString();
 
-							if (!string.IsNullOrEmpty(text9))
+							if (!string.IsNullOrEmpty(endDateText))
 							{
-								text7 = text7 + "<p>EndDate::" + text9 + "</p>";
+								detailsHtml = detailsHtml + "<p>EndDate::" + endDateText + "</p>";
 							}
 
 							if (calendar.Location != null)
 							{
-								string text10 = calendar.Location;
-								if (!string.IsNullOrEmpty(text10))
+								string location = calendar.Location;
+								if (!string.IsNullOrEmpty(location))
 								{
-									text7 = text7 + "<p>Location::" + System.Net.WebUtility.HtmlEncode(text10) + "</p>";
+									detailsHtml = detailsHtml + "<p>Location::" + System.Net.WebUtility.HtmlEncode(location) + "</p>";
 								}
 							}
 
 							if (calendar.Subject != null)
 							{
-								string text11 = calendar.Subject;
-								if (!string.IsNullOrEmpty(text11))
+								string subject = calendar.Subject;
+								if (!string.IsNullOrEmpty(subject))
 								{
-									text7 = text7 + "<p>Subject::" + System.Net.WebUtility.HtmlEncode(text11) + "</p>";
+									detailsHtml = detailsHtml + "<p>Subject::" + System.Net.WebUtility.HtmlEncode(subject) + "</p>";
 								}
 							}
 
-							string text12 = tempPath + "extra.html";
+							string detailsPath = tempPath + "extra.html";
 
-							if (File.Exists(text12))
+							if (File.Exists(detailsPath))
 							{
-								File.Delete(text12);
+								File.Delete(detailsPath);
 							}
 
-							using (StreamWriter streamWriter3 = new StreamWriter(text12, false, Encoding.UTF8))
+							using (StreamWriter streamWriter = new StreamWriter(detailsPath, false, Encoding.UTF8))
 							{
-								streamWriter3.Write(text7);
-								streamWriter3.Close();
+								streamWriter.Write(detailsHtml);
+								streamWriter.Close();
 							}
 
-							string text13 = "";
+							string framesetPath = "";
 
-							string text14 = "";
+							string framesetHtml = "";
 
-							text14 = "<html xmlns=\"http://www.w3.org/1999/xhtml\" >";
+							framesetHtml = "<html xmlns=\"http://www.w3.org/1999/xhtml\" >";
 
-							text14 = text14 + "<frameset bordercolor=\"#404040\" border=\"1\">";
-							text14 = text14 + "<frame src=\"" + text12 + "\" name=\"top\" target=\"_self\"/>";
-							text14 = text14 + "<frame src=\"" + text3 + "\" name=\"bottom\" target=\"_self\"/>";
-							text14 += "</frameset>";
+							framesetHtml = framesetHtml + "<frameset bordercolor=\"#404040\" border=\"1\">";
+							framesetHtml = framesetHtml + "<frame src=\"" + detailsPath + "\" name=\"top\" target=\"_self\"/>";
+							framesetHtml = framesetHtml + "<frame src=\"" + bodyPath + "\" name=\"bottom\" target=\"_self\"/>";
+							framesetHtml += "</frameset>";
 
 							try
 							{
-								text13 = tempPath + "body_new.tmp.html";
+								framesetPath = tempPath + "body_new.tmp.html";
 
-								if (File.Exists(text13))
+								if (File.Exists(framesetPath))
 								{
-									File.Delete(text13);
+									File.Delete(framesetPath);
 								}
 
-								using (StreamWriter streamWriter4 = new StreamWriter(text13, false, Encoding.UTF8))
+								using (StreamWriter streamWriter = new StreamWriter(framesetPath, false, Encoding.UTF8))
 								{
-									streamWriter4.Write(text14);
-									streamWriter4.Close();
+									streamWriter.Write(framesetHtml);
+									streamWriter.Close();
 								}
 							}
 							catch
 							{
 							}
 
-							if (text13 != "" && File.Exists(text13))
+							if (framesetPath != "" && File.Exists(framesetPath))
 							{
-								browser_ribbon.Url = new Uri(text13);
+								browser_ribbon.Url = new Uri(framesetPath);
 							}
 						}
 						else if (mapiMessage.MessageClass.ToLower().Contains("ipm.task"))
 						{
-							string text15 = "";
+							string detailsHtml = "";
 
 							Task task = new Task();
 							task = (Task)mapiMessage.ToMapiMessageItem();
 
-							DateTime startDate2 = task.StartDate;
+							DateTime startDate = task.StartDate;
 
-							string text16 = task.StartDate.ToString();
+							string startDateText = task.StartDate.ToString();
 
-							if (!string.IsNullOrEmpty(text16))
+							if (!string.IsNullOrEmpty(startDateText))
 							{
-								text15 = text15 + "<p>StartDate::" + text16 + "</p>";
+								detailsHtml = detailsHtml + "<p>StartDate::" + startDateText + "</p>";
 							}
 
 							DateTime dueDate = task.DueDate;
 
-							string text17 = task.DueDate.ToString();
+							string dueDateText = task.DueDate.ToString();
 
-							if (!string.IsNullOrEmpty(text17))
+							if (!string.IsNullOrEmpty(dueDateText))
 							{
-								text15 = text15 + "<p>DueDate::" + text17 + "</p>";
+								detailsHtml = detailsHtml + "<p>DueDate::" + dueDateText + "</p>";
 							}
 
 							if (task.Subject != null)
 							{
-								string text18 = task.Subject;
-								if (!string.IsNullOrEmpty(text18))
+								string subject = task.Subject;
+								if (!string.IsNullOrEmpty(subject))
 								{
-									text15 = text15 + "<p>Subject::" + System.Net.WebUtility.HtmlEncode(text18) + "</p>";
+									detailsHtml = detailsHtml + "<p>Subject::" + System.Net.WebUtility.HtmlEncode(subject) + "</p>";
 								}
 							}
 
-							string text19 = tempPath + "extra.html";
+							string detailsPath = tempPath + "extra.html";
 
-							if (File.Exists(text19))
+							if (File.Exists(detailsPath))
 							{
-								File.Delete(text19);
+								File.Delete(detailsPath);
 							}
 
-							using (StreamWriter streamWriter5 = new StreamWriter(text19, false, Encoding.UTF8))
+							using (StreamWriter streamWriter = new StreamWriter(detailsPath, false, Encoding.UTF8))
 							{
-								streamWriter5.Write(text15);
-								streamWriter5.Close();
+								streamWriter.Write(detailsHtml);
+								streamWriter.Close();
 							}
 
-							string text20 = "";
+							string framesetPath = "";
 
-							string text21 = "";
+							string framesetHtml = "";
 
-							text21 = "<html xmlns=\"http://www.w3.org/1999/xhtml\" >";
+							framesetHtml = "<html xmlns=\"http://www.w3.org/1999/xhtml\" >";
 
-							text21 = text21 + "<frameset bordercolor=\"#404040\" border=\"1\">";
-							text21 = text21 + "<frame src=\"" + text19 + "\" name=\"top\" target=\"_self\"/>";
-							text21 = text21 + "<frame src=\"" + text3 + "\" name=\"bottom\" target=\"_self\"/>";
-							text21 += "</frameset>";
+							framesetHtml = framesetHtml + "<frameset bordercolor=\"#404040\" border=\"1\">";
+							framesetHtml = framesetHtml + "<frame src=\"" + detailsPath + "\" name=\"top\" target=\"_self\"/>";
+							framesetHtml = framesetHtml + "<frame src=\"" + bodyPath + "\" name=\"bottom\" target=\"_self\"/>";
+							framesetHtml += "</frameset>";
 
 							try
 							{
-								text20 = tempPath + "body_new.tmp.html";
+								framesetPath = tempPath + "body_new.tmp.html";
 
-								if (File.Exists(text20))
+								if (File.Exists(framesetPath))
 								{
-									File.Delete(text20);
+									File.Delete(framesetPath);
 								}
 
-								using (StreamWriter streamWriter6 = new StreamWriter(text20, false, Encoding.UTF8))
+								using (StreamWriter streamWriter = new StreamWriter(framesetPath, false, Encoding.UTF8))
 								{
-									streamWriter6.Write(text21);
-									streamWriter6.Close();
+									streamWriter.Write(framesetHtml);
+									streamWriter.Close();
 								}
 							}
 							catch
 							{
 							}
 
-							if (text20 != "" && File.Exists(text20))
+							if (framesetPath != "" && File.Exists(framesetPath))
 							{
-								browser_ribbon.Url = new Uri(text20);
+								browser_ribbon.Url = new Uri(framesetPath);
 							}
 						}
-						else if (text3 != "" && File.Exists(text3))
+						else if (bodyPath != "" && File.Exists(bodyPath))
 						{
-							browser_ribbon.Url = new Uri(text3);
+							browser_ribbon.Url = new Uri(bodyPath);
 						}						
 					}
 				}
