@@ -15,15 +15,11 @@ namespace ObriDex
 	{
 		private void ConversionNSF(ExMailHeaderClass header)
 		{			
-			string text = "";
-
 			if (header != null)
 			{
-				text = header.szNo.ToString();
-
 				try
 				{
-					int index = int.Parse(text);
+					int index = header.szNo;
 					MapiMessage mapiMessage = null;
 
 					if (currentPstFolder.MessageList == null)
@@ -603,16 +599,12 @@ namespace ObriDex
 							Calendar calendar = new Calendar();
 							calendar = (Calendar)mapiMessage.ToMapiMessageItem();
 
-							DateTime startDate = calendar.StartDate;
-
 							string startDateText = calendar.StartDate.ToString();
 
 							if (!string.IsNullOrEmpty(startDateText))
 							{
 								detailsHtml = detailsHtml + "<p>StartDate::" + startDateText + "</p>";
 							}
-
-							DateTime endDate = calendar.EndDate;
 
 							string endDateText = calendar.EndDate.ToString();
 
@@ -694,16 +686,12 @@ namespace ObriDex
 							Task task = new Task();
 							task = (Task)mapiMessage.ToMapiMessageItem();
 
-							DateTime startDate = task.StartDate;
-
 							string startDateText = task.StartDate.ToString();
 
 							if (!string.IsNullOrEmpty(startDateText))
 							{
 								detailsHtml = detailsHtml + "<p>StartDate::" + startDateText + "</p>";
 							}
-
-							DateTime dueDate = task.DueDate;
 
 							string dueDateText = task.DueDate.ToString();
 
