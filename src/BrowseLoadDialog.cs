@@ -52,7 +52,7 @@ namespace ObriDex
 
 		public string EDBSTMPath { get; set; }
 
-		public string EDBTempPath { get; set; }
+		public string TempFolderPath { get; set; }
 
 		public string FileRecoveryType { get; set; }
 
@@ -228,8 +228,8 @@ namespace ObriDex
 			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
-				EDBTempPath = folderBrowserDialog.SelectedPath + Path.DirectorySeparatorChar;
-				txtTempFolder.Text = EDBTempPath;
+				TempFolderPath = folderBrowserDialog.SelectedPath + Path.DirectorySeparatorChar;
+				txtTempFolder.Text = TempFolderPath;
 			}
 		}
 
@@ -240,11 +240,11 @@ namespace ObriDex
 			CancelProcess = true;
 			EDBFilePath = "";
 			EDBSTMPath = "";
-			EDBTempPath = "";
+			TempFolderPath = "";
 			// Overwrites the empty value just set, so the temp folder defaults to the system temp
 			// path.
-			EDBTempPath = Path.GetTempPath();
-			txtTempFolder.Text = EDBTempPath;
+			TempFolderPath = Path.GetTempPath();
+			txtTempFolder.Text = TempFolderPath;
 			FileRecoveryType = "";
 			// Replaces the false set in the constructor once the form loads.
 			advanceRecovery = true;

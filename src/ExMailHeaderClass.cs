@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace ObriDex
 {
     /// <summary>
-    /// A mail-list row for an item of a loaded MSG folder that is previewed through ConversionNSF.
+    /// A mail-list row for an item of a loaded MSG folder that is previewed through ShowMapiItem.
     /// szNo is the item's index in the folder's message list.
     /// </summary>
     public class ExMailHeaderClass

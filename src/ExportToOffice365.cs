@@ -72,7 +72,7 @@ namespace ObriDex
         private int stopflag;
         private string softwareAs;
         private string server;
-        private TreeView treeView1;
+        private TreeView treeViewControl;
         private string TempPath;
         private string destinationStoreName;
         private string sourceOSTPath;
@@ -324,11 +324,11 @@ namespace ObriDex
         {
             get
             {
-                return this.treeView1;
+                return this.treeViewControl;
             }
             set
             {
-                this.treeView1 = value;
+                this.treeViewControl = value;
             }
         }
 

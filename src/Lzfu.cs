@@ -16,7 +16,7 @@ namespace ObriDex
 
         private const uint Uncompressed = 0x414C454D;
 
-        public string Lzfu_decomress(byte[] data)
+        public string Decompress(byte[] data)
         {
             BinaryReader reader = new BinaryReader(new MemoryStream(data));
             uint compressedSize = reader.ReadUInt32();

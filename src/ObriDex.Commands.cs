@@ -58,9 +58,9 @@ namespace ObriDex
                 else if (frm.SourceType == SelectSourceDialog.MBOX)
                 {
                     clsFolderList mboxFile = new clsFolderList();
-                    mboxFile.TreeNode = treeView1.Nodes.Add(frm.SourcePath);
+                    mboxFile.TreeNode = folderTree.Nodes.Add(frm.SourcePath);
                     sourceFolderList.Add(mboxFile);
-                    treeView1.SelectedNode = mboxFile.TreeNode;
+                    folderTree.SelectedNode = mboxFile.TreeNode;
                 }
                 else
                 {
@@ -80,7 +80,7 @@ namespace ObriDex
         {
             sourceType = type;
             isLoaded = false;
-            treeView1.Nodes.Clear();
+            folderTree.Nodes.Clear();
             listView_mailer.ClearObjects();
             folderList.Clear();
             sourceFolderList.Clear();
@@ -102,7 +102,7 @@ namespace ObriDex
             {
                 return;
             }
-            currentPstFolder = folder;
+            currentSourceFolder = folder;
             listView_mailer.ClearObjects();
             BackgroundWorker worker = new BackgroundWorker();
             if (sourceType == SelectSourceDialog.MSG)
@@ -122,7 +122,7 @@ namespace ObriDex
 
         /// <summary>
         /// Previews a message row: the contacts, appointments and tasks of an MSG folder through
-        /// ConversionNSF, its other messages through ShowMapiMessage, and the messages of an EML
+        /// ShowMapiItem, its other messages through ShowMapiMessage, and the messages of an EML
         /// folder or mail file through ShowMboxMessage.
         /// </summary>
         void ShowMessageHeader(clsMessageHeader header)
@@ -132,7 +132,7 @@ namespace ObriDex
                 ShowMboxMessage(header);
                 return;
             }
-            string messageClass = currentPstFolder.MessageList[header.no].MessageClass.ToLower();
+            string messageClass = currentSourceFolder.MessageList[header.no].MessageClass.ToLower();
             if (messageClass.Contains("ipm.contact") || messageClass.Contains("ipm.appointment") || messageClass.Contains("ipm.task"))
             {
                 ExMailHeaderClass row = new ExMailHeaderClass();
@@ -140,7 +140,7 @@ namespace ObriDex
                 row.szFrom = header.szFrom;
                 row.szSubject = header.szSubject;
                 row.szDate = header.szDate;
-                ConversionNSF(row);
+                ShowMapiItem(row);
             }
             else
             {
@@ -158,7 +158,7 @@ namespace ObriDex
         /// </summary>
         void Convertbut_Click(object sender, EventArgs e)
         {
-            if (treeView1.Nodes.Count == 0)
+            if (folderTree.Nodes.Count == 0)
             {
                 return;
             }
@@ -166,7 +166,7 @@ namespace ObriDex
             frm.Owner = this;
             frm.database = notesDatabase;
             frm.tempPath = tempPath;
-            frm.treeView = treeView1;
+            frm.treeView = folderTree;
             frm.NSFFolderList = folderList;
             frm.SoftwareAs = SoftwareAs;
             frm.ParentNode = rootNode;
@@ -235,7 +235,7 @@ namespace ObriDex
         void ExportToOffice365_Click(object sender, EventArgs e)
         {
 
-            if (treeView1.Nodes.Count == 0)
+            if (folderTree.Nodes.Count == 0)
             {
                 return;
             }
@@ -247,7 +247,7 @@ namespace ObriDex
                 frm.Owner = this;
                 frm.database = notesDatabase;
                 frm.tempPath = tempPath;
-                frm.treeView = treeView1;
+                frm.treeView = folderTree;
                 frm.NSFFolderList = folderList;
                 // A license whose Plan is "3.5" still opens the upload dialog, but only as DEMO,
                 // after a warning. With no license object the current edition is passed through

@@ -30,7 +30,7 @@ namespace ObriDex {
         
         private System.Windows.Forms.ToolStripMenuItem EditMenu;
         
-        private System.Windows.Forms.TreeView treeView1;
+        private System.Windows.Forms.TreeView folderTree;
 
         private System.Windows.Forms.ToolStripButton ReadNSF;
 
@@ -62,7 +62,7 @@ namespace ObriDex {
 
         private System.Windows.Forms.ToolStripMenuItem pSTToolStripMenuItem;
 
-        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
+        private System.Windows.Forms.ToolStripStatusLabel statusLabel;
 
         private ImageList imageList1;
 
@@ -100,29 +100,29 @@ namespace ObriDex {
 
         private OLVColumn Send_date;
 
-        private OLVColumn receive_time;
+        private OLVColumn Type_ribbon;
 
-        private OLVColumn Size;
+        private OLVColumn Attachment_ribbon;
         
-        private Label label2;
+        private Label subjectLabel;
         
         private Label fromLabel;
         
-        private Label label3;
+        private Label dateLabel;
         
-        private Label label4;
+        private Label toLabel;
         
-        private Label label5;
+        private Label ccLabel;
         
-        private TextBox textBox1;
+        private TextBox fromTextBox;
         
-        private TextBox textBox5;
+        private TextBox ccTextBox;
         
-        private TextBox textBox2;
+        private TextBox subjectTextBox;
         
-        private TextBox textBox4;
+        private TextBox toTextBox;
         
-        private TextBox textBox3;
+        private TextBox dateTextBox;
         
         private Panel panel1;
 
@@ -192,7 +192,7 @@ namespace ObriDex {
 
         public List<ExMailHeaderClass> tempMessageHeaderList;
 
-        private clsFolderList currentPstFolder;
+        private clsFolderList currentSourceFolder;
 
         private ObriDex mainForm;
 
@@ -314,16 +314,16 @@ namespace ObriDex {
             this.toolStripSeparator5 = new ToolStripSeparator();
             this.ExitBut = new ToolStripButton();
             this.Main_Status = new StatusStrip();
-            this.toolStripStatusLabel1 = new ToolStripStatusLabel();
+            this.statusLabel = new ToolStripStatusLabel();
             this.Status_Progress_Bar = new ToolStripProgressBar();
             this.Main_window = new SplitContainer();
-            this.treeView1 = new TreeView();
+            this.folderTree = new TreeView();
             this.imageList1 = new ImageList(this.components);
             this.imageList_ribbon_folder = new ImageList(this.components);
             this.Window_H = new SplitContainer();
             this.listView_mailer = new FastObjectListView();
-            this.Size = new OLVColumn();
-            this.receive_time = new OLVColumn();
+            this.Attachment_ribbon = new OLVColumn();
+            this.Type_ribbon = new OLVColumn();
             this.Send_date = new OLVColumn();
             this.From_ribbon = new OLVColumn();
             this.To_ribbon = new OLVColumn();
@@ -333,15 +333,15 @@ namespace ObriDex {
             this.panel1 = new Panel();
             this.pictureBox1 = new PictureBox();
             this.fromLabel = new Label();
-            this.label2 = new Label();
-            this.label3 = new Label();
-            this.label4 = new Label();
-            this.label5 = new Label();
-            this.textBox1 = new TextBox();
-            this.textBox2 = new TextBox();
-            this.textBox3 = new TextBox();
-            this.textBox4 = new TextBox();
-            this.textBox5 = new TextBox();
+            this.subjectLabel = new Label();
+            this.dateLabel = new Label();
+            this.toLabel = new Label();
+            this.ccLabel = new Label();
+            this.fromTextBox = new TextBox();
+            this.subjectTextBox = new TextBox();
+            this.dateTextBox = new TextBox();
+            this.toTextBox = new TextBox();
+            this.ccTextBox = new TextBox();
             this.listAttachments_ribbon = new ListView();
             this.browser_ribbon = new WebBrowser();
             this.Migration_page = new TabPage();
@@ -391,21 +391,21 @@ namespace ObriDex {
             this.Main_Tool.Name = "Main_Tool";
             // Main_Status
             this.Status_Progress_Bar.Visible = false;
-            this.Main_Status.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.Status_Progress_Bar });
+            this.Main_Status.Items.AddRange(new ToolStripItem[] { this.statusLabel, this.Status_Progress_Bar });
             this.Main_Status.Name = "Main_Status";
-            // treeView1: the folder tree, with check boxes for the export.
-            this.treeView1.CheckBoxes = true;
-            this.treeView1.Dock = DockStyle.Fill;
-            this.treeView1.ImageList = this.imageList_ribbon_folder;
-            this.treeView1.Name = "treeView1";
-            this.treeView1.AfterCheck += new TreeViewEventHandler(this.folderTree_AfterCheck);
-            this.treeView1.AfterSelect += new TreeViewEventHandler(this.treeView1_AfterSelect);
-            this.treeView1.AfterSelect += new TreeViewEventHandler(this.SourceTree_AfterSelect);
+            // folderTree: the folder tree, with check boxes for the export.
+            this.folderTree.CheckBoxes = true;
+            this.folderTree.Dock = DockStyle.Fill;
+            this.folderTree.ImageList = this.imageList_ribbon_folder;
+            this.folderTree.Name = "folderTree";
+            this.folderTree.AfterCheck += new TreeViewEventHandler(this.folderTree_AfterCheck);
+            this.folderTree.AfterSelect += new TreeViewEventHandler(this.folderTree_AfterSelect);
+            this.folderTree.AfterSelect += new TreeViewEventHandler(this.SourceTree_AfterSelect);
             // listView_mailer: one row per mail, calendar entry or contact.
-            this.Size.Text = "Attachment";
-            this.Size.AspectName = "szATTSTAT";
-            this.receive_time.Text = "Type";
-            this.receive_time.AspectName = "szTYPE";
+            this.Attachment_ribbon.Text = "Attachment";
+            this.Attachment_ribbon.AspectName = "szATTSTAT";
+            this.Type_ribbon.Text = "Type";
+            this.Type_ribbon.AspectName = "szTYPE";
             this.Send_date.Text = "Date";
             this.Send_date.AspectName = "szDate";
             this.From_ribbon.Text = "From";
@@ -414,8 +414,8 @@ namespace ObriDex {
             this.To_ribbon.AspectName = "szTo";
             this.Subject_ribbon.Text = "Subject";
             this.Subject_ribbon.AspectName = "szSubject";
-            this.listView_mailer.AllColumns.AddRange(new OLVColumn[] { this.Size, this.receive_time, this.Send_date, this.From_ribbon, this.To_ribbon, this.Subject_ribbon });
-            this.listView_mailer.Columns.AddRange(new ColumnHeader[] { this.Size, this.receive_time, this.Send_date, this.From_ribbon, this.To_ribbon, this.Subject_ribbon });
+            this.listView_mailer.AllColumns.AddRange(new OLVColumn[] { this.Attachment_ribbon, this.Type_ribbon, this.Send_date, this.From_ribbon, this.To_ribbon, this.Subject_ribbon });
+            this.listView_mailer.Columns.AddRange(new ColumnHeader[] { this.Attachment_ribbon, this.Type_ribbon, this.Send_date, this.From_ribbon, this.To_ribbon, this.Subject_ribbon });
             this.listView_mailer.Dock = DockStyle.Fill;
             this.listView_mailer.FullRowSelect = true;
             this.listView_mailer.HideSelection = false;
@@ -424,8 +424,8 @@ namespace ObriDex {
             this.listView_mailer.Name = "listView_mailer";
             this.listView_mailer.SelectedIndexChanged += new System.EventHandler(this.MailListFOListView_SelectedIndexChanged);
             // panel1: the five header boxes of the previewed item, then its attachments.
-            Label[] labels = { this.fromLabel, this.label2, this.label3, this.label4, this.label5 };
-            TextBox[] boxes = { this.textBox1, this.textBox2, this.textBox3, this.textBox4, this.textBox5 };
+            Label[] labels = { this.fromLabel, this.subjectLabel, this.dateLabel, this.toLabel, this.ccLabel };
+            TextBox[] boxes = { this.fromTextBox, this.subjectTextBox, this.dateTextBox, this.toTextBox, this.ccTextBox };
             string[] captions = { "From:", "Subject:", "Date:", "To:", "Cc:" };
             for (int i = 0; i < labels.Length; i++)
             {
@@ -464,7 +464,7 @@ namespace ObriDex {
             this.Window_H.Panel1.Controls.Add(this.listView_mailer);
             this.Window_H.Panel2.Controls.Add(this.Mail_Viewer_Tab);
             this.Main_window.Dock = DockStyle.Fill;
-            this.Main_window.Panel1.Controls.Add(this.treeView1);
+            this.Main_window.Panel1.Controls.Add(this.folderTree);
             this.Main_window.Panel2.Controls.Add(this.Window_H);
             this.readWorker.DoWork += new DoWorkEventHandler(this.LoadWorker_DoWork);
             // ObriDex
@@ -476,7 +476,7 @@ namespace ObriDex {
             this.MainMenuStrip = this.Main_menu;
             this.Name = "ObriDex";
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Load += new System.EventHandler(this.load_cleanCS_closeCL);
+            this.Load += new System.EventHandler(this.ObriDex_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

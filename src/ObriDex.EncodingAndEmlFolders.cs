@@ -267,7 +267,7 @@ namespace ObriDex
             }
         }
 
-        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        private void folderTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
@@ -278,7 +278,7 @@ namespace ObriDex
                 try
                 {
                     stopRequested = false;
-                    var tn = treeView1.SelectedNode;
+                    var tn = folderTree.SelectedNode;
                     var subpath = "";
                     currentFolderName = "";
                     subpath = tn.FullPath;
@@ -322,22 +322,22 @@ namespace ObriDex
         {
             // The tree is disabled for the whole scan so the user cannot start a second load while
             // one is running. It is re-enabled afterwards from whichever thread the code is on.
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
-                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = false; });
+                folderTree.Invoke((MethodInvoker)delegate { folderTree.Enabled = false; });
             }
             else
             {
-                treeView1.Enabled = false;
+                folderTree.Enabled = false;
             }
-            LoadEmlFolder(currentPstFolder);
-            if (treeView1.InvokeRequired)
+            LoadEmlFolder(currentSourceFolder);
+            if (folderTree.InvokeRequired)
             {
-                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = true; });
+                folderTree.Invoke((MethodInvoker)delegate { folderTree.Enabled = true; });
             }
             else
             {
-                treeView1.Enabled = true;
+                folderTree.Enabled = true;
             }
         }
 
@@ -364,13 +364,13 @@ namespace ObriDex
                                 // files only and starts at zero, so the value can never exceed the
                                 // maximum.
                                 Status_Progress_Bar.Maximum = countfile + 1;
-                                toolStripStatusLabel1.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
+                                statusLabel.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
                             });
                         }
                         else
                         {
                             Status_Progress_Bar.Maximum = countfile + 1;
-                            toolStripStatusLabel1.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
+                            statusLabel.Text = "Trying to Process : " + cFolderInfo.TreeNode.FullPath + "";
                         }
                         if (countfile > 0)
                         {
@@ -540,13 +540,13 @@ namespace ObriDex
                                             fromLabel.Invoke((MethodInvoker)delegate
                                             {
                                                 if (subject != null)
-                                                    toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject + "";
+                                                    statusLabel.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject + "";
                                             });
                                         }
                                         else
                                         {
                                             if (subject != null)
-                                                toolStripStatusLabel1.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject + "";
+                                                statusLabel.Text = "Processed : " + countj + " of " + counter + " Subject : " + subject + "";
                                         }
                                     }
                                     catch
@@ -570,22 +570,22 @@ namespace ObriDex
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
             // Same pattern as EmlWorker_DoWork: the tree stays disabled while LoadEmlFolder runs.
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
-                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = false; });
+                folderTree.Invoke((MethodInvoker)delegate { folderTree.Enabled = false; });
             }
             else
             {
-                treeView1.Enabled = false;
+                folderTree.Enabled = false;
             }
-            LoadEmlFolder(currentPstFolder);
-            if (treeView1.InvokeRequired)
+            LoadEmlFolder(currentSourceFolder);
+            if (folderTree.InvokeRequired)
             {
-                treeView1.Invoke((MethodInvoker)delegate { treeView1.Enabled = true; });
+                folderTree.Invoke((MethodInvoker)delegate { folderTree.Enabled = true; });
             }
             else
             {
-                treeView1.Enabled = true;
+                folderTree.Enabled = true;
             }
         }
     }

@@ -24,8 +24,8 @@ namespace ObriDex
             String _body = "";
             String _plainbody = "";
 
-            if (treeView1.InvokeRequired)
-                treeView1.Invoke(new MethodInvoker(delegate { listAttachments_ribbon.Items.Clear(); }));
+            if (folderTree.InvokeRequired)
+                folderTree.Invoke(new MethodInvoker(delegate { listAttachments_ribbon.Items.Clear(); }));
             else
                 listAttachments_ribbon.Items.Clear();
 
@@ -45,8 +45,8 @@ namespace ObriDex
                             foreach (AttachmentList _attachmentList in attachmentList)
                             {
                                 //https://stackoverflow.com/questions/24056139/invokerequired-error-and-mechanism-to-read-data-using-api-tcp
-                                if (treeView1.InvokeRequired)
-                                    treeView1.Invoke(new MethodInvoker(delegate
+                                if (folderTree.InvokeRequired)
+                                    folderTree.Invoke(new MethodInvoker(delegate
                                         {
                                             listAttachments_ribbon.Items.Add(_attachmentList.fileName, iconListManager.AddFileIcon(_attachmentList.filepath));
 
@@ -58,11 +58,11 @@ namespace ObriDex
                         }
                     }
                     catch (Exception) { }
-                    textBox1.Text = node.szFrom;
-                    textBox2.Text = node.szSubject;
-                    textBox3.Text = node.szDate;
-                    textBox4.Text = node.szTo;
-                    textBox5.Text = node.szCc;
+                    fromTextBox.Text = node.szFrom;
+                    subjectTextBox.Text = node.szSubject;
+                    dateTextBox.Text = node.szDate;
+                    toTextBox.Text = node.szTo;
+                    ccTextBox.Text = node.szCc;
                     _body = node.body;
                     _plainbody = node.plainbody;
                     _body = _body.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6776), qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(6704));
@@ -125,11 +125,11 @@ namespace ObriDex
                         }
                     }
                     catch (Exception) { }
-                    textBox1.Text = node.szFrom;
-                    textBox2.Text = node.szSubject;
-                    textBox3.Text = node.szDate;
-                    textBox4.Text = node.szTo;
-                    textBox5.Text = node.szCc;
+                    fromTextBox.Text = node.szFrom;
+                    subjectTextBox.Text = node.szSubject;
+                    dateTextBox.Text = node.szDate;
+                    toTextBox.Text = node.szTo;
+                    ccTextBox.Text = node.szCc;
 
                     _body = node.body;
                     _plainbody = node.plainbody;
@@ -165,11 +165,11 @@ namespace ObriDex
                         }
                     }
                     catch (Exception) { }
-                    textBox1.Text = node.szFrom;
-                    textBox2.Text = node.szSubject;
-                    textBox3.Text = node.szDate;
-                    textBox4.Text = node.szTo;
-                    textBox5.Text = node.szCc;
+                    fromTextBox.Text = node.szFrom;
+                    subjectTextBox.Text = node.szSubject;
+                    dateTextBox.Text = node.szDate;
+                    toTextBox.Text = node.szTo;
+                    ccTextBox.Text = node.szCc;
 
                     _body = node.body;
                     _plainbody = node.plainbody;
@@ -187,11 +187,11 @@ namespace ObriDex
                 else if (szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(22776) || szType == qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(17196))
                 {
                     szHtml = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(0);
-                    textBox1.Text = node.szFrom;
-                    textBox2.Text = node.szSubject;
-                    textBox3.Text = node.szDate;
-                    textBox4.Text = node.szTo;
-                    textBox5.Text = node.szCc;
+                    fromTextBox.Text = node.szFrom;
+                    subjectTextBox.Text = node.szSubject;
+                    dateTextBox.Text = node.szDate;
+                    toTextBox.Text = node.szTo;
+                    ccTextBox.Text = node.szCc;
                     _plainbody = node.plainbody;
 
                     if (node.ShortName != "")

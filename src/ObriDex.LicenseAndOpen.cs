@@ -330,7 +330,7 @@ namespace ObriDex
                 }
                 ClearSource(LoadDialogs.SelectSourceDialog.NSF);
                 mailFile = frm.NSFFilePath;
-                tempPath = frm.EDBTempPath;
+                tempPath = frm.TempFolderPath;
                 showPredefinedFolders = frm.showpredefinefolder;
                 readWorker.RunWorkerAsync();
             };
@@ -344,18 +344,18 @@ namespace ObriDex
             MethodInvoker disableTree = delegate
             {
                 isLoaded = false;
-                treeView1.Enabled = false;
+                folderTree.Enabled = false;
                 this.Status_Progress_Bar.Visible = true;
             };
 
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
-                treeView1.Invoke(disableTree);
+                folderTree.Invoke(disableTree);
             }
             else
             {
                 isLoaded = false;
-                treeView1.Enabled = false;
+                folderTree.Enabled = false;
                 this.Status_Progress_Bar.Visible = true;
             }
 
@@ -365,18 +365,18 @@ namespace ObriDex
             {
                 MethodInvoker addRootNode = delegate
                 {
-                    nsfNode = treeView1.Nodes.Add(mailFile);
+                    nsfNode = folderTree.Nodes.Add(mailFile);
                     nsfNode.Checked = true;
                     rootNode = nsfNode;
                 };
 
-                if (treeView1.InvokeRequired)
+                if (folderTree.InvokeRequired)
                 {
-                    treeView1.Invoke(addRootNode);
+                    folderTree.Invoke(addRootNode);
                 }
                 else
                 {
-                    nsfNode = treeView1.Nodes.Add(mailFile);
+                    nsfNode = folderTree.Nodes.Add(mailFile);
                     nsfNode.Checked = true;
                     rootNode = nsfNode;
                 }
@@ -397,21 +397,21 @@ namespace ObriDex
 
             MethodInvoker enableTree = delegate
             {
-                treeView1.Enabled = true;
+                folderTree.Enabled = true;
                 this.Status_Progress_Bar.Value = 0;
-                this.toolStripStatusLabel1.Text = "";
+                this.statusLabel.Text = "";
                 isLoaded = true;
             };
 
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
-                treeView1.Invoke(enableTree);
+                folderTree.Invoke(enableTree);
             }
             else
             {
-                treeView1.Enabled = true;
+                folderTree.Enabled = true;
                 this.Status_Progress_Bar.Value = 0;
-                this.toolStripStatusLabel1.Text = "";
+                this.statusLabel.Text = "";
                 isLoaded = true;
             }
 

@@ -19,9 +19,9 @@ namespace ObriDex
                     Domino.NotesViewEntryCollection notesViewCollection = view.AllEntries;
                     // This method can run off the UI thread. Every control access is marshalled
                     // through Invoke, which blocks until the UI thread has run the delegate.
-                    if (this.treeView1.InvokeRequired)
+                    if (this.folderTree.InvokeRequired)
                     {
-                        this.treeView1.Invoke(new System.Windows.Forms.MethodInvoker(delegate
+                        this.folderTree.Invoke(new System.Windows.Forms.MethodInvoker(delegate
                         {
                             // The maximum is the view's entry count, so every row's value fits.
                             this.Status_Progress_Bar.Maximum = notesViewCollection.Count;
@@ -304,19 +304,19 @@ namespace ObriDex
                             mail_node.szATTSTAT = "NA";
                         }
                         mailLinkList.Add(mail_node);
-                        if (this.treeView1.InvokeRequired)
+                        if (this.folderTree.InvokeRequired)
                         {
-                            this.treeView1.Invoke(new System.Windows.Forms.MethodInvoker(delegate
+                            this.folderTree.Invoke(new System.Windows.Forms.MethodInvoker(delegate
                             {
                                 this.listView_mailer.AddObject(mail_node);
-                                this.toolStripStatusLabel1.Text = "Listing: " + subject + " ";
+                                this.statusLabel.Text = "Listing: " + subject + " ";
                                 this.Status_Progress_Bar.Value = rowCount;
                             }));
                         }
                         else
                         {
                             this.listView_mailer.AddObject(mail_node);
-                            this.toolStripStatusLabel1.Text = "Listing: " + subject + " ";
+                            this.statusLabel.Text = "Listing: " + subject + " ";
                             this.Status_Progress_Bar.Value = rowCount;
                         }
                         rowCount = rowCount + 1;
@@ -355,7 +355,7 @@ namespace ObriDex
         /// </summary>
         private void folderTree_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
-            this.treeView1.BeginUpdate();
+            this.folderTree.BeginUpdate();
             if (e.Node.Checked)
             {
                 folderTree_NodeIterate(e.Node, true);
@@ -364,7 +364,7 @@ namespace ObriDex
             {
                 folderTree_NodeIterate(e.Node, false);
             }
-            this.treeView1.EndUpdate();
+            this.folderTree.EndUpdate();
         }
         /// <summary>
         /// Sets every descendant of the node to checked_flag, depth-first. The result is always
@@ -429,7 +429,7 @@ namespace ObriDex
         /// Colour depth and size are set before the image lists go to IconListManager, because
         /// changing either on an ImageList discards images already added.
         /// </summary>
-        private void load_cleanCS_closeCL(object sender, System.EventArgs e)
+        private void ObriDex_Load(object sender, System.EventArgs e)
         {
             ResizeColumns(this.listView_mailer);
             this.smallIconList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;

@@ -13,7 +13,7 @@ namespace ObriDex
 {
 	public partial class ObriDex : Form
 	{
-		private void ConversionNSF(ExMailHeaderClass header)
+		private void ShowMapiItem(ExMailHeaderClass header)
 		{			
 			if (header != null)
 			{
@@ -22,13 +22,13 @@ namespace ObriDex
 					int index = header.szNo;
 					MapiMessage mapiMessage = null;
 
-					if (currentPstFolder.MessageList == null)
+					if (currentSourceFolder.MessageList == null)
 					{
 						mapiMessage = mapiMessages[index];
 					}
 					else
 					{
-						mapiMessage = currentPstFolder.MessageList[index];
+						mapiMessage = currentSourceFolder.MessageList[index];
 					}
 					if (mapiMessage != null)
 					{
@@ -59,11 +59,11 @@ namespace ObriDex
 						{
 						}
 
-						textBox1.Text = header.szFrom;
-						textBox2.Text = header.szSubject;
-						textBox3.Text = header.szDate;
-						textBox4.Text = to;
-						textBox5.Text = cc;
+						fromTextBox.Text = header.szFrom;
+						subjectTextBox.Text = header.szSubject;
+						dateTextBox.Text = header.szDate;
+						toTextBox.Text = to;
+						ccTextBox.Text = cc;
 
 						this.listAttachments_ribbon.Items.Clear();
 

@@ -24,14 +24,14 @@ namespace ObriDex
 				
 				// Any failure here or below, such as a bad index, is swallowed and leaves the pane
 				// partly updated.
-				MapiMessage msg = currentPstFolder.MessageList[i];
+				MapiMessage msg = currentSourceFolder.MessageList[i];
 				{
-					textBox1.Text = curItem.szFrom;
-					textBox2.Text = curItem.szSubject;
-					textBox3.Text = curItem.szDate;
+					fromTextBox.Text = curItem.szFrom;
+					subjectTextBox.Text = curItem.szSubject;
+					dateTextBox.Text = curItem.szDate;
 					
-					textBox4.Text = curItem.szTO;
-					textBox5.Text = curItem.szCC;
+					toTextBox.Text = curItem.szTO;
+					ccTextBox.Text = curItem.szCC;
 					listAttachments_ribbon.Items.Clear();
 
 					//Write HTML Text
@@ -100,7 +100,7 @@ namespace ObriDex
 				            }
 							using (StreamWriter m_streamWriter = new StreamWriter(filename, false, Encoding.UTF8)) {
 								Lzfu lzfu = new Lzfu();
-								m_streamWriter.Write(lzfu.Lzfu_decomress(msg.BodyRtfCompressed));
+								m_streamWriter.Write(lzfu.Decompress(msg.BodyRtfCompressed));
 								m_streamWriter.Close();
 							}
 						}
@@ -141,16 +141,16 @@ namespace ObriDex
 				try{
 					int i = item.no;
 					
-					clsMessageHeader curItem = currentPstFolder.MBOXMessageHeaderList[ i ];
+					clsMessageHeader curItem = currentSourceFolder.MBOXMessageHeaderList[ i ];
 					
-					Mime msg = currentPstFolder.MBOXMessageList[i];
+					Mime msg = currentSourceFolder.MBOXMessageList[i];
 					{
-						textBox1.Text = curItem.szFrom;
-						textBox2.Text = curItem.szSubject;
-						textBox3.Text = curItem.szDate;
+						fromTextBox.Text = curItem.szFrom;
+						subjectTextBox.Text = curItem.szSubject;
+						dateTextBox.Text = curItem.szDate;
 						
-						textBox4.Text = curItem.szTO;
-						textBox5.Text = curItem.szCC;
+						toTextBox.Text = curItem.szTO;
+						ccTextBox.Text = curItem.szCC;
 						listAttachments_ribbon.Items.Clear();
 						int icount;
 						int isize;

@@ -41,7 +41,7 @@ namespace ObriDex
                                     // below Maximum. With 10 .msg files, Maximum is 11 and the
                                     // last Value set is 9.
                                     Status_Progress_Bar.Maximum = countfile + 1;
-                                    toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
+                                    statusLabel.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                                 };
                             }
                             fromLabel.Invoke(folderInvoker);
@@ -49,7 +49,7 @@ namespace ObriDex
                         else
                         {
                             Status_Progress_Bar.Maximum = countfile + 1;
-                            toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
+                            statusLabel.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                         }
                         if (countfile > 0)
                         {
@@ -172,7 +172,7 @@ namespace ObriDex
                                                         // swallowed here, so they cannot propagate back
                                                         // through Invoke into the per-file catch once the
                                                         // message is already stored.
-                                                        toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + countfile + ":" + subject + "?좄E]휅U?";
+                                                        statusLabel.Text = "Message Converting.. " + countj + "/" + countfile + ":" + subject + "?좄E]휅U?";
                                                     }
                                                     catch
                                                     {
@@ -188,7 +188,7 @@ namespace ObriDex
                                             // unchanged.
                                             if (subject != null)
                                             {
-                                                toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + counter + ":" + subject + "?좄E]휅U?";
+                                                statusLabel.Text = "Message Converting.. " + countj + "/" + counter + ":" + subject + "?좄E]휅U?";
                                             }
                                         }
                                     }
@@ -217,49 +217,49 @@ namespace ObriDex
 
             // This runs on the background worker's thread, so InvokeRequired is normally true. The
             // else branch covers a direct call on the UI thread, where only the tree is disabled.
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
                 if (disableInvoker == null)
                 {
                     disableInvoker = delegate
                     {
                         // The tree is disabled before loading so another folder cannot be selected
-                        // while currentPstFolder is being loaded.
-                        treeView1.Enabled = false;
+                        // while currentSourceFolder is being loaded.
+                        folderTree.Enabled = false;
 
                         //설정
                         Status_Progress_Bar.Visible = true;
                         Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
                     };
                 }
-                treeView1.Invoke(disableInvoker);
+                folderTree.Invoke(disableInvoker);
             }
             else
             {
-                treeView1.Enabled = false;
+                folderTree.Enabled = false;
             }
 
-            // currentPstFolder is read here on the worker thread, so it has to be set before the worker
+            // currentSourceFolder is read here on the worker thread, so it has to be set before the worker
             // starts. LoadMboxFolder catches its own exceptions, so the re-enable below still runs
             // when loading fails.
-            LoadMboxFolder(currentPstFolder);
+            LoadMboxFolder(currentSourceFolder);
 
             // Unlike FolderWorker_DoWork, this leaves the status text and the progress bar as
             // loading left them.
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
                 if (enableInvoker == null)
                 {
                     enableInvoker = delegate
                     {
-                        treeView1.Enabled = true;
+                        folderTree.Enabled = true;
                     };
                 }
-                treeView1.Invoke(enableInvoker);
+                folderTree.Invoke(enableInvoker);
             }
             else
             {
-                treeView1.Enabled = true;
+                folderTree.Enabled = true;
             }
         }
 
@@ -289,7 +289,7 @@ namespace ObriDex
                                     folderInvoker = delegate
                                     {
                                         Status_Progress_Bar.Maximum = countfile + 1;
-                                        toolStripStatusLabel1.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
+                                        statusLabel.Text = "?좄E]함EU̹쵄E?[" + cFolderInfo.TreeNode.FullPath + "]?좄E]휅U?";
                                     };
                                 }
                                 fromLabel.Invoke(folderInvoker);
@@ -297,7 +297,7 @@ namespace ObriDex
                             else
                             {
                                 Status_Progress_Bar.Maximum = countfile + 1;
-                                toolStripStatusLabel1.Text = "Open [" + cFolderInfo.TreeNode.FullPath + "].";
+                                statusLabel.Text = "Open [" + cFolderInfo.TreeNode.FullPath + "].";
                             }
                             if (countfile > 0)
                             {
@@ -531,14 +531,14 @@ namespace ObriDex
                                                         // Invoke into the per-file catch after the row and
                                                         // header have been stored. The file then counts as
                                                         // loaded, but the status text is not updated for it.
-                                                        toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + countfile + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
+                                                        statusLabel.Text = "Message Converting.. " + countj + "/" + countfile + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
                                                     };
                                                 }
                                                 fromLabel.Invoke(progressInvoker);
                                             }
                                             else
                                             {
-                                                toolStripStatusLabel1.Text = "Message Converting.. " + countj + "/" + counter + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
+                                                statusLabel.Text = "Message Converting.. " + countj + "/" + counter + ":" + message.MainEntity.Subject.ToString() + "?좄E]휅U?";
                                             }
                                         }
                                         catch { }
@@ -981,35 +981,35 @@ namespace ObriDex
             MethodInvoker disableInvoker, enableInvoker;
             disableInvoker = null;
             enableInvoker = null;
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
                 if (disableInvoker == null)
                 {
                     disableInvoker = delegate
                     {
-                        treeView1.Enabled = false;
+                        folderTree.Enabled = false;
 
                         //설정
                         Status_Progress_Bar.Visible = true;
                         Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
                     };
                 }
-                treeView1.Invoke(disableInvoker);
+                folderTree.Invoke(disableInvoker);
             }
             else
             {
-                treeView1.Enabled = false;
+                folderTree.Enabled = false;
 
                 //설정
                 Status_Progress_Bar.Visible = true;
                 Status_Progress_Bar.Style = ProgressBarStyle.Blocks;
             }
 
-            // currentPstFolder is read here on the worker thread, so it has to be set before the worker
+            // currentSourceFolder is read here on the worker thread, so it has to be set before the worker
             // starts.
-            LoadMsgFolder(currentPstFolder);
+            LoadMsgFolder(currentSourceFolder);
 
-            if (treeView1.InvokeRequired)
+            if (folderTree.InvokeRequired)
             {
                 if (enableInvoker == null)
                 {
@@ -1017,23 +1017,23 @@ namespace ObriDex
                     {
                         // The status text and Value are reset before the bar goes back to Marquee
                         // and is hidden, so the next load starts from 0.
-                        toolStripStatusLabel1.Text = "";
+                        statusLabel.Text = "";
                         Status_Progress_Bar.Value = 0;
 
-                        treeView1.Enabled = true;
+                        folderTree.Enabled = true;
                         //설정
                         Status_Progress_Bar.Style = ProgressBarStyle.Marquee;
                         Status_Progress_Bar.Visible = false;
                     };
                 }
-                treeView1.Invoke(enableInvoker);
+                folderTree.Invoke(enableInvoker);
             }
             else
             {
-                toolStripStatusLabel1.Text = "";
+                statusLabel.Text = "";
                 Status_Progress_Bar.Value = 0;
 
-                treeView1.Enabled = true;
+                folderTree.Enabled = true;
                 //설정
                 Status_Progress_Bar.Style = ProgressBarStyle.Marquee;
                 Status_Progress_Bar.Visible = false;

@@ -28,14 +28,14 @@ namespace ObriDex
 				this.sourceFolderList.Add(folderItem);
 				// The root is expanded and selected only after the whole subtree is filled.
 				this.EMLPopulateFolderTreeView(directoryPath, node);
-				if (this.treeView1.InvokeRequired)
+				if (this.folderTree.InvokeRequired)
 				{
-					this.treeView1.Invoke(new MethodInvoker(delegate
+					this.folderTree.Invoke(new MethodInvoker(delegate
 					{
 						if (node != null)
 						{
 							node.Expand();
-							this.treeView1.SelectedNode = node;
+							this.folderTree.SelectedNode = node;
 						}
 					}));
 				}
@@ -44,7 +44,7 @@ namespace ObriDex
 					if (node != null)
 					{
 						node.Expand();
-						this.treeView1.SelectedNode = node;
+						this.folderTree.SelectedNode = node;
 					}
 				}
 			}
@@ -84,9 +84,9 @@ namespace ObriDex
 							// Tree nodes must be added on the UI thread, so the add is marshalled
 							// when this runs on a worker thread; the node itself is built on the
 							// calling thread.
-							if (treeView1.InvokeRequired)
+							if (folderTree.InvokeRequired)
 							{
-								treeView1.Invoke(myMethod = new MethodInvoker(delegate
+								folderTree.Invoke(myMethod = new MethodInvoker(delegate
 								{
 									parentNode.Nodes.Add(myNode);
 								}));
@@ -111,14 +111,14 @@ namespace ObriDex
 						{
 							// Access denial is shown as a child node in place of the folder's
 							// contents rather than aborting the walk.
-							treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
+							folderTree.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 						}
 					}
 				}
 			}
 			catch (UnauthorizedAccessException)
 			{
-				treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
+				folderTree.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 			}
 		}
 		// EMLFillTree
@@ -127,21 +127,21 @@ namespace ObriDex
 			MethodInvoker myMethod = null;
 			try
 			{
-				if (this.treeView1.InvokeRequired)
+				if (this.folderTree.InvokeRequired)
 				{
-					this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
+					this.folderTree.Invoke(myMethod = new MethodInvoker(delegate
 					{
 						// The tree is cleared before a new scan so nodes from an earlier source do
 						// not remain.
-						this.treeView1.Nodes.Clear();
-						this.treeView1.Enabled = true;
+						this.folderTree.Nodes.Clear();
+						this.folderTree.Enabled = true;
 					}));
 				}
 				else
 				{
 
-					this.treeView1.Nodes.Clear();
-					this.treeView1.Enabled = true;
+					this.folderTree.Nodes.Clear();
+					this.folderTree.Enabled = true;
 				}
 				// This runs on the current thread, so the tree is filled synchronously here.
 				this.EMLThread();
@@ -162,16 +162,16 @@ namespace ObriDex
 			{
 				int imageIndex = 0;
 				{
-					if (this.treeView1.InvokeRequired)
+					if (this.folderTree.InvokeRequired)
 					{
-						this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
+						this.folderTree.Invoke(myMethod = new MethodInvoker(delegate
 						{
-							Node = this.treeView1.Nodes.Add(this.sourcePath);
+							Node = this.folderTree.Nodes.Add(this.sourcePath);
 						}));
 					}
 					else
 					{
-						Node = this.treeView1.Nodes.Add(this.sourcePath);
+						Node = this.folderTree.Nodes.Add(this.sourcePath);
 					}
 				}
 
@@ -186,9 +186,9 @@ namespace ObriDex
 					MessageBox.Show(exp.Message);
 				}
 			}
-			if (this.treeView1.InvokeRequired)
+			if (this.folderTree.InvokeRequired)
 			{
-				this.treeView1.Invoke((myMethod = new MethodInvoker(delegate
+				this.folderTree.Invoke((myMethod = new MethodInvoker(delegate
 				{
 					// The progress bar is reset whether or not the scan ran or failed.
 					this.Status_Progress_Bar.Value = 0;
@@ -219,14 +219,14 @@ namespace ObriDex
 				this.sourceFolderList.Add(folderItem);
 				this.PopulateFolderTreeView(directoryPath, node);
 
-				if (this.treeView1.InvokeRequired)
+				if (this.folderTree.InvokeRequired)
 				{
-					this.treeView1.Invoke(new MethodInvoker(delegate
+					this.folderTree.Invoke(new MethodInvoker(delegate
 					{
 						if (node != null)
 						{
 							node.Expand();
-							this.treeView1.SelectedNode = node;
+							this.folderTree.SelectedNode = node;
 						}
 					}));
 				}
@@ -235,7 +235,7 @@ namespace ObriDex
 					if (node != null)
 					{
 						node.Expand();
-						this.treeView1.SelectedNode = node;
+						this.folderTree.SelectedNode = node;
 					}
 				}
 			}
@@ -261,9 +261,9 @@ namespace ObriDex
 					//Adding only mail files 
 					if (IsEMLFile(theFile.FullName) == true)
 					{
-						if (treeView1.InvokeRequired)
+						if (folderTree.InvokeRequired)
 						{
-							treeView1.Invoke(new MethodInvoker(delegate
+							folderTree.Invoke(new MethodInvoker(delegate
 							{
 								// Mail files use image 14 for both normal and selected
 								// state, and the file name is both key and text.
@@ -309,9 +309,9 @@ namespace ObriDex
 							folderItem.type = "Folder";
 							this.sourceFolderList.Add(folderItem);
 
-							if (treeView1.InvokeRequired)
+							if (folderTree.InvokeRequired)
 							{
-								treeView1.Invoke(myMethod = new MethodInvoker(delegate
+								folderTree.Invoke(myMethod = new MethodInvoker(delegate
 								{
 									parentNode.Nodes.Add(myNode);
 								}));
@@ -337,7 +337,7 @@ namespace ObriDex
 						}
 						catch (UnauthorizedAccessException)
 						{
-							treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
+							folderTree.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 						}
 					}
 				}
@@ -345,7 +345,7 @@ namespace ObriDex
 			}
 			catch (UnauthorizedAccessException)
 			{
-				treeView1.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
+				folderTree.Invoke(new MethodInvoker(delegate { parentNode.Nodes.Add("访问被拒绝。"); }));
 			}
 		}
 		// IsEMLFile
@@ -476,9 +476,9 @@ namespace ObriDex
 						imageIndex = 0;
 					}
 
-					if (treeView1.InvokeRequired)
+					if (folderTree.InvokeRequired)
 					{
-						treeView1.Invoke(myMethod = new MethodInvoker(delegate
+						folderTree.Invoke(myMethod = new MethodInvoker(delegate
 						{
 							// The first missing level with no found parent goes at the tree root.
 							if (lastNode == null)
@@ -557,16 +557,16 @@ namespace ObriDex
 			if (System.IO.File.Exists(filename))
 			{
 				int imageIndex = 0;
-				if (this.treeView1.InvokeRequired)
+				if (this.folderTree.InvokeRequired)
 				{
-					this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
+					this.folderTree.Invoke(myMethod = new MethodInvoker(delegate
 					{
-						Node = this.treeView1.Nodes.Add(filename);
+						Node = this.folderTree.Nodes.Add(filename);
 					}));
 				}
 				else
 				{
-					Node = this.treeView1.Nodes.Add(filename);
+					Node = this.folderTree.Nodes.Add(filename);
 				}
 
 				try
@@ -591,9 +591,9 @@ namespace ObriDex
 								// shows as "Inbox [12]", and an empty folder keeps its bare name.
 								int countmessage = folderInfo.ContentCount;
 
-								if (this.treeView1.InvokeRequired)
+								if (this.folderTree.InvokeRequired)
 								{
-									this.treeView1.Invoke(addFolderMethod = new MethodInvoker(delegate
+									this.folderTree.Invoke(addFolderMethod = new MethodInvoker(delegate
 									{
 										// Both the icon and the node are made inside the UI call,
 										// so folderNode is set only after Invoke returns; the record
@@ -643,21 +643,21 @@ namespace ObriDex
 					MessageBox.Show(exp.Message);
 				}
 			}
-			if (this.treeView1.InvokeRequired)
+			if (this.folderTree.InvokeRequired)
 			{
-				this.treeView1.Invoke((myMethod = new MethodInvoker(delegate
+				this.folderTree.Invoke((myMethod = new MethodInvoker(delegate
 				{
 					this.Status_Progress_Bar.Value = 0;
 					// Every level is expanded once the whole storage has been listed.
-					this.treeView1.ExpandAll();
-					toolStripStatusLabel1.Text = "";
+					this.folderTree.ExpandAll();
+					statusLabel.Text = "";
 				})));
 			}
 			else
 			{
 				this.Status_Progress_Bar.Value = 0;
-				this.treeView1.ExpandAll();
-				toolStripStatusLabel1.Text = "";
+				this.folderTree.ExpandAll();
+				statusLabel.Text = "";
 			}
 		}
 		// GetImageIndex
@@ -751,9 +751,9 @@ namespace ObriDex
 						MethodInvoker myMethod = null;
 						TreeNode folderNode = null;
 						int countmessage = folderInfo.ContentCount;
-						if (this.treeView1.InvokeRequired)
+						if (this.folderTree.InvokeRequired)
 						{
-							this.treeView1.Invoke(myMethod = new MethodInvoker(delegate
+							this.folderTree.Invoke(myMethod = new MethodInvoker(delegate
 							{
 								imageIndex = GetImageIndex(folderInfo.DisplayName, folderInfo.ContainerClass);
 								folderNode = Node.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imageIndex, imageIndex);

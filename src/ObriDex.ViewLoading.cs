@@ -15,14 +15,14 @@ namespace ObriDex
             // The tree is disabled while a view loads, so a second selection cannot start a load
             // that overlaps this one. Both branches do the same thing; only the thread they run on
             // differs.
-            if (this.treeView1.InvokeRequired)
+            if (this.folderTree.InvokeRequired)
             {
-                System.Windows.Forms.TreeView tree = this.treeView1;
+                System.Windows.Forms.TreeView tree = this.folderTree;
                 if (disableTree == null)
                 {
                     disableTree = delegate()
                     {
-                        this.treeView1.Enabled = false;
+                        this.folderTree.Enabled = false;
                         this.listView_mailer.ClearObjects();
                     };
                 }
@@ -30,7 +30,7 @@ namespace ObriDex
             }
             else
             {
-                this.treeView1.Enabled = false;
+                this.folderTree.Enabled = false;
                 this.listView_mailer.ClearObjects();
             }
             try
@@ -66,24 +66,24 @@ namespace ObriDex
             // The tree is enabled again even if a loader failed, because each loader catches its
             // own exceptions. An exception thrown outside those catches would leave the tree
             // disabled.
-            if (this.treeView1.InvokeRequired)
+            if (this.folderTree.InvokeRequired)
             {
-                System.Windows.Forms.TreeView tree = this.treeView1;
+                System.Windows.Forms.TreeView tree = this.folderTree;
                 if (enableTree == null)
                 {
                     enableTree = delegate()
                     {
 
-                        this.treeView1.Enabled = true;
-                        this.treeView1.ExpandAll();
+                        this.folderTree.Enabled = true;
+                        this.folderTree.ExpandAll();
                     };
                 }
                 tree.Invoke(enableTree);
             }
             else
             {
-                this.treeView1.Enabled = true;
-                this.treeView1.ExpandAll();
+                this.folderTree.Enabled = true;
+                this.folderTree.ExpandAll();
             }
         }
 
@@ -126,9 +126,9 @@ namespace ObriDex
                     // The total is shown in the title only when running off the UI thread. There
                     // the progress bar maximum becomes the entry count; on the UI thread it is
                     // raised only when there are more than 100 entries.
-                    if (this.treeView1.InvokeRequired)
+                    if (this.folderTree.InvokeRequired)
                     {
-                        System.Windows.Forms.TreeView tree = this.treeView1;
+                        System.Windows.Forms.TreeView tree = this.folderTree;
                         if (showCount == null)
                         {
                             showCount = delegate()
@@ -241,7 +241,7 @@ namespace ObriDex
                                     // delegate runs. Reassigning the field anywhere between the
                                     // Add above and this Invoke would show a different row.
                                     this.listView_mailer.AddObject(this.currentMailLink);
-                                    this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                    this.statusLabel.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                     // The delegate is built once and reused for every row, but it
                                     // reads rowCount, currentMailLink and subject when it runs, not
                                     // when it was built. Invoke blocks until the UI thread has run
@@ -256,7 +256,7 @@ namespace ObriDex
                         else
                         {
                             this.listView_mailer.AddObject(this.currentMailLink);
-                            this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                            this.statusLabel.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + subject + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                             this.Status_Progress_Bar.Value = rowCount;
                         }
                     }
@@ -343,9 +343,9 @@ namespace ObriDex
                     System.Windows.Forms.MethodInvoker showCount = null;
                     view = this.notesDatabase.GetView(viewName);
                     notesViewCollection = view.AllEntries;
-                    if (this.treeView1.InvokeRequired)
+                    if (this.folderTree.InvokeRequired)
                     {
-                        System.Windows.Forms.TreeView tree = this.treeView1;
+                        System.Windows.Forms.TreeView tree = this.folderTree;
                         if (showCount == null)
                         {
                             showCount = delegate()
@@ -602,7 +602,7 @@ namespace ObriDex
                                     addRow = delegate()
                                     {
                                         this.listView_mailer.AddObject(this.currentMailLink);
-                                        this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                        this.statusLabel.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                         // As in the calendar loader, this reusable delegate reads
                                         // the shared loop variable rowCount, the currentMailLink field
                                         // and fullName at run time. It gives the right row only
@@ -616,7 +616,7 @@ namespace ObriDex
                             else
                             {
                                 this.listView_mailer.AddObject(this.currentMailLink);
-                                this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                this.statusLabel.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(23166) + fullName + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                 this.Status_Progress_Bar.Value = rowCount;
                             }
                         }

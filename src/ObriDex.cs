@@ -498,7 +498,7 @@ namespace ObriDex
                             // The delegate is built once and reused. It captures progress as a
                             // variable rather than a copy, and Invoke runs it synchronously on the
                             // UI thread, so each call shows the counter's current value.
-                            if (this.treeView1.InvokeRequired)
+                            if (this.folderTree.InvokeRequired)
                             {
                                 if (progressInvoker == null)
                                 {
@@ -508,7 +508,7 @@ namespace ObriDex
                                         this.Status_Progress_Bar.Value = progress;
                                     };
                                 }
-                                this.treeView1.Invoke(progressInvoker);
+                                this.folderTree.Invoke(progressInvoker);
                             }
                             else
                             {
@@ -535,22 +535,22 @@ namespace ObriDex
                                     // Same caching as the first delegate. It reads currentFolder when
                                     // it runs, and because Invoke is synchronous that is still the
                                     // entry for this view.
-                                    if (this.treeView1.InvokeRequired)
+                                    if (this.folderTree.InvokeRequired)
                                     {
                                         if (statusInvoker == null)
                                         {
                                             statusInvoker = delegate
                                             {
                                                 this.Status_Progress_Bar.Value = progress;
-                                                this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                                this.statusLabel.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                             };
                                         }
-                                        this.treeView1.Invoke(statusInvoker);
+                                        this.folderTree.Invoke(statusInvoker);
                                     }
                                     else
                                     {
                                         this.Status_Progress_Bar.Value = progress;
-                                        this.toolStripStatusLabel1.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
+                                        this.statusLabel.Text = qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21460) + this.currentFolder.foldername.ToString() + qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21494);
                                     }
                                     // System views are filtered out here by substring match. The
                                     // lists below then use exact, case-sensitive matches.
@@ -648,11 +648,11 @@ namespace ObriDex
                             if (path.IndexOf(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(2844)) != -1)
                             {
                                 path = path.Replace(qDx5nZQrl3oSyQkEEo.PMQfpWVqnlOEIHIHqT.a4RfjT6W0t(21946), "");
-                                this.AddFolderNode(this.treeView1, path, '\\', folder);
+                                this.AddFolderNode(this.folderTree, path, '\\', folder);
                             }
                             else
                             {
-                                this.AddFolderNode(this.treeView1, path, '\\', folder);
+                                this.AddFolderNode(this.folderTree, path, '\\', folder);
                             }
                         }
                     }
@@ -664,18 +664,18 @@ namespace ObriDex
             }
             // Off the UI thread, the same Sort and ExpandAll run through Invoke and the method
             // returns.
-            if (this.treeView1.InvokeRequired)
+            if (this.folderTree.InvokeRequired)
             {
                 MethodInvoker finishInvoker = null;
                 if (finishInvoker == null)
                 {
-                    finishInvoker = delegate { this.treeView1.Sort(); this.treeView1.ExpandAll(); };
+                    finishInvoker = delegate { this.folderTree.Sort(); this.folderTree.ExpandAll(); };
                 }
-                this.treeView1.Invoke(finishInvoker);
+                this.folderTree.Invoke(finishInvoker);
                 return;
             }
-            this.treeView1.Sort();
-            this.treeView1.ExpandAll();
+            this.folderTree.Sort();
+            this.folderTree.ExpandAll();
         }
         /// <summary>
         /// Adds one node for each backslash-separated segment of path, creating only the segments
@@ -844,7 +844,7 @@ namespace ObriDex
                     // captures lastNode, subPath, subPathAgg and imageIndex as variables, so each
                     // synchronous Invoke uses the current segment's values and updates lastNode
                     // for the next one.
-                    if (this.treeView1.InvokeRequired)
+                    if (this.folderTree.InvokeRequired)
                     {
                         if (addNodeInvoker == null)
                         {
@@ -867,7 +867,7 @@ namespace ObriDex
                                 folder.currentNode = lastNode;
                             };
                         }
-                        this.treeView1.Invoke(addNodeInvoker);
+                        this.folderTree.Invoke(addNodeInvoker);
                     }
                     else
                     {
@@ -915,18 +915,18 @@ namespace ObriDex
             {
                 // Off the UI thread the clearing runs through Invoke. Both branches clear the nodes
                 // and re-enable the tree.
-                if (this.treeView1.InvokeRequired)
+                if (this.folderTree.InvokeRequired)
                 {
                     if (clearInvoker == null)
                     {
-                        clearInvoker = delegate { this.treeView1.Nodes.Clear(); this.treeView1.Enabled = true; };
+                        clearInvoker = delegate { this.folderTree.Nodes.Clear(); this.folderTree.Enabled = true; };
                     }
-                    this.treeView1.Invoke(clearInvoker);
+                    this.folderTree.Invoke(clearInvoker);
                 }
                 else
                 {
-                    this.treeView1.Nodes.Clear();
-                    this.treeView1.Enabled = true;
+                    this.folderTree.Nodes.Clear();
+                    this.folderTree.Enabled = true;
                 }
                 this.LoadFolderTree();
             }
@@ -959,20 +959,20 @@ namespace ObriDex
                     MethodInvoker addRootInvoker = null;
 
                     int imageIndex = 0;
-                    if (this.treeView1.InvokeRequired)
+                    if (this.folderTree.InvokeRequired)
                     {
                         if (addRootInvoker == null)
                         {
                             addRootInvoker = delegate
                             {
-                                node = this.treeView1.Nodes.Add(this.sourcePath);
+                                node = this.folderTree.Nodes.Add(this.sourcePath);
                             };
                         }
-                        this.treeView1.Invoke(addRootInvoker);
+                        this.folderTree.Invoke(addRootInvoker);
                     }
                     else
                     {
-                        node = this.treeView1.Nodes.Add(this.sourcePath);
+                        node = this.folderTree.Nodes.Add(this.sourcePath);
                     }
                     // A failure while filling the tree shows a message, but the reset and expand
                     // below still run. That leaves whatever nodes were added before the failure.
@@ -989,7 +989,7 @@ namespace ObriDex
                 }
                 // The progress bar is reset and the root expanded in one UI-thread call. The null
                 // check covers the missing-folder case.
-                if (this.treeView1.InvokeRequired)
+                if (this.folderTree.InvokeRequired)
                 {
                     if (firstExpandInvoker == null)
                     {
@@ -1002,7 +1002,7 @@ namespace ObriDex
                             }
                         };
                     }
-                    this.treeView1.Invoke(firstExpandInvoker);
+                    this.folderTree.Invoke(firstExpandInvoker);
                     return;
                 }
                 this.Status_Progress_Bar.Value = 0;
@@ -1020,20 +1020,20 @@ namespace ObriDex
                     MethodInvoker addRootInvoker = null;
 
                     int imageIndex = 0;
-                    if (this.treeView1.InvokeRequired)
+                    if (this.folderTree.InvokeRequired)
                     {
                         if (addRootInvoker == null)
                         {
                             addRootInvoker = delegate
                             {
-                                node = this.treeView1.Nodes.Add(this.sourcePath);
+                                node = this.folderTree.Nodes.Add(this.sourcePath);
                             };
                         }
-                        this.treeView1.Invoke(addRootInvoker);
+                        this.folderTree.Invoke(addRootInvoker);
                     }
                     else
                     {
-                        node = this.treeView1.Nodes.Add(this.sourcePath);
+                        node = this.folderTree.Nodes.Add(this.sourcePath);
                     }
                     // As above, a failure here leaves the partly filled tree in place and still
                     // allows the reset and expand.
@@ -1049,7 +1049,7 @@ namespace ObriDex
                 }
                 // Same finishing step as above: progress back to 0, then expand the root if one
                 // was added.
-                if (this.treeView1.InvokeRequired)
+                if (this.folderTree.InvokeRequired)
                 {
                     if (secondExpandInvoker == null)
                     {
@@ -1062,7 +1062,7 @@ namespace ObriDex
                             }
                         };
                     }
-                    this.treeView1.Invoke(secondExpandInvoker);
+                    this.folderTree.Invoke(secondExpandInvoker);
                     return;
                 }
                 this.Status_Progress_Bar.Value = 0;

@@ -30,7 +30,7 @@ public class NsfTests
         {
             BrowseLoadDialog open = (BrowseLoadDialog)dialog;
             open.NSFFilePath = database;
-            open.EDBTempPath = tempFolder;
+            open.TempFolderPath = tempFolder;
             Ui.Call(open, "btnConvert_Click", null, null);
         };
         int finished = ui.Messages.Count(m => m == "19762");
@@ -42,14 +42,14 @@ public class NsfTests
 
     internal static TreeNode View(ObriDex.ObriDex form, string name)
     {
-        return Ui.Get<TreeView>(form, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "21838" + name);
+        return Ui.Get<TreeView>(form, "folderTree").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "21838" + name);
     }
 
     /// <summary>Selects a view's node and waits until its listing is done.</summary>
     internal static FastObjectListView Select(Ui ui, ObriDex.ObriDex form, TreeNode node)
     {
         // The load disables the tree and enables it again when it is done.
-        TreeView tree = Ui.Get<TreeView>(form, "treeView1");
+        TreeView tree = Ui.Get<TreeView>(form, "folderTree");
         int changes = 0;
         System.EventHandler changed = delegate { changes++; };
         tree.EnabledChanged += changed;
@@ -82,7 +82,7 @@ public class NsfTests
         using (Ui ui = new Ui())
         {
             ObriDex.ObriDex form = Open(ui, Ui.Data("sample.nsf.xml"), Ui.NewFolder());
-            TreeNode root = Ui.Get<TreeView>(form, "treeView1").Nodes.Cast<TreeNode>().Single();
+            TreeNode root = Ui.Get<TreeView>(form, "folderTree").Nodes.Cast<TreeNode>().Single();
             Assert.Equal(Ui.Data("sample.nsf.xml"), root.Text);
             Assert.Equal(new[] { "21838Calendar2058", "21838Contacts2682", "21838Inbox", "21838Tasks" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
             Assert.True(Ui.Get<bool>(form, "isLoaded"));
@@ -121,10 +121,10 @@ public class NsfTests
             ObriDex.ObriDex form = Open(ui, Ui.Data("sample.nsf.xml"), temp);
             FastObjectListView list = Select(ui, form, View(form, "Inbox"));
             list.Items[0].Selected = true;
-            Assert.Equal("alice@example.com", Ui.Get<TextBox>(form, "textBox1").Text);
-            Assert.Equal("Quarterly report", Ui.Get<TextBox>(form, "textBox2").Text);
-            Assert.Equal("bob@example.com", Ui.Get<TextBox>(form, "textBox4").Text);
-            Assert.Equal("carol@example.com", Ui.Get<TextBox>(form, "textBox5").Text);
+            Assert.Equal("alice@example.com", Ui.Get<TextBox>(form, "fromTextBox").Text);
+            Assert.Equal("Quarterly report", Ui.Get<TextBox>(form, "subjectTextBox").Text);
+            Assert.Equal("bob@example.com", Ui.Get<TextBox>(form, "toTextBox").Text);
+            Assert.Equal("carol@example.com", Ui.Get<TextBox>(form, "ccTextBox").Text);
             Assert.Contains("<b>report</b>", File.ReadAllText(temp + "23278"));
             Assert.Equal("report.txt", Ui.Get<ListView>(form, "listAttachments_ribbon").Items.Cast<ListViewItem>().Single().Text);
             Assert.Equal("Revenue up 12%", File.ReadAllText(Path.Combine(temp + "1", "report.txt")));
@@ -176,7 +176,7 @@ public class NsfTests
             ObriDex.ObriDex form = Open(ui, Database(2, "Inbox"), Ui.NewFolder());
             Select(ui, form, View(form, "Inbox"));
             Open(ui, form, Database(1, "A", "B", "C", "D", "E"), Ui.NewFolder());
-            Assert.Equal(new[] { "21838A", "21838B", "21838C", "21838D", "21838E" }, Ui.Get<TreeView>(form, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "21838A", "21838B", "21838C", "21838D", "21838E" }, Ui.Get<TreeView>(form, "folderTree").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "19762", "19762" }, ui.Messages);
         }
     }
@@ -198,7 +198,7 @@ public class NsfTests
             ui.Wait(500);
             Assert.Equal(new[] { "" }, ui.Messages);
             Assert.False(Ui.Get<System.ComponentModel.BackgroundWorker>(form, "readWorker").IsBusy);
-            Assert.Empty(Ui.Get<TreeView>(form, "treeView1").Nodes);
+            Assert.Empty(Ui.Get<TreeView>(form, "folderTree").Nodes);
         }
     }
 
@@ -210,7 +210,7 @@ public class NsfTests
             ObriDex.ObriDex form = Open(ui, Database(3000, "Inbox"), Ui.NewFolder());
             // Stop is clicked while the first row is listed.
             ToolStripButton stop = Ui.Get<ToolStripButton>(form, "StopBut");
-            Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").TextChanged += delegate { stop.PerformClick(); };
+            Ui.Get<ToolStripStatusLabel>(form, "statusLabel").TextChanged += delegate { stop.PerformClick(); };
             Assert.InRange(Select(ui, form, View(form, "Inbox")).GetItemCount(), 1, 2);
         }
     }
@@ -221,7 +221,7 @@ public class NsfTests
         using (Ui ui = new Ui())
         {
             ObriDex.ObriDex form = Open(ui, Ui.Data("sample.nsf.xml"), Ui.NewFolder());
-            TreeNode root = Ui.Get<TreeView>(form, "treeView1").Nodes[0];
+            TreeNode root = Ui.Get<TreeView>(form, "folderTree").Nodes[0];
             root.Checked = false;
             Assert.All(root.Nodes.Cast<TreeNode>(), n => Assert.False(n.Checked));
             root.Checked = true;
@@ -235,7 +235,7 @@ public class NsfTests
         using (Ui ui = new Ui())
         {
             ObriDex.ObriDex form = Open(ui, Database(2, "Projects\\Alpha"), Ui.NewFolder());
-            TreeNode nested = Ui.Get<TreeView>(form, "treeView1").Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single();
+            TreeNode nested = Ui.Get<TreeView>(form, "folderTree").Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Alpha", nested.Text);
             Assert.Equal(2, Select(ui, form, nested).GetItemCount());
         }
@@ -276,7 +276,7 @@ public class NsfTests
             FastObjectListView list = Select(ui, form, View(form, "Calendar2058"));
             Assert.Equal(1, list.GetItemCount());
             list.Items[0].Selected = true;
-            Assert.Equal("Planning meeting", Ui.Get<TextBox>(form, "textBox2").Text);
+            Assert.Equal("Planning meeting", Ui.Get<TextBox>(form, "subjectTextBox").Text);
         }
     }
 }

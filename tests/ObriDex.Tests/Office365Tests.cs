@@ -28,7 +28,7 @@ public class Office365Tests
     /// </summary>
     private static string Upload(Ui ui, ObriDex.ObriDex form, string view, string user, string password, Action<Form> prepare = null)
     {
-        TreeNode root = Ui.Get<TreeView>(form, "treeView1").Nodes[0];
+        TreeNode root = Ui.Get<TreeView>(form, "folderTree").Nodes[0];
         root.Checked = false;
         NsfTests.View(form, view).Checked = true;
         string connection = null;

@@ -72,7 +72,7 @@ public class SourceTests
         using (Ui ui = new Ui())
         {
             ObriDex.ObriDex form = Open(ui, SelectSourceDialog.EML, folder);
-            TreeView tree = Ui.Get<TreeView>(form, "treeView1");
+            TreeView tree = Ui.Get<TreeView>(form, "folderTree");
             // The root's mail files are listed as the subfolders' are, and the scan lets go of the files it read.
             Assert.Contains("a.eml", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             File.Open(Path.Combine(folder + "Sub", "notes.txt"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
@@ -83,8 +83,8 @@ public class SourceTests
             Assert.Contains("bob@example.com", budget.szFrom);
             Assert.Equal(("alice@example.com;", "carol@example.com;"), (budget.szTO, budget.szCC));
             Preview(form, Rows<clsMessageHeader>(form).ToList().IndexOf(budget));
-            Assert.Equal("Budget", Ui.Get<TextBox>(form, "textBox2").Text);
-            Assert.Equal(("alice@example.com;", "carol@example.com;"), (Ui.Get<TextBox>(form, "textBox4").Text, Ui.Get<TextBox>(form, "textBox5").Text));
+            Assert.Equal("Budget", Ui.Get<TextBox>(form, "subjectTextBox").Text);
+            Assert.Equal(("alice@example.com;", "carol@example.com;"), (Ui.Get<TextBox>(form, "toTextBox").Text, Ui.Get<TextBox>(form, "ccTextBox").Text));
             Assert.Contains("<p>numbers</p>", File.ReadAllText(temp + "26142"));
             Assert.Equal("budget.txt", Ui.Get<ListView>(form, "listAttachments_ribbon").Items.Cast<ListViewItem>().Single().Text);
             Assert.Equal("notes", File.ReadAllText(temp + "budget.txt").Trim());
@@ -102,10 +102,10 @@ public class SourceTests
             ui.Pump(() => Rows<clsMessageHeader>(form).Length == 3);
             Assert.Equal(new[] { "One", "Two", "Three" }, Rows<clsMessageHeader>(form).Select(h => h.szSubject));
             Preview(form, 1);
-            Assert.Equal("Two", Ui.Get<TextBox>(form, "textBox2").Text);
-            Assert.Contains("carol@example.com", Ui.Get<TextBox>(form, "textBox5").Text);
+            Assert.Equal("Two", Ui.Get<TextBox>(form, "subjectTextBox").Text);
+            Assert.Contains("carol@example.com", Ui.Get<TextBox>(form, "ccTextBox").Text);
             Assert.Contains("body Two", File.ReadAllText(temp + "26164"));
-            ui.Pump(() => Ui.Get<TreeView>(form, "treeView1").Enabled);
+            ui.Pump(() => Ui.Get<TreeView>(form, "folderTree").Enabled);
             File.Open(mbox, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
     }
@@ -137,7 +137,7 @@ public class SourceTests
             Assert.Equal("Bob<bob@example.com>;", rows[invoice].szTO);
             Assert.Equal("Carol<carol@example.com>;", rows[invoice].szCC);
             Preview(form, invoice);
-            Assert.Equal("Invoice", Ui.Get<TextBox>(form, "textBox2").Text);
+            Assert.Equal("Invoice", Ui.Get<TextBox>(form, "subjectTextBox").Text);
             Assert.Equal("total 10", File.ReadAllText(temp + "invoice.txt"));
             Assert.Contains("Please pay", File.ReadAllText(temp + "26142"));
             Preview(form, 1 - invoice);
@@ -183,7 +183,7 @@ public class SourceTests
         using (Ui ui = new Ui())
         {
             ObriDex.ObriDex form = Open(ui, SelectSourceDialog.PST, pst);
-            TreeNode root = Ui.Get<TreeView>(form, "treeView1").Nodes.Cast<TreeNode>().Single();
+            TreeNode root = Ui.Get<TreeView>(form, "folderTree").Nodes.Cast<TreeNode>().Single();
             TreeNode inbox = root.Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Inbox [2]", inbox.Text);
             Assert.Equal("Old", inbox.Nodes.Cast<TreeNode>().Single().Text);
